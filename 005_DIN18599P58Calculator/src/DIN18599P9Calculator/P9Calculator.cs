@@ -1,0 +1,404 @@
+using System;
+using DIN18599DataModel;
+using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
+using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P9Renewable;
+using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.DIN18599Enumerations;
+using BeldeRen;
+
+namespace DIN18599P9Calculator
+{
+    /// <summary>
+    /// Calculator for renewable energies and combined heat and power generation.
+    /// </summary>
+    [System.Runtime.InteropServices.ComVisible(true)]
+    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
+    public class P9Calculator : IDIN18599P9Calculator
+    {
+        #region public vars
+        #endregion
+        #region protected/internal vars
+        internal AdditionalInterfaces theAdditionalInterfaces;
+        #endregion
+        #region private vars
+        #endregion
+        #region construction
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        protected internal P9Calculator(AdditionalInterfaces pAdditionalInterfaces)
+        {
+            theAdditionalInterfaces = pAdditionalInterfaces;
+        }
+        #endregion
+        #region public methods and derived
+        #endregion
+        #region protected/internal methods and derived
+        protected internal virtual void AddUpRenewableEnergies(DIN18599Building pBuilding)
+        {
+        }
+        #endregion
+        #region protected/internal methods
+        protected internal virtual void CalculateRenewableUnit(DIN18599Building pBuilding)
+        {
+        }
+        #endregion
+        #region private methods
+        //-------------------------------------
+
+        protected internal virtual void CalculateCombinedHeatPowerGeneration(P9CombinedHeatPowerGeneration pGenerator,
+            DIN18599DataModel.P58HeatingDHWSystems.P58OperatingData pOP,
+            DIN18599Building pBuilding,
+            P58Enums.HeatingDHW pType,
+            DIN18599DataModel.P58HeatingDHWSystems.P58GenerationUnit pUnit)
+        {
+            // determine net calorific value for emission calculation 
+            P1EnergySource theEnergySource =
+                pBuilding.GetEnergySourceOrDefault(pGenerator.strEnergySource,
+                pBuilding.ResultsParameterBuilding.EnergySourceIDForHeating);
+            // Stores the gross-to-net calorific value ratio of the CHP fuel; falls back to the
+            // building's heating source when the generator names none.
+            pGenerator.ff_HsHi = theEnergySource.ff_HS_HI;
+
+            DIN18599DataModel.P58HeatingDHWSystems.P5OperatingData opHeating;
+            DIN18599DataModel.P58HeatingDHWSystems.P8OperatingData opDHW;
+
+            P0MonthlyValue fQ_out_h_temp = new P0MonthlyValue();
+            P0MonthlyValue fQ_out_w_temp = new P0MonthlyValue();
+            float fQ_nutz_a_CHP = 0;
+            float fQ_out_gesamt_a = 0;
+
+            // Heating CHP
+            if (pType == P58Enums.HeatingDHW.Heating)
+            {
+                opHeating = (DIN18599DataModel.P58HeatingDHWSystems.P5OperatingData)pOP;
+                opHeating.AddUpMonth();
+                // Marks the operating data as CHP-supplied. AddUpMonth runs first so the monthly
+                // values read below are current.
+                opHeating.Configuration.bCHP = true;
+
+                for (short k = 0; k < 12; k++)
+                {
+                    fQ_out_h_temp[k] = opHeating.Monthly[k].fQ_x_outg;
+                }
+
+                // Useful-heat factor starts from the heating run-time value; DHW adds to it only
+                // when a DHW unit is linked.
+                fQ_nutz_a_CHP = opHeating.ft_h_rL;
+                // DHW CHP
+                if (pGenerator.LinkedDHWUnit != null)
+                {
+                    pGenerator.bCombinedHeatingDHW = true;
+                    opDHW = pGenerator.LinkedDHWUnit.OperatingData;
+                    opDHW.AddUpMonth();
+                    opDHW.bCHP = true;
+
+                    for (short k = 0; k < 12; k++)
+                    {
+                        fQ_out_w_temp[k] = opDHW.Monthly[k].fQ_w_outg;
+                    }
+
+                    // Adds the DHW share of the useful-heat factor to the heating value. The same
+                    // term is used in the DHW-only branch, so both paths must change together.
+                    fQ_nutz_a_CHP = fQ_nutz_a_CHP + (opDHW.ft_nutz_d - opDHW.fd_h_rB) * opDHW.ft_nutz_d;
+                }
+            }
+            else if (pType == P58Enums.HeatingDHW.DHW)
+            {
+                opDHW = (DIN18599DataModel.P58HeatingDHWSystems.P8OperatingData)pOP;
+                opDHW.AddUpMonth();
+                opDHW.bCHP = true;
+
+                for (short k = 0; k < 12; k++)
+                {
+                    fQ_out_w_temp[k] = opDHW.Monthly[k].fQ_w_outg;
+                }
+
+                fQ_nutz_a_CHP = fQ_nutz_a_CHP + (opDHW.ft_nutz_d - opDHW.fd_h_rB) * opDHW.ft_nutz_d;
+            }
+
+            // beta and C
+            fQ_out_h_temp.AddUp();
+            fQ_out_w_temp.AddUp();
+            // Annual total heat output of heating plus DHW; every later annual and monthly split
+            // is scaled from it. When it is zero, the monthly loop at the end is skipped and the
+            // monthly arrays keep their previous contents.
+            fQ_out_gesamt_a = fQ_out_h_temp.fValue + fQ_out_w_temp.fValue;
+
+            // Standard values override the user inputs when the flags are set. This must run
+            // before the load-factor calculation, which may overwrite beta again.
+            pGenerator.fbeta = Standard_beta_CombinedHeatPowerGeneration(pGenerator.bbeta_Standard, pGenerator.fbeta);
+            pGenerator.fC = Standard_C_CombinedHeatPowerGeneration(pGenerator.bC_Standard, pGenerator.fC);
+
+            if (pGenerator.bConsiderNetworkToTransferStation)
+            {
+                // A transfer network to the station costs 10% in distribution efficiency; without
+                // one the efficiency is 1. This divides the fuel demand below.
+                pGenerator.feta_HN = 0.9f; //default value
+            }
+            else
+            {
+                pGenerator.feta_HN = 1f; //standard value
+            }
+
+            // calculation of the loading level
+            if (pGenerator.bCalculateLoadingLevelCHP && ((1 - pGenerator.fC) * fQ_out_gesamt_a > 0))
+            {
+                // Load factor from fuel input, efficiency and useful-heat factor, replacing any
+                // given or standard beta. The guard requires C < 1, yet the divisor uses (1 + C).
+                // Example: eta 0.85, Q_h_f 1000, factor 1, C 0.5, total 1000 gives 850 / 1500 =
+                // 0.567.
+                pGenerator.fbeta = (pGenerator.feta_CHP * pGenerator.fQ_h_f_CHP_a * fQ_nutz_a_CHP) /
+                                   ((1 + pGenerator.fC) * fQ_out_gesamt_a);
+            }
+
+            // Beta above one means the CHP unit would deliver more than the total demand.
+            if (pGenerator.fbeta > 1.0 && theAdditionalInterfaces.theEvents != null)
+            {
+                theAdditionalInterfaces.theEvents.TriggerWarning(pBuilding.strObjectID, pGenerator.strObjectID,
+                    pGenerator.strName, 30,
+                    "P58_Calculator_Warning_0007", 
+                    "BHKW: der Nutzungsgrad ist zu hoch angegeben, d.h. es ergibt sich ein Belastungsgrad KWK-Anlage > 1.");
+            }
+
+            // Heat not covered by the CHP unit goes to the peak-load generator. With beta above
+            // one this becomes negative; the warning above is the only signal.
+            pGenerator.fQ_h_outg_HP_a = (1 - pGenerator.fbeta) * fQ_out_gesamt_a;
+
+            // Verteilung Waerme / Strom aus BHKW
+            pGenerator.fQ_h_outg_CHP_a = pGenerator.fbeta * fQ_out_gesamt_a;
+
+            // erzeugter Strom
+            pGenerator.fE_CHP_a = pGenerator.fC * pGenerator.fQ_h_outg_CHP_a;
+
+            // Ermittlung des Nutzungsgrades aus der Kapazität der KWK-Anlage
+            if (pGenerator.bCapacityInsteadOfUtilisationLevel 
+                && pGenerator.fQ_h_f_CHP_a > 0 && fQ_nutz_a_CHP > 0 
+                && !pGenerator.bCalculateLoadingLevelCHP)
+            {
+                // Efficiency is back-calculated from the produced heat plus electricity per unit
+                // of fuel input. It runs only when capacity is given and the load factor is not
+                // being calculated; otherwise eta_CHP stays as entered.
+                pGenerator.feta_CHP = (pGenerator.fE_CHP_a + pGenerator.fQ_h_outg_CHP_a) / fQ_nutz_a_CHP / pGenerator.fQ_h_f_CHP_a;
+
+                if (pGenerator.feta_CHP > 1)
+                {
+                    if (theAdditionalInterfaces.theEvents != null)
+                    {
+                        theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pGenerator.strObjectID,
+                            pGenerator.strName, 31,
+                            "P58_Calculator_Error_0021",
+                            "BHKW: die Feuerungsleistung ist zu niedrig angegeben, d.h. es ergibt sich ein Nutzungsgrad KWK-Anlage > 1.", true);
+                    } 
+                }
+            }
+
+            // Belastungsgrads
+            float fLoading = 0;
+            if (((1 - pGenerator.fC) * fQ_out_gesamt_a > 0) && pGenerator.bCapacityInsteadOfUtilisationLevel)
+            {
+                // Same formula as the load-factor calculation, but kept local and used only for
+                // the beta > 100% warning below; pGenerator.fbeta is not changed here.
+                fLoading = (pGenerator.feta_CHP * pGenerator.fQ_h_f_CHP_a * fQ_nutz_a_CHP) / ((1 + pGenerator.fC) * fQ_out_gesamt_a);
+            }
+
+            // Efficiency checks apply whenever eta_CHP is an input, i.e. it was not
+            // back-calculated from capacity.
+            if (!pGenerator.bCapacityInsteadOfUtilisationLevel || pGenerator.bCalculateLoadingLevelCHP)
+            {
+                if (pGenerator.feta_CHP > 1)
+                {
+                    if (theAdditionalInterfaces.theEvents != null)
+                    {
+                        theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pGenerator.strObjectID,
+                            pGenerator.strName, 31,
+                            "P58_Calculator_Error_0004",
+                            "BHKW: die Feuerungsleistung ist zu niedrig angegeben bzw. passt nicht " +
+                            "zum angegebenen Anteil, der mit der KWK-Anlage zu deckenden Wärme (beta).", true);
+                    }
+                }
+            }
+
+            if (!pGenerator.bCapacityInsteadOfUtilisationLevel || pGenerator.bCalculateLoadingLevelCHP)
+            {
+                if (pGenerator.feta_CHP <= 0)
+                {
+                    if (theAdditionalInterfaces.theEvents != null)
+                    {
+                        theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pGenerator.strObjectID,
+                            pGenerator.strName, 31,
+                            "P58_Calculator_Error_0005", "BHKW: der Nutzungsgrad (eta_CHP) ist nicht angegeben.", true);
+                    }
+                }
+            }
+
+            // Fuel input is required whenever capacity is given or the load factor is calculated,
+            // since both formulas multiply by it.
+            if (pGenerator.bCapacityInsteadOfUtilisationLevel || pGenerator.bCalculateLoadingLevelCHP)
+            {
+                if (pGenerator.fQ_h_f_CHP_a <= 0)
+                {
+                    if (theAdditionalInterfaces.theEvents != null)
+                    {
+                        theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pGenerator.strObjectID,
+                            pGenerator.strName, 31,
+                            "P58_Calculator_Error_0006", 
+                            "BHKW: die Feuerungsleistung (Q_h_f_CHP) ist nicht angegeben.", true);
+                    }
+                }
+            }
+
+            if (fLoading > 1 && theAdditionalInterfaces.theEvents != null)
+            {
+                theAdditionalInterfaces.theEvents.TriggerWarning(pBuilding.strObjectID, pGenerator.strObjectID,
+                    pGenerator.strName, 30,
+                    "P58_Calculator_Warning_0005", "BHKW: der Anteil, der mit der KWK-Anlage zu deckenden Wärme (beta) ist größer 100%.");
+            }
+
+            float tempNetCalorificValue = 0;
+            float fPrimaryEnergyFactorElectricity = 0;
+
+            // determine net calorific value for emission calculation 
+            theEnergySource =
+                pBuilding.GetEnergySourceOrDefault(pBuilding.BuildingParameters.strEnergySourceIDForElectricalEnergy,
+                pBuilding.ResultsParameterBuilding.EnergySourceIDForElectricalEnergy);
+            // Takes the primary energy factor of the building's electricity source; used as the
+            // credit numerator before the EnEV override.
+            tempNetCalorificValue = theEnergySource.ff_p;
+
+            // determine net calorific value for primary energy calculation 
+            theEnergySource =
+                pBuilding.GetEnergySourceOrDefault(pGenerator.strEnergySource,
+                pBuilding.ResultsParameterBuilding.EnergySourceIDForHeating);
+
+            if (theEnergySource == null)
+            {
+                // If the fuel source is absent from the building, it is fetched from the method
+                // parameters and registered on the building.
+                theEnergySource = theAdditionalInterfaces.theP1MethodParameters.GetEnergySource(pGenerator.strEnergySource);
+                pBuilding.AddEnergySource(theEnergySource);
+            }
+
+            // Defaults to the fuel's own factor. Outside EnEV07/EnEV09 it is replaced below by the
+            // current electricity factor derived from it.
+            fPrimaryEnergyFactorElectricity = theEnergySource.ff_p;
+
+            if (pBuilding.ResultsParameterBuilding.enumCalculationDoneAccordingTo == "EnEV07"
+                || pBuilding.ResultsParameterBuilding.enumCalculationDoneAccordingTo == "EnEV09")
+            {
+                // Under EnEV07 and EnEV09 the electricity credit uses the fixed 2.6 instead of the
+                // electricity source's factor.
+                tempNetCalorificValue = 2.6f;
+            }
+            else
+            {
+                fPrimaryEnergyFactorElectricity = theAdditionalInterfaces.theMethodParameters.
+                                            GetCurrentPrimaryEnergyFactorForElectricity(theEnergySource.ff_p);
+            }
+
+            if (pGenerator.bAccountElectricalEnergyCHPInP1)
+            {
+                // When electricity is accounted for elsewhere, it becomes a negative bonus. Fuel
+                // demand is then the gross demand without the credit.
+                pGenerator.fQ_f_Bonus_a = -pGenerator.fE_CHP_a;
+
+                // Guards against division by zero when efficiency or network efficiency is zero;
+                // fuel demand then keeps its previous value.
+                if (pGenerator.feta_CHP * pGenerator.feta_HN > 0)
+                {
+                    pGenerator.fQ_h_f_a = ((1 + pGenerator.fC) * pGenerator.fbeta / pGenerator.feta_CHP) *
+                                          fQ_out_gesamt_a / pGenerator.feta_HN;
+                }
+            }
+            else
+            {
+                if (pGenerator.feta_CHP * pGenerator.feta_HN > 0)
+                {
+                    if (fPrimaryEnergyFactorElectricity > 0)
+                    {
+                        // Fuel demand minus an electricity credit scaled by the ratio of the two
+                        // factors. The result is clamped at zero below.
+                        pGenerator.fQ_h_f_a = ((1 + pGenerator.fC) * pGenerator.fbeta / pGenerator.feta_CHP -
+                                               (tempNetCalorificValue / fPrimaryEnergyFactorElectricity) *
+                                               pGenerator.fC * pGenerator.fbeta) * fQ_out_gesamt_a / pGenerator.feta_HN;
+                    }
+                    else
+                    {
+                        // A non-positive electricity factor is replaced by 0.001 to avoid dividing
+                        // by zero. This makes the credit very large, so the result is normally
+                        // clamped to zero.
+                        pGenerator.fQ_h_f_a = ((1 + pGenerator.fC) * pGenerator.fbeta / pGenerator.feta_CHP -
+                                               (tempNetCalorificValue / 0.001f) *
+                                               pGenerator.fC * pGenerator.fbeta) * fQ_out_gesamt_a / pGenerator.feta_HN;
+                        if (pGenerator.fQ_h_f_a < 0)
+                        {
+                            pGenerator.fQ_h_f_a = 0;
+                        }
+                    }
+
+                    pGenerator.fQ_h_f_a = Math.Max(0, pGenerator.fQ_h_f_a);
+                }
+            }
+
+            // Bonus 
+            if (fQ_out_gesamt_a > 0)
+            {
+                for (short k = 0; k < 12; k++)
+                {
+                    // Annual bonus and fuel demand are split over the months by each month's share
+                    // of total output. Heating and DHW fuel are split by their own monthly
+                    // outputs.
+                    pGenerator.fQ_f_Bonus[k] = pGenerator.fQ_f_Bonus_a * (fQ_out_h_temp[k] + fQ_out_w_temp[k]) /
+                                               fQ_out_gesamt_a;
+                    pGenerator.fQ_h_f[k] = pGenerator.fQ_h_f_a * fQ_out_h_temp[k] / fQ_out_gesamt_a;
+                    pGenerator.fQ_w_f[k] = pGenerator.fQ_h_f_a * fQ_out_w_temp[k] / fQ_out_gesamt_a;
+
+                    // Verteilung Waerme / Strom / Gesamt aus BHKW
+                    pGenerator.fQ_h_outg_CHP[k] = pGenerator.fQ_h_outg_CHP_a * fQ_out_h_temp[k] / fQ_out_gesamt_a;
+                    pGenerator.fQ_w_outg_CHP[k] = pGenerator.fQ_h_outg_CHP_a * fQ_out_w_temp[k] / fQ_out_gesamt_a;
+                    // The total-output array receives only the heating output, not heating plus
+                    // DHW.
+                    pGenerator.fQ_outg_g[k] = fQ_out_h_temp[k];
+                    pGenerator.fQ_outg_h_g[k] = fQ_out_h_temp[k];
+                    pGenerator.fQ_outg_w_g[k] = fQ_out_w_temp[k];
+                }
+            }
+        }
+
+        // Numbers acc. to DIN 2003-12 P9
+        // 6.4.2.4.3 Standard-Werte für KWK-Systeme
+        public float Standard_beta_CombinedHeatPowerGeneration(bool pStandard, float pbeta)
+        {
+            if (pStandard)
+            {
+                // Standard load factor: the CHP unit covers half of the heat output.
+                return 0.5f;
+            }
+            else
+            {
+                return pbeta;
+
+            }
+        }
+
+        // Numbers acc. to DIN 2003-12 P9
+        // 6.4.2.4.3 Standard-Werte für KWK-Systeme
+        public float Standard_C_CombinedHeatPowerGeneration(bool pStandard, float pC)
+        {
+            if (pStandard)
+            {
+                // Standard power-to-heat ratio: 0.75 units of electricity per unit of CHP heat.
+                return 0.75f;
+            }
+            else
+            {
+                return pC;
+            }
+
+        }
+
+        #endregion
+    }
+}
