@@ -1,5 +1,5 @@
-using DIN18599DataModel.DIN18599Enumerations.P1Enums;
-using DIN18599DataModel.DIN18599Enumerations.P2Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P2HeatingCooling;

@@ -1,4 +1,4 @@
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P7Cooling;

@@ -47,7 +47,7 @@ namespace DIN18599DataModel.P0GeneralModel
 		public P0Window(string pID
 						, string pName)
 		{
-			m_ID = pID;
+			m_strObjectID = pID;
 			m_strName = pName;
 
 			m_ftau_D65_SNA = 0;

@@ -1,7 +1,7 @@
 using System;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P2HeatingCooling;
-using DIN18599DataModel.DIN18599Enumerations.P2Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 using BeldeRen.DIN13370Calculator;
 using P0GeneralModel = DIN18599DataModel.P0GeneralModel;
 using P4Lighting = DIN18599DataModel.P4Lighting;

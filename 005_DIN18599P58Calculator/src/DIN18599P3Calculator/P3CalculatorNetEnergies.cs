@@ -1,6 +1,6 @@
 using BeldeRen;
 using DIN18599DataModel.P7Cooling;
-using DIN18599DataModel.DIN18599Enumerations.P2Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 using DIN18599DataModel.P3AirConditioning;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.DIN18599MethodParameters.P3AirConditioning;

@@ -9,8 +9,8 @@ using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P3AirConditioning;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.DIN18599Enumerations.P2Enums;
-using DIN18599DataModel.DIN18599Enumerations.P3Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P3Enums;
 
 namespace DIN18599P3Calculator
 {

@@ -1,7 +1,7 @@
 using System;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.DIN18599Utilities;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P58HeatingDHWSystems;

@@ -5,9 +5,9 @@ using DIN18599DataModel.DIN18599Enumerations;
 using BeldeRen;
 
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.DIN18599Utilities;
-using DIN18599DataModel.DIN18599Enumerations.P6Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P6Enums;
 
 
 namespace DIN18599P58Calculator

@@ -1,7 +1,7 @@
 namespace DIN18599P7Calculator
 {
-    using DIN18599DataModel.DIN18599Enumerations.P0Enums;
-    using DIN18599DataModel.DIN18599Enumerations.P7Enums;
+    using static DIN18599DataModel.DIN18599Enumerations.P0Enums;
+    using static DIN18599DataModel.DIN18599Enumerations.P7Enums;
     using DIN18599DataModel.P0GeneralModel;
     using DIN18599DataModel.P3Ventilation;
     using DIN18599DataModel.P7Cooling;

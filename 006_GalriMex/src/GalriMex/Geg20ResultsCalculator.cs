@@ -9,8 +9,8 @@ using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P2HeatingCooling;
 using DIN18599DataModel.P9Renewable;
 using DIN18599DataModel.P58HeatingDHWSystems;
-using DIN18599DataModel.DIN18599Enumerations.P1Enums;
-using DIN18599DataModel.DIN18599Enumerations.P2Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 using DIN18599DataModel.DIN18599Utilities;
 
 namespace GalriMex

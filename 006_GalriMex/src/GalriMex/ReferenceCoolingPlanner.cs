@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.DIN18599Enumerations.P0Enums;
-using DIN18599DataModel.DIN18599Enumerations.P2Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P0Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 using DIN18599DataModel.P7Cooling;
 
 

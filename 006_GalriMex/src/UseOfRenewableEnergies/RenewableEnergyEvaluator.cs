@@ -12,7 +12,7 @@ using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P6ResidentialVentilation;
 using GalriMex;
-using DIN18599DataModel.DIN18599Enumerations.P1Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
 
 namespace UseOfRenewableEnergies
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P6ResidentialVentilation;
 using dINDataModel = DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.DIN18599Enumerations.P6Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P6Enums;
 using DIN18599DataModel.P58HeatingDHWSystems;
 
 using DIN18599DataModel.DIN18599Utilities;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.P58HeatingDHWSystems;
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599P58Calculator

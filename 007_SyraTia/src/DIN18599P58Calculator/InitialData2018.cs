@@ -6,7 +6,7 @@ using BeldeRen;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.DIN18599Utilities;
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 
 
 namespace DIN18599P58Calculator

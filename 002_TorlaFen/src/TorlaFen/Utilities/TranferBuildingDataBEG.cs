@@ -4,10 +4,10 @@ using System.Linq;
 using BEG_KfW_antragsbestaetigung;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.EnEV;
-using DIN18599DataModel.DIN18599Enumerations.P2Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.EnEV.Supplement2.Measures;
-using DIN18599DataModel.DIN18599Enumerations.EnEVEnums;
+using static DIN18599DataModel.DIN18599Enumerations.EnEVEnums;
 using DIN18599DataModel.P9Renewable;
 
 

@@ -5,7 +5,7 @@ using DIN18599DataModel;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
-using DIN18599DataModel.DIN18599Enumerations.P1Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
 using DIN18599DataModel.P6ResidentialVentilation;
 
 namespace QuavoNix.P1Calculator2011

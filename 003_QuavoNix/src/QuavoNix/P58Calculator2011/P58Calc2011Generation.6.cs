@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DIN18599DataModel.DIN18599Utilities;
 using DIN18599Utilities = DIN18599DataModel.DIN18599Utilities;
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;

@@ -8,7 +8,7 @@ using IBPSA.Events;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.P4LightingFunctions;
 using DIN18599DataModel.P5LightingFunctions;
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599kernelNavigator.DIN18599P58Calculator.Model;
 using DIN18599P58Calculator;

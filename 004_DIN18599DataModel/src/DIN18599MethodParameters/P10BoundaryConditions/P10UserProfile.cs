@@ -3,10 +3,8 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions {
     using System.Runtime.InteropServices;
     using System.Runtime.Serialization;
     using DIN18599DataModel.P0GeneralModel;
-    using DIN18599DataModel.P0LanguageAndDataLinkingModel;
     using DIN18599DataModel.DIN18599Utilities;
     using DIN18599DataModel.DIN18599Enumerations;
-    using DIN18599DataModel.DIN18599MethodParameters.P3ZonesAndSegmentation;
 
     // Benutzerprofil:
     #region Benutzerprofil

@@ -3,7 +3,7 @@ using System;
 using System.Text;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
-using DIN18599DataModel.DIN18599Enumerations.P1Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
 
 namespace DIN18599DataModel.DIN18599MethodParameters.P1Navigator
 {
@@ -64,8 +64,8 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P1Navigator
 
         public P1EnergySource(string pID, string pName, CategoryEnergySource pCategory, TypeOfEnergySource pTypeOfEnergySource, float pf_p_total, float pf_p_notRenewable, float pf_HS_HI) : base()
         {
-            this.m_SerVersionP0ID = pID;
-            this.m_SerVersionP0name = pName;
+            this.m_strObjectID = pID;
+            this.m_strName = pName;
             this.m_enumCategory = pCategory;
             this.m_enumTypeOfEnergySource = pTypeOfEnergySource;
             this.m_ff_p_total = pf_p_total;
@@ -79,8 +79,8 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P1Navigator
 
         public P1EnergySource(string pID, string pName, CategoryEnergySource pCategory, TypeOfEnergySource pTypeOfEnergySource, float pf_p_total, float pf_p_notRenewable, float pf_HS_HI, float pa_bio) : base()
         {
-            this.m_SerVersionP0ID = pID;
-            this.m_SerVersionP0name = pName;
+            this.m_strObjectID = pID;
+            this.m_strName = pName;
             this.m_enumCategory = pCategory;
             this.m_enumTypeOfEnergySource = pTypeOfEnergySource;
             this.m_ff_p_total = pf_p_total;
@@ -222,10 +222,10 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P1Navigator
         /// </summary>
         public string strObjectID
         {
-            get { return m_SerVersionP0ID; }
+            get { return m_strObjectID; }
             // Changing the ID re-evaluates the lock, so renaming to a built-in ID makes the source
             // read-only from then on.
-            set { m_SerVersionP0ID = value; CheckIfStandardEnergySource(); }
+            set { m_strObjectID = value; CheckIfStandardEnergySource(); }
         }
 
         /// <summary>
@@ -233,10 +233,10 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P1Navigator
         /// </summary>
         public string strName
         {
-            get { return m_SerVersionP0name; }
+            get { return m_strName; }
             // Standard sources silently ignore writes; no exception signals that the value was
             // dropped.
-            set { if (m_bIsStandardEnergySource == false) m_SerVersionP0name = value; }
+            set { if (m_bIsStandardEnergySource == false) m_strName = value; }
         }
 
         /// <summary>
@@ -381,7 +381,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P1Navigator
             // Reset first so an ID changed away from a built-in one unlocks the source; matching
             // is exact and case-sensitive.
             m_bIsStandardEnergySource = false;
-            switch (this.m_SerVersionP0ID)
+            switch (this.m_strObjectID)
             {
                 case "id_FuelOil": m_bIsStandardEnergySource = true; break;
                 case "id_NaturalGas": m_bIsStandardEnergySource = true; break;

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599Utilities;
-using DIN18599DataModel.DIN18599Enumerations.P6Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P6Enums;
 
 /////////////////////////////////////////////////////////////////////////
 // Class P6Methodparameters

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.DIN18599Enumerations.P7Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P7Enums;
 
 
 namespace DIN18599DataModel.DIN18599MethodParameters.P7Cooling

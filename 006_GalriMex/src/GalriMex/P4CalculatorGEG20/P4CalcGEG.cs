@@ -1,6 +1,6 @@
 using System;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.DIN18599Enumerations.P0Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P0Enums;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P4Lighting;
 using SyraTia.P4Calculator2018;

@@ -1,7 +1,7 @@
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599P2Calculator;
 using DIN18599DataModel.P2HeatingCooling;
-using DIN18599DataModel.DIN18599Enumerations.P2Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 
 namespace SyraTia.P2Calculator2018
 {

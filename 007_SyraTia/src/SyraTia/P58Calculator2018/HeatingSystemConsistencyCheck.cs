@@ -7,7 +7,7 @@ using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using BeldeRen.DIN18599ValidityTexts;
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using BeldeRen;
 
 namespace SyraTia.P58Calculator2018

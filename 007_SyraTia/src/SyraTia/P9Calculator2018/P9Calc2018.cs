@@ -3,18 +3,18 @@ using System.Linq;
 using BeldeRen;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P9Renewable;
-using DIN18599DataModel.DIN18599Enumerations.GeneralEnums;
+using static DIN18599DataModel.DIN18599Enumerations.GeneralEnums;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P1EnergyModel;
-using DIN18599DataModel.DIN18599Enumerations.P0Enums;
-using DIN18599DataModel.DIN18599Enumerations.P7Enums;
-using DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P0Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P7Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P5HeatingUnit;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.DIN18599Utilities;
-using DIN18599DataModel.DIN18599Enumerations.P1Enums;
-using DIN18599DataModel.DIN18599Enumerations.P9Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
+using static DIN18599DataModel.DIN18599Enumerations.P9Enums;
 using DIN18599P9Calculator;
 
 namespace SyraTia.P9Calculator2018

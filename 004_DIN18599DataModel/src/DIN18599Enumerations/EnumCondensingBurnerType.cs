@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.DIN18599Enumerations
+{
+    public enum EnumCondensingBurnerType
+    {
+        CondensingBurner,
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.DIN18599Enumerations
+{
+    public enum HdDHWStorageType
+    {
+        Electric,
+        StorageChargeHeatOnlyBoilerHeating,
+        StorageChargeHeatOrBufferCombiStorage,
+        StorageChargeSolar,
+    }
+}

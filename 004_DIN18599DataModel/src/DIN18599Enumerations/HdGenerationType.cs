@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.DIN18599Enumerations
+{
+    public enum HdGenerationType
+    {
+        Boiler,
+        ChpUnit,
+        DHWHeatPump,
+        DetailledBoiler,
+        HeatPump,
+        HeatPumpRV,
+        Solar,
+    }
+}

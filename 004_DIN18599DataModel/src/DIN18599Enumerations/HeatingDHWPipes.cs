@@ -1,0 +1,12 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.DIN18599Enumerations
+{
+    public enum HeatingDHWPipes
+    {
+        hdaPipeA,
+        hdaPipeS,
+        hdaPipeV,
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.DIN18599Enumerations
+{
+    public static class P1Enums
+    {
+        public enum CategoryEnergySource
+        {
+            AdditionalEnergySource,
+            ElectricPower,
+            ElectricPowerForCooling,
+            Environmental,
+            FuelBased,
+            NaturalGas,
+            NotRenewable,
+            Renewable,
+            RenewableON_siteProduction,
+            RenewableProducedOnSite,
+            Strom,
+            enumCategoryEnergySource_ElectricityFromGrid,
+        }
+
+        public enum DIN18599P1_TypeOfPEFactor
+        {
+            notRenewablePartOfEnergySources,
+            totalyConsumedPrimaryEnergysource,
+        }
+
+        public enum TypeOfEnergySource
+        {
+            ElectricalEnergy,
+            Electricity,
+            EnergySource,
+            FuelUsingBoiler,
+            In,
+            Produced,
+            ThermalEnergyHeatSource,
+            enEnergyProduced,
+            enEnergyUsed,
+            main,
+            non_renewable,
+            productionOnSite,
+        }
+
+        public enum AirTightness
+        {
+            Air_tightness_existing,
+            Air_tightness_existing_limited_3,
+            Air_tightness_existing_limited_50,
+            Air_tightness_new_buildings_limited_3,
+        }
+
+        public enum EnergySourceCategory
+        {
+            electricity,
+            local_heat_supply,
+        }
+
+        public enum Orientation
+        {
+            Y,
+        }
+
+        public enum TypeOfPrimaryEnergyFactor
+        {
+        }
+
+    }
+}

@@ -1,0 +1,312 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.DIN18599Enumerations
+{
+    public static class P7Enums
+    {
+        public enum Chiller
+        {
+            Absorption,
+            AbsorptionChiller,
+            Compression,
+            CompressionChiller,
+            GeothermalCoolingGroundProbe,
+            GeothermalCoolingGroundWater,
+            GroundProbes,
+            GroundWater,
+        }
+
+        public enum ChillerCompression
+        {
+            AirCooled,
+            Compression,
+            RoomACSystem,
+            WaterCooled,
+            compressionAir,
+        }
+
+        public enum ChillerCompressor
+        {
+            InverterControlledScrewCompressor,
+            PistonScrollCompressors,
+            Piston_or_scroll_compressor,
+            ScrewAndTurbineCompressors,
+            ScrewCompressor,
+            Screw_compressor,
+            ScrollCompressor,
+            Turbo_compressor,
+        }
+
+        public enum ChillerControlRoomAC
+        {
+            ContinousMultiZone_4,
+            ContinousOneZone_3,
+            TwoStepSynchronizedMultiZone_2,
+            TwoStepSynchronizedOneZone_1,
+        }
+
+        public enum ChillerControlScrollCompressor
+        {
+            CylinderClosure_3,
+            DigitalScroll_5,
+            HotGasBypass_4,
+            MultistageOperation_2,
+            TwoStepSynchronized_1,
+        }
+
+        public enum SystemType
+        {
+            AbsorptionWater_7,
+            AirProcessingA,
+            AirProcessingBCD,
+            ClosedCracCoolingCeling,
+            ClosedCracCoolingFloor,
+            CompressionAirDigitalScrollCompressor_F,
+            CompressionAirScrewCompressorWithInverter_D,
+            CompressionAirScrewCompressor_C,
+            CompressionAirScrollCompressorMultistageOperation_B,
+            CompressionAirScrollCompressorTwoStepSychronized_A,
+            CompressionAirTurboCompressorWithInverter_E,
+            CompressionWaterInverterControlledScrewCompressor_7,
+            CompressionWaterInverterControlledTurboCompressor_8,
+            CompressionWaterScrewCompressor_5,
+            CompressionWaterScrollCompressorCylinderCutoff_3,
+            CompressionWaterScrollCompressorHotGasBypass_4,
+            CompressionWaterScrollCompressorMultistageOperation_2,
+            CompressionWaterScrollCompressorTwoStepSychronized_1,
+            CompressionWaterTurboCompressor_6,
+            ConcreteCoreConditioning,
+            ConcreteSuspendedCeilingAirTight,
+            ConvectorHeaterCooler,
+            DecentralisedRoomConditioner,
+            DisplacementVentilation,
+            DisplacementVentilationxSK,
+            HybridUnit,
+            InductionUnit,
+            ParticleReinforcedCement,
+            RadiationCeiling,
+            RoomACSystemContinousMultiZone_G,
+            RoomACSystemContinousOneZone_F,
+            RoomACSystemTwoStepSychronizedMultiZone_E,
+            RoomACSystemTwoStepSychronizedOneZone_D,
+        }
+
+        public enum SystemTypeEERCase
+        {
+            Direct,
+            Indirect,
+        }
+
+        public enum TypeHeatRecovery
+        {
+            CrossCounterCurrentHeatExchanger,
+            PlatewiseHeatExchanger,
+            RotaryHeatExchanger,
+        }
+
+        public enum AirACRoomSystemType
+        {
+            Compact,
+            WindowMounted,
+        }
+
+        public enum CgColdGenerationType
+        {
+            AbsorptionChiller,
+            CompressionChiller,
+            DirectEvaporation,
+            DistrictCooling,
+            FreeCooling,
+            ReversibleHeatPump,
+        }
+
+        public enum ChillerCompressorControlAirCooled
+        {
+            MultistageSwitching,
+            Multistage_switching,
+            OnOff,
+            On_off,
+        }
+
+        public enum ChillerCompressorControlRoomACSystem
+        {
+            Heat_pump,
+            InverterCompressor,
+            OnOff,
+            On_off,
+            RestartControl,
+            Split,
+            ThermalPump,
+            Window_mounted,
+        }
+
+        public enum ChillerCompressorControlWaterCooled
+        {
+            HotGasBypassOrSimilar,
+            InverterCompressor,
+            MultistageSwitching,
+            Multistage_switching,
+            Multistage_switching_with_hot_gas_bypass,
+            OnOff,
+            On_off,
+            Variable_by_inverter,
+        }
+
+        public enum ChillerRecooling
+        {
+            Drycooler,
+            Evaporation,
+        }
+
+        public enum ChillerType
+        {
+            Air,
+            DirectExpansion,
+            Water,
+        }
+
+        public enum ChillerWaterInlet
+        {
+            Value15,
+            Value19,
+        }
+
+        public enum ColdGenerator
+        {
+            air_cooled,
+        }
+
+        public enum ColdWaterEmissionType
+        {
+            air_cooling_convector,
+        }
+
+        public enum CompressionChiller
+        {
+            one_stage,
+        }
+
+        public enum Compressor
+        {
+            Reciprocating,
+        }
+
+        public enum ControlReciprocatingCompressor
+        {
+            Conbination_with_normal_switches,
+        }
+
+        public enum CoolingEmitter_SystemType
+        {
+            CoolingWaterSystem,
+            DirectEvaporationSystem,
+        }
+
+        public enum CoolingSystem
+        {
+            centralized_cooling_by_chillers,
+        }
+
+        public enum FreecoolingType
+        {
+            Series,
+        }
+
+        public enum MultiProcessingSystemTypes
+        {
+            LargeParallel,
+            LargeSequence,
+            NoGenerators,
+            SmallParallel,
+            SmallSequence,
+        }
+
+        public enum PipePlacement
+        {
+            diagonalWallAndWindow,
+        }
+
+        public enum RecoolingSystem
+        {
+            Dry,
+            WetDeviceWithoutZwischenkreislaufpumpe,
+        }
+
+        public enum RecoolingType
+        {
+            DryCooler,
+        }
+
+        public enum RefrigerantMedium
+        {
+            daikin_refrigerant_160,
+        }
+
+        public enum SensorCategoryDemandControlIndoorAirQuality
+        {
+            Category2000ppm,
+        }
+
+        public enum SupplySystemType
+        {
+            AbsorptionChiller,
+            Chiller,
+            CompressionChiller,
+            CoolingSeailingTabsAsChiller,
+            CoolingSeailingTabsAsCompressionChiller,
+            FreeCooling,
+            FreeCoolingGroundWater,
+            GeothermalCoolingGroundProbe,
+            GeothermalCoolingGroundWater,
+            TabsAbsorptionChiller,
+            TabsFreeCooling,
+            TabsFreeCoolingGroundWater,
+            TabsGroundProbe,
+            TabsGroundWater,
+        }
+
+        public enum UserProfileCategory_2007
+        {
+            Auditorium,
+            CanteenDining,
+            Category200_380,
+            Category25_40,
+            Category40_60,
+            Category55_75,
+            Category75_100,
+            Category82_5,
+            CategoryEdp,
+            CategoryUnlimited,
+            CategoryUpTo27,
+            Classroom,
+            ExhibitionHall,
+            Fitness,
+            GymnasiumSportingHall,
+            HospitalRoom,
+            HotelRoom,
+            Kitchen,
+            Labs,
+            OneOffice,
+            ProductionHall,
+            RetailFacility,
+            ServerRoom,
+            SpectatorSeats,
+            Stage,
+            Warehouse,
+        }
+
+        public enum UserProfileCategory_2016
+        {
+            Category200_380,
+            Category25_40,
+            Category40_60,
+            Category55_75,
+            Category82_5,
+            CategoryEdp,
+            CategoryUnlimited,
+            CategoryUpTo27,
+        }
+
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.DIN18599Enumerations
+{
+    public enum TypeOfNonResidentialBuilding
+    {
+        BuildingsForHealthCare,
+        KindergartenOrDayCareCenter,
+        OfficeBuilding,
+        OfficeBuildingWithRestaurant,
+        SchoolBuilding,
+        SportsHall,
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.EnEV
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class ResultsEnEVFinalEnergy
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float fAux_Cooling { get; set; }
+        public float fAux_DHW { get; set; }
+        public float fAux_Heating { get; set; }
+        public float fAux_Ventilation { get; set; }
+        public float fCooling { get; set; }
+        public float fDHW { get; set; }
+        public float fHeating { get; set; }
+        public float fQ_prod_x { get; set; }
+        public void RemoveValuesBelowZero()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float fValue { get; set; }
+    }
+}

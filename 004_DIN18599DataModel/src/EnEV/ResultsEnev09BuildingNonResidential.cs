@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.EnEV.Supplement2;
+using DIN18599DataModel.EnEV.Supplement2.Measures;
+
+namespace DIN18599DataModel.EnEV
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class ResultsEnev09BuildingNonResidential
+    {
+        public ResultsEnEVEnergySummary FinalEnergy_Exist { get; set; } = new ResultsEnEVEnergySummary();
+        public ResultsEnEVEnergySummary FinalEnergy_Reference { get; set; } = new ResultsEnEVEnergySummary();
+        public ResultsEnEVEnergySummary NetEnergy_Exist { get; set; } = new ResultsEnEVEnergySummary();
+        public ResultsEnEVEnergySummary NetEnergy_Reference { get; set; } = new ResultsEnEVEnergySummary();
+        public ResultsEnEVEnergySummary PrimaryEnergy_Exist { get; set; } = new ResultsEnEVEnergySummary();
+        public ResultsEnEVEnergySummary PrimaryEnergy_Reference { get; set; } = new ResultsEnEVEnergySummary();
+        public ResultsEnEVPrimaryEnergy Q_p_exist { get; set; } = new ResultsEnEVPrimaryEnergy();
+        public ResultsEnEVPrimaryEnergy Q_p_max { get; set; } = new ResultsEnEVPrimaryEnergy();
+        public float fA_NGF { get; set; }
+        public float fFactorX { get; set; }
+        public float fQ_p_exist { get; set; }
+        public float fQ_p_max { get; set; }
+        public float fQ_p_max_neu { get; set; }
+        public float fV_e { get; set; }
+        public IBPHashtable htFinalEnergyByEnergySource_Exist { get; set; } = new IBPHashtable();
+        public IBPHashtable htFinalEnergyByEnergySource_Reference { get; set; } = new IBPHashtable();
+        public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; }
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; }
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperatureNotTightened { get; set; }
+        public Supplement2Result Supplement2 { get; set; } = new Supplement2Result();
+        public bool bIsMaxMeanUValueNotExceeded { get; set; }
+        public float fA { get; set; }
+        public float fH_T_Ref_KfW { get; set; }
+        public float fH_T_exist { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.EnEV.Supplement2.Measures
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class Supplement2MeasureHeatPump
+    {
+        public float fDG { get; set; }
+        public float fPA { get; set; }
+        public float fQ_outg_WP { get; set; }
+        public float fQ_outg_renewable_BEG { get; set; }
+        public string strGeneratorID { get; set; }
+        public string strGeneratorName { get; set; }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.EnEV.Supplement2
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class Supplement2Result
+    {
+        public void Clear()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPArrayList Measures { get; set; } = new IBPArrayList();
+        public bool bSupplement2Fulfilled { get; set; }
+        public float fEG_Bio_fest { get; set; }
+        public float fEG_Bio_gasKWK { get; set; }
+        public float fEG_Bio_oel { get; set; }
+        public float fEG_Electricity { get; set; }
+        public float fEG_EnEV { get; set; }
+        public float fEG_FK { get; set; }
+        public float fEG_KWK { get; set; }
+        public float fEG_NFW { get; set; }
+        public float fEG_Solar { get; set; }
+        public float fEG_WP { get; set; }
+        public float fEG_WRG { get; set; }
+        public float fEG_regK { get; set; }
+        public float fEG_total { get; set; }
+        public float fQ_c_ac_outg { get; set; }
+        public float fQ_c_outg { get; set; }
+        public float fQ_h_ac_outg { get; set; }
+        public float fQ_h_outg { get; set; }
+        public float fQ_m_outg { get; set; }
+        public float fQ_outg { get; set; }
+        public float fQ_outg_Renewable { get; set; }
+        public float fQ_rc_outg { get; set; }
+        public float fQ_rv_outg { get; set; }
+        public float fQ_w_outg { get; set; }
+        public float fRatio_Renewable { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class AutomationClassForBuilding
+    {
+        public short enumAutomationClassCooling { get; set; }
+        public short enumAutomationClassHeating { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class AutomationClassForZone
+    {
+        public int enumAutomationClassCooling { get; set; }
+        public int enumAutomationClassHeating { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class EnergySourceIDForProducedThermalHeatingEnergy : P0BaseClass
+    {
+    }
+}

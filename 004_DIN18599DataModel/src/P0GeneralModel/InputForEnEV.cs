@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class InputForEnEV
+    {
+        public bool bIsExtensionAccordingEnEVArticle9Chapter5 { get; set; }
+        public bool bRenewalOfVentilationSystemWithHeatRecovery { get; set; }
+        public int enumLDModeForReferenceBuildingIfA_TLandF_TL_external { get; set; }
+        public float fRoomHeightToDetermineReferenceHeatingSystem { get; set; }
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.P2HeatingCooling;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P0ConstructionElement : P0BaseClass
+    {
+        public bool ConsiderIncludedFenestrationSystemsForDaylightCalculation(object pStrObjectID)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P2Construction Construction { get; set; } = new P2Construction();
+        public DIN13370Ground DIN13370Ground { get; set; }
+        public IBPArrayList FenestrationSystems { get; set; } = new IBPArrayList();
+        public Fx Fx { get; set; }
+        public P0Zone GetAdjacentZone(string pStrObjectID)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public object GetHeatTransferToGround()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P2ResultsTransmissionAndSolar GetResultsForCe(string pStrObjectID)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P2ResultsTransmissionAndSolar GetResultsForCeAndFs(string pStrObjectID)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P2HeatTransmissionCoefficientDIN13370 HeatTransferToGroundProperty { get; set; } = new P2HeatTransmissionCoefficientDIN13370();
+        public P2HeatTransmissionCoefficientDIN13370 HeatTransferToGroundProperty_ReferenceBuilding { get; set; } = new P2HeatTransmissionCoefficientDIN13370();
+        public IBPArrayList LinearThermalBridges { get; set; } = new IBPArrayList();
+        public P2ResultsTransmissionAndSolar ResultsCeFs_Zone1 { get; set; }
+        public P2ResultsTransmissionAndSolar ResultsCeFs_Zone2 { get; set; }
+        public P2ResultsTransmissionAndSolar ResultsCe_Zone1 { get; set; }
+        public P2ResultsTransmissionAndSolar ResultsCe_Zone2 { get; set; }
+        public P2ResultsParameterConstructionElement ResultsParameter { get; set; }
+        public TransparentThermalInsulation TransparentThermalInsulation { get; set; }
+        public enum _enumConstructionElementType
+        {
+            Opaque,
+            Transparent,
+        }
+
+        public bool bConsiderExternalDoorsOrGateAsRoofLightForBEG { get; set; }
+        public bool bExcludeThisForHeatTransferringAreaForHeatBridges { get; set; }
+        public bool bUseSolarAbsorptionCoefficientForDarkPaintedRoofsForEnEV { get; set; }
+        public object enAdjacentTo { get; set; }
+        public EnEVEnums.EnEV09ConstructionElementType enEnEV09ConstructionElementType { get; set; }
+        public object enIncline { get; set; }
+        public object enOrientation { get; set; }
+        public short enumAdjacentTo { get; set; }
+        public short enumEnEV09ConstructionElementType { get; set; }
+        public int enumIncline { get; set; }
+        public int enumModeThermalBridge { get; set; }
+        public short enumOptionalOrientationOfFenestrationSystemsForCalculationAccordingPart4 { get; set; }
+        public short enumOrientation { get; set; }
+        public object enumTypeOfConstructionElement { get; set; }
+        public int enumUseWhichHeatTransferCoefficient { get; set; }
+        public float fA { get; set; }
+        public float fIncline { get; set; }
+        public float fSubtractionAreaForEnEV09_CEsToGround_MoreThan5m { get; set; }
+        public float fUValueForUMean_CEsToGround { get; set; }
+        public float fU_design { get; set; }
+        public float falpha { get; set; }
+        public float fdelta_U_wb_calculated { get; set; }
+        public float fepsilon { get; set; }
+        public string strAdjacentZoneID1 { get; set; }
+        public string strAdjacentZoneID2 { get; set; }
+    }
+}

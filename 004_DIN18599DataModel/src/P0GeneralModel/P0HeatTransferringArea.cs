@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P0HeatTransferringArea
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float fA_D { get; set; }
+        public float fA_iu { get; set; }
+        public float fA_iz { get; set; }
+        public float fA_s { get; set; }
+        public float fValue { get; set; }
+    }
+}

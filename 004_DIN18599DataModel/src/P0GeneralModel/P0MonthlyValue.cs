@@ -1,0 +1,85 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    /// <summary>
+    /// A value per month and its annual total (fValue), which AddUp sums from the months.
+    /// </summary>
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P0MonthlyValue : P0ResultsBaseClass
+    {
+        public const short NoOfMonths = 12;
+
+        private float[] m_fValues = new float[NoOfMonths];
+
+        public P0MonthlyValue()
+        {
+        }
+
+        public P0MonthlyValue(P0MonthlyValue pExist)
+            : base(pExist)
+        {
+            if (pExist == null)
+            {
+                return;
+            }
+            m_fValues = (float[])pExist.m_fValues.Clone();
+        }
+
+        public float[] fValues
+        {
+            get { return m_fValues; }
+            set { m_fValues = value; }
+        }
+
+        public override void Reset()
+        {
+            jz = 0;
+            Array.Clear(m_fValues, 0, m_fValues.Length);
+        }
+
+        public override void AddUp()
+        {
+            jz = 0;
+            for (int i = 0; i < m_fValues.Length; i++)
+            {
+                jz += m_fValues[i];
+            }
+        }
+
+        public void SetConstantValues(float pValue)
+        {
+            for (int i = 0; i < m_fValues.Length; i++)
+            {
+                m_fValues[i] = pValue;
+            }
+            AddUp();
+        }
+
+        public void ImportFloatArray(float[] pValues)
+        {
+            for (int i = 0; i < m_fValues.Length && i < pValues.Length; i++)
+            {
+                m_fValues[i] = pValues[i];
+            }
+            AddUp();
+        }
+
+        public void ImportP0MonthlyValue(P0MonthlyValue pValue)
+        {
+            ImportFloatArray(pValue.m_fValues);
+        }
+
+        public P0MonthlyValue CloneThis()
+        {
+            return new P0MonthlyValue(this);
+        }
+
+        public override object Clone()
+        {
+            return CloneThis();
+        }
+    }
+}

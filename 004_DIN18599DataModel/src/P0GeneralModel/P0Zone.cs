@@ -1,0 +1,90 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.EnEV;
+using DIN18599DataModel.P10BoundaryConditions;
+using DIN18599DataModel.P1Navigator;
+using DIN18599DataModel.P2HeatingCooling;
+using DIN18599DataModel.P3AirConditioning;
+using DIN18599DataModel.P4Lighting;
+using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.P7Cooling;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P0Zone : P0BaseClass
+    {
+        public AutomationClassForZone AutomationClassForZone { get; set; }
+        public P10BoundaryCondition BoundaryCondition { get; set; } = new P10BoundaryCondition();
+        public DIN18599Building Building { get; set; } = new DIN18599Building();
+        public void CheckConditioning()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public void CheckIfTemperatureMustBeCalculatedInUncooledZones()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPHashtable ConstructionElements { get; set; } = new IBPHashtable();
+        public P1FinalEnergy FinalEnergy { get; set; }
+        public P0Geometry Geometry { get; set; } = new P0Geometry();
+        public InputForEnEV InputForEnEV { get; set; }
+        public bool IsMFH()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P4LightingDomain[] LightingDomains { get; set; }
+        public P1NetEnergy NetEnergy { get; set; }
+        public P2ResultsZone P2Results { get; set; } = new P2ResultsZone();
+        public P3ResultsZone P3Results { get; set; }
+        public P4Results P4LightingResults { get; set; } = new P4Results();
+        public P5ResultsEnergyHeat P5ResultsHeating { get; set; }
+        public P7ResultsEnergyAC P7ResultsAC { get; set; }
+        public P7ResultsEnergyCold P7ResultsCooling { get; set; }
+        public P8ResultsEnergyDHW P8ResultsDHW { get; set; }
+        public P1EnergySummary PrimaryEnergy { get; set; }
+        public void ResetResultsObjects()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public ResultsEnEV07 ResultsEnEV07 { get; set; }
+        public object ResultsEnEV09 { get; set; }
+        public ResultsEnEV09Zone ResultsEnEV13 { get; set; }
+        public P0ZoneResultsParameter ResultsParameterZone { get; set; }
+        public P0ZoneVentilation ZoneVentilation { get; set; } = new P0ZoneVentilation();
+        public enum _enumModeThermalBridge
+        {
+            BW1999,
+            DIN,
+            KfW_NEH,
+            NoBWRechecked,
+            add_point_Calc,
+            custom_Bpol_Standard,
+            noThermalBridge,
+        }
+
+        public bool bConsiderLinearThermalBridgesPerConstructionElementAdditionalToDelta_U_wb { get; set; }
+        public bool bCoolingAlsoOutsideOperatingTimes { get; set; }
+        public bool bCoolingSwitchedOffWhileNonOperatingTimes { get; set; }
+        public bool bCoolingSystemIsDemandDependent { get; set; }
+        public bool bHasAdaptiveTemperatureSetback { get; set; }
+        public bool bHasNonOperatingTimes { get; set; }
+        public bool bHasReheatingInformationLinkToReturnTemperature { get; set; }
+        public bool bSummerlyHeatProtectionAccordingDIN4108_2Fullfilled { get; set; }
+        public object enModeThermalBridge { get; set; }
+        public short enumCalculateC_wirk { get; set; }
+        public int enumConditioningByStaticSystems { get; set; }
+        public int enumModeThermalBridge { get; set; }
+        public object enumOperationModeHeatingNonOperatingTimes { get; set; }
+        public object enumOperationModeHeatingOperatingTimes { get; set; }
+        public short enumTypeUnconditionedZone { get; set; }
+        public float fC_wirk_DIN13768 { get; set; }
+        public float fHT_wb_calculated { get; set; }
+        public float fdelta_U_wb_calculated { get; set; }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.P6ResidentialVentilation;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P0ZoneVentilation
+    {
+        public MechanicalVentilationForNonResZone MechanicalVentilationForNonResZone { get; set; }
+        public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P6RVDomain[] DomainsForMechanicalVentilationForResidentialZones { get; set; }
+        public P6RVDomain GetDomainForMechanicalVentilationForResidentialZone(string pStrLinkedRVDomain)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public bool bCalculateSupplyAirTemperturesWithSimplifiedApporachFromP2 { get; set; }
+        public bool bHasAirTransferDevice { get; set; }
+        public float[] c_v_GDF { get; set; }
+        public object enSensorClassDemandControlledVentilation { get; set; }
+        public P2EnumAirTightness enumAirTightness { get; set; }
+        public P2LocatedInBuilding enumLocatedInBuilding { get; set; }
+        public float fA_GDF { get; set; }
+        public float fA_f_design { get; set; }
+        public float fDistanceLayersOfDoubleSkinFacades { get; set; }
+        public float fHeatRecoveryRateForSimplifiedApporachFromP2 { get; set; }
+        public float fShareHeatingByRV { get; set; }
+        public float fShareHeatingByRV_design { get; set; }
+        public float fe_wind_design { get; set; }
+        public float ff_wind_design { get; set; }
+        public float fn_50_design { get; set; }
+        public float fq_50_design { get; set; }
+        public float fz_GDF_design { get; set; }
+        public IBPArrayList n_ue_design { get; set; } = new IBPArrayList();
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P0GeneralModel
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class StatusOfCalculation
+    {
+        public float[] fDeltaQ_c_b_stepwise { get; set; }
+        public float[] fDeltaQ_h_b_stepwise { get; set; }
+        public float[] fQ_c_b_stepwise { get; set; }
+        public float[] fQ_h_b_stepwise { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P10BoundaryConditions
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P10ClimaticZone
+    {
+        public P10ClimaticZoneStrObjectID strObjectID { get; set; }
+        public Dimensioning_Cooling_July Dimensioning_Cooling_July { get; set; }
+        public Dimensioning_Cooling_September Dimensioning_Cooling_September { get; set; }
+        public Dimensioning_Heating Dimensioning_Heating { get; set; }
+        public float GetMaxRadiationJuly(short pEnumOrientation, int pEnumIncline)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetMaxRadiationSeptember(short pEnumOrientation, int pEnumIncline)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float[] GetRadiation(short pEnumOrientation, int pEnumIncline)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float[] OutsideTemperatures { get; set; }
+    }
+}

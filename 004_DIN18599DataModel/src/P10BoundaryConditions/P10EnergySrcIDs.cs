@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P10BoundaryConditions
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P10EnergySrcIDs
+    {
+    }
+}

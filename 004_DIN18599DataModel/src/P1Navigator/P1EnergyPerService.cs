@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P1Navigator
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P1EnergyPerService
+    {
+        public int[] Automation { get; set; }
+        public Cooling Cooling { get; set; }
+        public IBPArrayList DHW { get; set; } = new IBPArrayList();
+        public Heating Heating { get; set; }
+        public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
+        public float[] Ventilation { get; set; }
+        public float fValue { get; set; }
+    }
+}

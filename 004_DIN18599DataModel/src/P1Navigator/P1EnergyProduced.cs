@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P1Navigator
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P1EnergyProduced
+    {
+        public P0MonthlyValue Cooling { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue DHW { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Heating { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Steam { get; set; } = new P0MonthlyValue();
+        public float[] chp { get; set; }
+        public float fValue { get; set; }
+        public float[] fValues { get; set; }
+    }
+}

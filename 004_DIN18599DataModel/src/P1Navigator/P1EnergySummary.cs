@@ -1,0 +1,109 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P1Navigator
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P1EnergySummary
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float[] AdditionalPower { get; set; }
+        public P1EnergyPerService Aux { get; set; }
+        public IBPArrayList Cooling { get; set; } = new IBPArrayList();
+        public float[] DHW { get; set; }
+        public float GetTotalCoolingIncludingHumidification()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalCoolingIncludingHumidificationPerMonth(int pIPos)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalDHW()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalDHWPerMonth(int pIPos)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalHeating()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalHeatingPerMonth(int pIPos)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalJustCooling()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalJustHumidification()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalLighting()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalLightingPerMonth(int pIPos)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalProdPerMonth(int pIPos)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalVentilation()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float GetTotalVentilationPerMonth(int pIPos)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPArrayList Heating { get; set; } = new IBPArrayList();
+        public IBPArrayList Lighting { get; set; } = new IBPArrayList();
+        public P1EnergyProduced Prod { get; set; }
+        public P0MonthlyValue Ventilation { get; set; } = new P0MonthlyValue();
+        public P1Enums.TypeOfEnergySource enTypeOfEnergySource { get; set; }
+        public float fCO2 { get; set; }
+        public float fConversionFactor { get; set; }
+        public float fValue { get; set; }
+        public float[] fValues { get; set; }
+        public float ff_HS_HI { get; set; }
+        public string strEnergySourceID { get; set; }
+        public string strEnergySourceName { get; set; }
+        public float GetTotalProd()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public void ImportAndAddP0MonthlyValueWithFactor(P1EnergySummary pValuesByEnergySource, float pFConversionFactor)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+    }
+}

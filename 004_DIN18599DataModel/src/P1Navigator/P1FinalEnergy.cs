@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P1Navigator
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P1FinalEnergy
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public void ConvertFinalEnergyToRelatedToLowerCalorificValue()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public void ConvertFinalEnergyToRelatedToUpperCalorificValue()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPHashtable FinalEnergyByEnergySource { get; set; } = new IBPHashtable();
+        public P1EnergySummary GetFinalEnergyByEnergySource(P1EnergySource pEnergySourceIDForElectricalEnergy)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P1EnergySummary NonRenewableFinalEnergy { get; set; }
+        public P1EnergySummary TotalFinalEnergy { get; set; }
+        public bool bShowFinalEnergyBasedOnLowerCalorficValue { get; set; }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P1Navigator
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P1FinalEnergyBuilding
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public void ConvertFinalEnergyToRelatedToLowerCalorificValue()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPHashtable FinalEnergyByEnergySource { get; set; } = new IBPHashtable();
+        public P1FinalEnergyValues GetFinalEnergyByEnergySource(P1EnergySource pEnergySourceIDForElectricalEnergy)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P1FinalEnergyValues GetFinalEnergyByEnergySource(string pStrObjectID, P1Enums.TypeOfEnergySource pEnTypeOfEnergySource, P1Enums.CategoryEnergySource pEnCategory)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P1FinalEnergyValues TotalFinalEnergy { get; set; } = new P1FinalEnergyValues();
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P1Navigator
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P1FinalEnergyValues
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P1EnergyTotalValues Q_f { get; set; } = new P1EnergyTotalValues();
+        public P1EnergyIn Q_f_in { get; set; } = new P1EnergyIn();
+        public object Q_f_out { get; set; }
+        public P0MonthlyValue Q_f_prod { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue alpha_f_in { get; set; } = new P0MonthlyValue();
+        public object enCategoryOfEnergySource { get; set; }
+        public P1Enums.TypeOfEnergySource enTypeOfEnergySource { get; set; }
+        public float fCO2 { get; set; }
+        public float fConversionFactor { get; set; }
+        public float ff_HS_HI { get; set; }
+        public string strEnergySourceID { get; set; }
+        public string strEnergySourceName { get; set; }
+        public Q_f_prod_used Q_f_prod_used { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P1Navigator
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P1PrimaryEnergyBuilding
+    {
+        public P1PrimaryEnergyValues Q_p { get; set; }
+        public P1PrimaryEnergyValues Q_p_in { get; set; }
+        public P1PrimaryEnergyValues Q_p_out { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P1Navigator
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class W
+    {
+        public P0GeneralModel.P0MonthlyValue DHW { get; set; }
+        public Heating Heating { get; set; } = new Heating();
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P2HeatingCooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class H_T_h
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float fH_T_D { get; set; }
+        public float fH_T_WB { get; set; }
+        public float fH_T_iu { get; set; }
+        public float fH_T_iz { get; set; }
+        public float fH_T_s { get; set; }
+        public float fValue { get; set; }
+    }
+}

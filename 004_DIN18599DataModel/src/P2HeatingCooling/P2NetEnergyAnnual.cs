@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P2HeatingCooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P2NetEnergyAnnual : P0ResultsBaseClass
+    {
+        public P2NetEnergyPerMonth[] Q_b_mth { get; set; }
+        public object enumTypeNetEnergy { get; set; }
+        public float[] t_x { get; set; }
+        public float[] t_x_nutz { get; set; }
+        public float[] t_x_we { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P2HeatingCooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P2ResultsSources
+    {
+        public P2ResultsInternalSources Q_I_source { get; set; }
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P0ResultsBaseClass Q_S { get; set; } = new P0ResultsBaseClass();
+        public P2ResultsSourcesQ_T Q_T { get; set; }
+        public P2ResultsSourcesQ_V Q_V { get; set; }
+        public float fValue { get; set; }
+    }
+}

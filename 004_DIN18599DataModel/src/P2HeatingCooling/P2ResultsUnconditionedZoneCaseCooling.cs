@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P2HeatingCooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P2ResultsUnconditionedZoneCaseCooling
+    {
+        public float[] H_V_ue { get; set; }
+        public float fH_T_iu { get; set; }
+        public float fH_T_ue { get; set; }
+        public float fH_T_us { get; set; }
+        public float fH_V_iu { get; set; }
+        public float fLs { get; set; }
+        public float[] n_ue { get; set; }
+        public P2TemperatureUnheatedZone[] theta_u_c { get; set; }
+        public P2TemperatureUnheatedZone theta_u_c_Max_CoolingPower_July { get; set; } = new P2TemperatureUnheatedZone();
+        public P2TemperatureUnheatedZone theta_u_c_Max_CoolingPower_September { get; set; } = new P2TemperatureUnheatedZone();
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P2HeatingCooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class Phi_I_sink
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public Q_I_sink_c Q_I_sink_c { get; set; } = new Q_I_sink_c();
+        public float fQ_I_sink_fac { get; set; }
+        public float fQ_I_sink_goods { get; set; }
+    }
+}

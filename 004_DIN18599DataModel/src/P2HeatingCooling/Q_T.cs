@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P2HeatingCooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class Q_T
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float fQ_T_WB { get; set; }
+        public float fQ_T_e { get; set; }
+        public float fQ_T_s { get; set; }
+        public float fQ_T_u { get; set; }
+        public float fQ_T_z { get; set; }
+        public float fValue { get; set; }
+    }
+}

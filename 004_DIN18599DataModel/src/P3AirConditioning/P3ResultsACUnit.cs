@@ -1,0 +1,57 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.DIN18599Enumerations;
+
+namespace DIN18599DataModel.P3AirConditioning
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P3ResultsACUnit
+    {
+        public bool bHasExhaustAir { get; set; }
+        public bool bHasSupplyAir { get; set; }
+        public bool bHumidificationWithoutTolerance { get; set; }
+        public bool bInterpolate { get; set; }
+        public bool bWithHeatRecovery { get; set; }
+        public bool bWithHumidification { get; set; }
+        public bool bWithHumidificationByEvaporation { get; set; }
+        public bool bWithHumidificationBySteam { get; set; }
+        public P0MonthlyValue d_nutz { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue d_we { get; set; } = new P0MonthlyValue();
+        public float fFacInterpolation { get; set; }
+        public float fVdot_ac_ABL { get; set; }
+        public float fVdot_ac_ZUL { get; set; }
+        public float feta_WRG { get; set; }
+        public float ft_v_op_d { get; set; }
+        public string strSystemIDLowerBound { get; set; }
+        public string strSystemIDUpperBound { get; set; }
+        public IBPArrayList PartLoadCases { get; set; } = new IBPArrayList();
+        public void ResetResults()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public ResultsAC_nutz[] ResultsAC_nutz { get; set; }
+        public ResultsAC_we[] ResultsAC_we { get; set; }
+        public bool bIsKVS { get; set; }
+        public bool bIsVVS { get; set; }
+        public bool bWithCooling { get; set; }
+        public bool bWithHeating { get; set; }
+        public P2Enums.AirConditioning enAirConditioning { get; set; }
+        public P3Enums.HumidificationRequirement enHumidificationRequirement { get; set; }
+        public float[] fQ_V_E_m { get; set; }
+        public float[] fQ_V_St_b { get; set; }
+        public float[] fQ_V_c_b { get; set; }
+        public float[] fQ_V_h_b { get; set; }
+        public float fQdot_St_ac_max { get; set; }
+        public float fQdot_c_ac_max { get; set; }
+        public float fQdot_h_ac_max { get; set; }
+        public float[] ft_C { get; set; }
+        public float[] ft_H { get; set; }
+        public float[] ft_St { get; set; }
+        public float[] ft_VB { get; set; }
+        public float[] ft_WRG { get; set; }
+        public float fd_op_a { get; set; }
+    }
+}

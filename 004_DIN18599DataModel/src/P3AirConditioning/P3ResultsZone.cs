@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P3AirConditioning
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P3ResultsZone
+    {
+        public P3ACResultDetailsZone[] ResultsAC_nutz { get; set; }
+        public P3ACResultDetailsZone[] ResultsAC_we { get; set; }
+        public float[] fQ_V_E_m { get; set; }
+        public float[] fQ_V_St_b { get; set; }
+        public float[] fQ_V_c_b { get; set; }
+        public float[] fQ_V_h_b { get; set; }
+        public float fQdot_St_ac_max { get; set; }
+        public float fQdot_c_ac_max { get; set; }
+        public float fQdot_h_ac_max { get; set; }
+        public float fVdot_ac_ABL { get; set; }
+        public float fVdot_ac_ZUL { get; set; }
+        public float ff_h_C { get; set; }
+        public float ff_h_H { get; set; }
+        public float fh_ZUL_So { get; set; }
+        public float fh_ZUL_Wi { get; set; }
+        public float[] ft_C { get; set; }
+        public float ft_C_r { get; set; }
+        public float[] ft_H { get; set; }
+        public float ft_H_r { get; set; }
+        public float[] ft_St { get; set; }
+        public float ft_St_r { get; set; }
+        public float[] ft_VB { get; set; }
+        public float ft_VB_r { get; set; }
+        public float[] ft_WRG { get; set; }
+        public float ft_WRG_r { get; set; }
+        public float ftheta_V_mech_MaxCoolingPowerJuly { get; set; }
+        public float ftheta_V_mech_MaxCoolingPowerSeptember { get; set; }
+        public float ftheta_V_mech_MaxHeatingPower { get; set; }
+        public float[] theta_V_mech { get; set; }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P10BoundaryConditions;
+using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
+
+namespace DIN18599DataModel.P4Lighting
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P4LightingDomain : P0BaseClass
+    {
+        public P4ArtificialLighting ArtificialLighting { get; set; }
+        public object ArtificialLightingID { get; set; }
+        public BoundingPolygon BoundingPolygon { get; set; }
+        public IBPArrayList ConstructionElements { get; set; } = new IBPArrayList();
+        public P4Daylighting Daylighting { get; set; }
+        public float[] F_TL_design { get; set; }
+        public P4LightingControl LightingControl { get; set; }
+        public P0Zone ParentZone { get; set; } = new P0Zone();
+        public ResultsParameterLightingDomain ResultsParameterLightingDomain { get; set; }
+        public void SetUserProfile(P10UserProfile pUserProfile)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPArrayList alFsSubstitutesForSimple2D { get; set; } = new IBPArrayList();
+        public bool bHasConstantLightingControlMode { get; set; }
+        public int enumMode { get; set; }
+        public short enumRoomIndex { get; set; }
+        public float fA { get; set; }
+        public float fA_TL { get; set; }
+        public float fA_TL_design { get; set; }
+        public float fA_k_TL { get; set; }
+        public float fC_A { get; set; }
+        public float fC_KLR { get; set; }
+        public float fC_TL_Vers { get; set; }
+        public float fE_m_design { get; set; }
+        public float fF_t { get; set; }
+        public float fWF_design { get; set; }
+        public float fmu_L { get; set; }
+        public float fp { get; set; }
+        public float ft_Nacht { get; set; }
+        public float ft_Tag { get; set; }
+        public short sMultiplierForTypicalRooms { get; set; }
+        public string strIDUserProfile { get; set; }
+        public object t_eff_Nacht { get; set; }
+        public object t_eff_Tag_KTl { get; set; }
+        public IBPArrayList t_eff_Tag_Tl { get; set; } = new IBPArrayList();
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P4Lighting
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class ResultsParameterLightingDomainE_l
+    {
+        public void GetExpenditureFactor()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public ResultsParameterLightingDomainE_l_e_l_Prae_Kon _e_l_Prae_Kon { get; set; }
+        public ResultsParameterLightingDomainE_lE_l_K e_l_K { get; set; }
+        public ResultsParameterLightingDomainE_lE_l_KL e_l_KL { get; set; }
+        public ResultsParameterLightingDomainE_lE_l_TL_Kon e_l_TL_Kon { get; set; }
+        public float fe { get; set; }
+    }
+}

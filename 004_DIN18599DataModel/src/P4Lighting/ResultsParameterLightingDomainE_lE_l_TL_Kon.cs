@@ -1,0 +1,12 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P4Lighting
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class ResultsParameterLightingDomainE_lE_l_TL_Kon
+    {
+        public float fe { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class AnnualFQ_w
+    {
+        public object b { get; set; }
+        public object ce { get; set; }
+        public object d { get; set; }
+        public object s { get; set; }
+    }
+}

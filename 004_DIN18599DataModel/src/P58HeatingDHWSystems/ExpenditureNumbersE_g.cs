@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class ExpenditureNumbersE_g
+    {
+        public void SetAndCalc(float pFQ_c_w_ges, float pFQ_c_w_g)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+    }
+}

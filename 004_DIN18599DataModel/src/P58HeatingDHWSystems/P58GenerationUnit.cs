@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.DIN18599Enumerations;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P58GenerationUnit : P0BaseClass
+    {
+        public ExpenditureNumbers ExpenditureNumbers { get; set; }
+        public P58HeatGeneratorComponent[] Generators { get; set; }
+        public P0Geometry Geometry { get; set; } = new P0Geometry();
+        public P58HeatGeneratorBoilerComponent NewGeneratorBoiler(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P8OperatingData OperatingData { get; set; } = new P8OperatingData();
+        public P5ResultsEnergyHeat ResultsEnergy { get; set; } = new P5ResultsEnergyHeat();
+        public P58StorageComponent[] Storage { get; set; }
+        public IBPArrayList StorageDistribution { get; set; } = new IBPArrayList();
+        public bool bAdoptGeometry { get; set; }
+        public P58Enums.HeatingDHW enUnitType { get; set; }
+        public int enumMultiGeneratorPrinciple { get; set; }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using System.Collections.Generic;
+using DIN18599DataModel.P6ResidentialVentilation;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P58HeatGeneratorComponent : P0BaseClass
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P0AmbientTemperature AmbientTemperature { get; set; }
+        public float[] FC { get; set; }
+        public P58HeatGenerator Generator { get; set; }
+        public P0Geometry Geometry { get; set; } = new P0Geometry();
+        public IBPArrayList Kappa_Multigenerator { get; set; } = new IBPArrayList();
+        public P8DHWGenerationUnit LinkedDHWUnit { get; set; } = new P8DHWGenerationUnit();
+        public P58HeatGeneratorComponent LinkedGenerator { get; set; } = new P58HeatGeneratorComponent();
+        public P58StorageComponent LinkedStorageHeating { get; set; } = new P58StorageComponent();
+        public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
+        public P58ResultsEnergy ResultsEnergyDHW { get; set; } = new P58ResultsEnergy();
+        public bool bCombinedHeatPump { get; set; }
+        public bool bConstantTemperatureBoilerWithBlender { get; set; }
+        public bool bLowerTemperatureLevel { get; set; }
+        public bool bQdot_N_Standard { get; set; }
+        public bool bWaterFlowSeparation { get; set; }
+        public P58ResultsHeatPumpPerBin[] bin { get; set; }
+        public IEnumerable<P6ResultsHeatPumpPerBin> binDHW { get; set; }
+        public object enGenerationType { get; set; }
+        public short enumFloorHeatingCharacteristic { get; set; }
+        public short enumGenerationType { get; set; }
+        public short enumMultiProcessPrinciple { get; set; }
+        public short enumTypeHeatDistribution { get; set; }
+        public float fDistancePipes { get; set; }
+        public float[] fGeneratorFractionDHW { get; set; }
+        public float[] fGeneratorFractionHeating { get; set; }
+        public float fP_aux_P0 { get; set; }
+        public float[] fQ_h_f { get; set; }
+        public float[] fQ_outg_g { get; set; }
+        public P0MonthlyValue fQ_outg_h_g { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_outg_w_g { get; set; } = new P0MonthlyValue();
+        public float[] fQ_w_f { get; set; }
+        public float[] fQ_w_g_100 { get; set; }
+        public float[] fQ_w_g_aux { get; set; }
+        public float fQdot_N { get; set; }
+        public float[] fSPF_h { get; set; }
+        public float[] fSPF_w { get; set; }
+        public float fWaterContent { get; set; }
+        public float[] f_Pint { get; set; }
+        public float[] fbeta_h { get; set; }
+        public float ff_HsHi { get; set; }
+        public float ftheta_RA { get; set; }
+        public float ftheta_VA { get; set; }
+        public int iReferenceCount { get; set; }
+        public short sMultiGeneratorSequence { get; set; }
+        public string strEnergySource { get; set; }
+        public string strEnergySourceProd { get; set; }
+        public string strGeneratorID { get; set; }
+        public string strLinkedDHWUnitID { get; set; }
+        public int[] t_off_hp { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P58HeatGeneratorDistrictComponent : P58HeatGeneratorComponent
+    {
+        public IBPArrayList Theta_DS { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Theta_sek_DS { get; set; } = new P0MonthlyValue();
+        public bool bControlInsideStation { get; set; }
+        public float fH_DS { get; set; }
+        public float fphi_DS { get; set; }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P58HeatGeneratorHeatPump : P58HeatGenerator
+    {
+        public IBPArrayList DataPerBin { get; set; } = new IBPArrayList();
+        public P58HeatGeneratorHeatPumpDataPerBin[] DataPerBinDHW { get; set; }
+        public IBPArrayList DataPerBinHeating { get; set; }
+        public void DeleteDataPerBin(short pDataClassDHW_WP)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P58HeatGeneratorHeatPumpDataClass GetDataClassPerBin(short pValue1)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPArrayList GetDataPerBin(int pValue1)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public bool bDataPerBin_Standard { get; set; }
+        public bool bOutputCapacityIsRelative { get; set; }
+        public bool bPhi_prim_aux_Standard { get; set; }
+        public bool bPhi_sek_aux_Standard { get; set; }
+        public bool bVdot_prim_Standard { get; set; }
+        public bool bVdot_sek_Standard { get; set; }
+        public bool bdeltatheta_B_Standard { get; set; }
+        public bool bdeltatheta_M_Standard { get; set; }
+        public bool bp_rd_mot_Standard { get; set; }
+        public P58Enums.HpHeatPumpExternalDataType enControlTypeHeatPump { get; set; }
+        public short enumAbsorptionHeatPumpType { get; set; }
+        public short enumAirToAirHeatPumpType { get; set; }
+        public short enumBrineSourceType { get; set; }
+        public int enumControlTypeHeatPump { get; set; }
+        public short enumHeatPumpDrive { get; set; }
+        public short enumHeatPumpType { get; set; }
+        public float fPhi_prim_aux { get; set; }
+        public float fPhi_sek_aux { get; set; }
+        public float fQ_rd_mot_g { get; set; }
+        public float fQdot_N { get; set; }
+        public float fVdot_prim { get; set; }
+        public float fVdot_sek { get; set; }
+        public float fdeltap_prim { get; set; }
+        public float fdeltap_sek { get; set; }
+        public float fdeltatheta_B { get; set; }
+        public float fdeltatheta_M { get; set; }
+        public float feta_aux { get; set; }
+        public float fp_rd_mot { get; set; }
+        public float ftheta_upper_hp { get; set; }
+        public short sGeneratorAge { get; set; }
+    }
+}

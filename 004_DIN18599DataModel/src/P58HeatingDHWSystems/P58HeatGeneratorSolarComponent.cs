@@ -1,0 +1,60 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P58HeatGeneratorSolarComponent : P58HeatGeneratorComponent
+    {
+        public IBPArrayList ExternalDataFromSimulation_Aux_DHW { get; set; } = new IBPArrayList();
+        public IBPArrayList ExternalDataFromSimulation_Aux_Heating { get; set; } = new IBPArrayList();
+        public IBPArrayList ExternalDataFromSimulation_DHW { get; set; } = new IBPArrayList();
+        public IBPArrayList ExternalDataFromSimulation_Heating { get; set; } = new IBPArrayList();
+        public P58StorageComponent LinkedStorageDHW { get; set; } = new P58StorageComponent();
+        public float[] Theta_K_diff { get; set; }
+        public bool bA_c_Standard { get; set; }
+        public bool bOrientation_Standard { get; set; }
+        public bool bQ_sys_ExternalData { get; set; }
+        public bool bSlope_Standard { get; set; }
+        public bool bUseClimateForMonthlyContribution { get; set; }
+        public P58HeatGeneratorSolarComponentEnumSolarSize enumSolarSize { get; set; }
+        public int enumStorageType { get; set; }
+        public float fA_c { get; set; }
+        public float fA_c_Erforderlich { get; set; }
+        public float fDeltaTheta_KorrK { get; set; }
+        public float fDeltaTheta_KorrS { get; set; }
+        public float fOrientation { get; set; }
+        public float fP_P_sol { get; set; }
+        public float[] fQ_K_sol { get; set; }
+        public float fQ_K_sol_a { get; set; }
+        public P0MonthlyValue fQ_h_sol { get; set; } = new P0MonthlyValue();
+        public float fQ_sys { get; set; }
+        public float fQ_sys_External { get; set; }
+        public float fQ_w_outg_a { get; set; }
+        public float fQ_w_s_a { get; set; }
+        public P0MonthlyValue fQ_w_sol { get; set; } = new P0MonthlyValue();
+        public float fQ_w_sol_a { get; set; }
+        public float fR_s_loss { get; set; }
+        public float fSlope { get; set; }
+        public float fUA_s_total { get; set; }
+        public float fV_Re_f { get; set; }
+        public float fV_S_aux_optimal { get; set; }
+        public float fV_S_sol_optimal { get; set; }
+        public float fV_sol_ref { get; set; }
+        public P0MonthlyValue f_K_w { get; set; } = new P0MonthlyValue();
+        public float[] ff_M { get; set; }
+        public float ff_NA { get; set; }
+        public float ff_h_T { get; set; }
+        public float ff_s_V_aux { get; set; }
+        public float ff_s_loss { get; set; }
+        public float ff_slr { get; set; }
+        public float fmaxqquer_sol_d { get; set; }
+        public float fslr { get; set; }
+        public float[] ft_P_sol { get; set; }
+        public float ftheta_h { get; set; }
+        public float[] qquer_sol_mth { get; set; }
+        public string strLinkedStorageDHWID { get; set; }
+    }
+}

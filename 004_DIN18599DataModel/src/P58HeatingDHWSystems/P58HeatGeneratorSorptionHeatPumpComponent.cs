@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P58HeatGeneratorSorptionHeatPumpComponent : P58HeatGeneratorComponent
+    {
+        public IBPArrayList Qh_aux { get; set; } = new IBPArrayList();
+        public float[] Qh_f { get; set; }
+        public IBPArrayList Qw_aux { get; set; } = new IBPArrayList();
+        public float[] Qw_f { get; set; }
+        public float[] T_w_Pn_day { get; set; }
+        public P0MonthlyValue eta_h_op { get; set; }
+        public float fEta_h_op_a { get; set; }
+        public float fEta_w_op_a { get; set; }
+        public float fPh_gen_aux_av { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P58ResultsEnergyAnnualFQ_h_aux
+    {
+        public double d_aux { get; set; }
+    }
+}

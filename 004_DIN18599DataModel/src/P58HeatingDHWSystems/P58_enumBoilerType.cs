@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    public enum P58_enumBoilerType
+    {
+        Biomassekessel,
+    }
+}

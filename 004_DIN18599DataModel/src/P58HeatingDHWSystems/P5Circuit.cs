@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5Circuit : P58Circuit
+    {
+        public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
+        public float ftheta_VA { get; set; }
+    }
+}

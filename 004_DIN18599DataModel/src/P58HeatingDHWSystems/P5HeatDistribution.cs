@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5HeatDistribution : P58Distribution
+    {
+        public bool bHasOverflowValveOrEqual { get; set; }
+        public object enNetworkType { get; set; }
+        public object enumBuildingGroup { get; set; }
+        public object enumBuildingGroup_design { get; set; }
+        public short enumHydraulicBalance { get; set; }
+        public short enumNetworkType { get; set; }
+        public short enumNetworkTypeHeating { get; set; }
+        public short sNumberOfRadiators { get; set; }
+    }
+}

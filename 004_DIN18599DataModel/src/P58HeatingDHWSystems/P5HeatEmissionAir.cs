@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5HeatEmissionAir : P0BaseClass
+    {
+        public short enumControlVariable { get; set; }
+        public short enumHeaterType { get; set; }
+        public short enumPerformance { get; set; }
+        public float feta_h_ce { get; set; }
+        public short sNumControls { get; set; }
+        public short sNumFans { get; set; }
+        public short sNumPumps { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5HeatEmissionAuxiliary
+    {
+        public bool bP_C_Standard { get; set; }
+        public bool bP_P_Standard { get; set; }
+        public bool bP_V_Standard { get; set; }
+        public short enumActuatorType { get; set; }
+        public object enumFanSystemType { get; set; }
+        public float fP_C { get; set; }
+        public float fP_P { get; set; }
+        public float fP_V { get; set; }
+        public float[] fQ_C { get; set; }
+        public float[] fQ_VP { get; set; }
+        public float fQdot_LH { get; set; }
+        public short sNumControls { get; set; }
+        public short sNumFans { get; set; }
+        public short sNumPumps { get; set; }
+        public short sNumUnits { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5HeatEmissionComponent : P58EmissionComponent
+    {
+        public P5HeatEmissionComponent CloneThis()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPArrayList GetRelatedUnit()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public float fDeltaTheta_rad_Design { get; set; }
+        public P0MonthlyValue fP_h_ce_aux { get; set; } = new P0MonthlyValue();
+        public float[] fQ_h_outg_remaining { get; set; }
+        public float fTemperatureRise { get; set; }
+        public float fthetaStrich_str { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5HeatEmissionElectric
+    {
+        public object enumControlType { get; set; }
+        public object enumElectricType { get; set; }
+        public object enumPositionCircuit { get; set; }
+        public float feta_h_ce { get; set; }
+        public float ff_hydr { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5HeatEmissionHall : P5EmissionData
+    {
+        public bool bCertifiedProduct { get; set; }
+        public bool bHeatingDirect { get; set; }
+        public object enumBlowOffTemperature { get; set; }
+        public object enumCeilingRadiationEmissionType { get; set; }
+        public short enumHallEmissionType { get; set; }
+        public short enumHallEmissionTypeDetailed { get; set; }
+        public object enumHeatAirEmissionType { get; set; }
+        public float fTheta_L { get; set; }
+        public float feta_B { get; set; }
+        public float feta_C { get; set; }
+        public float feta_L { get; set; }
+        public float ff_h_ce_aux { get; set; }
+        public float ff_h_ce_aux_design { get; set; }
+    }
+}

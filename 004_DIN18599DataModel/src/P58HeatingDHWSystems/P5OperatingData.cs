@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P6ResidentialVentilation;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5OperatingData : P58OperatingData
+    {
+        public P5OperatingConfiguration Configuration { get; set; } = new P5OperatingConfiguration();
+        public P6OperatingConfiguration RVConfiguration { get; set; } = new P6OperatingConfiguration();
+        public IBPArrayList RVUnits { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationHeatAirRV { get; set; }
+        public IBPArrayList ZoneRelationHeatForDHW { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationHeatWater { get; set; }
+        public IBPArrayList ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList();
+        public bool bHasOverflowValveOrEqual { get; set; }
+        public bool bSoilAirHeatExchanger { get; set; }
+        public short enumOperationModeNonOperatingTimes { get; set; }
+        public short enumOperationModeOperatingTimes { get; set; }
+        public float fA_NGF_ac { get; set; }
+        public float fA_NGF_r { get; set; }
+        public float fA_NGF_rv { get; set; }
+        public float fQ_h_b { get; set; }
+        public float fQ_rv_b { get; set; }
+        public float fQ_x_outg { get; set; }
+        public float fQdot_x_max { get; set; }
+        public float fV { get; set; }
+        public float f_rv_part { get; set; }
+        public float fd_nutz_a { get; set; }
+        public float fd_x_op_a { get; set; }
+        public float fdeltatheta_A { get; set; }
+        public float fdeltatheta_HK { get; set; }
+        public float ff_hydr { get; set; }
+        public float fh_R { get; set; }
+        public float fn { get; set; }
+        public float ft_h_rL { get; set; }
+        public float ft_x_op_d { get; set; }
+        public float ftheta_HK_A { get; set; }
+        public float ftheta_NA_Grenz { get; set; }
+        public float ftheta_VL { get; set; }
+        public float ftheta_WA_Grenz { get; set; }
+        public IBPArrayList CircuitRelationHeatAirRV { get; set; }
+        public float ftheta_i { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P5ResultsOutgoing
+    {
+        public float outg { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P8DHWEmissionComponent : P58EmissionComponent
+    {
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P8DHWGenerationUnit : P58GenerationUnit
+    {
+        public P8DHWGeneratorLinkedToHeating GetGenerator(object pStrLinkedGeneratorDHWID)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P58HeatGeneratorComponent NewGeneratorElectric(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P8DHWGeneratorLinkedToHeating NewGeneratorLinkedToHeating(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P58HeatGeneratorSolarComponent NewGeneratorSolar(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P58StorageComponent NewStorage(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P58StorageComponent GetStorage(string pStrLinkedStorageID)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+    }
+}

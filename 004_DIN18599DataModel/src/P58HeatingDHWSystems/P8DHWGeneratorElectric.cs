@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P8DHWGeneratorElectric : P0BaseClass
+    {
+        public object enumControlType { get; set; }
+        public short sGeneratorAge { get; set; }
+    }
+}

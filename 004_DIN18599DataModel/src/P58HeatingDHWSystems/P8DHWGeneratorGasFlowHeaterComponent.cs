@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P8DHWGeneratorGasFlowHeaterComponent : P58HeatGeneratorComponent
+    {
+        public IBPArrayList Q_w_zuend { get; set; } = new IBPArrayList();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P8DHWGeneratorLinkedToHeating : P58HeatGeneratorComponent
+    {
+        public P5HeatGenerationUnit LinkedUnit { get; set; } = new P5HeatGenerationUnit();
+        public string strLinkedGeneratorID { get; set; }
+    }
+}

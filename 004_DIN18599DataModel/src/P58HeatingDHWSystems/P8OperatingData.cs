@@ -1,0 +1,44 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P8OperatingData : P58OperatingData
+    {
+        public float Q_h_outg_d { get; set; }
+        public float Q_w_outg_d { get; set; }
+        public IBPArrayList ZoneRelationDHW { get; set; }
+        public bool bCHP { get; set; }
+        public bool bHeatPumpRV { get; set; }
+        public object enCirculation { get; set; }
+        public float fQ_w_b_d { get; set; }
+        public float fQ_w_outg { get; set; }
+        public float fd_op_a { get; set; }
+        public float fn_Sp { get; set; }
+        public float ftheta_w_m { get; set; }
+        public float fz { get; set; }
+        public IBPArrayList CircuitRelationDHW { get; set; }
+        public IBPArrayList CircuitRelationHeatWater { get; set; }
+        public IBPArrayList CircuitRelationHeatWaterForAC { get; set; }
+        public IBPArrayList CircuitRelationHeatWaterForChiller { get; set; }
+        public IBPArrayList CircuitRelationHeatWaterForRV { get; set; }
+        public IBPArrayList ZoneRelationHeatForDHW { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationHeatWater { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList();
+        public bool bBivalentStoveInUnit { get; set; }
+        public bool bHeatPump { get; set; }
+        public float fA_NGF_ac { get; set; }
+        public float fA_NGF_r { get; set; }
+        public float fA_NGF_rv { get; set; }
+        public float fQdot_x_max { get; set; }
+        public float fStove_alpha_h_gen_direkt { get; set; }
+        public float f_rv_part { get; set; }
+        public float ftheta_HK_A { get; set; }
+        public string strLinkingHeatUnitID { get; set; }
+    }
+}

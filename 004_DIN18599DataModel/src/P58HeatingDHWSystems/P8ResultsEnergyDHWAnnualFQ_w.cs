@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P58HeatingDHWSystems
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P8ResultsEnergyDHWAnnualFQ_w
+    {
+        public float d { get; set; }
+        public float f_prod { get; set; }
+        public float g { get; set; }
+        public float s { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P58HeatingDHWSystems;
+
+namespace DIN18599DataModel.P6ResidentialVentilation
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P6CircuitPipeComponent : P58CircuitPipeComponent
+    {
+        public short enumDuctType { get; set; }
+        public float ff_a { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P6ResidentialVentilation
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P6CoolingEmission
+    {
+        public short enumCoolingEmissionSystem { get; set; }
+        public short enumCoolingEmissionType { get; set; }
+        public float feta_rc_ce { get; set; }
+        public float feta_rc_ce_sens { get; set; }
+        public float ff_c_ce_w { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P6ResidentialVentilation
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P6HeatAirEmission : P0BaseClass
+    {
+        public bool bCalculateAuxiliaryEnergy { get; set; }
+        public object enumAirVent { get; set; }
+        public object enumControlType { get; set; }
+        public float fP_C_rv { get; set; }
+        public float[] feta_rv_ce { get; set; }
+        public float ff_Radiant { get; set; }
+        public float ff_hydr { get; set; }
+        public float ff_int { get; set; }
+        public short sNumControls { get; set; }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P58HeatingDHWSystems;
+using System.Collections.Generic;
+
+namespace DIN18599DataModel.P6ResidentialVentilation
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P6HeatGeneratorHeatPumpComponent : P58HeatGeneratorComponent
+    {
+        public P6LinkedStaticEmission LinkedStaticEmission { get; set; }
+        public void Reset()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public bool bRatioVolumeFlow_Standard { get; set; }
+        public bool bReheatingElectric { get; set; }
+        public bool bf_ce_NH_mth_Standard { get; set; }
+        public bool bf_ce_WP_mth_Standard { get; set; }
+        public IEnumerable<P6ResultsHeatPumpPerBin> binAirHeating { get; set; }
+        public object enPriorityOfGeneration { get; set; }
+        public float[] fQ_h_outg_remaining { get; set; }
+        public float[] fQ_rv_h_f_WP { get; set; }
+        public float[] fQ_rv_h_g_NH { get; set; }
+        public float[] fQ_rv_h_g_WP { get; set; }
+        public float[] fQ_rv_h_outg { get; set; }
+        public float[] fQ_rv_h_outg_NH { get; set; }
+        public float[] fQ_rv_h_outg_WUET { get; set; }
+        public float[] fQ_rv_h_outg_max { get; set; }
+        public float[] fQ_rv_h_reg { get; set; }
+        public float[] fQ_rv_w_f_WP { get; set; }
+        public float[] fQ_rv_w_g_WP { get; set; }
+        public float[] fQ_rv_w_outg { get; set; }
+        public float[] fQ_rv_w_outg_max { get; set; }
+        public float[] fQ_rv_w_reg { get; set; }
+        public float[] fQ_w_outg_remaining { get; set; }
+        public float fRatioVolumeFlow { get; set; }
+        public float ff_T { get; set; }
+        public float ff_V { get; set; }
+        public float[] ff_ce_NH_mth { get; set; }
+        public float[] ff_ce_WP_mth { get; set; }
+        public float ff_theta { get; set; }
+        public float fsigma_e_add { get; set; }
+        public float[] ft_on_h { get; set; }
+        public float[] ft_on_h_max { get; set; }
+        public float[] ft_on_w { get; set; }
+        public float[] ft_on_w_max { get; set; }
+        public float ftheta_sigma_add { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P6ResidentialVentilation
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P6OperatingConfiguration
+    {
+        public bool bElectricalPreheating { get; set; }
+        public bool bReheating { get; set; }
+        public float[] ftheta_L_m_Abluft { get; set; }
+        public float[] ftheta_L_m_Zuluft { get; set; }
+        public short sSystemAge { get; set; }
+        public bool bHeatPumpSinkAir { get; set; }
+        public bool bRVUnitSupply { get; set; }
+        public bool bHeatPump { get; set; }
+        public short enumHeatPumpRV { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Enumerations;
+
+namespace DIN18599DataModel.P6ResidentialVentilation
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P6RVDomain
+    {
+        public P6RVDomainResultsParameter ResultsParameterRVDomain { get; set; }
+        public P6Enums.RVSystem enRVSystem { get; set; }
+        public float fn_mech_ABL_design { get; set; }
+        public float fn_mech_ZUL_design { get; set; }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P3AirConditioning;
+using DIN18599DataModel.DIN18599Enumerations;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7ACSystemUnit : P0BaseClass
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P7HeatRecovery HeatRecovery { get; set; }
+        public P7OperatingData OperatingData { get; set; } = new P7OperatingData();
+        public P3ResultsACUnit P3ResultsForUnit { get; set; } = new P3ResultsACUnit();
+        public void Reset()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P7ResultsEnergyAC ResultsEnergy { get; set; } = new P7ResultsEnergyAC();
+        public P7SteamMoistener SteamMoistener { get; set; }
+        public enum TypeHeatRecovery
+        {
+            None,
+        }
+
+        public P7WaterMoistener WaterMoistener { get; set; }
+        public bool bHasConstantVolumeFlow { get; set; }
+        public bool bHasExtendedPower13779_GasFilter { get; set; }
+        public bool bHasExtendedPower13779_HEPAFilter { get; set; }
+        public bool bHasExtendedPower13779_HeatRecoveryClassH2orH1 { get; set; }
+        public bool bIntegratedFluidCirculationSystem { get; set; }
+        public bool bMechanicalVentilationSwitchedOffWhileNonOperatingTimes { get; set; }
+        public bool btheta_h_ac_Standard { get; set; }
+        public object enTypeHeatRecovery { get; set; }
+        public object enTypeHumidification { get; set; }
+        public short enumTypeHeatRecovery { get; set; }
+        public float fHeatRecoveryRate { get; set; }
+        public float fP_sfp_ABL { get; set; }
+        public float fP_sfp_ZUL { get; set; }
+        public float fdelta_p_ac_ABL { get; set; }
+        public float fdelta_p_ac_ZUL { get; set; }
+        public float fdelta_p_const_ABL { get; set; }
+        public float fdelta_p_const_ZUL { get; set; }
+        public float feta_ABL { get; set; }
+        public float feta_ZUL { get; set; }
+        public float ftheta_ZUL_So_Design { get; set; }
+        public float ftheta_ZUL_Wi_Design { get; set; }
+        public float[] ftheta_h_ac_RL { get; set; }
+        public float[] ftheta_h_ac_VL { get; set; }
+        public IBPArrayList theta_ZUL_setpoint { get; set; } = new IBPArrayList();
+        public float fVdot_mech_min_design { get; set; }
+    }
+}

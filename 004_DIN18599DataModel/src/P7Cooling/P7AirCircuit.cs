@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7AirCircuit : P7Circuit
+    {
+    }
+}

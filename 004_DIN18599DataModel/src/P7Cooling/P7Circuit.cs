@@ -1,0 +1,39 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.DIN18599Enumerations;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7Circuit : P0CircuitHVAC
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P0Geometry Geometry { get; set; } = new P0Geometry();
+        public P7ColdWaterDistribution NewDistribution(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P7EmissionComponent NewEmission(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P7OperatingData OperatingData { get; set; } = new P7OperatingData();
+        public void Reset()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P7ResultsEnergyCold ResultsEnergy { get; set; } = new P7ResultsEnergyCold();
+        public P0Enums.CircuitType enCircuitType { get; set; }
+        public float ftheta_RL { get; set; }
+        public float ftheta_VL { get; set; }
+    }
+}

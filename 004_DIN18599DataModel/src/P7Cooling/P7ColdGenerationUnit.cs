@@ -1,0 +1,55 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P1Navigator;
+using DIN18599DataModel.P58HeatingDHWSystems;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7ColdGenerationUnit : P0BaseClass
+    {
+        public void AddUp()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P0AmbientZone AmbientStorage { get; set; } = new P0AmbientZone();
+        public DIN18599Building Building { get; set; } = new DIN18599Building();
+        public ExpenditureNumbers ExpenditureNumbers { get; set; }
+        public P1FinalEnergy FinalEnergy { get; set; } = new P1FinalEnergy();
+        public P7ColdGeneratorComponent[] Generators { get; set; }
+        public object Geometry { get; set; }
+        public P7ColdGeneratorComponent NewColdGeneratorCompressionChiller(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P7CircuitPumpComponent NewPrimaryCircuitPump(string pValue1, string pValue2)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P7OperatingData OperatingData { get; set; } = new P7OperatingData();
+        public IBPArrayList PrimaryCircuitPumps { get; set; } = new IBPArrayList();
+        public IBPArrayList RecoolingCircuitPumps { get; set; } = new IBPArrayList();
+        public void Reset()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public P7ResultsEnergyCold ResultsEnergy { get; set; } = new P7ResultsEnergyCold();
+        public short enumCoolingStorageType { get; set; }
+        public short enumCoolingSystem { get; set; }
+        public float[] fQ_d_aux_PRI { get; set; }
+        public float fQ_d_aux_PRI_a { get; set; }
+        public float[] fQ_d_aux_RKK { get; set; }
+        public float fQ_d_aux_RKK_a { get; set; }
+        public float feta_C_s { get; set; }
+        public float ftheta_RL { get; set; }
+        public float ftheta_RL_RKK { get; set; }
+        public float ftheta_VL { get; set; }
+        public float ftheta_VL_RKK { get; set; }
+    }
+}

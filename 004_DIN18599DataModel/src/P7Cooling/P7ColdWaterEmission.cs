@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7ColdWaterEmission : P0BaseClass
+    {
+        public short enumEmissionType { get; set; }
+    }
+}

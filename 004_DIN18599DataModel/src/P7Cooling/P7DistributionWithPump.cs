@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7DistributionWithPump
+    {
+        public IBPArrayList Pumps { get; set; } = new IBPArrayList();
+        public P7ResultsEnergyCold ResultsEnergyCold { get; set; } = new P7ResultsEnergyCold();
+    }
+}

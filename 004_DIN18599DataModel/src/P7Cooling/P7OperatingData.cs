@@ -1,0 +1,59 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P58HeatingDHWSystems;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7OperatingData
+    {
+        public P7OperatingConfiguration Configuration { get; set; }
+        public P7OperatingDataMonth[] Monthly { get; set; }
+        public IBPArrayList ZoneRelationAir { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationColdWater { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationColdWaterForAC { get; set; } = new IBPArrayList();
+        public float fA_NGF { get; set; }
+        public float fA_NGF_c_ac { get; set; }
+        public float fA_NGF_vh { get; set; }
+        public float fPLV_AV { get; set; }
+        public float fQ_c_ac_b { get; set; }
+        public float fQ_c_b { get; set; }
+        public float fQdot_C_therm { get; set; }
+        public float fQdot_R_outg { get; set; }
+        public float fQdot_c_x_max { get; set; }
+        public float fV { get; set; }
+        public float fd_x_op_a { get; set; }
+        public float ff_FC { get; set; }
+        public float ff_Nutz { get; set; }
+        public float ff_R_AV { get; set; }
+        public float ff_R_FC { get; set; }
+        public float ff_c_limit { get; set; }
+        public float ff_c_part { get; set; }
+        public float fn_mech { get; set; }
+        public float ft_nutz_d { get; set; }
+        public float ft_x_op_d { get; set; }
+        public float ftheta_RL { get; set; }
+        public float ftheta_VL { get; set; }
+        public float ftheta_r_nutz { get; set; }
+        public float ftheta_r_nutz_RL { get; set; }
+        public void AddUpMonth()
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
+        public IBPArrayList CircuitRelationAir { get; set; } = new IBPArrayList();
+        public IBPArrayList CircuitRelationColdWater { get; set; } = new IBPArrayList();
+        public IBPArrayList CircuitRelationColdWaterForAC { get; set; } = new IBPArrayList();
+        public IBPArrayList CircuitRelationCoolingRV { get; set; } = new IBPArrayList();
+        public IBPArrayList ZoneRelationCoolingRV { get; set; } = new IBPArrayList();
+        public short enumHumidificationRequirement { get; set; }
+        public short enumTypeHeatRecovery { get; set; }
+        public float fA_NGF_vc { get; set; }
+        public float fA_NGF_vm { get; set; }
+        public float fQ_h_ac_b { get; set; }
+        public float fQ_x_outg { get; set; }
+        public float fVdot_mech { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7ResultsEnergyACAnnual
+    {
+        public P7ResultsEnergyACAnnualFQ_m_ac fQ_m_ac { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7ResultsEnergyColdMonthlyFQ_c_ac
+    {
+        public float b { get; set; }
+        public float ce { get; set; }
+        public float d { get; set; }
+        public float f { get; set; }
+        public float outg { get; set; }
+        public object reg { get; set; }
+        public int s { get; set; }
+    }
+}

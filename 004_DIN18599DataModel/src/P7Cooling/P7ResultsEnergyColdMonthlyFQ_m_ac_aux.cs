@@ -1,0 +1,12 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7ResultsEnergyColdMonthlyFQ_m_ac_aux
+    {
+        public float mh_f_aux { get; set; }
+    }
+}

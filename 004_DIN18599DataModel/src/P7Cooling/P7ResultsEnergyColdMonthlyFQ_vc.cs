@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DIN18599DataModel.P7Cooling
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P7ResultsEnergyColdMonthlyFQ_vc
+    {
+        public float b { get; set; }
+        public float ce { get; set; }
+        public float d { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
+
+namespace DIN18599DataModel.P9Renewable
+{
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
+    [Serializable]
+    public class P9WindSpeedBin
+    {
+        public P0MonthlyValue P_WEA { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue P_Wind { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue f { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue t { get; set; } = new P0MonthlyValue();
+    }
+}
