@@ -59,6 +59,19 @@ namespace DIN18599DataModel.DIN18599Utilities
         /// Orientation class of an azimuth in degrees from south: 0 south, 1 south-east or
         /// south-west, 2 east or west, 3 north-east or north-west, 4 north.
         /// </summary>
+        /// <summary>
+        /// An array of new objects, one per element (for instance per month).
+        /// </summary>
+        public static T[] NewArray<T>(int pLength) where T : new()
+        {
+            T[] theArray = new T[pLength];
+            for (int i = 0; i < pLength; i++)
+            {
+                theArray[i] = new T();
+            }
+            return theArray;
+        }
+
         public static short GetOrientation(float pOrientation)
         {
             float fDeviation = Math.Abs(pOrientation) % 360f;

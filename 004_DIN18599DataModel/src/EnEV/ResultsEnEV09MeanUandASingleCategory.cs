@@ -9,9 +9,9 @@ namespace DIN18599DataModel.EnEV
     public class ResultsEnEV09MeanUandASingleCategory
     {
         public float MaxMeanUValue { get; set; }
-        public object MeanUValue { get; set; }
+        public float MeanUValue { get; set; }
         public float fSumA { get; set; }
-        public IBPArrayList ElementsConsideredInThisGroup { get; set; } = new IBPArrayList();
+        public IBPArrayList<P0LineOfResultsHTorUQuer> ElementsConsideredInThisGroup { get; set; } = new IBPArrayList<P0LineOfResultsHTorUQuer>();
         public bool bIsMaxMeanUValueNotExceeded { get; set; }
         public float fSumUmultA { get; set; }
     }

@@ -1,13 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.EnEV
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class ResultsEnEVEnergySummary
+    public class ResultsEnEVEnergySummary : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -17,7 +18,6 @@ namespace DIN18599DataModel.EnEV
         public float fHeating { get; set; }
         public float fLighting { get; set; }
         public float fQ_prod_x { get; set; }
-        public float fValue { get; set; }
         public float fVentilation { get; set; }
         public void RemoveValuesBelowZero()
         {

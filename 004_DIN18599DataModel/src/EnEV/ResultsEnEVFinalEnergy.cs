@@ -1,13 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.EnEV
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class ResultsEnEVFinalEnergy
+    public class ResultsEnEVFinalEnergy : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -25,6 +26,5 @@ namespace DIN18599DataModel.EnEV
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public float fValue { get; set; }
     }
 }

@@ -7,9 +7,9 @@ namespace DIN18599DataModel.EnEV
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class ResultsEnEVFinalEnergyMonthly
+    public class ResultsEnEVFinalEnergyMonthly : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -24,7 +24,6 @@ namespace DIN18599DataModel.EnEV
         public float fCO2 { get; set; }
         public float fConversionFactor { get; set; }
         public P0MonthlyValue fQ_prod_x { get; set; } = new P0MonthlyValue();
-        public float fValue { get; set; }
         public float ff_HS_HI { get; set; }
         public string strEnergySourceID { get; set; }
         public string strEnergySourceName { get; set; }

@@ -1,13 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.EnEV
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class ResultsEnEVPrimaryEnergy
+    public class ResultsEnEVPrimaryEnergy : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -24,6 +25,5 @@ namespace DIN18599DataModel.EnEV
         }
 
         public float fDeductionPVFromAdditionalCalculationOfGEG { get; set; }
-        public float fValue { get; set; }
     }
 }

@@ -24,8 +24,8 @@ namespace DIN18599DataModel.EnEV
         public float fQ_p_max { get; set; }
         public float fQ_p_max_neu { get; set; }
         public float fV_e { get; set; }
-        public IBPHashtable htFinalEnergyByEnergySource_Exist { get; set; } = new IBPHashtable();
-        public IBPHashtable htFinalEnergyByEnergySource_Reference { get; set; } = new IBPHashtable();
+        public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htFinalEnergyByEnergySource_Exist { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
+        public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htFinalEnergyByEnergySource_Reference { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
         public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; }
         public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; }
         public ResultsEnEV09MeanUandA MeanUValueNormalTemperatureNotTightened { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.EnEV.Supplement2;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.EnEV
 {
@@ -16,7 +17,7 @@ namespace DIN18599DataModel.EnEV
         public float fQ_p_max { get; set; }
         public float fQ_p_max_neu { get; set; }
         public float fV_e { get; set; }
-        public ResultsEnEVFinalEnergyMonthly[] htQfByEnergySource { get; set; }
+        public IBPHashtable<ResultsEnEVFinalEnergyMonthly> htQfByEnergySource { get; set; } = new IBPHashtable<ResultsEnEVFinalEnergyMonthly>();
         public Supplement2Result Supplement2 { get; set; } = new Supplement2Result();
         public float fA { get; set; }
         public float fH_T_Ref_KfW { get; set; }

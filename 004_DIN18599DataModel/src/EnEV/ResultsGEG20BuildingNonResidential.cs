@@ -30,10 +30,10 @@ namespace DIN18599DataModel.EnEV
         public float fQ_p_max_ExistingBuildings { get; set; }
         public float fQ_p_max_NewBuildings { get; set; }
         public float fV_e { get; set; }
-        public object htCO2ByEnergySource_Exist { get; set; }
-        public IBPHashtable htCO2ByEnergySource_Reference { get; set; } = new IBPHashtable();
-        public IBPHashtable htFinalEnergyByEnergySource_Exist { get; set; } = new IBPHashtable();
-        public IBPHashtable htFinalEnergyByEnergySource_Reference { get; set; } = new IBPHashtable();
+        public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htCO2ByEnergySource_Exist { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
+        public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htCO2ByEnergySource_Reference { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
+        public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htFinalEnergyByEnergySource_Exist { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
+        public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htFinalEnergyByEnergySource_Reference { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
         public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; }
         public ResultsEnEV09MeanUandA MeanUValueLowTemperature_WithoutHalls_OnlyForParagraph45GEG { get; set; }
         public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.EnEV.Supplement2.Measures;
 
 namespace DIN18599DataModel.EnEV
 {
@@ -8,7 +9,7 @@ namespace DIN18599DataModel.EnEV
     [Serializable]
     public class ResultsGEG20UseOfRenewableEnergies
     {
-        public IBPArrayList Measures { get; set; } = new IBPArrayList();
+        public IBPArrayList<Supplement2Measure> Measures { get; set; } = new IBPArrayList<Supplement2Measure>();
         public bool bSupplement2Fulfilled { get; set; }
         public float fQ_outg { get; set; }
     }

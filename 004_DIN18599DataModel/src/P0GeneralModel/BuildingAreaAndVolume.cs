@@ -7,6 +7,6 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class BuildingAreaAndVolume
     {
-        public AreaVolume_OnlyThermallyConditioned AreaVolume_OnlyThermallyConditioned { get; set; }
+        public AreaVolume_OnlyThermallyConditioned AreaVolume_OnlyThermallyConditioned { get; set; } = new AreaVolume_OnlyThermallyConditioned();
     }
 }

@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public bool bConsiderAdditionalElectricalEnergyInFinalAndPrimaryEnergy { get; set; }
         public bool bShowFinalEnergyBasedOnLowerCalorficValue { get; set; }
-        public object enumBuildingGroupForHeating { get; set; }
+        public short enumBuildingGroupForHeating { get; set; }
         public string strEnergySourceIDForElectricalEnergy { get; set; }
         public string strEnergySourceIDForProducedThermalCoolingEnergy { get; set; }
         public string strReferencesValidFor { get; set; }

@@ -30,19 +30,19 @@ namespace DIN18599DataModel.P0GeneralModel
         }
 
         public AdditionalInterfaces AdditionalInterfaces { get; set; }
-        public IBPHashtable ArtificialLightings { get; set; } = new IBPHashtable();
-        public BuildingAreaAndVolume BuildingAreaAndVolume { get; set; }
+        public IBPHashtable<P4ArtificialLighting> ArtificialLightings { get; set; } = new IBPHashtable<P4ArtificialLighting>();
+        public BuildingAreaAndVolume BuildingAreaAndVolume { get; set; } = new BuildingAreaAndVolume();
         public P0Geometry BuildingGeometry { get; set; } = new P0Geometry();
-        public BuildingParameters BuildingParameters { get; set; }
-        public IBPHashtable CircuitAir { get; set; } = new IBPHashtable();
-        public IBPHashtable CircuitColdWater { get; set; } = new IBPHashtable();
-        public IBPHashtable CircuitColdWaterAC { get; set; } = new IBPHashtable();
-        public IBPHashtable CircuitCoolingRV { get; set; } = new IBPHashtable();
-        public IBPHashtable CircuitDHW { get; set; } = new IBPHashtable();
-        public IBPArrayList CircuitHeatAirRV { get; set; } = new IBPArrayList();
-        public IBPHashtable CircuitHeatWater { get; set; } = new IBPHashtable();
-        public IBPHashtable CircuitHeatWaterAC { get; set; } = new IBPHashtable();
-        public P5HeatWaterForChillerCircuit[] CircuitHeatWaterChiller { get; set; }
+        public BuildingParameters BuildingParameters { get; set; } = new BuildingParameters();
+        public IBPHashtable<P7AirCircuit> CircuitAir { get; set; } = new IBPHashtable<P7AirCircuit>();
+        public IBPHashtable<P7ColdWaterCircuit> CircuitColdWater { get; set; } = new IBPHashtable<P7ColdWaterCircuit>();
+        public IBPHashtable<P7ColdWaterForACCircuit> CircuitColdWaterAC { get; set; } = new IBPHashtable<P7ColdWaterForACCircuit>();
+        public IBPHashtable<P6CoolingCircuit> CircuitCoolingRV { get; set; } = new IBPHashtable<P6CoolingCircuit>();
+        public IBPHashtable<P8DHWCircuit> CircuitDHW { get; set; } = new IBPHashtable<P8DHWCircuit>();
+        public IBPHashtable CircuitHeatAirRV { get; set; } = new IBPHashtable();
+        public IBPHashtable<P5Circuit> CircuitHeatWater { get; set; } = new IBPHashtable<P5Circuit>();
+        public IBPHashtable<P5HeatWaterForACCircuit> CircuitHeatWaterAC { get; set; } = new IBPHashtable<P5HeatWaterForACCircuit>();
+        public IBPHashtable<P5HeatWaterForChillerCircuit> CircuitHeatWaterChiller { get; set; } = new IBPHashtable<P5HeatWaterForChillerCircuit>();
         public P10ClimaticZone ClimaticZone { get; set; } = new P10ClimaticZone();
         public DIN18599Building CloneThis()
         {
@@ -135,7 +135,7 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPHashtable EnergySources { get; set; } = new IBPHashtable();
+        public IBPHashtable<P1EnergySource> EnergySources { get; set; } = new IBPHashtable<P1EnergySource>();
         public P1FinalEnergyBuilding FinalEnergy { get; set; }
         public List<P7ACSystemUnit> GetAllACUnits()
         {
@@ -272,7 +272,7 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public InputEnEV InputEnEV { get; set; }
+        public InputEnEV InputEnEV { get; set; } = new InputEnEV();
         public bool IsReferenceBuilding { get; set; }
         public P1NetEnergy NetEnergy { get; set; }
         public P4ArtificialLighting NewArtificialLighting(string pValue1, string pValue2)
@@ -415,9 +415,9 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPHashtable P58CircuitPipes { get; set; } = new IBPHashtable();
-        public IBPHashtable P58CircuitPumps { get; set; } = new IBPHashtable();
-        public IBPHashtable P7Emissions { get; set; } = new IBPHashtable();
+        public IBPHashtable<P58CircuitPipe> P58CircuitPipes { get; set; } = new IBPHashtable<P58CircuitPipe>();
+        public IBPHashtable<P58CircuitPump> P58CircuitPumps { get; set; } = new IBPHashtable<P58CircuitPump>();
+        public IBPHashtable<P7Emission> P7Emissions { get; set; } = new IBPHashtable<P7Emission>();
         public P1PrimaryEnergyBuilding PrimaryEnergy { get; set; }
         public void ResetBuildingResultObjects()
         {
@@ -426,24 +426,24 @@ namespace DIN18599DataModel.P0GeneralModel
 
         public ResultsEnEV09Building ResultsEnEV13 { get; set; }
         public ResultsGEG20Building ResultsGEG20 { get; set; } = new ResultsGEG20Building();
-        public ResultsParameterBuilding ResultsParameterBuilding { get; set; }
-        public BuildingSettings Settings { get; set; }
-        public SimplifiedGeometryAssigningFromBuilding SimplifiedGeometryAssigningFromBuilding { get; set; }
+        public ResultsParameterBuilding ResultsParameterBuilding { get; set; } = new ResultsParameterBuilding();
+        public BuildingSettings Settings { get; set; } = new BuildingSettings();
+        public SimplifiedGeometryAssigningFromBuilding SimplifiedGeometryAssigningFromBuilding { get; set; } = new SimplifiedGeometryAssigningFromBuilding();
         public void TransferVentilationFromVersion4()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPHashtable UnitAC { get; set; } = new IBPHashtable();
-        public P0UnitCircuitInterrelation UnitCircuitInterrelation { get; set; }
-        public IBPHashtable UnitCooling { get; set; } = new IBPHashtable();
-        public IBPArrayList UnitDHW { get; set; } = new IBPArrayList();
-        public P5HeatGenerationUnit[] UnitHeating { get; set; }
-        public IBPHashtable UnitRV { get; set; } = new IBPHashtable();
-        public UnitRenewable UnitRenewable { get; set; }
+        public IBPHashtable<P7ACSystemUnit> UnitAC { get; set; } = new IBPHashtable<P7ACSystemUnit>();
+        public P0UnitCircuitInterrelation UnitCircuitInterrelation { get; set; } = new P0UnitCircuitInterrelation();
+        public IBPHashtable<P7ColdGenerationUnit> UnitCooling { get; set; } = new IBPHashtable<P7ColdGenerationUnit>();
+        public IBPHashtable<P58GenerationUnit> UnitDHW { get; set; } = new IBPHashtable<P58GenerationUnit>();
+        public IBPHashtable<P58GenerationUnit> UnitHeating { get; set; } = new IBPHashtable<P58GenerationUnit>();
+        public IBPHashtable<P6RVSystemUnit> UnitRV { get; set; } = new IBPHashtable<P6RVSystemUnit>();
+        public UnitRenewable UnitRenewable { get; set; } = new UnitRenewable();
         public IBPHashtable UserProfiles { get; set; } = new IBPHashtable();
         public P2ZoneInterrelationMatrix ZoneInterrelation { get; set; } = new P2ZoneInterrelationMatrix();
-        public KeyValuePair<string, P0Zone>[] Zones { get; set; }
+        public IBPHashtable<P0Zone> Zones { get; set; } = new IBPHashtable<P0Zone>();
         public string strCurrentVersion { get; set; }
     }
 }

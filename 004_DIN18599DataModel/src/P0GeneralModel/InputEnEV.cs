@@ -8,10 +8,10 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class InputEnEV
     {
-        public P0Geometry GeometryDHWSupply { get; set; }
-        public P0Geometry GeometryDHWSupplyResidential { get; set; }
-        public P0Geometry GeometryHeatSupply { get; set; }
-        public P0Geometry GeometryHeatSupplyResidential { get; set; }
+        public P0Geometry GeometryDHWSupply { get; set; } = new P0Geometry();
+        public P0Geometry GeometryDHWSupplyResidential { get; set; } = new P0Geometry();
+        public P0Geometry GeometryHeatSupply { get; set; } = new P0Geometry();
+        public P0Geometry GeometryHeatSupplyResidential { get; set; } = new P0Geometry();
         public Supplement2Input Supplement2 { get; set; } = new Supplement2Input();
         public bool bApplyIfPossibleSimplifiedCalculationForNRBuildings { get; set; }
         public bool bIsBuildingWithExtensionAccordingEnEVArticle9Chapter5 { get; set; }

@@ -9,13 +9,13 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class MechanicalVentilationForNonResZone
     {
-        public IBPArrayList PartLoadCases { get; set; } = new IBPArrayList();
+        public IBPArrayList<P3PartLoadVolumeFlow> PartLoadCases { get; set; } = new IBPArrayList<P3PartLoadVolumeFlow>();
         public P3ResultsParameterMechanicalVentilationNonResidential ResultsParameterMechanicalVentilation { get; set; }
         public bool bCoolingDemandIsCompleteMetByIncreaseOfAirVolumeFlow { get; set; }
         public bool bHasHumidification { get; set; }
         public bool bHygenicRequiredAirVolumeFlowFullyProvidedByMechanicalVentilation { get; set; }
         public P2Enums.AirConditioning enAirConditioning { get; set; }
-        public object enMechanicalVentilationInZone { get; set; }
+        public short enMechanicalVentilationInZone { get; set; }
         public VolumeFlow enVolumeFlowReq { get; set; }
         public float fShareOfSupplyAirByMechanicalVentilationSystem { get; set; }
         public float fVdot_ac_ABL_Design { get; set; }

@@ -7,7 +7,7 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class Obstruction
     {
-        public WindowDoubleSkinFacade WindowDoubleSkinFacade { get; set; }
+        public WindowDoubleSkinFacade WindowDoubleSkinFacade { get; set; } = new WindowDoubleSkinFacade();
         public float fI_V { get; set; }
         public float fI_V_GDF { get; set; }
         public float fI_V_In_At { get; set; }

@@ -12,7 +12,7 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public object enumAmbientType { get; set; }
+        public short enumAmbientType { get; set; }
         public float[] ftheta_i { get; set; }
         public float[] ft_h { get; set; }
     }

@@ -8,8 +8,8 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class P0CircuitHVAC : P0BaseClass
     {
-        public P8DHWDistribution[] Distributions { get; set; }
-        public P5HeatEmissionComponent[] Emissions { get; set; }
-        public ExpenditureNumbers ExpenditureNumbers { get; set; }
+        public IBPArrayList Distributions { get; set; } = new IBPArrayList();
+        public IBPArrayList<P0BaseClass> Emissions { get; set; } = new IBPArrayList<P0BaseClass>();
+        public ExpenditureNumbers ExpenditureNumbers { get; set; } = new ExpenditureNumbers();
     }
 }

@@ -14,10 +14,10 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P2Construction Construction { get; set; } = new P2Construction();
-        public DIN13370Ground DIN13370Ground { get; set; }
-        public IBPArrayList FenestrationSystems { get; set; } = new IBPArrayList();
-        public Fx Fx { get; set; }
+        public P2Construction Construction { get; set; }
+        public DIN13370Ground DIN13370Ground { get; set; } = new DIN13370Ground();
+        public IBPArrayList<P0FenestrationSystem> FenestrationSystems { get; set; } = new IBPArrayList<P0FenestrationSystem>();
+        public Fx Fx { get; set; } = new Fx();
         public P0Zone GetAdjacentZone(string pStrObjectID)
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -40,13 +40,13 @@ namespace DIN18599DataModel.P0GeneralModel
 
         public P2HeatTransmissionCoefficientDIN13370 HeatTransferToGroundProperty { get; set; } = new P2HeatTransmissionCoefficientDIN13370();
         public P2HeatTransmissionCoefficientDIN13370 HeatTransferToGroundProperty_ReferenceBuilding { get; set; } = new P2HeatTransmissionCoefficientDIN13370();
-        public IBPArrayList LinearThermalBridges { get; set; } = new IBPArrayList();
+        public IBPArrayList<P2LinearThermalBridge> LinearThermalBridges { get; set; } = new IBPArrayList<P2LinearThermalBridge>();
         public P2ResultsTransmissionAndSolar ResultsCeFs_Zone1 { get; set; }
         public P2ResultsTransmissionAndSolar ResultsCeFs_Zone2 { get; set; }
         public P2ResultsTransmissionAndSolar ResultsCe_Zone1 { get; set; }
         public P2ResultsTransmissionAndSolar ResultsCe_Zone2 { get; set; }
         public P2ResultsParameterConstructionElement ResultsParameter { get; set; }
-        public TransparentThermalInsulation TransparentThermalInsulation { get; set; }
+        public TransparentThermalInsulation TransparentThermalInsulation { get; set; } = new TransparentThermalInsulation();
         public enum _enumConstructionElementType
         {
             Opaque,
@@ -56,17 +56,17 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bConsiderExternalDoorsOrGateAsRoofLightForBEG { get; set; }
         public bool bExcludeThisForHeatTransferringAreaForHeatBridges { get; set; }
         public bool bUseSolarAbsorptionCoefficientForDarkPaintedRoofsForEnEV { get; set; }
-        public object enAdjacentTo { get; set; }
+        public short enAdjacentTo { get; set; }
         public EnEVEnums.EnEV09ConstructionElementType enEnEV09ConstructionElementType { get; set; }
-        public object enIncline { get; set; }
-        public object enOrientation { get; set; }
+        public short enIncline { get; set; }
+        public short enOrientation { get; set; }
         public short enumAdjacentTo { get; set; }
         public short enumEnEV09ConstructionElementType { get; set; }
         public int enumIncline { get; set; }
         public int enumModeThermalBridge { get; set; }
         public short enumOptionalOrientationOfFenestrationSystemsForCalculationAccordingPart4 { get; set; }
         public short enumOrientation { get; set; }
-        public object enumTypeOfConstructionElement { get; set; }
+        public short enumTypeOfConstructionElement { get; set; }
         public int enumUseWhichHeatTransferCoefficient { get; set; }
         public float fA { get; set; }
         public float fIncline { get; set; }

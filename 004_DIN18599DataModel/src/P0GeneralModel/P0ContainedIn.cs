@@ -8,8 +8,8 @@ namespace DIN18599DataModel.P0GeneralModel
     public class P0ContainedIn
     {
         public bool bIsLargeComponent { get; set; }
-        public object enumIncline { get; set; }
-        public object enumOrientation { get; set; }
+        public short enumIncline { get; set; }
+        public short enumOrientation { get; set; }
         public string strAdjacentZoneID1 { get; set; }
         public string strAdjacentZoneID2 { get; set; }
     }

@@ -8,20 +8,20 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class P0FenestrationSystem : P0BaseClass
     {
-        public P0ContainedIn ContainedIn { get; set; }
-        public DaylightArea DaylightArea { get; set; }
+        public P0ContainedIn ContainedIn { get; set; } = new P0ContainedIn();
+        public DaylightArea DaylightArea { get; set; } = new DaylightArea();
         public P2ResultsTransmissionAndSolar GetResultsForFs(string pStrObjectID)
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public Obstruction Obstruction { get; set; }
-        public Origin Origin { get; set; }
+        public Obstruction Obstruction { get; set; } = new Obstruction();
+        public Origin Origin { get; set; } = new Origin();
         public P2ResultsTransmissionAndSolar ResultsFs_Zone1 { get; set; }
         public P2ResultsTransmissionAndSolar ResultsFs_Zone2 { get; set; }
         public P2ResultsParameterFenestrationSystem ResultsParameter { get; set; }
         public P0ShadingSystem ShadingSystem { get; set; } = new P0ShadingSystem();
-        public P0Window Window { get; set; } = new P0Window();
+        public P0Window Window { get; set; }
         public bool bDifferentShadingSystemsForWinterAndSummer { get; set; }
         public int enumCalculationShadingByBuildings { get; set; }
         public short enumEnEV09FenestrationSystemType { get; set; }

@@ -5,9 +5,9 @@ namespace DIN18599DataModel.P0GeneralModel
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P0HeatTransferringArea
+    public class P0HeatTransferringArea : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -16,6 +16,5 @@ namespace DIN18599DataModel.P0GeneralModel
         public float fA_iu { get; set; }
         public float fA_iz { get; set; }
         public float fA_s { get; set; }
-        public float fValue { get; set; }
     }
 }

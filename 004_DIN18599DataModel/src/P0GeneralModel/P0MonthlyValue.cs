@@ -28,6 +28,15 @@ namespace DIN18599DataModel.P0GeneralModel
             m_fValues = (float[])pExist.m_fValues.Clone();
         }
 
+        /// <summary>
+        /// The value of one month.
+        /// </summary>
+        public float this[int pMonth]
+        {
+            get { return m_fValues[pMonth]; }
+            set { m_fValues[pMonth] = value; }
+        }
+
         public float[] fValues
         {
             get { return m_fValues; }

@@ -7,7 +7,7 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class P0ShadingSystem
     {
-        public object enumControlShadingDevice { get; set; }
+        public short enumControlShadingDevice { get; set; }
         public int iType { get; set; }
         public float fC_TL_Vers_Sa { get; set; }
     }

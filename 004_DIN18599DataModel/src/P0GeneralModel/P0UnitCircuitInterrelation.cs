@@ -69,6 +69,6 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPHashtable Interrelations { get; set; } = new IBPHashtable();
+        public IBPHashtable<P0UnitCircuitInterrelationElement> Interrelations { get; set; } = new IBPHashtable<P0UnitCircuitInterrelationElement>();
     }
 }

@@ -15,9 +15,9 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class P0Zone : P0BaseClass
     {
-        public AutomationClassForZone AutomationClassForZone { get; set; }
+        public AutomationClassForZone AutomationClassForZone { get; set; } = new AutomationClassForZone();
         public P10BoundaryCondition BoundaryCondition { get; set; } = new P10BoundaryCondition();
-        public DIN18599Building Building { get; set; } = new DIN18599Building();
+        public DIN18599Building Building { get; set; }
         public void CheckConditioning()
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -28,16 +28,16 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPHashtable ConstructionElements { get; set; } = new IBPHashtable();
+        public IBPHashtable<P0ConstructionElement> ConstructionElements { get; set; } = new IBPHashtable<P0ConstructionElement>();
         public P1FinalEnergy FinalEnergy { get; set; }
         public P0Geometry Geometry { get; set; } = new P0Geometry();
-        public InputForEnEV InputForEnEV { get; set; }
+        public InputForEnEV InputForEnEV { get; set; } = new InputForEnEV();
         public bool IsMFH()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P4LightingDomain[] LightingDomains { get; set; }
+        public IBPHashtable<P4LightingDomain> LightingDomains { get; set; } = new IBPHashtable<P4LightingDomain>();
         public P1NetEnergy NetEnergy { get; set; }
         public P2ResultsZone P2Results { get; set; } = new P2ResultsZone();
         public P3ResultsZone P3Results { get; set; }
@@ -53,7 +53,7 @@ namespace DIN18599DataModel.P0GeneralModel
         }
 
         public ResultsEnEV07 ResultsEnEV07 { get; set; }
-        public object ResultsEnEV09 { get; set; }
+        public ResultsEnEV09Zone ResultsEnEV09 { get; set; } = new ResultsEnEV09Zone();
         public ResultsEnEV09Zone ResultsEnEV13 { get; set; }
         public P0ZoneResultsParameter ResultsParameterZone { get; set; }
         public P0ZoneVentilation ZoneVentilation { get; set; } = new P0ZoneVentilation();
@@ -76,12 +76,12 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bHasNonOperatingTimes { get; set; }
         public bool bHasReheatingInformationLinkToReturnTemperature { get; set; }
         public bool bSummerlyHeatProtectionAccordingDIN4108_2Fullfilled { get; set; }
-        public object enModeThermalBridge { get; set; }
+        public short enModeThermalBridge { get; set; }
         public short enumCalculateC_wirk { get; set; }
         public int enumConditioningByStaticSystems { get; set; }
         public int enumModeThermalBridge { get; set; }
-        public object enumOperationModeHeatingNonOperatingTimes { get; set; }
-        public object enumOperationModeHeatingOperatingTimes { get; set; }
+        public short enumOperationModeHeatingNonOperatingTimes { get; set; }
+        public short enumOperationModeHeatingOperatingTimes { get; set; }
         public short enumTypeUnconditionedZone { get; set; }
         public float fC_wirk_DIN13768 { get; set; }
         public float fHT_wb_calculated { get; set; }

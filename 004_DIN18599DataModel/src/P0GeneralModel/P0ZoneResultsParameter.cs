@@ -25,7 +25,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool IsZoneHigherThan4mAndHasDecentralHallHeating { get; set; }
         public ResultsEnEV09MeanUandA MeanUValue { get; set; } = new ResultsEnEV09MeanUandA();
         public float[] Q_el { get; set; }
-        public StatusOfCalculation StatusOfCalculation { get; set; }
+        public StatusOfCalculation StatusOfCalculation { get; set; } = new StatusOfCalculation();
         public float[] a_we { get; set; }
         public bool bIsNonResidentialZone { get; set; }
         public bool bMechanicalVentilationSwitchedOffWhileNonOperatingTimes { get; set; }
@@ -74,5 +74,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public float ftheta_i_h_min { get; set; }
         public float ftheta_i_h_setpoint { get; set; }
         public short sn_sp { get; set; }
+        public P0ZoneResultsParameterE_f e_f { get; set; } = new P0ZoneResultsParameterE_f();
+        public P0ZoneResultsParameterE_p e_p { get; set; } = new P0ZoneResultsParameterE_p();
     }
 }

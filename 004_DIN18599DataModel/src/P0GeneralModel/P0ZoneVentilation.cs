@@ -9,13 +9,13 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class P0ZoneVentilation
     {
-        public MechanicalVentilationForNonResZone MechanicalVentilationForNonResZone { get; set; }
+        public MechanicalVentilationForNonResZone MechanicalVentilationForNonResZone { get; set; } = new MechanicalVentilationForNonResZone();
         public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pValue1, string pValue2)
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P6RVDomain[] DomainsForMechanicalVentilationForResidentialZones { get; set; }
+        public IBPArrayList<P6RVDomain> DomainsForMechanicalVentilationForResidentialZones { get; set; } = new IBPArrayList<P6RVDomain>();
         public P6RVDomain GetDomainForMechanicalVentilationForResidentialZone(string pStrLinkedRVDomain)
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -24,7 +24,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bCalculateSupplyAirTemperturesWithSimplifiedApporachFromP2 { get; set; }
         public bool bHasAirTransferDevice { get; set; }
         public float[] c_v_GDF { get; set; }
-        public object enSensorClassDemandControlledVentilation { get; set; }
+        public short enSensorClassDemandControlledVentilation { get; set; }
         public P2EnumAirTightness enumAirTightness { get; set; }
         public P2LocatedInBuilding enumLocatedInBuilding { get; set; }
         public float fA_GDF { get; set; }
@@ -38,6 +38,6 @@ namespace DIN18599DataModel.P0GeneralModel
         public float fn_50_design { get; set; }
         public float fq_50_design { get; set; }
         public float fz_GDF_design { get; set; }
-        public IBPArrayList n_ue_design { get; set; } = new IBPArrayList();
+        public P0MonthlyValue n_ue_design { get; set; } = new P0MonthlyValue();
     }
 }

@@ -14,23 +14,23 @@ namespace DIN18599DataModel.P0GeneralModel
     public class ResultsParameterBuilding
     {
         public P0HeatTransferringArea A { get; set; } = new P0HeatTransferringArea();
-        public AutomationClassForBuilding AutomationClassForBuilding { get; set; }
+        public AutomationClassForBuilding AutomationClassForBuilding { get; set; } = new AutomationClassForBuilding();
         public P10ClimaticZone ClimaticZone { get; set; }
-        public P1EnergySource EnergySourceIDForElectricalEnergy { get; set; } = new P1EnergySource();
-        public P1EnergySource EnergySourceIDForFeedInCHP { get; set; } = new P1EnergySource();
-        public object EnergySourceIDForFeedInPVOrWind { get; set; }
-        public object EnergySourceIDForHeating { get; set; }
-        public EnergySourceIDForProducedThermalHeatingEnergy EnergySourceIDForProducedThermalHeatingEnergy { get; set; }
+        public P1EnergySource EnergySourceIDForElectricalEnergy { get; set; }
+        public P1EnergySource EnergySourceIDForFeedInCHP { get; set; }
+        public P1EnergySource EnergySourceIDForFeedInPVOrWind { get; set; }
+        public P1EnergySource EnergySourceIDForHeating { get; set; }
+        public P1EnergySource EnergySourceIDForProducedThermalHeatingEnergy { get; set; }
         public bool IsPureResidentialBuilding { get; set; }
-        public MainUseUserProfile MainUseUserProfile { get; set; }
+        public MainUseUserProfile MainUseUserProfile { get; set; } = new MainUseUserProfile();
         public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; } = new ResultsEnEV09MeanUandA();
         public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; } = new ResultsEnEV09MeanUandA();
         public int NumberOfZonesCooled { get; set; }
-        public object NumberOfZonesVentilated { get; set; }
+        public int NumberOfZonesVentilated { get; set; }
         public P1CalculationStatus StatusOfCalculation { get; set; } = new P1CalculationStatus();
-        public ResultsParameterBuildingE_f e_f { get; set; }
-        public ResultsParameterBuildingE_f_c e_f_c { get; set; }
-        public ResultsParameterBuildingE_p e_p { get; set; }
+        public ResultsParameterBuildingE_f e_f { get; set; } = new ResultsParameterBuildingE_f();
+        public ResultsParameterBuildingE_f_c e_f_c { get; set; } = new ResultsParameterBuildingE_f_c();
+        public ResultsParameterBuildingE_p e_p { get; set; } = new ResultsParameterBuildingE_p();
         public P1Enums.TypeOfPrimaryEnergyFactor enTypeOfPrimaryEnergyFactor { get; set; }
         public string enumCalculationDoneAccordingTo { get; set; }
         public float fH_T_rel_18599 { get; set; }

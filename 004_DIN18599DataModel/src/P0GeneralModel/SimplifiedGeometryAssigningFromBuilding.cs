@@ -7,6 +7,6 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class SimplifiedGeometryAssigningFromBuilding
     {
-        public IBPHashtable ConstructionElements { get; set; } = new IBPHashtable();
+        public IBPHashtable<P0ConstructionElement> ConstructionElements { get; set; } = new IBPHashtable<P0ConstructionElement>();
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P9Renewable;
 
 namespace DIN18599DataModel.P0GeneralModel
 {
@@ -12,14 +13,14 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public Battery Battery { get; set; }
-        public IBPArrayList Generators { get; set; } = new IBPArrayList();
+        public Battery Battery { get; set; } = new Battery();
+        public IBPArrayList<P9RenewableGenerator> Generators { get; set; } = new IBPArrayList<P9RenewableGenerator>();
         public IBPArrayList GetPVGenerators()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public ResultsEnergy ResultsEnergy { get; set; }
+        public ResultsEnergy ResultsEnergy { get; set; } = new ResultsEnergy();
         public bool bHasBattery { get; set; }
     }
 }

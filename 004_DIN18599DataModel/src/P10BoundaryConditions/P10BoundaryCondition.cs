@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P2HeatingCooling;
 
 namespace DIN18599DataModel.P10BoundaryConditions
 {
@@ -9,7 +10,7 @@ namespace DIN18599DataModel.P10BoundaryConditions
     [Serializable]
     public class P10BoundaryCondition
     {
-        public P10UserProfile UserProfile { get; set; } = new P10UserProfile();
+        public P10UserProfile UserProfile { get; set; }
         public bool bIsResidentialVentilationSystemIsDemandDepending { get; set; }
         public bool bUseAlternativeValueForInternalGainsDueToFacilities { get; set; }
         public P10DHWDemand GetDHWDemand(string pStrDHWDemandID)
@@ -17,9 +18,9 @@ namespace DIN18599DataModel.P10BoundaryConditions
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPArrayList Goods { get; set; } = new IBPArrayList();
-        public IBPArrayList alDHWDemand { get; set; } = new IBPArrayList();
-        public IBPArrayList alDHWDemandsFromOtherZones { get; set; } = new IBPArrayList();
+        public IBPArrayList<P2Goods> Goods { get; set; } = new IBPArrayList<P2Goods>();
+        public IBPArrayList<P10DHWDemand> alDHWDemand { get; set; } = new IBPArrayList<P10DHWDemand>();
+        public IBPArrayList<P10DHWDemandDefinedInAnotherZone> alDHWDemandsFromOtherZones { get; set; } = new IBPArrayList<P10DHWDemandDefinedInAnotherZone>();
         public bool bApplyPartialHeatingForSingleZoneBuildings { get; set; }
         public bool bUseAlternativeValueForMaintenanceIlluminance { get; set; }
         public bool bUseOperatingTimesFromMainUseInBuilding { get; set; }

@@ -8,8 +8,8 @@ namespace DIN18599DataModel.P10BoundaryConditions
     [Serializable]
     public class P10DHWDemand : P0BaseClass
     {
-        public ApproxDHWDemand ApproxDHWDemand { get; set; }
-        public object enBasedOn { get; set; }
+        public ApproxDHWDemand ApproxDHWDemand { get; set; } = new ApproxDHWDemand();
+        public short enBasedOn { get; set; }
         public int enumBasedOn { get; set; }
         public float fExternalDHWDemand { get; set; }
         public float fMultiplier { get; set; }

@@ -6,14 +6,12 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Cooling
+    public class Cooling : P0MonthlyValue
     {
-        public IBPArrayList c { get; set; } = new IBPArrayList();
-        public IBPArrayList c_ac { get; set; } = new IBPArrayList();
-        public IBPArrayList c_rc { get; set; } = new IBPArrayList();
-        public float fValue { get; set; }
-        public float[] fValues { get; set; }
-        public IBPArrayList h_r { get; set; } = new IBPArrayList();
-        public IBPArrayList st { get; set; } = new IBPArrayList();
+        public P0MonthlyValue c { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue c_ac { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue c_rc { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue h_r { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue st { get; set; } = new P0MonthlyValue();
     }
 }

@@ -6,12 +6,10 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Heating
+    public class Heating : P0MonthlyValue
     {
-        public float fValue { get; set; }
-        public float[] fValues { get; set; }
         public P0MonthlyValue h { get; set; } = new P0MonthlyValue();
-        public IBPArrayList h_ac { get; set; } = new IBPArrayList();
-        public P0GeneralModel.P0MonthlyValue rv { get; set; }
+        public P0MonthlyValue h_ac { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue rv { get; set; } = new P0MonthlyValue();
     }
 }

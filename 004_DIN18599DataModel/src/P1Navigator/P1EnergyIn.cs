@@ -6,14 +6,14 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1EnergyIn
+    public class P1EnergyIn : P0ResultsBaseClass
     {
         public void AddEnergy(object pQ_f_in)
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -31,8 +31,7 @@ namespace DIN18599DataModel.P1Navigator
         public P0MonthlyValue Q_w_f_in { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Steam { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Ventilation { get; set; } = new P0MonthlyValue();
-        public P1EnergyPerService W_f_in { get; set; }
-        public float fValue { get; set; }
+        public P1EnergyPerService W_f_in { get; set; } = new P1EnergyPerService();
         public void MultiplyWithMonthlyFactor(float[] pFValues)
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -9,9 +9,9 @@ namespace DIN18599DataModel.P1Navigator
     public class P1EnergyPerService
     {
         public int[] Automation { get; set; }
-        public Cooling Cooling { get; set; }
-        public IBPArrayList DHW { get; set; } = new IBPArrayList();
-        public Heating Heating { get; set; }
+        public Cooling Cooling { get; set; } = new Cooling();
+        public P0MonthlyValue DHW { get; set; } = new P0MonthlyValue();
+        public Heating Heating { get; set; } = new Heating();
         public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
         public float[] Ventilation { get; set; }
         public float fValue { get; set; }

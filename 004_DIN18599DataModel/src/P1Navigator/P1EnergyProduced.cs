@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1EnergyProduced
+    public class P1EnergyProduced : P0MonthlyValue
     {
         public P0MonthlyValue Cooling { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue DHW { get; set; } = new P0MonthlyValue();
@@ -14,7 +14,5 @@ namespace DIN18599DataModel.P1Navigator
         public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Steam { get; set; } = new P0MonthlyValue();
         public float[] chp { get; set; }
-        public float fValue { get; set; }
-        public float[] fValues { get; set; }
     }
 }

@@ -7,17 +7,17 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1EnergySummary
+    public class P1EnergySummary : P0MonthlyValue
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
         public float[] AdditionalPower { get; set; }
-        public P1EnergyPerService Aux { get; set; }
-        public IBPArrayList Cooling { get; set; } = new IBPArrayList();
-        public float[] DHW { get; set; }
+        public P1EnergyPerService Aux { get; set; } = new P1EnergyPerService();
+        public Cooling Cooling { get; set; } = new Cooling();
+        public P0MonthlyValue DHW { get; set; } = new P0MonthlyValue();
         public float GetTotalCoolingIncludingHumidification()
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -83,15 +83,13 @@ namespace DIN18599DataModel.P1Navigator
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPArrayList Heating { get; set; } = new IBPArrayList();
-        public IBPArrayList Lighting { get; set; } = new IBPArrayList();
-        public P1EnergyProduced Prod { get; set; }
+        public Heating Heating { get; set; } = new Heating();
+        public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
+        public P1EnergyProduced Prod { get; set; } = new P1EnergyProduced();
         public P0MonthlyValue Ventilation { get; set; } = new P0MonthlyValue();
         public P1Enums.TypeOfEnergySource enTypeOfEnergySource { get; set; }
         public float fCO2 { get; set; }
         public float fConversionFactor { get; set; }
-        public float fValue { get; set; }
-        public float[] fValues { get; set; }
         public float ff_HS_HI { get; set; }
         public string strEnergySourceID { get; set; }
         public string strEnergySourceName { get; set; }

@@ -6,27 +6,27 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1EnergyTotalValues
+    public class P1EnergyTotalValues : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P1MonthlyEnergyValues Cooling { get; set; }
-        public P1MonthlyEnergyValues DHW { get; set; }
-        public P1MonthlyEnergyValues Heating { get; set; }
-        public P1MonthlyEnergyValues Lighting { get; set; }
+        public P1MonthlyEnergyValues Cooling { get; set; } = new P1MonthlyEnergyValues();
+        public P1MonthlyEnergyValues DHW { get; set; } = new P1MonthlyEnergyValues();
+        public P1MonthlyEnergyValues Heating { get; set; } = new P1MonthlyEnergyValues();
+        public P1MonthlyEnergyValues Lighting { get; set; } = new P1MonthlyEnergyValues();
         public P0MonthlyValue Q_c { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_c_ac { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_h { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_h_ac { get; set; } = new P0MonthlyValue();
-        public IBPArrayList Q_prod_x { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Q_prod_x { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_rc { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_rv { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_w { get; set; } = new P0MonthlyValue();
-        public P1MonthlyEnergyValues Ventilation { get; set; }
-        public P1EnergyPerService W { get; set; }
+        public P1MonthlyEnergyValues Ventilation { get; set; } = new P1MonthlyEnergyValues();
+        public P1EnergyPerService W { get; set; } = new P1EnergyPerService();
         public float fApr { get; set; }
         public float fAug { get; set; }
         public float fDec { get; set; }
@@ -39,13 +39,12 @@ namespace DIN18599DataModel.P1Navigator
         public float fNov { get; set; }
         public float fOct { get; set; }
         public float fSep { get; set; }
-        public float fValue { get; set; }
         public void AddUpFinalEnergyResultsFromZone(P1EnergySummary pFinalZoneByESrc)
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPArrayList Q_h_r { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Q_h_r { get; set; } = new P0MonthlyValue();
         public float[] Q_x { get; set; }
     }
 }

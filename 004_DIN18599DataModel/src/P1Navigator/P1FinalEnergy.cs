@@ -24,7 +24,7 @@ namespace DIN18599DataModel.P1Navigator
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPHashtable FinalEnergyByEnergySource { get; set; } = new IBPHashtable();
+        public IBPHashtable<P1EnergySummary> FinalEnergyByEnergySource { get; set; } = new IBPHashtable<P1EnergySummary>();
         public P1EnergySummary GetFinalEnergyByEnergySource(P1EnergySource pEnergySourceIDForElectricalEnergy)
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -20,7 +20,7 @@ namespace DIN18599DataModel.P1Navigator
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPHashtable FinalEnergyByEnergySource { get; set; } = new IBPHashtable();
+        public IBPHashtable<P1FinalEnergyValues> FinalEnergyByEnergySource { get; set; } = new IBPHashtable<P1FinalEnergyValues>();
         public P1FinalEnergyValues GetFinalEnergyByEnergySource(P1EnergySource pEnergySourceIDForElectricalEnergy)
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -16,16 +16,16 @@ namespace DIN18599DataModel.P1Navigator
 
         public P1EnergyTotalValues Q_f { get; set; } = new P1EnergyTotalValues();
         public P1EnergyIn Q_f_in { get; set; } = new P1EnergyIn();
-        public object Q_f_out { get; set; }
+        public P0MonthlyValue Q_f_out { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_f_prod { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue alpha_f_in { get; set; } = new P0MonthlyValue();
-        public object enCategoryOfEnergySource { get; set; }
+        public short enCategoryOfEnergySource { get; set; }
         public P1Enums.TypeOfEnergySource enTypeOfEnergySource { get; set; }
         public float fCO2 { get; set; }
         public float fConversionFactor { get; set; }
         public float ff_HS_HI { get; set; }
         public string strEnergySourceID { get; set; }
         public string strEnergySourceName { get; set; }
-        public Q_f_prod_used Q_f_prod_used { get; set; }
+        public Q_f_prod_used Q_f_prod_used { get; set; } = new Q_f_prod_used();
     }
 }

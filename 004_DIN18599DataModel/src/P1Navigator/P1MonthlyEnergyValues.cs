@@ -1,11 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1MonthlyEnergyValues
+    public class P1MonthlyEnergyValues : P0MonthlyValue
     {
         public float fApr { get; set; }
         public float fAug { get; set; }
@@ -19,7 +20,5 @@ namespace DIN18599DataModel.P1Navigator
         public float fNov { get; set; }
         public float fOct { get; set; }
         public float fSep { get; set; }
-        public float fValue { get; set; }
-        public float[] fValues { get; set; }
     }
 }

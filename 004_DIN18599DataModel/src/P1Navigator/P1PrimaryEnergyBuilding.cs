@@ -7,8 +7,8 @@ namespace DIN18599DataModel.P1Navigator
     [Serializable]
     public class P1PrimaryEnergyBuilding
     {
-        public P1PrimaryEnergyValues Q_p { get; set; }
-        public P1PrimaryEnergyValues Q_p_in { get; set; }
-        public P1PrimaryEnergyValues Q_p_out { get; set; }
+        public P1PrimaryEnergyValues Q_p { get; set; } = new P1PrimaryEnergyValues();
+        public P1PrimaryEnergyValues Q_p_in { get; set; } = new P1PrimaryEnergyValues();
+        public P1PrimaryEnergyValues Q_p_out { get; set; } = new P1PrimaryEnergyValues();
     }
 }

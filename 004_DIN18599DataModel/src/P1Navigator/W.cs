@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P1Navigator
     [Serializable]
     public class W
     {
-        public P0GeneralModel.P0MonthlyValue DHW { get; set; }
+        public P0MonthlyValue DHW { get; set; } = new P0MonthlyValue();
         public Heating Heating { get; set; } = new Heating();
     }
 }

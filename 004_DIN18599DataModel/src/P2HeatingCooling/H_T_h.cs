@@ -1,13 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class H_T_h
+    public class H_T_h : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -17,6 +18,5 @@ namespace DIN18599DataModel.P2HeatingCooling
         public float fH_T_iu { get; set; }
         public float fH_T_iz { get; set; }
         public float fH_T_s { get; set; }
-        public float fValue { get; set; }
     }
 }

@@ -6,19 +6,18 @@ namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P2HeatFlowInternalSink
+    public class P2HeatFlowInternalSink : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
         public P0MonthlyValue Q_I_sink_c { get; set; } = new P0MonthlyValue();
-        public void Reset()
+        public override void Reset()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public float fValue { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
@@ -8,8 +9,8 @@ namespace DIN18599DataModel.P2HeatingCooling
     [Serializable]
     public class P2NetEnergyAnnual : P0ResultsBaseClass
     {
-        public P2NetEnergyPerMonth[] Q_b_mth { get; set; }
-        public object enumTypeNetEnergy { get; set; }
+        public P2NetEnergyPerMonth[] Q_b_mth { get; set; } = Utilities.NewArray<P2NetEnergyPerMonth>(P0MonthlyValue.NoOfMonths);
+        public short enumTypeNetEnergy { get; set; }
         public float[] t_x { get; set; }
         public float[] t_x_nutz { get; set; }
         public float[] t_x_we { get; set; }

@@ -12,7 +12,7 @@ namespace DIN18599DataModel.P2HeatingCooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public Q_I_sink_c Q_I_sink_c { get; set; }
+        public Q_I_sink_c Q_I_sink_c { get; set; } = new Q_I_sink_c();
         public float fQ_I_sink_fac { get; set; }
         public float fQ_I_sink_goods { get; set; }
     }

@@ -6,17 +6,16 @@ namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P2ResultsSources
+    public class P2ResultsSources : P0ResultsBaseClass
     {
-        public P2ResultsInternalSources Q_I_source { get; set; }
-        public void AddUp()
+        public P2ResultsInternalSources Q_I_source { get; set; } = new P2ResultsInternalSources();
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
         public P0ResultsBaseClass Q_S { get; set; } = new P0ResultsBaseClass();
-        public P2ResultsSourcesQ_T Q_T { get; set; }
-        public P2ResultsSourcesQ_V Q_V { get; set; }
-        public float fValue { get; set; }
+        public P2ResultsSourcesQ_T Q_T { get; set; } = new P2ResultsSourcesQ_T();
+        public P2ResultsSourcesQ_V Q_V { get; set; } = new P2ResultsSourcesQ_V();
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
@@ -14,7 +16,7 @@ namespace DIN18599DataModel.P2HeatingCooling
         public float fH_V_iu { get; set; }
         public float fLs { get; set; }
         public float[] n_ue { get; set; }
-        public P2TemperatureUnheatedZone[] theta_u_h { get; set; }
+        public P2TemperatureUnheatedZone[] theta_u_h { get; set; } = Utilities.NewArray<P2TemperatureUnheatedZone>(P0MonthlyValue.NoOfMonths);
         public P2TemperatureUnheatedZone theta_u_h_MaxHeatingPower { get; set; } = new P2TemperatureUnheatedZone();
     }
 }

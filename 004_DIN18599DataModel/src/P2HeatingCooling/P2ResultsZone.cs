@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
@@ -9,10 +10,10 @@ namespace DIN18599DataModel.P2HeatingCooling
     public class P2ResultsZone
     {
         public P0ResultsBaseClass H_T_c { get; set; } = new P0ResultsBaseClass();
-        public P2ResultsMaximumCoolingPower Qdot_c_max { get; set; }
-        public H_T_h H_T_h { get; set; }
-        public P2HeatTransferCoefficientVentilationMechanical[] H_V_mech_nutz { get; set; }
-        public P2HeatTransferCoefficientVentilationMechanical[] H_V_mech_we { get; set; }
+        public P2ResultsMaximumCoolingPower Qdot_c_max { get; set; } = new P2ResultsMaximumCoolingPower();
+        public H_T_h H_T_h { get; set; } = new H_T_h();
+        public P2HeatTransferCoefficientVentilationMechanical[] H_V_mech_nutz { get; set; } = Utilities.NewArray<P2HeatTransferCoefficientVentilationMechanical>(P0MonthlyValue.NoOfMonths);
+        public P2HeatTransferCoefficientVentilationMechanical[] H_V_mech_we { get; set; } = Utilities.NewArray<P2HeatTransferCoefficientVentilationMechanical>(P0MonthlyValue.NoOfMonths);
         public P2NetEnergyAnnual Q_c_b_a { get; set; } = new P2NetEnergyAnnual();
         public P2NetEnergyAnnual Q_h_b_a { get; set; } = new P2NetEnergyAnnual();
         public P2NetEnergyMaximumHeatingPower Qdot_h_max { get; set; } = new P2NetEnergyMaximumHeatingPower();

@@ -7,7 +7,7 @@ namespace DIN18599DataModel.P2HeatingCooling
     [Serializable]
     public class P2TemperatureUnheatedZone
     {
-        public P2HeatFlowUnheatedZone Phi_U { get; set; }
+        public P2HeatFlowUnheatedZone Phi_U { get; set; } = new P2HeatFlowUnheatedZone();
         public float fSum_theta_i_mult_H { get; set; }
         public float fValue { get; set; }
     }

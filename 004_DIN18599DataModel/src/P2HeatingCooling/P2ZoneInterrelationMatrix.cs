@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P2HeatingCooling
     [Serializable]
     public class P2ZoneInterrelationMatrix
     {
-        public IBPHashtable ZoneInterrelations { get; set; } = new IBPHashtable();
+        public IBPHashtable<P2ZoneInterrelationElement> ZoneInterrelations { get; set; } = new IBPHashtable<P2ZoneInterrelationElement>();
         public P2ZoneInterrelationElement[] GetAllZoneInterrelationElementsForVentilation(string pStrObjectID)
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -1,13 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Q_T
+    public class Q_T : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -17,6 +18,5 @@ namespace DIN18599DataModel.P2HeatingCooling
         public float fQ_T_s { get; set; }
         public float fQ_T_u { get; set; }
         public float fQ_T_z { get; set; }
-        public float fValue { get; set; }
     }
 }

@@ -1,13 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Q_V
+    public class Q_V : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -16,6 +17,5 @@ namespace DIN18599DataModel.P2HeatingCooling
         public float fQ_V_mech { get; set; }
         public float fQ_V_win { get; set; }
         public float fQ_V_z { get; set; }
-        public float fValue { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P3AirConditioning
     {
         public bool bCoolingDemandIsCompleteMetByIncreaseOfAirVolumeFlow { get; set; }
         public bool bHasHumidification { get; set; }
-        public object enAirConditioning { get; set; }
-        public object enMechanicalVentilationInZone { get; set; }
+        public short enAirConditioning { get; set; }
+        public short enMechanicalVentilationInZone { get; set; }
     }
 }

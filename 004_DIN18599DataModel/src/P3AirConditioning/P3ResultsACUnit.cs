@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P3AirConditioning
 {
@@ -26,14 +27,14 @@ namespace DIN18599DataModel.P3AirConditioning
         public float ft_v_op_d { get; set; }
         public string strSystemIDLowerBound { get; set; }
         public string strSystemIDUpperBound { get; set; }
-        public IBPArrayList PartLoadCases { get; set; } = new IBPArrayList();
+        public IBPArrayList<P3PartLoadVolumeFlow> PartLoadCases { get; set; } = new IBPArrayList<P3PartLoadVolumeFlow>();
         public void ResetResults()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public ResultsAC_nutz[] ResultsAC_nutz { get; set; }
-        public ResultsAC_we[] ResultsAC_we { get; set; }
+        public ResultsAC_nutz[] ResultsAC_nutz { get; set; } = Utilities.NewArray<ResultsAC_nutz>(P0MonthlyValue.NoOfMonths);
+        public ResultsAC_we[] ResultsAC_we { get; set; } = Utilities.NewArray<ResultsAC_we>(P0MonthlyValue.NoOfMonths);
         public bool bIsKVS { get; set; }
         public bool bIsVVS { get; set; }
         public bool bWithCooling { get; set; }

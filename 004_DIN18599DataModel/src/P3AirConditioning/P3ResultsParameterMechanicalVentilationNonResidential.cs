@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P3AirConditioning
     [Serializable]
     public class P3ResultsParameterMechanicalVentilationNonResidential
     {
-        public P7ACSystemUnit LinkedUnit { get; set; } = new P7ACSystemUnit();
+        public P7ACSystemUnit LinkedUnit { get; set; }
         public bool bHasExhaustAir { get; set; }
         public bool bHasSupplyAir { get; set; }
         public bool bHumidificationWithoutTolerance { get; set; }

@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P3AirConditioning
 {
@@ -7,8 +9,8 @@ namespace DIN18599DataModel.P3AirConditioning
     [Serializable]
     public class P3ResultsZone
     {
-        public P3ACResultDetailsZone[] ResultsAC_nutz { get; set; }
-        public P3ACResultDetailsZone[] ResultsAC_we { get; set; }
+        public P3ACResultDetailsZone[] ResultsAC_nutz { get; set; } = Utilities.NewArray<P3ACResultDetailsZone>(P0MonthlyValue.NoOfMonths);
+        public P3ACResultDetailsZone[] ResultsAC_we { get; set; } = Utilities.NewArray<P3ACResultDetailsZone>(P0MonthlyValue.NoOfMonths);
         public float[] fQ_V_E_m { get; set; }
         public float[] fQ_V_St_b { get; set; }
         public float[] fQ_V_c_b { get; set; }

@@ -8,9 +8,9 @@ namespace DIN18599DataModel.P4Lighting
     [Serializable]
     public class P4FenestrationSystemSubstituteForSimple2D : P0BaseClass
     {
-        public DaylightArea DaylightArea { get; set; }
-        public Obstruction Obstruction { get; set; }
-        public Origin Origin { get; set; }
+        public DaylightArea DaylightArea { get; set; } = new DaylightArea();
+        public Obstruction Obstruction { get; set; } = new Obstruction();
+        public Origin Origin { get; set; } = new Origin();
         public P0ShadingSystem ShadingSystem { get; set; } = new P0ShadingSystem();
         public short enumOrientation { get; set; }
         public P4FacadeModel enumP4FacadeModel { get; set; }

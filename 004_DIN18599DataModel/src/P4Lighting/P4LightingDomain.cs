@@ -11,20 +11,20 @@ namespace DIN18599DataModel.P4Lighting
     public class P4LightingDomain : P0BaseClass
     {
         public P4ArtificialLighting ArtificialLighting { get; set; }
-        public object ArtificialLightingID { get; set; }
+        public string ArtificialLightingID { get; set; }
         public BoundingPolygon BoundingPolygon { get; set; }
-        public IBPArrayList ConstructionElements { get; set; } = new IBPArrayList();
-        public P4Daylighting Daylighting { get; set; }
+        public IBPArrayList<P0ConstructionElement> ConstructionElements { get; set; } = new IBPArrayList<P0ConstructionElement>();
+        public P4Daylighting Daylighting { get; set; } = new P4Daylighting();
         public float[] F_TL_design { get; set; }
         public P4LightingControl LightingControl { get; set; }
-        public P0Zone ParentZone { get; set; } = new P0Zone();
-        public ResultsParameterLightingDomain ResultsParameterLightingDomain { get; set; }
+        public P0Zone ParentZone { get; set; }
+        public ResultsParameterLightingDomain ResultsParameterLightingDomain { get; set; } = new ResultsParameterLightingDomain();
         public void SetUserProfile(P10UserProfile pUserProfile)
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPArrayList alFsSubstitutesForSimple2D { get; set; } = new IBPArrayList();
+        public IBPArrayList<P4FenestrationSystemSubstituteForSimple2D> alFsSubstitutesForSimple2D { get; set; } = new IBPArrayList<P4FenestrationSystemSubstituteForSimple2D>();
         public bool bHasConstantLightingControlMode { get; set; }
         public int enumMode { get; set; }
         public short enumRoomIndex { get; set; }
@@ -44,8 +44,8 @@ namespace DIN18599DataModel.P4Lighting
         public float ft_Tag { get; set; }
         public short sMultiplierForTypicalRooms { get; set; }
         public string strIDUserProfile { get; set; }
-        public object t_eff_Nacht { get; set; }
-        public object t_eff_Tag_KTl { get; set; }
-        public IBPArrayList t_eff_Tag_Tl { get; set; } = new IBPArrayList();
+        public float t_eff_Nacht { get; set; }
+        public float t_eff_Tag_KTl { get; set; }
+        public P0MonthlyValue t_eff_Tag_Tl { get; set; } = new P0MonthlyValue();
     }
 }

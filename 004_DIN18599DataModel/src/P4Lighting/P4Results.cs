@@ -10,6 +10,6 @@ namespace DIN18599DataModel.P4Lighting
     {
         public P0MonthlyValue Q_l_b { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_l_f { get; set; } = new P0MonthlyValue();
-        public P4ResultsE_l e_l { get; set; }
+        public P4ResultsE_l e_l { get; set; } = new P4ResultsE_l();
     }
 }

@@ -12,8 +12,8 @@ namespace DIN18599DataModel.P4Lighting
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public ResultEnergy ResultEnergy { get; set; }
-        public ResultsParameterLightingDomainE_l e_l { get; set; }
+        public ResultEnergy ResultEnergy { get; set; } = new ResultEnergy();
+        public ResultsParameterLightingDomainE_l e_l { get; set; } = new ResultsParameterLightingDomainE_l();
         public float fC_Prae_kon { get; set; }
         public float fE_m { get; set; }
         public float fF_KL { get; set; }

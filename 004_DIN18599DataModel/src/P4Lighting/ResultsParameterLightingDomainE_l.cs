@@ -12,10 +12,10 @@ namespace DIN18599DataModel.P4Lighting
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public ResultsParameterLightingDomainE_l_e_l_Prae_Kon _e_l_Prae_Kon { get; set; }
-        public ResultsParameterLightingDomainE_lE_l_K e_l_K { get; set; }
-        public ResultsParameterLightingDomainE_lE_l_KL e_l_KL { get; set; }
-        public ResultsParameterLightingDomainE_lE_l_TL_Kon e_l_TL_Kon { get; set; }
+        public ResultsParameterLightingDomainE_l_e_l_Prae_Kon _e_l_Prae_Kon { get; set; } = new ResultsParameterLightingDomainE_l_e_l_Prae_Kon();
+        public ResultsParameterLightingDomainE_lE_l_K e_l_K { get; set; } = new ResultsParameterLightingDomainE_lE_l_K();
+        public ResultsParameterLightingDomainE_lE_l_KL e_l_KL { get; set; } = new ResultsParameterLightingDomainE_lE_l_KL();
+        public ResultsParameterLightingDomainE_lE_l_TL_Kon e_l_TL_Kon { get; set; } = new ResultsParameterLightingDomainE_lE_l_TL_Kon();
         public float fe { get; set; }
     }
 }

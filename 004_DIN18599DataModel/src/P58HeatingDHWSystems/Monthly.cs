@@ -8,13 +8,13 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     public class Monthly
     {
         public float fQ_I_h { get; set; }
-        public MonthlyFQ_h fQ_h { get; set; }
-        public MonthlyFQ_h_ac fQ_h_ac { get; set; }
+        public P58ResultsEnergy fQ_h { get; set; } = new P58ResultsEnergy();
+        public P58ResultsEnergy fQ_h_ac { get; set; } = new P58ResultsEnergy();
         public P58ResultsAuxiliary fQ_h_ac_aux { get; set; } = new P58ResultsAuxiliary();
         public P58ResultsAuxiliary fQ_h_aux { get; set; } = new P58ResultsAuxiliary();
-        public MonthlyFQ_h_r fQ_h_r { get; set; }
+        public P58ResultsEnergy fQ_h_r { get; set; } = new P58ResultsEnergy();
         public P58ResultsAuxiliary fQ_h_r_aux { get; set; } = new P58ResultsAuxiliary();
-        public MonthlyFQ_rv fQ_rv { get; set; }
+        public P58ResultsEnergy fQ_rv { get; set; } = new P58ResultsEnergy();
         public P58ResultsAuxiliary fQ_rv_aux { get; set; } = new P58ResultsAuxiliary();
         public P58ResultsEnergy fQ_w { get; set; } = new P58ResultsEnergy();
         public P58ResultsAuxiliary fQ_w_aux { get; set; } = new P58ResultsAuxiliary();

@@ -19,7 +19,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P58OperatingData OperatingData { get; set; } = new P58OperatingData();
+        public P58OperatingData OperatingData { get; set; }
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
         public IBPArrayList alReferenceList { get; set; } = new IBPArrayList();
     }

@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public P0AmbientTemperature AmbientTemperature { get; set; } = new P0AmbientTemperature();
         public P0Geometry Geometry { get; set; } = new P0Geometry();
-        public P58CircuitPipe Pipe { get; set; } = new P58CircuitPipe();
+        public P58CircuitPipe Pipe { get; set; }
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
         public bool bAdoptGeometry { get; set; }
         public bool bL_Standard { get; set; }

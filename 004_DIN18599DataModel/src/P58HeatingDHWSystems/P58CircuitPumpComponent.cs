@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     public class P58CircuitPumpComponent : P0BaseClass
     {
         public P0Geometry Geometry { get; set; } = new P0Geometry();
-        public P58CircuitPump Pump { get; set; } = new P58CircuitPump();
+        public P58CircuitPump Pump { get; set; }
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
         public bool bAdoptGeometry { get; set; }
         public bool bHydraulicBalance { get; set; }

@@ -7,6 +7,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58DHWGenerationUnit
     {
-        public P58OperatingData OperatingData { get; set; } = new P58OperatingData();
+        public P58OperatingData OperatingData { get; set; }
     }
 }

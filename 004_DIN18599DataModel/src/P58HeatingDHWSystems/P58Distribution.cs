@@ -19,8 +19,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPArrayList Pipes { get; set; } = new IBPArrayList();
-        public IBPArrayList Pumps { get; set; } = new IBPArrayList();
+        public IBPArrayList<P58CircuitPipeComponent> Pipes { get; set; } = new IBPArrayList<P58CircuitPipeComponent>();
+        public IBPArrayList<P58CircuitPumpComponent> Pumps { get; set; } = new IBPArrayList<P58CircuitPumpComponent>();
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
         public P58Enums.HeatingDHW enTypeOfDistribution { get; set; }
     }

@@ -13,7 +13,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P58Emission Emission { get; set; }
+        public P58Emission Emission { get; set; } = new P58Emission();
         public IBPArrayList GetRelatedZone()
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -29,11 +29,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P5OperatingData OperatingData { get; set; } = new P5OperatingData();
+        public P5OperatingData OperatingData { get; set; }
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
-        public object enCircuitType { get; set; }
+        public short enCircuitType { get; set; }
         public float fContribution { get; set; }
-        public P58TemperatureDifferences fDeltaTheta { get; set; }
+        public P58TemperatureDifferences fDeltaTheta { get; set; } = new P58TemperatureDifferences();
         public string strEmissionID { get; set; }
         public string strIDLink { get; set; }
         public string strParentID { get; set; }

@@ -9,18 +9,18 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58GenerationUnit : P0BaseClass
     {
-        public ExpenditureNumbers ExpenditureNumbers { get; set; }
-        public P58HeatGeneratorComponent[] Generators { get; set; }
+        public ExpenditureNumbers ExpenditureNumbers { get; set; } = new ExpenditureNumbers();
+        public IBPArrayList<P58HeatGeneratorComponent> Generators { get; set; } = new IBPArrayList<P58HeatGeneratorComponent>();
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P58HeatGeneratorBoilerComponent NewGeneratorBoiler(string pValue1, string pValue2)
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P8OperatingData OperatingData { get; set; } = new P8OperatingData();
+        public P8OperatingData OperatingData { get; set; }
         public P5ResultsEnergyHeat ResultsEnergy { get; set; } = new P5ResultsEnergyHeat();
-        public P58StorageComponent[] Storage { get; set; }
-        public IBPArrayList StorageDistribution { get; set; } = new IBPArrayList();
+        public IBPArrayList<P58StorageComponent> Storage { get; set; } = new IBPArrayList<P58StorageComponent>();
+        public IBPArrayList<P58Distribution> StorageDistribution { get; set; } = new IBPArrayList<P58Distribution>();
         public bool bAdoptGeometry { get; set; }
         public P58Enums.HeatingDHW enUnitType { get; set; }
         public int enumMultiGeneratorPrinciple { get; set; }

@@ -19,10 +19,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float[] FC { get; set; }
         public P58HeatGenerator Generator { get; set; }
         public P0Geometry Geometry { get; set; } = new P0Geometry();
-        public IBPArrayList Kappa_Multigenerator { get; set; } = new IBPArrayList();
-        public P8DHWGenerationUnit LinkedDHWUnit { get; set; } = new P8DHWGenerationUnit();
-        public P58HeatGeneratorComponent LinkedGenerator { get; set; } = new P58HeatGeneratorComponent();
-        public P58StorageComponent LinkedStorageHeating { get; set; } = new P58StorageComponent();
+        public P0MonthlyValue Kappa_Multigenerator { get; set; } = new P0MonthlyValue();
+        public P8DHWGenerationUnit LinkedDHWUnit { get; set; }
+        public P58HeatGeneratorComponent LinkedGenerator { get; set; }
+        public P58StorageComponent LinkedStorageHeating { get; set; }
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
         public P58ResultsEnergy ResultsEnergyDHW { get; set; } = new P58ResultsEnergy();
         public bool bCombinedHeatPump { get; set; }
@@ -32,7 +32,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bWaterFlowSeparation { get; set; }
         public P58ResultsHeatPumpPerBin[] bin { get; set; }
         public IEnumerable<P6ResultsHeatPumpPerBin> binDHW { get; set; }
-        public object enGenerationType { get; set; }
+        public short enGenerationType { get; set; }
         public short enumFloorHeatingCharacteristic { get; set; }
         public short enumGenerationType { get; set; }
         public short enumMultiProcessPrinciple { get; set; }

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorDistrictComponent : P58HeatGeneratorComponent
     {
-        public IBPArrayList Theta_DS { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Theta_DS { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Theta_sek_DS { get; set; } = new P0MonthlyValue();
         public bool bControlInsideStation { get; set; }
         public float fH_DS { get; set; }

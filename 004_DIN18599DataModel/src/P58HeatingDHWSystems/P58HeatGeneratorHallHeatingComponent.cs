@@ -8,6 +8,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorHallHeatingComponent : P58HeatGeneratorComponent
     {
-        public IBPArrayList Eta_h_gen { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Eta_h_gen { get; set; } = new P0MonthlyValue();
     }
 }

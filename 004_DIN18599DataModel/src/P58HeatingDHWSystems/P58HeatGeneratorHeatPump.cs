@@ -9,8 +9,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorHeatPump : P58HeatGenerator
     {
-        public IBPArrayList DataPerBin { get; set; } = new IBPArrayList();
-        public P58HeatGeneratorHeatPumpDataPerBin[] DataPerBinDHW { get; set; }
+        public IBPArrayList<P58HeatGeneratorHeatPumpDataClass> DataPerBin { get; set; } = new IBPArrayList<P58HeatGeneratorHeatPumpDataClass>();
+        public IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin> DataPerBinDHW { get; set; } = new IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin>();
         public IBPArrayList DataPerBinHeating { get; set; }
         public void DeleteDataPerBin(short pDataClassDHW_WP)
         {

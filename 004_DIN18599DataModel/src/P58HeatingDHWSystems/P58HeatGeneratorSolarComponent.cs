@@ -8,18 +8,18 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorSolarComponent : P58HeatGeneratorComponent
     {
-        public IBPArrayList ExternalDataFromSimulation_Aux_DHW { get; set; } = new IBPArrayList();
-        public IBPArrayList ExternalDataFromSimulation_Aux_Heating { get; set; } = new IBPArrayList();
-        public IBPArrayList ExternalDataFromSimulation_DHW { get; set; } = new IBPArrayList();
-        public IBPArrayList ExternalDataFromSimulation_Heating { get; set; } = new IBPArrayList();
-        public P58StorageComponent LinkedStorageDHW { get; set; } = new P58StorageComponent();
+        public P0MonthlyValue ExternalDataFromSimulation_Aux_DHW { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ExternalDataFromSimulation_Aux_Heating { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ExternalDataFromSimulation_DHW { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ExternalDataFromSimulation_Heating { get; set; } = new P0MonthlyValue();
+        public P58StorageComponent LinkedStorageDHW { get; set; }
         public float[] Theta_K_diff { get; set; }
         public bool bA_c_Standard { get; set; }
         public bool bOrientation_Standard { get; set; }
         public bool bQ_sys_ExternalData { get; set; }
         public bool bSlope_Standard { get; set; }
         public bool bUseClimateForMonthlyContribution { get; set; }
-        public P58HeatGeneratorSolarComponentEnumSolarSize enumSolarSize { get; set; }
+        public P58HeatGeneratorSolarComponentEnumSolarSize enumSolarSize { get; set; } = new P58HeatGeneratorSolarComponentEnumSolarSize();
         public int enumStorageType { get; set; }
         public float fA_c { get; set; }
         public float fA_c_Erforderlich { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
@@ -7,8 +8,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorSorptionHeatPump : P58HeatGenerator
     {
-        public P58HeatGeneratorSorptionHeatPumpDataPerBin[] DataPerBinDHW { get; set; }
-        public P58HeatGeneratorSorptionHeatPumpDataPerBin[] DataPerBinHeating { get; set; }
+        public IBPArrayList<P58HeatGeneratorSorptionHeatPumpDataPerBin> DataPerBinDHW { get; set; } = new IBPArrayList<P58HeatGeneratorSorptionHeatPumpDataPerBin>();
+        public IBPArrayList<P58HeatGeneratorSorptionHeatPumpDataPerBin> DataPerBinHeating { get; set; } = new IBPArrayList<P58HeatGeneratorSorptionHeatPumpDataPerBin>();
         public bool bAbsoluteValueForPh_gen_aux_av { get; set; }
         public bool bDataPerBin_Standard { get; set; }
         public short enumHeatPumpType { get; set; }

@@ -8,9 +8,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorSorptionHeatPumpComponent : P58HeatGeneratorComponent
     {
-        public IBPArrayList Qh_aux { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Qh_aux { get; set; } = new P0MonthlyValue();
         public float[] Qh_f { get; set; }
-        public IBPArrayList Qw_aux { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Qw_aux { get; set; } = new P0MonthlyValue();
         public float[] Qw_f { get; set; }
         public float[] T_w_Pn_day { get; set; }
         public P0MonthlyValue eta_h_op { get; set; }

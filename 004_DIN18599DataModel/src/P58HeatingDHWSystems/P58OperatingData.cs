@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.P6ResidentialVentilation;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
@@ -15,7 +16,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P5Results[] Monthly { get; set; }
+        public P5Results[] Monthly { get; set; } = Utilities.NewArray<P5Results>(P0MonthlyValue.NoOfMonths);
         public bool bHeatRecovery { get; set; }
         public bool bIsNonResidential { get; set; }
         public P6Enums.RVSystem enRVSystem { get; set; }
@@ -28,7 +29,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ftheta_i_h_soll { get; set; }
         public P5OperatingConfiguration Configuration { get; set; }
         public P6OperatingConfiguration RVConfiguration { get; set; }
-        public IBPArrayList RVUnits { get; set; } = new IBPArrayList();
+        public IBPArrayList<P6RVSystemUnit> RVUnits { get; set; } = new IBPArrayList<P6RVSystemUnit>();
         public bool bConnectedToDHWStation { get; set; }
         public bool bGasCondensingOrLowTempBoiler { get; set; }
         public bool bHasOverflowValveOrEqual { get; set; }

@@ -22,7 +22,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P58ResultsEnergyAnnual Annual { get; set; }
+        public P58ResultsEnergyAnnual Annual { get; set; } = new P58ResultsEnergyAnnual();
         public void Reset()
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -7,11 +7,14 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58ResultsEnergyAnnual
     {
-        public P58ResultsEnergyAnnualFQ_h fQ_h { get; set; }
-        public P58ResultsEnergyAnnualFQ_h_aux fQ_h_aux { get; set; }
-        public P58ResultsEnergyAnnualFQ_rv fQ_rv { get; set; }
-        public P58ResultsEnergyAnnualFQ_rv_aux fQ_rv_aux { get; set; }
-        public P58ResultsEnergyAnnualFQ_w fQ_w { get; set; }
-        public P58ResultsEnergyAnnualFQ_w_aux fQ_w_aux { get; set; }
+        public P58ResultsEnergy fQ_h { get; set; } = new P58ResultsEnergy();
+        public P58ResultsAuxiliary fQ_h_aux { get; set; } = new P58ResultsAuxiliary();
+        public P58ResultsEnergy fQ_rv { get; set; } = new P58ResultsEnergy();
+        public P58ResultsAuxiliary fQ_rv_aux { get; set; } = new P58ResultsAuxiliary();
+        public P58ResultsEnergy fQ_w { get; set; } = new P58ResultsEnergy();
+        public P58ResultsAuxiliary fQ_w_aux { get; set; } = new P58ResultsAuxiliary();
+        public P58ResultsEnergy fQ_h_ac { get; set; } = new P58ResultsEnergy();
+        public P58ResultsEnergy fQ_h_r { get; set; } = new P58ResultsEnergy();
+        public float fValue { get; set; }
     }
 }

@@ -11,15 +11,15 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public IBPArrayList COP_hp_thetaSource { get; set; } = new IBPArrayList();
         public float[] COP_hp_thetaSource_max { get; set; }
         public IBPArrayList COP_hp_thetaSource_min { get; set; } = new IBPArrayList();
-        public IBPArrayList DH_bin { get; set; } = new IBPArrayList();
-        public IBPArrayList DH_theta_uG { get; set; } = new IBPArrayList();
-        public IBPArrayList HDH_theta_oG { get; set; } = new IBPArrayList();
-        public IBPArrayList HDH_theta_uG { get; set; } = new IBPArrayList();
+        public P0MonthlyValue DH_bin { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue DH_theta_uG { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue HDH_theta_oG { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue HDH_theta_uG { get; set; } = new P0MonthlyValue();
         public int[] H_bin { get; set; }
         public float[] Phi_hp_thetaSource_max { get; set; }
-        public IBPArrayList Phi_hp_thetaSource_min { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Phi_hp_thetaSource_min { get; set; } = new P0MonthlyValue();
         public int[] Phi_hp_thetaSource_sng { get; set; }
-        public IBPArrayList W_h_gen { get; set; } = new IBPArrayList();
+        public P0MonthlyValue W_h_gen { get; set; } = new P0MonthlyValue();
         public float[] beta_hp_thetaSource { get; set; }
         public float[] beta_star_hp_thetaSource { get; set; }
         public IBPArrayList delta_t_op_EVU { get; set; } = new IBPArrayList();

@@ -11,7 +11,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public P0AmbientTemperature AmbientTemperature { get; set; } = new P0AmbientTemperature();
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
-        public P58Storage Storage { get; set; } = new P58Storage();
+        public P58Storage Storage { get; set; }
         public bool bAdoptGeometry { get; set; }
         public bool bCombinedStorageUsedForSolarOnly { get; set; }
         public bool bP_Pumpe_Standard { get; set; }
@@ -21,7 +21,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bV_s_aux_Standard { get; set; }
         public bool bV_s_sol_Standard { get; set; }
         public bool bq_B_s_Standard { get; set; }
-        public object enUnitType { get; set; }
+        public short enUnitType { get; set; }
         public short enumPositioningType { get; set; }
         public float fP_Pumpe { get; set; }
         public float fUA_sb_s { get; set; }

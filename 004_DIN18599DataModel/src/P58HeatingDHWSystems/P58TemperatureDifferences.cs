@@ -1,30 +1,30 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P58TemperatureDifferences
+    public class P58TemperatureDifferences : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public void Reset()
+        public override void Reset()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
         public float ctr { get; set; }
-        public object ctr_1 { get; set; }
-        public object ctr_2 { get; set; }
-        public object emb { get; set; }
-        public object emb_1 { get; set; }
-        public object emb_2 { get; set; }
-        public object eta { get; set; }
-        public float fValue { get; set; }
+        public float ctr_1 { get; set; }
+        public float ctr_2 { get; set; }
+        public float emb { get; set; }
+        public float emb_1 { get; set; }
+        public float emb_2 { get; set; }
+        public float eta { get; set; }
         public float hydr { get; set; }
         public float im { get; set; }
         public float im_ctr { get; set; }

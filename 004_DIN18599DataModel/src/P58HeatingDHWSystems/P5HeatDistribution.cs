@@ -8,9 +8,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     public class P5HeatDistribution : P58Distribution
     {
         public bool bHasOverflowValveOrEqual { get; set; }
-        public object enNetworkType { get; set; }
-        public object enumBuildingGroup { get; set; }
-        public object enumBuildingGroup_design { get; set; }
+        public short enNetworkType { get; set; }
+        public short enumBuildingGroup { get; set; }
+        public short enumBuildingGroup_design { get; set; }
         public short enumHydraulicBalance { get; set; }
         public short enumNetworkType { get; set; }
         public short enumNetworkTypeHeating { get; set; }

@@ -11,7 +11,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bP_P_Standard { get; set; }
         public bool bP_V_Standard { get; set; }
         public short enumActuatorType { get; set; }
-        public object enumFanSystemType { get; set; }
+        public short enumFanSystemType { get; set; }
         public float fP_C { get; set; }
         public float fP_P { get; set; }
         public float fP_V { get; set; }

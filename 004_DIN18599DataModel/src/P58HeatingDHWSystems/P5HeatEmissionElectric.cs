@@ -7,9 +7,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5HeatEmissionElectric
     {
-        public object enumControlType { get; set; }
-        public object enumElectricType { get; set; }
-        public object enumPositionCircuit { get; set; }
+        public short enumControlType { get; set; }
+        public short enumElectricType { get; set; }
+        public short enumPositionCircuit { get; set; }
         public float feta_h_ce { get; set; }
         public float ff_hydr { get; set; }
     }

@@ -9,11 +9,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public bool bCertifiedProduct { get; set; }
         public bool bHeatingDirect { get; set; }
-        public object enumBlowOffTemperature { get; set; }
-        public object enumCeilingRadiationEmissionType { get; set; }
+        public short enumBlowOffTemperature { get; set; }
+        public short enumCeilingRadiationEmissionType { get; set; }
         public short enumHallEmissionType { get; set; }
         public short enumHallEmissionTypeDetailed { get; set; }
-        public object enumHeatAirEmissionType { get; set; }
+        public short enumHeatAirEmissionType { get; set; }
         public float fTheta_L { get; set; }
         public float feta_B { get; set; }
         public float feta_C { get; set; }

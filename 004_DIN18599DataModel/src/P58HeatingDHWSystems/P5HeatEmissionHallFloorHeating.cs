@@ -7,9 +7,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5HeatEmissionHallFloorHeating
     {
-        public object enumControlType { get; set; }
-        public object enumFloorHeatingCoverType { get; set; }
-        public object enumFloorHeatingInsulationLevel { get; set; }
+        public short enumControlType { get; set; }
+        public short enumFloorHeatingCoverType { get; set; }
+        public short enumFloorHeatingInsulationLevel { get; set; }
         public float fTheta_L { get; set; }
         public float feta_B { get; set; }
         public float feta_C { get; set; }

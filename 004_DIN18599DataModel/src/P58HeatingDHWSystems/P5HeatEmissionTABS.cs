@@ -7,7 +7,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5HeatEmissionTABS
     {
-        public object enumControlType { get; set; }
+        public short enumControlType { get; set; }
         public float feta_h_ce { get; set; }
     }
 }

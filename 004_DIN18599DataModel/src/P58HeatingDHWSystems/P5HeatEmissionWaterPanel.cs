@@ -8,10 +8,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     public class P5HeatEmissionWaterPanel
     {
         public bool bCertifiedProduct { get; set; }
-        public object enumConstructionSystem { get; set; }
-        public object enumControlType { get; set; }
-        public object enumInsulationLevel { get; set; }
-        public object enumMediumType { get; set; }
+        public short enumConstructionSystem { get; set; }
+        public short enumControlType { get; set; }
+        public short enumInsulationLevel { get; set; }
+        public short enumMediumType { get; set; }
         public int enumSingleRoomControl { get; set; }
         public float feta_B { get; set; }
         public float feta_C { get; set; }

@@ -23,7 +23,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bChillerUnitSupply { get; set; }
         public bool bCombinedHeatingDHW { get; set; }
         public bool bConnectedToDHWStation { get; set; }
-        public object enStationConfiguration { get; set; }
+        public short enStationConfiguration { get; set; }
         public float[] ftheta_h_ac_RL { get; set; }
         public float[] ftheta_h_ac_VL { get; set; }
         public float ftheta_r_Nutz { get; set; }

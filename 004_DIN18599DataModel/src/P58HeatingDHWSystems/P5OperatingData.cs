@@ -11,13 +11,13 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public P5OperatingConfiguration Configuration { get; set; } = new P5OperatingConfiguration();
         public P6OperatingConfiguration RVConfiguration { get; set; } = new P6OperatingConfiguration();
-        public IBPArrayList RVUnits { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationHeatAirRV { get; set; }
-        public IBPArrayList ZoneRelationHeatForDHW { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationHeatWater { get; set; }
-        public IBPArrayList ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList();
+        public IBPArrayList<P6RVSystemUnit> RVUnits { get; set; } = new IBPArrayList<P6RVSystemUnit>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatAirRV { get; set; }
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatForDHW { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWater { get; set; }
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public bool bHasOverflowValveOrEqual { get; set; }
         public bool bSoilAirHeatExchanger { get; set; }
         public short enumOperationModeNonOperatingTimes { get; set; }
@@ -44,7 +44,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ftheta_NA_Grenz { get; set; }
         public float ftheta_VL { get; set; }
         public float ftheta_WA_Grenz { get; set; }
-        public IBPArrayList CircuitRelationHeatAirRV { get; set; }
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatAirRV { get; set; }
         public float ftheta_i { get; set; }
     }
 }

@@ -7,8 +7,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5Results
     {
-        public P5ResultsOutgoing fQ_h { get; set; }
-        public P5ResultsOutgoing fQ_rv { get; set; }
+        public P5ResultsOutgoing fQ_h { get; set; } = new P5ResultsOutgoing();
+        public P5ResultsOutgoing fQ_rv { get; set; } = new P5ResultsOutgoing();
         public float fValue { get; set; }
         public float ftheta_VL { get; set; }
         public float fQ_h_ac_b { get; set; }

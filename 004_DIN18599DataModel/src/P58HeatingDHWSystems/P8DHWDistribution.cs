@@ -8,9 +8,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWDistribution : P58Distribution
     {
-        public DIN18599Building Building { get; set; } = new DIN18599Building();
+        public DIN18599Building Building { get; set; }
         public bool bz_Standard { get; set; }
-        public object enDistributionType { get; set; }
+        public short enDistributionType { get; set; }
         public short enumCirculation { get; set; }
         public short enumDHWSystemType { get; set; }
         public short enumDistributionType { get; set; }

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWGeneratorElectric : P0BaseClass
     {
-        public object enumControlType { get; set; }
+        public short enumControlType { get; set; }
         public short sGeneratorAge { get; set; }
     }
 }

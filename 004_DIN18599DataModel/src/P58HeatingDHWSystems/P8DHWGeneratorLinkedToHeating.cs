@@ -7,7 +7,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWGeneratorLinkedToHeating : P58HeatGeneratorComponent
     {
-        public P5HeatGenerationUnit LinkedUnit { get; set; } = new P5HeatGenerationUnit();
+        public P5HeatGenerationUnit LinkedUnit { get; set; }
         public string strLinkedGeneratorID { get; set; }
     }
 }

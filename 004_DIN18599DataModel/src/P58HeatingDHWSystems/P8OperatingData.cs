@@ -10,26 +10,26 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public float Q_h_outg_d { get; set; }
         public float Q_w_outg_d { get; set; }
-        public IBPArrayList ZoneRelationDHW { get; set; }
+        public IBPArrayList<P0ZoneRelation> ZoneRelationDHW { get; set; }
         public bool bCHP { get; set; }
         public bool bHeatPumpRV { get; set; }
-        public object enCirculation { get; set; }
+        public short enCirculation { get; set; }
         public float fQ_w_b_d { get; set; }
         public float fQ_w_outg { get; set; }
         public float fd_op_a { get; set; }
         public float fn_Sp { get; set; }
         public float ftheta_w_m { get; set; }
         public float fz { get; set; }
-        public IBPArrayList CircuitRelationDHW { get; set; }
-        public IBPArrayList CircuitRelationHeatWater { get; set; }
-        public IBPArrayList CircuitRelationHeatWaterForAC { get; set; }
-        public IBPArrayList CircuitRelationHeatWaterForChiller { get; set; }
-        public IBPArrayList CircuitRelationHeatWaterForRV { get; set; }
-        public IBPArrayList ZoneRelationHeatForDHW { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationHeatWater { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList();
+        public IBPArrayList<P0CircuitRelation> CircuitRelationDHW { get; set; }
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWater { get; set; }
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForAC { get; set; }
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForChiller { get; set; }
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForRV { get; set; }
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatForDHW { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWater { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public bool bBivalentStoveInUnit { get; set; }
         public bool bHeatPump { get; set; }
         public float fA_NGF_ac { get; set; }

@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
@@ -12,12 +14,12 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P8ResultsEnergyDHWMonthly[] Monthly { get; set; }
+        public P8ResultsEnergyDHWMonthly[] Monthly { get; set; } = Utilities.NewArray<P8ResultsEnergyDHWMonthly>(P0MonthlyValue.NoOfMonths);
         public void AddUpMonth()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P8ResultsEnergyDHWAnnual Annual { get; set; }
+        public P58ResultsEnergyAnnual Annual { get; set; } = new P58ResultsEnergyAnnual();
     }
 }

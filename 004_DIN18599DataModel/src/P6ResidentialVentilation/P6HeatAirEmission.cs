@@ -9,8 +9,8 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     public class P6HeatAirEmission : P0BaseClass
     {
         public bool bCalculateAuxiliaryEnergy { get; set; }
-        public object enumAirVent { get; set; }
-        public object enumControlType { get; set; }
+        public short enumAirVent { get; set; }
+        public short enumControlType { get; set; }
         public float fP_C_rv { get; set; }
         public float[] feta_rv_ce { get; set; }
         public float ff_Radiant { get; set; }

@@ -9,9 +9,9 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     [Serializable]
     public class P6HeatGeneratorHeatPump : P0BaseClass
     {
-        public IBPArrayList DataPerBinAirHeating { get; set; } = new IBPArrayList();
-        public P6HeatGeneratorHeatPumpDataPerBin[] DataPerBinDHW { get; set; }
-        public IBPArrayList DataPerBinHeating { get; set; }
+        public IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin> DataPerBinAirHeating { get; set; } = new IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin>();
+        public IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin> DataPerBinDHW { get; set; } = new IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin>();
+        public IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin> DataPerBinHeating { get; set; }
         public bool bDIN_EN_14511 { get; set; }
         public bool bDataPerBin_Standard { get; set; }
         public P58Enums.HpHeatPumpExternalDataType enControlTypeHeatpump { get; set; }

@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     [Serializable]
     public class P6HeatGeneratorHeatPumpComponent : P58HeatGeneratorComponent
     {
-        public P6LinkedStaticEmission LinkedStaticEmission { get; set; }
+        public P6LinkedStaticEmission LinkedStaticEmission { get; set; } = new P6LinkedStaticEmission();
         public void Reset()
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -20,7 +20,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public bool bf_ce_NH_mth_Standard { get; set; }
         public bool bf_ce_WP_mth_Standard { get; set; }
         public IEnumerable<P6ResultsHeatPumpPerBin> binAirHeating { get; set; }
-        public object enPriorityOfGeneration { get; set; }
+        public short enPriorityOfGeneration { get; set; }
         public float[] fQ_h_outg_remaining { get; set; }
         public float[] fQ_rv_h_f_WP { get; set; }
         public float[] fQ_rv_h_g_NH { get; set; }

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     [Serializable]
     public class P6HeatGeneratorHeatPumpDataPerBin : P0BaseClass
     {
-        public object enDataType { get; set; }
+        public short enDataType { get; set; }
         public float fCOP_t_x_i { get; set; }
         public float fepsilon_el_h_WP_i { get; set; }
         public float fp_el_x_WP_i { get; set; }

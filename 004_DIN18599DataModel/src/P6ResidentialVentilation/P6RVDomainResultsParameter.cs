@@ -7,7 +7,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     [Serializable]
     public class P6RVDomainResultsParameter
     {
-        public LinkedRVUnit LinkedRVUnit { get; set; }
+        public LinkedRVUnit LinkedRVUnit { get; set; } = new LinkedRVUnit();
         public bool bOperatedOnlyInHeatingPeriod { get; set; }
         public float fn_mech_ABL { get; set; }
         public float fn_mech_ZUL { get; set; }

@@ -15,7 +15,7 @@ namespace DIN18599DataModel.P7Cooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P7HeatRecovery HeatRecovery { get; set; }
+        public P7HeatRecovery HeatRecovery { get; set; } = new P7HeatRecovery();
         public P7OperatingData OperatingData { get; set; } = new P7OperatingData();
         public P3ResultsACUnit P3ResultsForUnit { get; set; } = new P3ResultsACUnit();
         public void Reset()
@@ -24,13 +24,13 @@ namespace DIN18599DataModel.P7Cooling
         }
 
         public P7ResultsEnergyAC ResultsEnergy { get; set; } = new P7ResultsEnergyAC();
-        public P7SteamMoistener SteamMoistener { get; set; }
+        public P7SteamMoistener SteamMoistener { get; set; } = new P7SteamMoistener();
         public enum TypeHeatRecovery
         {
             None,
         }
 
-        public P7WaterMoistener WaterMoistener { get; set; }
+        public P7WaterMoistener WaterMoistener { get; set; } = new P7WaterMoistener();
         public bool bHasConstantVolumeFlow { get; set; }
         public bool bHasExtendedPower13779_GasFilter { get; set; }
         public bool bHasExtendedPower13779_HEPAFilter { get; set; }
@@ -38,8 +38,8 @@ namespace DIN18599DataModel.P7Cooling
         public bool bIntegratedFluidCirculationSystem { get; set; }
         public bool bMechanicalVentilationSwitchedOffWhileNonOperatingTimes { get; set; }
         public bool btheta_h_ac_Standard { get; set; }
-        public object enTypeHeatRecovery { get; set; }
-        public object enTypeHumidification { get; set; }
+        public short enTypeHeatRecovery { get; set; }
+        public short enTypeHumidification { get; set; }
         public short enumTypeHeatRecovery { get; set; }
         public float fHeatRecoveryRate { get; set; }
         public float fP_sfp_ABL { get; set; }
@@ -54,7 +54,7 @@ namespace DIN18599DataModel.P7Cooling
         public float ftheta_ZUL_Wi_Design { get; set; }
         public float[] ftheta_h_ac_RL { get; set; }
         public float[] ftheta_h_ac_VL { get; set; }
-        public IBPArrayList theta_ZUL_setpoint { get; set; } = new IBPArrayList();
+        public P0MonthlyValue theta_ZUL_setpoint { get; set; } = new P0MonthlyValue();
         public float fVdot_mech_min_design { get; set; }
     }
 }

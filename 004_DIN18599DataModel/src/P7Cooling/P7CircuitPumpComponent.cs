@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P7Cooling
     public class P7CircuitPumpComponent : P0BaseClass
     {
         public P0Geometry Geometry { get; set; } = new P0Geometry();
-        public P7CircuitPump Pump { get; set; } = new P7CircuitPump();
+        public P7CircuitPump Pump { get; set; }
         public bool bElectronicAdaption { get; set; }
         public bool bExistingBuilding { get; set; }
         public bool bHydraulicBalance { get; set; }

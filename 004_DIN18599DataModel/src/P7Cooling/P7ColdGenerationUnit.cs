@@ -16,11 +16,11 @@ namespace DIN18599DataModel.P7Cooling
         }
 
         public P0AmbientZone AmbientStorage { get; set; } = new P0AmbientZone();
-        public DIN18599Building Building { get; set; } = new DIN18599Building();
-        public ExpenditureNumbers ExpenditureNumbers { get; set; }
+        public DIN18599Building Building { get; set; }
+        public ExpenditureNumbers ExpenditureNumbers { get; set; } = new ExpenditureNumbers();
         public P1FinalEnergy FinalEnergy { get; set; } = new P1FinalEnergy();
-        public P7ColdGeneratorComponent[] Generators { get; set; }
-        public object Geometry { get; set; }
+        public IBPArrayList<P7ColdGeneratorComponent> Generators { get; set; } = new IBPArrayList<P7ColdGeneratorComponent>();
+        public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P7ColdGeneratorComponent NewColdGeneratorCompressionChiller(string pValue1, string pValue2)
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -32,8 +32,8 @@ namespace DIN18599DataModel.P7Cooling
         }
 
         public P7OperatingData OperatingData { get; set; } = new P7OperatingData();
-        public IBPArrayList PrimaryCircuitPumps { get; set; } = new IBPArrayList();
-        public IBPArrayList RecoolingCircuitPumps { get; set; } = new IBPArrayList();
+        public IBPArrayList<P7CircuitPumpComponent> PrimaryCircuitPumps { get; set; } = new IBPArrayList<P7CircuitPumpComponent>();
+        public IBPArrayList<P7CircuitPumpComponent> RecoolingCircuitPumps { get; set; } = new IBPArrayList<P7CircuitPumpComponent>();
         public void Reset()
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ColdGeneratorComponent : P0BaseClass
     {
-        public P7ColdGenerator Generator { get; set; } = new P7ColdGenerator();
+        public P7ColdGenerator Generator { get; set; }
         public float[] Q_aux_C_f_therm { get; set; }
         public bool bEER_ExternalData { get; set; }
         public bool bFreeCoolingServerRoomHighLoad { get; set; }

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ColdGeneratorComponentGroundProbes : P7ColdGeneratorComponent
     {
-        public IBPArrayList QC_reg_GS { get; set; } = new IBPArrayList();
+        public P0MonthlyValue QC_reg_GS { get; set; } = new P0MonthlyValue();
         public short enumGroundProbesPumpType { get; set; }
         public short enumGroundType { get; set; }
         public short enumProbeType { get; set; }

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ColdGeneratorComponentGroundWater : P7ColdGeneratorComponent
     {
-        public IBPArrayList QC_reg_GW { get; set; } = new IBPArrayList();
+        public P0MonthlyValue QC_reg_GW { get; set; } = new P0MonthlyValue();
         public short enumGroundWaterPumpType { get; set; }
         public float ftheta_W_Rueck { get; set; }
     }

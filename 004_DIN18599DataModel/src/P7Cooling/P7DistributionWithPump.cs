@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7DistributionWithPump
     {
-        public IBPArrayList Pumps { get; set; } = new IBPArrayList();
+        public IBPArrayList<P7CircuitPumpComponent> Pumps { get; set; } = new IBPArrayList<P7CircuitPumpComponent>();
         public P7ResultsEnergyCold ResultsEnergyCold { get; set; } = new P7ResultsEnergyCold();
     }
 }

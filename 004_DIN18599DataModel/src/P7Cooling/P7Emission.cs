@@ -8,6 +8,6 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7Emission : P0BaseClass
     {
-        public object enCircuitType { get; set; }
+        public short enCircuitType { get; set; }
     }
 }

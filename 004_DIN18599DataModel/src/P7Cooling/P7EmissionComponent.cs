@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P7Cooling
     public class P7EmissionComponent : P0BaseClass
     {
         public P0AmbientZone Ambient { get; set; }
-        public P7Emission Emission { get; set; } = new P7Emission();
+        public P7Emission Emission { get; set; }
         public P7OperatingData OperatingData { get; set; } = new P7OperatingData();
         public P7ResultsComponent ResultsEnergyCold { get; set; } = new P7ResultsComponent();
         public P7ResultsComponent ResultsEnergyHeat { get; set; } = new P7ResultsComponent();

@@ -8,8 +8,8 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7HeatRecovery
     {
-        public IBPArrayList Pumps { get; set; } = new IBPArrayList();
-        public ResultsEnergyHeat ResultsEnergyHeat { get; set; }
+        public IBPArrayList<P7CircuitPumpComponent> Pumps { get; set; } = new IBPArrayList<P7CircuitPumpComponent>();
+        public ResultsEnergyHeat ResultsEnergyHeat { get; set; } = new ResultsEnergyHeat();
         public short enumHeatRecovery { get; set; }
         public float fP_el_av { get; set; }
         public float fVAussenluft { get; set; }

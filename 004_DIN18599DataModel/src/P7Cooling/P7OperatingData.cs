@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P7Cooling
 {
@@ -9,11 +10,11 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7OperatingData
     {
-        public P7OperatingConfiguration Configuration { get; set; }
-        public P7OperatingDataMonth[] Monthly { get; set; }
-        public IBPArrayList ZoneRelationAir { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationColdWater { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationColdWaterForAC { get; set; } = new IBPArrayList();
+        public P7OperatingConfiguration Configuration { get; set; } = new P7OperatingConfiguration();
+        public P7OperatingDataMonth[] Monthly { get; set; } = Utilities.NewArray<P7OperatingDataMonth>(P0MonthlyValue.NoOfMonths);
+        public IBPArrayList<P0ZoneRelation> ZoneRelationAir { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationColdWater { get; set; } = new IBPArrayList<P0ZoneRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationColdWaterForAC { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public float fA_NGF { get; set; }
         public float fA_NGF_c_ac { get; set; }
         public float fA_NGF_vh { get; set; }
@@ -43,11 +44,11 @@ namespace DIN18599DataModel.P7Cooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPArrayList CircuitRelationAir { get; set; } = new IBPArrayList();
-        public IBPArrayList CircuitRelationColdWater { get; set; } = new IBPArrayList();
-        public IBPArrayList CircuitRelationColdWaterForAC { get; set; } = new IBPArrayList();
-        public IBPArrayList CircuitRelationCoolingRV { get; set; } = new IBPArrayList();
-        public IBPArrayList ZoneRelationCoolingRV { get; set; } = new IBPArrayList();
+        public IBPArrayList<P0CircuitRelation> CircuitRelationAir { get; set; } = new IBPArrayList<P0CircuitRelation>();
+        public IBPArrayList<P0CircuitRelation> CircuitRelationColdWater { get; set; } = new IBPArrayList<P0CircuitRelation>();
+        public IBPArrayList<P0CircuitRelation> CircuitRelationColdWaterForAC { get; set; } = new IBPArrayList<P0CircuitRelation>();
+        public IBPArrayList<P0CircuitRelation> CircuitRelationCoolingRV { get; set; } = new IBPArrayList<P0CircuitRelation>();
+        public IBPArrayList<P0ZoneRelation> ZoneRelationCoolingRV { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public short enumHumidificationRequirement { get; set; }
         public short enumTypeHeatRecovery { get; set; }
         public float fA_NGF_vc { get; set; }

@@ -8,8 +8,9 @@ namespace DIN18599DataModel.P7Cooling
     public class P7ResultsAuxiliaryC
     {
         public float ce_aux { get; set; }
-        public double d_aux { get; set; }
+        public float d_aux { get; set; }
         public float g_aux { get; set; }
-        public short s_aux { get; set; }
+        public float s_aux { get; set; }
+        public float fValue { get; set; }
     }
 }

@@ -8,5 +8,6 @@ namespace DIN18599DataModel.P7Cooling
     public class P7ResultsAuxiliaryM
     {
         public float mh_f_aux { get; set; }
+        public float fValue { get; set; }
     }
 }

@@ -7,6 +7,6 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ResultsEnergyACAnnual
     {
-        public P7ResultsEnergyACAnnualFQ_m_ac fQ_m_ac { get; set; }
+        public P7ResultsEnergyM fQ_m_ac { get; set; } = new P7ResultsEnergyM();
     }
 }

@@ -10,9 +10,9 @@ namespace DIN18599DataModel.P7Cooling
         public float fQ_I_vc { get; set; }
         public float fQ_I_vh { get; set; }
         public float fQ_hr_f_aux { get; set; }
-        public P7ResultsEnergyACMonthlyFQ_m_ac fQ_m_ac { get; set; }
-        public P7ResultsEnergyACMonthlyFQ_m_ac_aux fQ_m_ac_aux { get; set; }
-        public P7ResultsEnergyACMonthlyFQ_vc fQ_vc { get; set; }
-        public P7ResultsEnergyACMonthlyFQ_vh fQ_vh { get; set; }
+        public P7ResultsEnergyM fQ_m_ac { get; set; } = new P7ResultsEnergyM();
+        public P7ResultsAuxiliaryM fQ_m_ac_aux { get; set; } = new P7ResultsAuxiliaryM();
+        public P7ResultsEnergyV fQ_vc { get; set; } = new P7ResultsEnergyV();
+        public P7ResultsEnergyV fQ_vh { get; set; } = new P7ResultsEnergyV();
     }
 }

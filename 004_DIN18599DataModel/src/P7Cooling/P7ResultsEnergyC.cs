@@ -11,7 +11,7 @@ namespace DIN18599DataModel.P7Cooling
         public float ce { get; set; }
         public float d { get; set; }
         public float f { get; set; }
-        public object outg { get; set; }
+        public float outg { get; set; }
         public float reg { get; set; }
         public float s { get; set; }
     }

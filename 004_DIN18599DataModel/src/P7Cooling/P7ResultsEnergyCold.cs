@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.DIN18599Utilities;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P7Cooling
 {
@@ -8,7 +10,7 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ResultsEnergyCold
     {
-        public P7ResultsEnergyColdMonthly[] Monthly { get; set; }
+        public P7ResultsEnergyColdMonthly[] Monthly { get; set; } = Utilities.NewArray<P7ResultsEnergyColdMonthly>(P0MonthlyValue.NoOfMonths);
         public void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -19,12 +21,13 @@ namespace DIN18599DataModel.P7Cooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P7ResultsEnergyColdAnnual Annual { get; set; }
+        public P7ResultsEnergyColdAnnual P58ResultsEnergyAnnual { get; set; } = new P7ResultsEnergyColdAnnual();
         public void Reset()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
         public float[] fQ_x_aux { get; set; }
+        public P7ResultsEnergyColdAnnual Annual { get; set; } = new P7ResultsEnergyColdAnnual();
     }
 }

@@ -7,12 +7,12 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ResultsEnergyColdAnnual
     {
-        public P7ResultsEnergyColdAnnualFQ_c fQ_c { get; set; }
-        public P7ResultsEnergyColdAnnualFQ_c_ac fQ_c_ac { get; set; }
-        public P7ResultsEnergyColdAnnualFQ_c_ac_aux fQ_c_ac_aux { get; set; }
-        public P7ResultsEnergyColdAnnualFQ_c_aux fQ_c_aux { get; set; }
-        public P7ResultsEnergyColdAnnualFQ_c_rc fQ_c_rc { get; set; }
-        public P7ResultsEnergyColdAnnualFQ_c_rc_aux fQ_c_rc_aux { get; set; }
-        public P7ResultsEnergyColdAnnualFQ_vh fQ_vh { get; set; }
+        public P7ResultsEnergyC fQ_c { get; set; } = new P7ResultsEnergyC();
+        public P7ResultsEnergyC fQ_c_ac { get; set; } = new P7ResultsEnergyC();
+        public P7ResultsAuxiliaryC fQ_c_ac_aux { get; set; } = new P7ResultsAuxiliaryC();
+        public P7ResultsAuxiliaryC fQ_c_aux { get; set; } = new P7ResultsAuxiliaryC();
+        public P7ResultsEnergyC fQ_c_rc { get; set; } = new P7ResultsEnergyC();
+        public P7ResultsAuxiliaryC fQ_c_rc_aux { get; set; } = new P7ResultsAuxiliaryC();
+        public P7ResultsEnergyV fQ_vh { get; set; } = new P7ResultsEnergyV();
     }
 }

@@ -8,8 +8,8 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7WaterMoistener
     {
-        public IBPArrayList Pumps { get; set; } = new IBPArrayList();
-        public P7WaterMoistenerResultsEnergyHeat ResultsEnergyHeat { get; set; }
+        public IBPArrayList<P7CircuitPumpComponent> Pumps { get; set; } = new IBPArrayList<P7CircuitPumpComponent>();
+        public P7WaterMoistenerResultsEnergyHeat ResultsEnergyHeat { get; set; } = new P7WaterMoistenerResultsEnergyHeat();
         public short enumSetpointMoisture { get; set; }
         public short enumTypeControl { get; set; }
         public short enumTypeWaterMoistener { get; set; }

@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P9Renewable
     public class P9RenewableGeneratorPV : P9RenewableGenerator
     {
         public P0MonthlyValue E_sol { get; set; } = new P0MonthlyValue();
-        public IBPArrayList Q_f_prod_PV { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Q_f_prod_PV { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_f_prod_PV_design { get; set; } = new P0MonthlyValue();
         public string enumOrientation { get; set; }
         public short enumPVType { get; set; }

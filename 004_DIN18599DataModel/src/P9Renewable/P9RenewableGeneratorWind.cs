@@ -11,7 +11,7 @@ namespace DIN18599DataModel.P9Renewable
         public P0MonthlyValue Q_f_prod_WEA { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_f_prod_WEA_design { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue WindSpeed { get; set; } = new P0MonthlyValue();
-        public IBPArrayList WindSpeedBins { get; set; } = new IBPArrayList();
+        public IBPArrayList<P9WindSpeedBin> WindSpeedBins { get; set; } = new IBPArrayList<P9WindSpeedBin>();
         public P0MonthlyValue WindSpeed_design { get; set; } = new P0MonthlyValue();
         public float fA_Rotor { get; set; }
         public float fHubHeight { get; set; }

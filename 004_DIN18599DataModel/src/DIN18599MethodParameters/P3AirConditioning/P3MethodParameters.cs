@@ -18,8 +18,8 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P3AirConditioning
         }
         public P3DesignValuesAir[] DesignValuesExtractAirACSummer { get; set; }
         public P3DesignValuesAir[] DesignValuesExtractAirACWinter { get; set; }
-        public P3DesignValuesAir DesignValuesOutdoorAirACSummer { get; set; }
-        public P3DesignValuesAir DesignValuesOutdoorAirACWinter { get; set; }
+        public P3DesignValuesAir DesignValuesOutdoorAirACSummer { get; set; } = new P3DesignValuesAir();
+        public P3DesignValuesAir DesignValuesOutdoorAirACWinter { get; set; } = new P3DesignValuesAir();
         public P3ACDefaultConfiguration GetDefaultConfigurationByID(string pStrObjectID, string pStrObjectID2, string pStrName, object pStrSystemIDLowerBound, bool pValue5)
         {
             throw new NotImplementedException(); // GEN-TODO

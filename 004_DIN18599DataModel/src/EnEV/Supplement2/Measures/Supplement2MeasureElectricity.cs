@@ -8,9 +8,9 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureElectricity
     {
-        public IBPArrayList PVAngerechnet { get; set; } = new IBPArrayList();
-        public IBPArrayList PVAnrechenbar { get; set; }
-        public IBPArrayList PVVerfuegbar { get; set; }
+        public P0MonthlyValue PVAngerechnet { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue PVAnrechenbar { get; set; }
+        public P0MonthlyValue PVVerfuegbar { get; set; }
         public float fDG { get; set; }
         public float fPA { get; set; }
         public float fP_Total { get; set; }
