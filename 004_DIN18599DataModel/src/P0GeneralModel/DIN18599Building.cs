@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 using BeldeRen;
+using DIN18599DataModel.DIN18599IO;
+using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.EnEV;
@@ -19,16 +21,36 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class DIN18599Building : P0BaseClass
     {
-        public void AddEnergySource(P1EnergySource pTheEnergySource)
+        public DIN18599Building()
         {
-            throw new NotImplementedException(); // GEN-TODO
         }
 
-        public void AddUserProfile(P10UserProfile pUserProfileNew)
+        public DIN18599Building(AdditionalInterfaces pAdditionalInterfaces)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            AdditionalInterfaces = pAdditionalInterfaces;
         }
 
+        public DIN18599Building(string pID, string pName, AdditionalInterfaces pAdditionalInterfaces)
+            : base(pID, pName)
+        {
+            AdditionalInterfaces = pAdditionalInterfaces;
+        }
+
+        public void AddEnergySource(P1EnergySource pEnergySource)
+        {
+            EnergySources[pEnergySource.strObjectID] = pEnergySource;
+        }
+
+        public void AddUserProfile(P10UserProfile pUserProfile)
+        {
+            UserProfiles[pUserProfile.strObjectID] = pUserProfile;
+        }
+
+        /// <summary>
+        /// The kernel's interfaces the building is calculated with; not part of a stored or copied
+        /// building.
+        /// </summary>
+        [field: NonSerialized]
         public AdditionalInterfaces AdditionalInterfaces { get; set; }
         public IBPHashtable<P4ArtificialLighting> ArtificialLightings { get; set; } = new IBPHashtable<P4ArtificialLighting>();
         public BuildingAreaAndVolume BuildingAreaAndVolume { get; set; } = new BuildingAreaAndVolume();
@@ -39,389 +61,468 @@ namespace DIN18599DataModel.P0GeneralModel
         public IBPHashtable<P7ColdWaterForACCircuit> CircuitColdWaterAC { get; set; } = new IBPHashtable<P7ColdWaterForACCircuit>();
         public IBPHashtable<P6CoolingCircuit> CircuitCoolingRV { get; set; } = new IBPHashtable<P6CoolingCircuit>();
         public IBPHashtable<P8DHWCircuit> CircuitDHW { get; set; } = new IBPHashtable<P8DHWCircuit>();
-        public IBPHashtable CircuitHeatAirRV { get; set; } = new IBPHashtable();
-        public IBPHashtable<P5Circuit> CircuitHeatWater { get; set; } = new IBPHashtable<P5Circuit>();
+        public IBPHashtable<P6HeatAirCircuit> CircuitHeatAirRV { get; set; } = new IBPHashtable<P6HeatAirCircuit>();
+        public IBPHashtable<P5HeatWaterCircuit> CircuitHeatWater { get; set; } = new IBPHashtable<P5HeatWaterCircuit>();
         public IBPHashtable<P5HeatWaterForACCircuit> CircuitHeatWaterAC { get; set; } = new IBPHashtable<P5HeatWaterForACCircuit>();
         public IBPHashtable<P5HeatWaterForChillerCircuit> CircuitHeatWaterChiller { get; set; } = new IBPHashtable<P5HeatWaterForChillerCircuit>();
         public P10ClimaticZone ClimaticZone { get; set; } = new P10ClimaticZone();
         public DIN18599Building CloneThis()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return new IO(AdditionalInterfaces).CloneBuilding(this);
         }
 
         public P0MonthlyValue Co2BalanceAtSystemBoundary { get; set; } = new P0MonthlyValue();
         public void DeleteAllCircuitsAir()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitAir.Clear();
         }
 
         public void DeleteAllCircuitsColdWater()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitColdWater.Clear();
         }
 
         public void DeleteAllCircuitsColdWaterForAC()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitColdWaterAC.Clear();
         }
 
         public void DeleteAllCircuitsCoolingRV()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitCoolingRV.Clear();
         }
 
         public void DeleteAllCircuitsHeatAirRV()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitHeatAirRV.Clear();
         }
 
         public void DeleteAllCircuitsHeatWater()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitHeatWater.Clear();
         }
 
         public void DeleteAllCircuitsHeatWaterForAC()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitHeatWaterAC.Clear();
         }
 
         public void DeleteAllCircuitsHeatWaterForChiller()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitHeatWaterChiller.Clear();
         }
 
         public void DeleteAllCircuitsHeatWaterForRV()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitHeatWaterRV.Clear();
         }
 
         public void DeleteAllUnitsAC()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            UnitAC.Clear();
         }
 
         public void DeleteAllUnitsCooling()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            UnitCooling.Clear();
         }
 
         public void DeleteAllUnitsDHW()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            UnitDHW.Clear();
         }
 
         public void DeleteAllUnitsHeating()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            UnitHeating.Clear();
         }
 
         public void DeleteAllUnitsRV()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            UnitRV.Clear();
         }
 
-        public void DeleteCircuitDHW(string pSDHWCircuit)
+        public void DeleteCircuitDHW(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            CircuitDHW.Remove(pID);
         }
 
-        public void DeleteUnitDHW(string pValue1)
+        public void DeleteUnitDHW(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            UnitDHW.Remove(pID);
         }
 
-        public void DeleteUserProfile(string pStrKey)
+        public void DeleteUserProfile(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            UserProfiles.Remove(pID);
         }
 
         public IBPHashtable<P1EnergySource> EnergySources { get; set; } = new IBPHashtable<P1EnergySource>();
         public P1FinalEnergyBuilding FinalEnergy { get; set; }
         public List<P7ACSystemUnit> GetAllACUnits()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return UnitAC.Values;
         }
 
         public List<P7ColdGenerationUnit> GetAllColdGenerationUnits()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return UnitCooling.Values;
         }
 
         public List<P8DHWGenerationUnit> GetAllDHWGenerationUnits()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return UnitDHW.Values;
         }
 
         public List<P5HeatGenerationUnit> GetAllHeatGenerationUnits()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return UnitHeating.Values;
         }
 
-        public P58Circuit GetCircuit(object pStrParentID)
+        public P0CircuitHVAC GetCircuit(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            IBPHashtable[] theTables = { CircuitHeatWater, CircuitHeatWaterAC, CircuitHeatWaterChiller, CircuitHeatWaterRV, CircuitDHW,
+                CircuitHeatAirRV, CircuitAir, CircuitColdWater, CircuitColdWaterAC, CircuitCoolingRV };
+            foreach (IBPHashtable theTable in theTables)
+            {
+                if (pID != null && theTable.Contains(pID))
+                {
+                    return (P0CircuitHVAC)((IBPHashtable)theTable)[(object)pID];
+                }
+            }
+            return null;
         }
 
-        public P7AirCircuit GetCircuitAir(object pStrCircuitID)
+        public P7AirCircuit GetCircuitAir(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitAir[pID];
         }
 
-        public P7ColdWaterCircuit GetCircuitColdWater(object pStrCircuitID)
+        public P7ColdWaterCircuit GetCircuitColdWater(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitColdWater[pID];
         }
 
-        public P7ColdWaterForACCircuit GetCircuitColdWaterForAC(object pStrCircuitID)
+        public P7ColdWaterForACCircuit GetCircuitColdWaterForAC(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitColdWaterAC[pID];
         }
 
-        public P6CoolingCircuit GetCircuitCoolingRV(object pStrCircuitID)
+        public P6CoolingCircuit GetCircuitCoolingRV(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitCoolingRV[pID];
         }
 
-        public P8DHWCircuit GetCircuitDHW(object pStrCircuitID)
+        public P8DHWCircuit GetCircuitDHW(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitDHW[pID];
         }
 
-        public P6HeatAirCircuit GetCircuitHeatAirRV(object pStrCircuitID)
+        public P6HeatAirCircuit GetCircuitHeatAirRV(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitHeatAirRV[pID];
         }
 
-        public P5HeatWaterCircuit GetCircuitHeatWater(object pStrCircuitID)
+        public P5HeatWaterCircuit GetCircuitHeatWater(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitHeatWater[pID];
         }
 
-        public P5HeatWaterForACCircuit GetCircuitHeatWaterForAC(object pStrCircuitID)
+        public P5HeatWaterForACCircuit GetCircuitHeatWaterForAC(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitHeatWaterAC[pID];
         }
 
-        public P5HeatWaterForChillerCircuit GetCircuitHeatWaterForChiller(object pStrCircuitID)
+        public P5HeatWaterForChillerCircuit GetCircuitHeatWaterForChiller(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitHeatWaterChiller[pID];
         }
 
-        public P5HeatWaterForRVCircuit GetCircuitHeatWaterForRV(object pStrCircuitID)
+        public P5HeatWaterForRVCircuit GetCircuitHeatWaterForRV(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : CircuitHeatWaterRV[pID];
         }
 
-        public P1EnergySource GetEnergySource(string pStrEnergySource)
+        public P1EnergySource GetEnergySource(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : EnergySources[pID];
         }
 
-        public P1EnergySource GetEnergySourceOrDefault(string pStrEnergySourceProd, object pEnergySourceIDForHeating)
+        public P1EnergySource GetEnergySourceOrDefault(string pID, P1EnergySource pDefault)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return GetEnergySource(pID) ?? pDefault;
         }
 
-        public P58HeatGeneratorBoiler GetHeatGeneratorBoiler(object pStrGeneratorID)
+        public P58HeatGeneratorBoiler GetHeatGeneratorBoiler(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : HeatGenerators[pID] as P58HeatGeneratorBoiler;
         }
 
-        public P58HeatGeneratorSorptionHeatPump GetHeatGeneratorSorptionHeatPump(object pStrGeneratorID)
+        public P58HeatGeneratorSorptionHeatPump GetHeatGeneratorSorptionHeatPump(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : HeatGenerators[pID] as P58HeatGeneratorSorptionHeatPump;
         }
 
-        public object GetStandardClimaticZone(string pValue1)
+        public P10ClimaticZone GetStandardClimaticZone(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return AdditionalInterfaces.theP10MethodParameters.GetStandardClimaticZone(pID);
         }
 
-        public P7ACSystemUnit GetUnitAC(object pStrZoneID)
+        public P7ACSystemUnit GetUnitAC(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : UnitAC[pID];
         }
 
-        public P7ColdGenerationUnit GetUnitCooling(object pStrZoneID)
+        public P7ColdGenerationUnit GetUnitCooling(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : UnitCooling[pID];
         }
 
-        public P8DHWGenerationUnit GetUnitDHW(object pStrLinkedDHWUnitID)
+        public P8DHWGenerationUnit GetUnitDHW(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : UnitDHW[pID];
         }
 
-        public P5HeatGenerationUnit GetUnitHeating(object pStrLinkingHeatUnitID)
+        public P5HeatGenerationUnit GetUnitHeating(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : UnitHeating[pID];
         }
 
-        public P6RVSystemUnit GetUnitRV(string pStrIDLink)
+        public P6RVSystemUnit GetUnitRV(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : UnitRV[pID];
         }
 
-        public P10UserProfile GetUserProfile(string pText)
+        public P10UserProfile GetUserProfile(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : UserProfiles[pID];
         }
 
-        public P0Zone GetZone(string pStrZoneIDWhereDemandIsDefined)
+        public P0Zone GetZone(string pID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pID == null ? null : Zones[pID];
         }
 
         public InputEnEV InputEnEV { get; set; } = new InputEnEV();
         public bool IsReferenceBuilding { get; set; }
         public P1NetEnergy NetEnergy { get; set; }
-        public P4ArtificialLighting NewArtificialLighting(string pValue1, string pValue2)
+        public P4ArtificialLighting NewArtificialLighting(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P4ArtificialLighting theNew = new P4ArtificialLighting { strObjectID = pID, strName = pName };
+            ArtificialLightings[pID] = theNew;
+            return theNew;
         }
 
-        public P7ColdWaterCircuit NewCircuitColdWater(string pColdWaterCircuitId, string pValue2)
+        public P7ColdWaterCircuit NewCircuitColdWater(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7ColdWaterCircuit theNew = new P7ColdWaterCircuit { strObjectID = pID, strName = pName };
+            CircuitColdWater[pID] = theNew;
+            return theNew;
         }
 
-        public P7ColdWaterForACCircuit NewCircuitColdWaterAC(string pColdWaterACCircuitId, string pValue2)
+        public P7ColdWaterForACCircuit NewCircuitColdWaterAC(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7ColdWaterForACCircuit theNew = new P7ColdWaterForACCircuit { strObjectID = pID, strName = pName };
+            CircuitColdWaterAC[pID] = theNew;
+            return theNew;
         }
 
-        public P8DHWCircuit NewCircuitDHW(string pValue1, string pValue2)
+        public P8DHWCircuit NewCircuitDHW(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P8DHWCircuit theNew = new P8DHWCircuit { strObjectID = pID, strName = pName };
+            CircuitDHW[pID] = theNew;
+            return theNew;
         }
 
-        public P6HeatAirCircuit NewCircuitHeatAirRV(string pValue1, string pValue2)
+        public P6HeatAirCircuit NewCircuitHeatAirRV(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P6HeatAirCircuit theNew = new P6HeatAirCircuit { strObjectID = pID, strName = pName };
+            CircuitHeatAirRV[pID] = theNew;
+            return theNew;
         }
 
-        public P5HeatWaterCircuit NewCircuitHeatWater(string pValue1, string pValue2)
+        public P5HeatWaterCircuit NewCircuitHeatWater(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P5HeatWaterCircuit theNew = new P5HeatWaterCircuit { strObjectID = pID, strName = pName };
+            CircuitHeatWater[pID] = theNew;
+            return theNew;
         }
 
-        public P7ColdGenerator NewColdGenerator(string pValue1, string pValue2)
+        public P7ColdGenerator NewColdGenerator(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7ColdGenerator theNew = new P7ColdGenerator { strObjectID = pID, strName = pName };
+            ColdGenerators[pID] = theNew;
+            return theNew;
         }
 
-        public P8DHWEmission NewDHWEmission(string pValue1, string pValue2)
+        public P8DHWEmission NewDHWEmission(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P8DHWEmission theNew = new P8DHWEmission { strObjectID = pID, strName = pName };
+            HeatEmissions[pID] = theNew;
+            return theNew;
         }
 
-        public P8DHWGeneratorElectric NewDHWGeneratorElectric(string pValue1, string pValue2)
+        public P8DHWGeneratorElectric NewDHWGeneratorElectric(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P8DHWGeneratorElectric theNew = new P8DHWGeneratorElectric { strObjectID = pID, strName = pName };
+            HeatGenerators[pID] = theNew;
+            return theNew;
         }
 
-        public P7ColdWaterEmission NewEmissionColdWater(string pValue1, string pValue2)
+        public P7ColdWaterEmission NewEmissionColdWater(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7ColdWaterEmission theNew = new P7ColdWaterEmission { strObjectID = pID, strName = pName };
+            P7Emissions[pID] = theNew;
+            return theNew;
         }
 
-        public P7ColdWaterForACEmission NewEmissionColdWaterAC(string pValue1, string pValue2)
+        public P7ColdWaterForACEmission NewEmissionColdWaterAC(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7ColdWaterForACEmission theNew = new P7ColdWaterForACEmission { strObjectID = pID, strName = pName };
+            P7Emissions[pID] = theNew;
+            return theNew;
         }
 
-        public P6HeatAirEmission NewEmissionHeatAirRV(string pValue1, string pValue2)
+        public P6HeatAirEmission NewEmissionHeatAirRV(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P6HeatAirEmission theNew = new P6HeatAirEmission { strObjectID = pID, strName = pName };
+            HeatEmissions[pID] = theNew;
+            return theNew;
         }
 
-        public object NewEnergySource(string pValue1, string pValue2, object pNotRenewable, object pProductionOnSite, object pFf_p, object pFf_p2, int pValue7)
+        public P1EnergySource NewEnergySource(string pID, string pName, CategoryEnergySource pCategory, TypeOfEnergySource pTypeOfEnergySource, float pf_p_total, float pf_p_notRenewable, float pf_HS_HI)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P1EnergySource theNew = new P1EnergySource(pID, pName, pCategory, pTypeOfEnergySource, pf_p_total, pf_p_notRenewable, pf_HS_HI);
+            EnergySources[pID] = theNew;
+            return theNew;
         }
 
-        public P5HeatEmissionAir NewHeatEmissionAir(string pValue1, string pValue2)
+        public P5HeatEmissionAir NewHeatEmissionAir(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P5HeatEmissionAir theNew = new P5HeatEmissionAir { strObjectID = pID, strName = pName };
+            HeatEmissions[pID] = theNew;
+            return theNew;
         }
 
-        public P5HeatEmissionHallWarmAirHeating NewHeatEmissionHallWarmAir(string pValue1, string pValue2)
+        public P5HeatEmissionHallWarmAirHeating NewHeatEmissionHallWarmAir(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P5HeatEmissionHallWarmAirHeating theNew = new P5HeatEmissionHallWarmAirHeating { strObjectID = pID, strName = pName };
+            HeatEmissions[pID] = theNew;
+            return theNew;
         }
 
-        public P5HeatEmissionWaterRadiator NewHeatEmissionWaterRadiator(string pValue1, string pValue2)
+        public P5HeatEmissionWaterRadiator NewHeatEmissionWaterRadiator(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P5HeatEmissionWaterRadiator theNew = new P5HeatEmissionWaterRadiator { strObjectID = pID, strName = pName };
+            HeatEmissions[pID] = theNew;
+            return theNew;
         }
 
-        public P58HeatGeneratorBoiler NewHeatGeneratorBoiler(string pValue1, string pValue2)
+        public P58HeatGeneratorBoiler NewHeatGeneratorBoiler(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58HeatGeneratorBoiler theNew = new P58HeatGeneratorBoiler { strObjectID = pID, strName = pName };
+            HeatGenerators[pID] = theNew;
+            return theNew;
         }
 
-        public P5HeatGeneratorHallHeatingDecentral NewHeatGeneratorHallDecentral(string pValue1, string pValue2)
+        public P5HeatGeneratorHallHeatingDecentral NewHeatGeneratorHallDecentral(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P5HeatGeneratorHallHeatingDecentral theNew = new P5HeatGeneratorHallHeatingDecentral { strObjectID = pID, strName = pName };
+            HeatGenerators[pID] = theNew;
+            return theNew;
         }
 
-        public P58HeatGeneratorSolar NewHeatGeneratorSolar(string pValue1, string pValue2)
+        public P58HeatGeneratorSolar NewHeatGeneratorSolar(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58HeatGeneratorSolar theNew = new P58HeatGeneratorSolar { strObjectID = pID, strName = pName };
+            HeatGenerators[pID] = theNew;
+            return theNew;
         }
 
-        public P58Storage NewHeatStorage(string pValue1, string pValue2)
+        public P58Storage NewHeatStorage(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58Storage theNew = new P58Storage { strObjectID = pID, strName = pName };
+            HeatStorages[pID] = theNew;
+            return theNew;
         }
 
-        public P58CircuitPipe NewHeatingCircuitPipe(string pValue1, string pValue2)
+        public P58CircuitPipe NewHeatingCircuitPipe(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58CircuitPipe theNew = new P58CircuitPipe { strObjectID = pID, strName = pName };
+            P58CircuitPipes[pID] = theNew;
+            return theNew;
         }
 
-        public P58CircuitPump NewHeatingCircuitPump(string pValue1, string pValue2)
+        public P58CircuitPump NewHeatingCircuitPump(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58CircuitPump theNew = new P58CircuitPump { strObjectID = pID, strName = pName };
+            P58CircuitPumps[pID] = theNew;
+            return theNew;
         }
 
-        public P4LightingControl NewLightingControl(string pValue1, string pValue2)
+        public P4LightingControl NewLightingControl(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P4LightingControl theNew = new P4LightingControl { strObjectID = pID, strName = pName };
+            LightingControls[pID] = theNew;
+            return theNew;
         }
 
-        public P7CircuitPump NewP7CircuitPump(string pValue1, string pValue2)
+        public P7CircuitPump NewP7CircuitPump(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7CircuitPump theNew = new P7CircuitPump { strObjectID = pID, strName = pName };
+            P7CircuitPumps[pID] = theNew;
+            return theNew;
         }
 
-        public P7ColdGenerationUnit NewUnitCooling(string pUnitId, string pValue2)
+        public P7ColdGenerationUnit NewUnitCooling(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7ColdGenerationUnit theNew = new P7ColdGenerationUnit { strObjectID = pID, strName = pName };
+            UnitCooling[pID] = theNew;
+            return theNew;
         }
 
-        public P8DHWGenerationUnit NewUnitDHW(string pValue1, string pValue2)
+        public P8DHWGenerationUnit NewUnitDHW(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P8DHWGenerationUnit theNew = new P8DHWGenerationUnit { strObjectID = pID, strName = pName };
+            UnitDHW[pID] = theNew;
+            return theNew;
         }
 
-        public P5HeatGenerationUnit NewUnitHeating(string pValue1, string pValue2)
+        public P5HeatGenerationUnit NewUnitHeating(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P5HeatGenerationUnit theNew = new P5HeatGenerationUnit { strObjectID = pID, strName = pName };
+            UnitHeating[pID] = theNew;
+            return theNew;
         }
 
-        public P6RVSystemUnit NewUnitRV(string pRvSystemUnitId, string pValue2)
+        public P6RVSystemUnit NewUnitRV(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P6RVSystemUnit theNew = new P6RVSystemUnit { strObjectID = pID, strName = pName };
+            UnitRV[pID] = theNew;
+            return theNew;
         }
 
+        /// <summary>
+        /// The generator, storage, emission, pump and lighting-control types of the building; the
+        /// components of units and circuits name them by ID.
+        /// </summary>
+        public IBPHashtable<P58HeatGenerator> HeatGenerators { get; set; } = new IBPHashtable<P58HeatGenerator>();
+        public IBPHashtable<P58Storage> HeatStorages { get; set; } = new IBPHashtable<P58Storage>();
+        public IBPHashtable<P58Emission> HeatEmissions { get; set; } = new IBPHashtable<P58Emission>();
+        public IBPHashtable<P7ColdGenerator> ColdGenerators { get; set; } = new IBPHashtable<P7ColdGenerator>();
+        public IBPHashtable<P7CircuitPump> P7CircuitPumps { get; set; } = new IBPHashtable<P7CircuitPump>();
+        public IBPHashtable<P4LightingControl> LightingControls { get; set; } = new IBPHashtable<P4LightingControl>();
+        public IBPHashtable<P5HeatWaterForRVCircuit> CircuitHeatWaterRV { get; set; } = new IBPHashtable<P5HeatWaterForRVCircuit>();
         public IBPHashtable<P58CircuitPipe> P58CircuitPipes { get; set; } = new IBPHashtable<P58CircuitPipe>();
         public IBPHashtable<P58CircuitPump> P58CircuitPumps { get; set; } = new IBPHashtable<P58CircuitPump>();
         public IBPHashtable<P7Emission> P7Emissions { get; set; } = new IBPHashtable<P7Emission>();
         public P1PrimaryEnergyBuilding PrimaryEnergy { get; set; }
         public void ResetBuildingResultObjects()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ResultsParameterBuilding = new ResultsParameterBuilding();
+            NetEnergy = new P1NetEnergy();
+            FinalEnergy = new P1FinalEnergyBuilding(this);
+            PrimaryEnergy = new P1PrimaryEnergyBuilding();
         }
 
         public ResultsEnEV09Building ResultsEnEV13 { get; set; }
@@ -437,11 +538,11 @@ namespace DIN18599DataModel.P0GeneralModel
         public IBPHashtable<P7ACSystemUnit> UnitAC { get; set; } = new IBPHashtable<P7ACSystemUnit>();
         public P0UnitCircuitInterrelation UnitCircuitInterrelation { get; set; } = new P0UnitCircuitInterrelation();
         public IBPHashtable<P7ColdGenerationUnit> UnitCooling { get; set; } = new IBPHashtable<P7ColdGenerationUnit>();
-        public IBPHashtable<P58GenerationUnit> UnitDHW { get; set; } = new IBPHashtable<P58GenerationUnit>();
-        public IBPHashtable<P58GenerationUnit> UnitHeating { get; set; } = new IBPHashtable<P58GenerationUnit>();
+        public IBPHashtable<P8DHWGenerationUnit> UnitDHW { get; set; } = new IBPHashtable<P8DHWGenerationUnit>();
+        public IBPHashtable<P5HeatGenerationUnit> UnitHeating { get; set; } = new IBPHashtable<P5HeatGenerationUnit>();
         public IBPHashtable<P6RVSystemUnit> UnitRV { get; set; } = new IBPHashtable<P6RVSystemUnit>();
         public UnitRenewable UnitRenewable { get; set; } = new UnitRenewable();
-        public IBPHashtable UserProfiles { get; set; } = new IBPHashtable();
+        public IBPHashtable<P10UserProfile> UserProfiles { get; set; } = new IBPHashtable<P10UserProfile>();
         public P2ZoneInterrelationMatrix ZoneInterrelation { get; set; } = new P2ZoneInterrelationMatrix();
         public IBPHashtable<P0Zone> Zones { get; set; } = new IBPHashtable<P0Zone>();
         public string strCurrentVersion { get; set; }

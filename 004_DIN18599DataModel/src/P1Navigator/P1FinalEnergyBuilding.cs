@@ -10,6 +10,20 @@ namespace DIN18599DataModel.P1Navigator
     [Serializable]
     public class P1FinalEnergyBuilding
     {
+        /// <summary>
+        /// The building whose energy sources the values by energy source refer to.
+        /// </summary>
+        private readonly DIN18599Building m_Building;
+
+        public P1FinalEnergyBuilding()
+        {
+        }
+
+        public P1FinalEnergyBuilding(DIN18599Building pBuilding)
+        {
+            m_Building = pBuilding;
+        }
+
         public void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -1,11 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P58Emission
+    public class P58Emission : P0BaseClass
     {
         public short enumEmissionType { get; set; }
     }

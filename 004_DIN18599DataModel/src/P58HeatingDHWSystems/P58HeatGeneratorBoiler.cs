@@ -27,6 +27,5 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float feta_k_pl { get; set; }
         public float fq_A { get; set; }
         public float fq_B70 { get; set; }
-        public short sGeneratorAge { get; set; }
     }
 }

@@ -46,7 +46,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fPhi_prim_aux { get; set; }
         public float fPhi_sek_aux { get; set; }
         public float fQ_rd_mot_g { get; set; }
-        public float fQdot_N { get; set; }
         public float fVdot_prim { get; set; }
         public float fVdot_sek { get; set; }
         public float fdeltap_prim { get; set; }
@@ -56,6 +55,5 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float feta_aux { get; set; }
         public float fp_rd_mot { get; set; }
         public float ftheta_upper_hp { get; set; }
-        public short sGeneratorAge { get; set; }
     }
 }

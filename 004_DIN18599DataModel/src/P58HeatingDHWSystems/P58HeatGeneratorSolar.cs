@@ -19,6 +19,5 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float feta_0 { get; set; }
         public float fk_1 { get; set; }
         public float fk_2 { get; set; }
-        public short sGeneratorAge { get; set; }
     }
 }

@@ -8,7 +8,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5Circuit : P58Circuit
     {
-        public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
         public float ftheta_VA { get; set; }
     }
 }

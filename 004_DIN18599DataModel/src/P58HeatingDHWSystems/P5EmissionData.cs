@@ -5,11 +5,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5EmissionData
+    public class P5EmissionData : P58Emission
     {
         public bool bIntermittent { get; set; }
         public short enumControlType { get; set; }
-        public short enumEmissionType { get; set; }
         public float fDeltaTheta_ctr_design { get; set; }
         public float fRoomHeight { get; set; }
         public float feta_h_ce { get; set; }

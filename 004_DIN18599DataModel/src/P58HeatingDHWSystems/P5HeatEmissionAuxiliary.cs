@@ -5,7 +5,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatEmissionAuxiliary
+    public class P5HeatEmissionAuxiliary : P5EmissionData
     {
         public bool bP_C_Standard { get; set; }
         public bool bP_P_Standard { get; set; }

@@ -5,9 +5,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatEmissionHallFloorHeating
+    public class P5HeatEmissionHallFloorHeating : P5EmissionData
     {
-        public short enumControlType { get; set; }
         public short enumFloorHeatingCoverType { get; set; }
         public short enumFloorHeatingInsulationLevel { get; set; }
         public float fTheta_L { get; set; }

@@ -5,9 +5,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatEmissionTABS
+    public class P5HeatEmissionTABS : P5EmissionData
     {
-        public short enumControlType { get; set; }
-        public float feta_h_ce { get; set; }
     }
 }

@@ -6,18 +6,16 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatEmissionWaterRadiator : P0BaseClass
+    public class P5HeatEmissionWaterRadiator : P5EmissionData
     {
         public bool bCertifiedProduct { get; set; }
         public bool bSinglePipeIsNotRenewed { get; set; }
-        public short enumControlType { get; set; }
         public short enumPositionCircuit { get; set; }
         public int enumSingleRoomControl { get; set; }
         public int enumVentilatedRadiator { get; set; }
         public float feta_B { get; set; }
         public float feta_C { get; set; }
         public float feta_L { get; set; }
-        public float feta_h_ce { get; set; }
         public short sNumControls { get; set; }
         public short sNumFans { get; set; }
         public short sNumPumps { get; set; }

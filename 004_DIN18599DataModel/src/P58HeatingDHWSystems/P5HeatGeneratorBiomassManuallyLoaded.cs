@@ -5,7 +5,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatGeneratorBiomassManuallyLoaded
+    public class P5HeatGeneratorBiomassManuallyLoaded : P58HeatGenerator
     {
         public bool beta_Betrieb_Standard { get; set; }
         public bool beta_GZ_Standard { get; set; }

@@ -5,7 +5,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatGeneratorFuelDecentral
+    public class P5HeatGeneratorFuelDecentral : P58HeatGenerator
     {
         public short enumFuelDecentralType { get; set; }
         public enum enumTypeFuelDecentral
@@ -23,6 +23,5 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ff_gen_indirect { get; set; }
         public float ff_h_gen_direct { get; set; }
         public float fq_h_ce_direct { get; set; }
-        public short sGeneratorAge { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatGeneratorHallHeatingDecentral : P0BaseClass
+    public class P5HeatGeneratorHallHeatingDecentral : P58HeatGenerator
     {
         public short enumHallDecentralType { get; set; }
         public short enumHallDecentralTypeDetailed { get; set; }

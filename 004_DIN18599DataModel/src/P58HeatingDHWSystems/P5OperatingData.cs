@@ -9,16 +9,12 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5OperatingData : P58OperatingData
     {
-        public P5OperatingConfiguration Configuration { get; set; } = new P5OperatingConfiguration();
-        public P6OperatingConfiguration RVConfiguration { get; set; } = new P6OperatingConfiguration();
-        public IBPArrayList<P6RVSystemUnit> RVUnits { get; set; } = new IBPArrayList<P6RVSystemUnit>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatAirRV { get; set; }
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatForDHW { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWater { get; set; }
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList<P0ZoneRelation>();
-        public bool bHasOverflowValveOrEqual { get; set; }
         public bool bSoilAirHeatExchanger { get; set; }
         public short enumOperationModeNonOperatingTimes { get; set; }
         public short enumOperationModeOperatingTimes { get; set; }
@@ -42,7 +38,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ft_x_op_d { get; set; }
         public float ftheta_HK_A { get; set; }
         public float ftheta_NA_Grenz { get; set; }
-        public float ftheta_VL { get; set; }
         public float ftheta_WA_Grenz { get; set; }
         public IBPArrayList<P0CircuitRelation> CircuitRelationHeatAirRV { get; set; }
         public float ftheta_i { get; set; }

@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P8DHWEmission : P0BaseClass
+    public class P8DHWEmission : P58Emission
     {
     }
 }

@@ -6,9 +6,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P8DHWGeneratorElectric : P0BaseClass
+    public class P8DHWGeneratorElectric : P58HeatGenerator
     {
         public short enumControlType { get; set; }
-        public short sGeneratorAge { get; set; }
     }
 }

@@ -1,11 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P58HeatingDHWSystems;
 
 namespace DIN18599DataModel.P6ResidentialVentilation
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P6CoolingEmission
+    public class P6CoolingEmission : P58Emission
     {
         public short enumCoolingEmissionSystem { get; set; }
         public short enumCoolingEmissionType { get; set; }

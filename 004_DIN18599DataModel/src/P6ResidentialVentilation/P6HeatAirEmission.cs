@@ -1,12 +1,13 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P6ResidentialVentilation
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P6HeatAirEmission : P0BaseClass
+    public class P6HeatAirEmission : P58Emission
     {
         public bool bCalculateAuxiliaryEnergy { get; set; }
         public short enumAirVent { get; set; }

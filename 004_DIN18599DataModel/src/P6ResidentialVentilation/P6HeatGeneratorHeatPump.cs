@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.P0GeneralModel;
 
@@ -7,7 +8,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P6HeatGeneratorHeatPump : P0BaseClass
+    public class P6HeatGeneratorHeatPump : P58HeatGenerator
     {
         public IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin> DataPerBinAirHeating { get; set; } = new IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin>();
         public IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin> DataPerBinDHW { get; set; } = new IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin>();

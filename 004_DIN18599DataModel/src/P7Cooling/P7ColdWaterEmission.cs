@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P7Cooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P7ColdWaterEmission : P0BaseClass
+    public class P7ColdWaterEmission : P7Emission
     {
         public short enumEmissionType { get; set; }
     }

@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P7Cooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P7ColdWaterForACEmission : P0BaseClass
+    public class P7ColdWaterForACEmission : P7Emission
     {
     }
 }

@@ -8,8 +8,5 @@ namespace DIN18599DataModel.P7Cooling
     public class P7ResultsEnergyV : P7ResultsEnergyM
     {
         public float fValue { get; set; }
-        public float b { get; set; }
-        public float ce { get; set; }
-        public float d { get; set; }
     }
 }

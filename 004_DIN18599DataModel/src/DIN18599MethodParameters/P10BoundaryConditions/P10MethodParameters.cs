@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using BeldeRen;
+using DIN18599DataModel.P10BoundaryConditions;
 
 namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
 {
@@ -16,7 +17,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
         {
             theAdditionalInterfaces = pAdditionalInterfaces;
         }
-        public object GetStandardClimaticZone(string pValue1)
+        public P10ClimaticZone GetStandardClimaticZone(string pValue1)
         {
             throw new NotImplementedException(); // GEN-TODO
         }
