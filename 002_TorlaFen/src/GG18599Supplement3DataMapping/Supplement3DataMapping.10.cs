@@ -126,7 +126,7 @@ namespace GG18599Supplement3DataMapping
 
             float fLivingArea=0.0F;
             // Sum over no residential zones gives 0, so the living-area block is then left unset.
-            fLivingArea=(from DIN18599DataModel.P0GeneralModel.P0Zone objZone in objProject.Zones.Values where objZone.bIsResidential select objZone.fA_NGF).Sum();
+            fLivingArea=(from DIN18599DataModel.P0GeneralModel.P0Zone objZone in objProject.Zones.Values where !objZone.ResultsParameterZone.bIsNonResidentialZone select objZone.Geometry.fA_NGF).Sum();
 
 
             if(fLivingArea > 0) {
@@ -153,7 +153,7 @@ namespace GG18599Supplement3DataMapping
                 }
             };
 
-            MapNetEnergy(objBuilding.EnergyResults.NetEnergy.Absolute, objProject.NetEnergy);
+            CopyResults(objBuilding.EnergyResults.NetEnergy.Absolute, objProject.NetEnergy);
 
             objBuilding.EnergyResults.FinalEnergy=new GG18599Supplement3DataModel.EnergyResultFinalEnergy();
             objBuilding.EnergyResults.PrimaryEnergy=new GG18599Supplement3DataModel.EnergyResultPrimaryEnergyCO2();
@@ -218,8 +218,8 @@ namespace GG18599Supplement3DataMapping
                                 // slots. The need slot uses the plain helper and the "in" slot
                                 // uses the export variant. Final energy is passed with factor 1;
                                 // primary and CO2 values use the factors read from the source.
-                                GG18599Supplement3DataModel.EnergyResultsWithShares rfinal=Supplement3MappingHelper.AddResultToCollection(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                                Supplement3MappingHelper.AddResultToCollection(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                                GG18599Supplement3DataModel.EnergyResultsWithShares rfinal=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
 
                                 objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn=new GG18599Supplement3DataModel.EnergyResult();
                                 objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyIn=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
@@ -231,8 +231,8 @@ namespace GG18599Supplement3DataMapping
 
                                 if(objFinalData == null)
                                     continue;
-                                GG18599Supplement3DataModel.EnergyResultsWithShares rdefault=Supplement3MappingHelper.AddResultToCollectionForNegativeElectricityExport(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                                Supplement3MappingHelper.AddResultToCollectionForNegativeElectricityExport(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                                GG18599Supplement3DataModel.EnergyResultsWithShares rdefault=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
 
                                 continue;
                             } else {
@@ -246,8 +246,8 @@ namespace GG18599Supplement3DataMapping
 
                                 if(objFinalData == null)
                                     continue;
-                                GG18599Supplement3DataModel.EnergyResultsWithShares rfinalother=Supplement3MappingHelper.AddResultToCollectionForNegativeElectricityExport(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                                Supplement3MappingHelper.AddResultToCollectionForNegativeElectricityExport(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                                GG18599Supplement3DataModel.EnergyResultsWithShares rfinalother=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
 
                                 continue;
                             }
@@ -272,8 +272,8 @@ namespace GG18599Supplement3DataMapping
                         objCO2Data=objBuilding.EnergyResults.CO2.ElectricalEnergyProduced.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
                         if(objFinalData != null) {
-                            GG18599Supplement3DataModel.EnergyResultsWithShares rproduced=Supplement3MappingHelper.AddResultToCollectionForProducedEnergy(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                            Supplement3MappingHelper.AddResultToCollectionForProducedEnergy(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                            GG18599Supplement3DataModel.EnergyResultsWithShares rproduced=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares_ProductionAndFeedInOnly(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                            SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion_ProductionAndFeedInOnly(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
                         }
                     } else {
                         objBuilding.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies=new GG18599Supplement3DataModel.EnergyResult();
@@ -285,8 +285,8 @@ namespace GG18599Supplement3DataMapping
                         objCO2Data=objBuilding.EnergyResults.CO2.ProducedAndUsedThermalEnergies.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
                         if(objFinalData != null) {
-                            GG18599Supplement3DataModel.EnergyResultsWithShares rthermal=Supplement3MappingHelper.AddResultToCollectionForProducedEnergy(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                            Supplement3MappingHelper.AddResultToCollectionForProducedEnergy(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                            GG18599Supplement3DataModel.EnergyResultsWithShares rthermal=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares_ProductionAndFeedInOnly(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                            SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion_ProductionAndFeedInOnly(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
                         }
                     }
                 }
@@ -295,28 +295,28 @@ namespace GG18599Supplement3DataMapping
             objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyUsedProduced=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn=new GG18599Supplement3DataModel.EnergyResult() {
+            objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn??=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed=new GG18599Supplement3DataModel.EnergyResult() {
+            objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed??=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyIn=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
+            objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyIn??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
             };
-            objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
+            objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
             };
-            objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
+            objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
             };
-            objBuilding.EnergyResults.CO2.ElectricalEnergyIn=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
+            objBuilding.EnergyResults.CO2.ElectricalEnergyIn??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
                Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
             };
-            objBuilding.EnergyResults.CO2.ElectricalEnergyNeed=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
+            objBuilding.EnergyResults.CO2.ElectricalEnergyNeed??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
             };
-            objBuilding.EnergyResults.CO2.ElectricalEnergyProduced=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
+            objBuilding.EnergyResults.CO2.ElectricalEnergyProduced??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
             };
 
@@ -337,50 +337,50 @@ namespace GG18599Supplement3DataMapping
             };
             // Final energy without environmental energy is mapped from Q_f_in, and the "including
             // environmental" variants below from Q_f.
-            Supplement3MappingHelper.MapEnergyWithoutEnvironmentalWithoutAux("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalWithoutAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f_in);
+            SOLRETEC18599supplement3HelperMethods.Map_P1EnergyIn_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalWithoutAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f_in);
 
             objBuilding.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalOnlyAux=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            Supplement3MappingHelper.MapEnergyWithoutEnvironmentalOnlyAux("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalOnlyAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f_in);
+            SOLRETEC18599supplement3HelperMethods.Map_ElectricalEnergyIn_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalOnlyAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f_in);
 
             objBuilding.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalIncludingAux=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            Supplement3MappingHelper.MapEnergyWithoutEnvironmentalIncludingAux("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalIncludingAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f_in);
+            SOLRETEC18599supplement3HelperMethods.Map_WithoutElectricalEnergyIn_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalIncludingAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f_in);
 
             objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalWithoutAux=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            Supplement3MappingHelper.MapEnergyIncludingEnvironmentalWithoutAux("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalWithoutAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f);
+            SOLRETEC18599supplement3HelperMethods.Map_P1EnergyTotalValues_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalWithoutAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f);
 
             objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalOnlyAux=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            Supplement3MappingHelper.MapEnergyIncludingEnvironmentalOnlyAux("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalOnlyAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f);
+            SOLRETEC18599supplement3HelperMethods.Map_P1ElectricalEnergyTotalValues_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalOnlyAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f);
 
             objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalIncludingAux=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers() {
                     MonthlyValues=new List<GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers>()
                 }
             };
-            Supplement3MappingHelper.MapEnergyIncludingEnvironmentalIncludingAux("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalIncludingAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f);
+            SOLRETEC18599supplement3HelperMethods.Map_P1TotalEnergyTotalValues_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalIncludingAux.Absolute,objProject.FinalEnergy.TotalFinalEnergy.Q_f);
 
             objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalWithoutAux=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
             // Primary energy reuses the final-energy helpers, fed with Q_p_in.
-            Supplement3MappingHelper.MapEnergyWithoutEnvironmentalWithoutAux("",objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalWithoutAux.Absolute,objProject.PrimaryEnergy.Q_p_in);
+            SOLRETEC18599supplement3HelperMethods.Map_P1EnergyIn_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalWithoutAux.Absolute,objProject.PrimaryEnergy.Q_p_in);
 
             objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalOnlyAux=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            Supplement3MappingHelper.MapEnergyWithoutEnvironmentalOnlyAux("",objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalOnlyAux.Absolute,objProject.PrimaryEnergy.Q_p_in);
+            SOLRETEC18599supplement3HelperMethods.Map_ElectricalEnergyIn_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalOnlyAux.Absolute,objProject.PrimaryEnergy.Q_p_in);
 
             objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalIncludingAux=new GG18599Supplement3DataModel.EnergyResult() {
                 Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
             };
-            Supplement3MappingHelper.MapEnergyWithoutEnvironmentalIncludingAux("",objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalIncludingAux.Absolute,objProject.PrimaryEnergy.Q_p_in);
+            SOLRETEC18599supplement3HelperMethods.Map_WithoutElectricalEnergyIn_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList("",objBuilding.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalIncludingAux.Absolute,objProject.PrimaryEnergy.Q_p_in);
 
             // EnvelopeElements
             objBuilding.EnvelopeElements=new GG18599Supplement3DataModel.LisOfElementsAndTotals();
@@ -402,15 +402,15 @@ namespace GG18599Supplement3DataMapping
                     objEnvelopeElement.Prefix=GG18599Supplement3DataModel.enumCodePrefix.TI;
                     objEnvelopeElement.Name=objCurrConstructionElement.strName;
                     objEnvelopeElement.Area=objCurrConstructionElement.fA;
-                    objEnvelopeElement.Orientiation=Supplement3MappingHelper.ConvertOrientation(objCurrConstructionElement.enOrientation);
-                    objEnvelopeElement.Inclination=Supplement3MappingHelper.ConvertInclination(objCurrConstructionElement.enIncline);
+                    objEnvelopeElement.Orientiation=SOLRETEC18599supplement3HelperMethods.GetReadableOrientationAsString37(objCurrConstructionElement.enOrientation);
+                    objEnvelopeElement.Inclination=SOLRETEC18599supplement3HelperMethods.GetReadableInclineAsString(objCurrConstructionElement.enIncline);
 
                     // This flag is only ever set to true. One element calculated with Fx marks the
                     // whole building.
                     if(objCurrConstructionElement.Fx.bCalculateCaseHeatingWithFx)
                         objBuilding.Characteristics.IsHeatFlowToSoilWithTemperatureCorrectionFactors=true;
 
-                    objTransCoeffEnvelope=Supplement3MappingHelper.GetResultsParameterConstructionElement(objProject,objCurrConstructionElement.strObjectID);
+                    objTransCoeffEnvelope=SOLRETEC18599supplement3HelperMethods.GetResultsParameterFromConstructionElement(objProject,objCurrConstructionElement.strObjectID);
 
                     // Missing transmission results give a U-value and Fx of 0 rather than leaving
                     // the values unset.
@@ -425,7 +425,7 @@ namespace GG18599Supplement3DataMapping
                     // Elements with zero or negative area are not listed, but their windows below
                     // are still exported.
                     if(objCurrConstructionElement.fA > 0) {
-                        objElementCollection=Supplement3MappingHelper.GetElementCollection(objBuilding,objProject,false,objCurrConstructionElement);
+                        objElementCollection=SOLRETEC18599supplement3HelperMethods.GetEnvelopeCollectionFromConstructionElement(objBuilding,objProject,false,objCurrConstructionElement);
                         if(objElementCollection != null)
                             objElementCollection.ListOfElements.Add(objEnvelopeElement);
                     }
@@ -445,7 +445,7 @@ namespace GG18599Supplement3DataMapping
                         objEnvelopeElementWindow.Orientiation=objEnvelopeElement.Orientiation;
                         objEnvelopeElementWindow.Inclination=objEnvelopeElement.Inclination;
 
-                        objTransCoeffWindow=Supplement3MappingHelper.GetResultsParameterFenestrationSystem(objProject,objCurrFenestrationSystem.strObjectID);
+                        objTransCoeffWindow=SOLRETEC18599supplement3HelperMethods.GetResultsParameterFromFenestrationSystem(objProject,objCurrFenestrationSystem.strObjectID);
 
                         if(objTransCoeffWindow != null) {
                             objEnvelopeElementWindow.UValue=objTransCoeffWindow.fU;
@@ -485,7 +485,7 @@ namespace GG18599Supplement3DataMapping
 
                         // The window collection is chosen from both the host element and the
                         // window, so windows can be grouped apart from their host.
-                        objElementCollection=Supplement3MappingHelper.GetElementCollectionForWindow(objBuilding,objProject,false,objCurrConstructionElement,objCurrFenestrationSystem);
+                        objElementCollection=SOLRETEC18599supplement3HelperMethods.GetEnvelopeCollectionFromConstructionElement(objBuilding,objProject,false,objCurrConstructionElement,objCurrFenestrationSystem);
                         if(objElementCollection != null)
                             objElementCollection.ListOfElements.Add(objEnvelopeElementWindow);
                     }

@@ -1,5 +1,3 @@
-using GG18599Supplement3DataMapping.GG18599;
-using GG18599Supplement3DataMapping.DIN18599;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,10 +70,10 @@ namespace GG18599Supplement3DataMapping
                         },
                         TechnicalCharacteristic = new GG18599Supplement3DataModel.TechnicalCharacteristic()
                         {
-                            CombinedGenerationDHW = GetProducedCombinationTypes(genDIN18599),
-                            CombinedGenerationCooling = GetProducedCombinationTypesCooling(genDIN18599),
-                            CombinedGenerationHeating = GetProducedCombinationTypesHeating(genDIN18599),
-                            EnergyCarrier = GetEnergyCarrier(heatgenCompsDIN18599.strEnergySource),
+                            CombinedGenerationDHW = GetUnitHasDHW(genDIN18599),
+                            CombinedGenerationCooling = GetUnitHasR(genDIN18599),
+                            CombinedGenerationHeating = GetUnitHasH(genDIN18599),
+                            EnergyCarrier = GetEnergySourceName(heatgenCompsDIN18599.strEnergySource),
                             Power = heatgenCompsDIN18599.fQdot_N,
                             CollectorArea = heatgenCompsDIN18599 is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent 
                                 ? (heatgenCompsDIN18599 as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent).fA_c 
@@ -117,7 +115,7 @@ namespace GG18599Supplement3DataMapping
                         },
                         Specification = new GG18599Supplement3DataModel.Specification()
                         {
-                            Location = GetAmbientLocationEnum(storageDIN18599.AmbientTemperature.enumAmbientType),
+                            Location = GetLocationOfComponent(storageDIN18599.AmbientTemperature.enumAmbientType),
                             ConstructionDate = storageDIN18599.Storage.sAgeStorage.ToString()
                         }
                     });
@@ -151,7 +149,7 @@ namespace GG18599Supplement3DataMapping
                         AuxiliaryEnergy = circuitDIN18599.ResultsEnergy.Annual.fQ_rv_aux.d_aux * m_Factor,
                         ExpenditureNumber = circuitDIN18599.ExpenditureNumbers.e_d.fe,
                     },
-                    SuppliedAreaGeometry = GetGeometry(new GG18599Supplement3DataModel.CharacteristicGeometry(), circuitDIN18599.Geometry),
+                    SuppliedAreaGeometry = TransferGeometry(new GG18599Supplement3DataModel.CharacteristicGeometry(), circuitDIN18599.Geometry),
                     TechnicalCharacteristic = new GG18599Supplement3DataModel.TechnicalCharacteristic()
                     {
                         Network = new GG18599Supplement3DataModel.Network(),
@@ -162,7 +160,7 @@ namespace GG18599Supplement3DataMapping
                 // Specification before the length is derived.
                 var distribAC = hvac.ListDistribution.LastOrDefault();
                 distribAC.Specification = new GG18599Supplement3DataModel.Specification();
-                GetCircuit(circuitDIN18599, distribAC);
+                MapPipeSpecificationsToDistribution(circuitDIN18599, distribAC);
                 // Total pipe length per conditioned area; for example 40 + 60 + 20 m over 200 m²
                 // gives 0.6 m/m². A zero area gives Infinity or NaN in float rather than an
                 // exception.

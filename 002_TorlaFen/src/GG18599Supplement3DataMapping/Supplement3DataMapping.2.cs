@@ -345,7 +345,7 @@ namespace GG18599Supplement3DataMapping
                     }
 
                     zone.ConstructionWeight = new GG18599Supplement3DataModel.ConstructionWeight();
-                    switch (zbz.enCalculateC_wirk)
+                    switch ((DIN18599Enums.P2Enums.ModeCalculateC_wirk)zbz.enumCalculateC_wirk)
                     {
                         case DIN18599Enums.P2Enums.ModeCalculateC_wirk.enumModeCalculateC_wirk_input:
                             zone.ConstructionWeight.TypeOfZone = Supplement3.TypeOfZoneUserDefined;
@@ -432,8 +432,8 @@ namespace GG18599Supplement3DataMapping
                         envelopeElement.Prefix = GG18599Supplement3DataModel.enumCodePrefix.enumCodePrefix_opaqueElement;
                         envelopeElement.Name = constructionElement.strName;
                         envelopeElement.Area = constructionElement.fA;
-                        envelopeElement.Orientiation = Supplement3MappingHelper.ToOrientation(constructionElement.enOrientation);
-                        envelopeElement.Inclination = Supplement3MappingHelper.ToInclination(constructionElement.enIncline);
+                        envelopeElement.Orientiation = SOLRETEC18599supplement3HelperMethods.GetReadableOrientationAsString37(constructionElement.enOrientation);
+                        envelopeElement.Inclination = SOLRETEC18599supplement3HelperMethods.GetReadableInclineAsString(constructionElement.enIncline);
                         envelopeElement.UValue = constructionElement.ResultsParameter.fU;
                         envelopeElement.TemperatureCorrectionFactor = constructionElement.ResultsParameter.fFx;
 
@@ -448,7 +448,7 @@ namespace GG18599Supplement3DataMapping
                             // The helper may return null, for example when no matching building
                             // collection applies. In that case the element only goes into the zone
                             // list.
-                            elementCollection = Supplement3MappingHelper.GetOpaqueElementCollection(_building, this.ResultsDIN18599, true, constructionElement);
+                            elementCollection = SOLRETEC18599supplement3HelperMethods.GetEnvelopeCollectionFromConstructionElement(_building, this.ResultsDIN18599, true, constructionElement);
                             if (elementCollection != null) elementCollection.ListOfElements.Add(envelopeElement);
                         }
                         foreach (var fs in constructionElement.FenestrationSystems)
@@ -489,7 +489,7 @@ namespace GG18599Supplement3DataMapping
 
                             transparentElements.Add(transparentElement);
 
-                            elementCollection = Supplement3MappingHelper.GetTransparentElementCollection(_building, this.ResultsDIN18599, true, constructionElement, fs);
+                            elementCollection = SOLRETEC18599supplement3HelperMethods.GetEnvelopeCollectionFromConstructionElement(_building, this.ResultsDIN18599, true, constructionElement, fs);
                             if (elementCollection != null) elementCollection.ListOfElements.Add(transparentElement);
                         }
                     }
@@ -859,7 +859,7 @@ namespace GG18599Supplement3DataMapping
                     float fPfCO2 = 0;
                     // The net energy of the zone is copied into the absolute block before the
                     // energy sources are processed.
-                    this.AddNetEnergyToNetEnergyAbs(zone.EnergyResults.NetEnergy.Absolute, zbz.NetEnergy);
+                    this.CopyResults(zone.EnergyResults.NetEnergy.Absolute, zbz.NetEnergy);
                     foreach (var finalEnergy in zbz.FinalEnergy.FinalEnergyByEnergySource.Values)
                     {
                         sum = null;
@@ -905,8 +905,8 @@ namespace GG18599Supplement3DataMapping
                                     sumConv = zone.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
                                     sumCO2 = zone.EnergyResults.CO2.ElectricalEnergyNeed.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
-                                    energyResult = Supplement3MappingHelper.AddFinalEnergyEnergyResults(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
-                                    Supplement3MappingHelper.AddConversionEnergyResults(sumConv.ByEnergyCarrier =
+                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
+                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier =
                                          new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                          sumConv,
                                          sumCO2.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
@@ -923,8 +923,8 @@ namespace GG18599Supplement3DataMapping
                                     sumConv = zone.EnergyResults.PrimaryEnergy.OtherEnergySources.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
                                     sumCO2 = zone.EnergyResults.CO2.OtherEnergySources.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
-                                    energyResult = Supplement3MappingHelper.AddFinalEnergyEnergyResults(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
-                                    Supplement3MappingHelper.AddConversionEnergyResults(sumConv.ByEnergyCarrier =
+                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
+                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier =
                                          new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                          sumConv,
                                          sumCO2.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
@@ -947,8 +947,8 @@ namespace GG18599Supplement3DataMapping
                                     sumConv = zone.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
                                     sumCO2 = zone.EnergyResults.CO2.ElectricalEnergyProduced.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
-                                    energyResult = Supplement3MappingHelper.AddFinalEnergyEnergyResults(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
-                                    Supplement3MappingHelper.AddConversionEnergyResults(sumConv.ByEnergyCarrier =
+                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
+                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier =
                                         new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                         sumConv,
                                         sumCO2.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
@@ -965,8 +965,8 @@ namespace GG18599Supplement3DataMapping
                                     sumConv = zone.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
                                     sumCO2 = zone.EnergyResults.CO2.ProducedAndUsedThermalEnergies.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
-                                    energyResult = Supplement3MappingHelper.AddFinalEnergyEnergyResults(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
-                                    Supplement3MappingHelper.AddConversionEnergyResults(sumConv.ByEnergyCarrier =
+                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
+                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier =
                                         new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                         sumConv,
                                         sumCO2.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
@@ -978,49 +978,44 @@ namespace GG18599Supplement3DataMapping
                                 break;
                         }                        
 
-                        if (sum != null)
-                        {
-                            energyResult = Supplement3MappingHelper.AddFinalEnergyEnergyResults(sum.ByEnergyCarrier, sum, finalEnergy, 1f);
-                            Supplement3MappingHelper.AddConversionEnergyResults(sumConv.ByEnergyCarrier, sumConv, sumCO2.ByEnergyCarrier, sumCO2, finalEnergy, fPf, fPfCO2);                        
-                        }                        
                     }
 
                     zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyUsedProduced = new GG18599Supplement3DataModel.EnergyResult()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
                     };
-                    zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn = new GG18599Supplement3DataModel.EnergyResult()
+                    zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn ??= new GG18599Supplement3DataModel.EnergyResult()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
                     };
-                    zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed = new GG18599Supplement3DataModel.EnergyResult()
+                    zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed ??= new GG18599Supplement3DataModel.EnergyResult()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
                     };
 
 
-                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyIn = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
+                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyIn ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
                     };
-                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
+                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
                     };
-                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
+                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
                     };
 
-                    zone.EnergyResults.CO2.ElectricalEnergyIn = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
+                    zone.EnergyResults.CO2.ElectricalEnergyIn ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
                     };
-                    zone.EnergyResults.CO2.ElectricalEnergyNeed = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
+                    zone.EnergyResults.CO2.ElectricalEnergyNeed ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
                     };
-                    zone.EnergyResults.CO2.ElectricalEnergyProduced = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
+                    zone.EnergyResults.CO2.ElectricalEnergyProduced ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion()
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers()
                     };
@@ -1057,19 +1052,19 @@ namespace GG18599Supplement3DataMapping
                     // set includes it.
                     zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalWithoutAux = 
                         new GG18599Supplement3DataModel.EnergyResult() { Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers() };
-                    Supplement3MappingHelper.MapWithoutAux(zone.Name, zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalWithoutAux.Absolute,
+                    SOLRETEC18599supplement3HelperMethods.Map_P1Energy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name, zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalWithoutAux.Absolute,
                                    zbz.FinalEnergy.NonRenewableFinalEnergy);                
 
 
                     zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalOnlyAux =
                         new GG18599Supplement3DataModel.EnergyResult() { Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers() };
-                    Supplement3MappingHelper.MapOnlyAux(zone.Name, zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalOnlyAux.Absolute,
+                    SOLRETEC18599supplement3HelperMethods.Map_AuxEnergy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name, zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalOnlyAux.Absolute,
                                    zbz.FinalEnergy.NonRenewableFinalEnergy);
 
 
                     zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalIncludingAux =
                         new GG18599Supplement3DataModel.EnergyResult() { Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers() };
-                    Supplement3MappingHelper.MapIncludingAux(zone.Name, zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalIncludingAux.Absolute,
+                    SOLRETEC18599supplement3HelperMethods.Map_TotalEnergy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name, zone.EnergyResults.FinalEnergy.FinalEnergyWithoutEnvironmentalIncludingAux.Absolute,
                                    zbz.FinalEnergy.NonRenewableFinalEnergy);
 
 
@@ -1077,7 +1072,7 @@ namespace GG18599Supplement3DataMapping
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
                     };
-                    Supplement3MappingHelper.MapWithoutAux(zone.Name,
+                    SOLRETEC18599supplement3HelperMethods.Map_P1Energy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name,
                         zone.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalWithoutAux.Absolute, zbz.FinalEnergy.TotalFinalEnergy);
 
 
@@ -1085,7 +1080,7 @@ namespace GG18599Supplement3DataMapping
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
                     };
-                    Supplement3MappingHelper.MapOnlyAux(zone.Name,
+                    SOLRETEC18599supplement3HelperMethods.Map_AuxEnergy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name,
                         zone.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalOnlyAux.Absolute, zbz.FinalEnergy.TotalFinalEnergy);
 
 
@@ -1093,7 +1088,7 @@ namespace GG18599Supplement3DataMapping
                     {
                         Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers()
                     };
-                    Supplement3MappingHelper.MapIncludingAux(zone.Name,
+                    SOLRETEC18599supplement3HelperMethods.Map_TotalEnergy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name,
                         zone.EnergyResults.FinalEnergy.FinalEnergyIncludingEnvironmentalIncludingAux.Absolute, zbz.FinalEnergy.TotalFinalEnergy);
 
 
@@ -1101,21 +1096,21 @@ namespace GG18599Supplement3DataMapping
                     // zone's primary energy results.
                     zone.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalWithoutAux =
                         new GG18599Supplement3DataModel.EnergyResult() { Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers() };
-                    Supplement3MappingHelper.MapWithoutAux(zone.Name,
+                    SOLRETEC18599supplement3HelperMethods.Map_P1Energy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name,
                         zone.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalWithoutAux.Absolute,
                         zbz.PrimaryEnergy);
 
 
                     zone.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalOnlyAux =
                         new GG18599Supplement3DataModel.EnergyResult() { Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers() };
-                    Supplement3MappingHelper.MapOnlyAux(zone.Name,
+                    SOLRETEC18599supplement3HelperMethods.Map_AuxEnergy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name,
                         zone.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalOnlyAux.Absolute,
                         zbz.PrimaryEnergy);
 
 
                     zone.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalIncludingAux =
                         new GG18599Supplement3DataModel.EnergyResult() { Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers() };
-                    Supplement3MappingHelper.MapIncludingAux(zone.Name,
+                    SOLRETEC18599supplement3HelperMethods.Map_TotalEnergy_To_EnergyResultsWithSharesAndListOfEnergyCarriers_No_CategoryList(zone.Name,
                         zone.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalIncludingAux.Absolute,
                         zbz.PrimaryEnergy);
                 }
@@ -1126,10 +1121,10 @@ namespace GG18599Supplement3DataMapping
             // and not the source order.
             _building.Zones = zones.OrderBy(e => e.Name).ToList();
             index = 1;
-            foreach (var zone in _building.Zones)
+            foreach (var sortedZone in _building.Zones)
             {
-                zone.Prefix = GG18599Supplement3DataModel.enumCodePrefix.enumCodePrefix_zone;
-                zone.Index = index++;
+                sortedZone.Prefix = GG18599Supplement3DataModel.enumCodePrefix.enumCodePrefix_zone;
+                sortedZone.Index = index++;
             }
 
             // A building with both residential and non-residential zones is reported only as

@@ -1,5 +1,3 @@
-using GG18599Supplement3DataMapping.GG18599;
-using GG18599Supplement3DataMapping.DIN18599;
 
 namespace GG18599Supplement3DataMapping
 {
@@ -36,7 +34,7 @@ namespace GG18599Supplement3DataMapping
             // absolute-energy object.
             foreach (DIN18599DataModel.P7Cooling.P7ColdGenerationUnit genDIN18599 in m_DIN18599Building.UnitCooling.Values)
             {
-                CreateEnergyData(genDIN18599.ResultsEnergy.Annual.fQ_c, energy.EnergyAbsolute);
+                TransferEnergyResults(genDIN18599.ResultsEnergy.Annual.fQ_c, energy.EnergyAbsolute);
             }
         }
 

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P16Aggregation;
-using DIN18599DataModel.P17TNZChecks;
 using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P7Cooling;
@@ -579,6 +577,76 @@ namespace GG18599Supplement3DataMapping
 				}
 			}
 		}
+
+		// Each section fills its document objects with the mapping the pieces hold for it. The
+		// balance of a system comes before its parts, because the balance creates the system.
+		private void DoChecksBuildingCharacteristicsDHW() => n();
+		private void DoChecksBuildingCharacteristicsMechanicalVentilation() => p();
+		private void DoChecksBuildingCharacteristicsHeatingDHWLinked(P58HeatGeneratorComponent rGen) => s(rGen);
+		private void DoChecksBuildingCharacteristicsGeneral()
+		{
+			q();
+			r();
+		}
+		private void DoChecksHeatingGeneration() => v();
+		private void DoChecksHeatingDistribution() => MapHeatingData();
+		private void DoChecksHeatingAirSystem()
+		{
+			MapCoolingDataDIN();
+			MapCoolingDataDIN_WaterAC();
+			AddHeatingSystems();
+		}
+		private void DoChecksHeatingAirHeatRecovery()
+		{
+			MapCoolingDataDIN_ACRes();
+			MapCoolingDataDIN_WaterRes();
+		}
+		private void DoChecksVentilationAirSystem() => MapCoolingAirSystemWithDistAndControlAndEmission();
+		private void DoChecksVentilationHeatRecovery() => AddVentilationSystems();
+		private void DoChecksHeatingCHP() => MapCHP();
+		private void DoChecksDHWGeneration() => t();
+		private void DoChecksDHWDistribution() => u();
+		private void DoChecksCoolingColdWaterDistribution()
+		{
+			AddCoolingSystems();
+			SaveCoolingData();
+		}
+		private void DoChecksCoolingAirSystem()
+		{
+			SaveBalanceColdAndHeatAirNonRes();
+			SaveCoolingDataAir();
+		}
+		private void DoChecksCoolingAirHeatRecovery()
+		{
+			SaveBalanceColdAndHeatAirRes();
+			MapVentilationHeatGenerators();
+		}
+		private void DoChecksCoolingAirConditioningColdWater()
+		{
+			SaveBalanceColdAndHeatWaterForACNonRes();
+			SaveBalanceColdAndHeatWaterForACRes();
+			MapCooling();
+		}
+		private void DoChecksAirConditioningHumidification() => MapMoisturer();
+		private void DoChecksRenewablePhotovoltaics() => MapELectricalSystem();
+		private void DoChecksRenewableBattery() => MapBatteryStorage();
+		private void DoChecksRenewableElectricity() => MapElectricBalance();
+		private void DoChecksRenewableWind() => MapMicroWindPower();
+
+		// The project holds no data of its own for these kinds of generators: their flags are set
+		// with the building characteristics and their generators are mapped with the rest of their
+		// system above.
+		private void DoChecksBuildingCharacteristicsCooling() { }
+		private void DoChecksBuildingCharacteristicsHeatPump() { }
+		private void DoChecksHeatingBoiler() { }
+		private void DoChecksHeatingHeatPump() { }
+		private void DoChecksCoolingCompressionChiller() { }
+		private void DoChecksCoolingAbsorptionChiller() { }
+		private void DoChecksCoolingDistrictCooling() { }
+		private void DoChecksCoolingHeatPump() { }
+		private void DoChecksCoolingDirectEvaporation() { }
+		private void DoChecksRenewableSolarThermal() { }
+		private void DoChecksRenewableCHP() { }
 
 		#endregion Private Methoden
 	}

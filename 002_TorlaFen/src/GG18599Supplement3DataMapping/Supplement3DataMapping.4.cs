@@ -466,7 +466,7 @@ namespace GG18599Supplement3DataMapping
 
                 // Annual DHW generation energy from every unit is added into the same absolute
                 // energy breakdown.
-                this.aw(currentGenerationUnit.ResultsEnergy.Annual.fQ_w, eb.EnergyAbsolute);
+                this.TransferEnergyResults(currentGenerationUnit.ResultsEnergy.Annual.fQ_w, eb.EnergyAbsolute);
             }
         }
 
@@ -511,7 +511,7 @@ namespace GG18599Supplement3DataMapping
                     }
 
                     // Generator indexes run across all units, starting at 1 and never reset.
-                    Generation currentDesignation = this.av(generatorCounter++, sectionCounter, currentGenerationUnit, baseGen, linkedGen);
+                    Generation currentDesignation = this.GetGenerationUnit(generatorCounter++, sectionCounter, currentGenerationUnit, baseGen, linkedGen);
 
 
                     cDHWSystem.ListGeneration.Add(currentDesignation);
@@ -560,7 +560,7 @@ namespace GG18599Supplement3DataMapping
                     };
                     jaxbStorage.Specification = new Specification()
                     {
-                        Location = this.bd(currentBaseStorage.AmbientTemperature.enumAmbientType),
+                        Location = this.GetLocationOfComponent(currentBaseStorage.AmbientTemperature.enumAmbientType),
                         ConstructionDate = ((P58StorageComponent)currentBaseStorage).Storage.sAgeStorage.ToString()
                     };
                     Storage jaxbStorage1 = jaxbStorage;
@@ -579,7 +579,7 @@ namespace GG18599Supplement3DataMapping
                         // as extra DHW generators under the next section.
                         if (currentHeatingGenerator.strLinkedDHWUnitID == currentGenerationUnit.strObjectID)
                         {
-                            Generation currentDesignation = this.av(generatorCounter++, sectionCounter, currentGenerationUnit, currentHeatingGenerator, null);
+                            Generation currentDesignation = this.GetGenerationUnit(generatorCounter++, sectionCounter, currentGenerationUnit, currentHeatingGenerator, null);
 
                             cDHWSystem.ListGeneration.Add(currentDesignation);
                             ow.Add(currentHeatingGenerator.strObjectID, currentDesignation);
@@ -616,14 +616,14 @@ namespace GG18599Supplement3DataMapping
                         AuxiliaryEnergy = currentDHWCircuit.ResultsEnergy.Annual.fQ_w_aux.d_aux * ov,
                         ExpenditureNumber = (currentDHWCircuit as P0CircuitHVAC).ExpenditureNumbers.e_d.fe
                     },
-                    SuppliedAreaGeometry = this.be(new CharacteristicGeometry(), (currentDHWCircuit as P58Circuit).Geometry)
+                    SuppliedAreaGeometry = this.TransferGeometry(new CharacteristicGeometry(), (currentDHWCircuit as P58Circuit).Geometry)
                 };
 
                 currentDistributionsList.Add(jaxbDistribution);
 
                 // The entry just added is read back, and its technical data is filled in by x.
                 Distribution jaxbLastDistribution = cDHWSystem.ListDistribution.LastOrDefault();
-                this.x(currentDHWCircuit, jaxbLastDistribution);
+                this.MapPipeSpecificationsToDistribution(currentDHWCircuit, jaxbLastDistribution);
                 // ergänze Spezifik zur Rohrlänge
                 if (jaxbLastDistribution.TechnicalCharacteristic != null && jaxbLastDistribution.TechnicalCharacteristic.Network != null)
                 {
@@ -724,7 +724,7 @@ namespace GG18599Supplement3DataMapping
             // heating energy is added into the absolute breakdown.
             foreach (P5HeatGenerationUnit currentGenerationUnit in oy.UnitHeating.Values)
             {
-                this.aw(currentGenerationUnit.ResultsEnergy.Annual.fQ_h, eb.EnergyAbsolute);
+                this.TransferEnergyResults(currentGenerationUnit.ResultsEnergy.Annual.fQ_h, eb.EnergyAbsolute);
             }
         }
         #endregion

@@ -72,22 +72,22 @@ namespace GG18599Supplement3DataMapping
 
                     generation.TechnicalCharacteristic = new GG18599Supplement3DataModel.TechnicalCharacteristic()
                         {
-                            CombinedGenerationDHW = this.GetCombinedGenerationDHW(HGU),
-                            CombinedGenerationCooling = this.GetCombinedGenerationCooling(HGU),
-                            EnergyCarrier = this.GetSystemCarrierKind(generationMeta.strEnergySource),
+                            CombinedGenerationDHW = this.GetUnitHasDHW(HGU),
+                            CombinedGenerationCooling = this.GetUnitHasR(HGU),
+                            EnergyCarrier = this.GetEnergySourceName(generationMeta.strEnergySource),
                             Power = generationMeta.fQdot_N,
                             CollectorArea = (generationMeta is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent) ? (generationMeta as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent).fA_c : 0.0f,
                         };
 
                     generation.Specification = new GG18599Supplement3DataModel.Specification()
                         {
-                            Location = GetLocationkind(generationMeta.AmbientTemperature.enumAmbientType),
+                            Location = GetLocationOfComponent(generationMeta.AmbientTemperature.enumAmbientType),
                             ConstructionDate = (generationMeta.Generator != null) ? generationMeta.Generator.sGeneratorAge.ToString() : null,
                         };
 
                     // The supplied area is taken from the whole unit's geometry, so every
                     // generator of one unit reports the same area.
-                    generation.SuppliedAreaGeometry = MapHeatingZonesGeometry(new GG18599Supplement3DataModel.CharacteristicGeometry(), HGU.Geometry);
+                    generation.SuppliedAreaGeometry = TransferGeometry(new GG18599Supplement3DataModel.CharacteristicGeometry(), HGU.Geometry);
 
                     listGeneration.Add(generation);
                 }
@@ -128,7 +128,7 @@ namespace GG18599Supplement3DataMapping
                         },
                         Specification = new GG18599Supplement3DataModel.Specification()
                         {
-                            Location = GetLocationkind(storage.AmbientTemperature.enumAmbientType),
+                            Location = GetLocationOfComponent(storage.AmbientTemperature.enumAmbientType),
                             ConstructionDate = storage.Storage.sAgeStorage.ToString(),
                         }
                     };
@@ -159,7 +159,7 @@ namespace GG18599Supplement3DataMapping
                         AuxiliaryEnergy = circuit.ResultsEnergy.Annual.fQ_h_aux.d_aux * ov,
                         ExpenditureNumber = circuit.ExpenditureNumbers.e_d.fe
                     },
-                    SuppliedAreaGeometry = MapHeatingZonesGeometry(new GG18599Supplement3DataModel.CharacteristicGeometry(), circuit.Geometry),
+                    SuppliedAreaGeometry = TransferGeometry(new GG18599Supplement3DataModel.CharacteristicGeometry(), circuit.Geometry),
                     TechnicalCharacteristic = new GG18599Supplement3DataModel.TechnicalCharacteristic()
                     {
                         Network = new GG18599Supplement3DataModel.Network(), PumpPower = 0.0f
@@ -176,7 +176,7 @@ namespace GG18599Supplement3DataMapping
                 GG18599Supplement3DataModel.Distribution lastDistribution = hvacSys.ListDistribution.LastOrDefault();
                 // This must run before the length per area is computed, because it supplies the
                 // Connection, Distribution and Risers lengths used there.
-                this.SetCircuitValues(circuit, lastDistribution);
+                this.MapPipeSpecificationsToDistribution(circuit, lastDistribution);
                 // Length per area is the total pipe length divided by the circuit's net floor
                 // area. Example: 20 + 30 + 10 m over 200 m² gives 0.3 m/m².
                 lastDistribution.TechnicalCharacteristic.LengthPerArea = (lastDistribution.TechnicalCharacteristic.Network.Connection + lastDistribution.TechnicalCharacteristic.Network.Distribution + lastDistribution.TechnicalCharacteristic.Network.Risers) / circuit.Geometry.fA_NGF;
@@ -219,9 +219,9 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapCoolingDataDIN()
         {
-            // This assigns a fresh HVACSystem, so anything set on the previous HeatingSystemAC is
-            // replaced. The same applies to the other MapCoolingData methods.
-            ox.Building.HeatingSystemAC = new GG18599Supplement3DataModel.HVACSystem();
+            // The HVACSystem is created only when missing, so the four balances of the MapCoolingData
+            // methods and the air circuits end up on one HeatingSystemAC.
+            ox.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
             GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = ox.Building.HeatingSystemAC.EnergyBalanceAirNonRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
             hvacEnergyBalanceAirNonRes.EnergyAbsolute = new GG18599Supplement3DataModel.HVACEnergyForConditionedAreas();
             hvacEnergyBalanceAirNonRes.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
@@ -243,7 +243,7 @@ namespace GG18599Supplement3DataMapping
             foreach (DIN18599DataModel.P7Cooling.P7AirCircuit Cir in oy.CircuitAir.Values)
             {
                 // The results of all air circuits are accumulated into one building-level balance.
-                SetCoolingDataVn(Cir.ResultsEnergy.Annual.fQ_vh, hvacEnergyBalanceAirNonRes.EnergyAbsolute);
+                TransferEnergyResults(Cir.ResultsEnergy.Annual.fQ_vh, hvacEnergyBalanceAirNonRes.EnergyAbsolute);
             }
         }
 
@@ -252,7 +252,7 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapCoolingDataDIN_WaterAC()
         {
-            ox.Building.HeatingSystemAC = new GG18599Supplement3DataModel.HVACSystem();
+            ox.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
             GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = ox.Building.HeatingSystemAC.EnergyBalanceWaterForACNonRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
             hvacEnergyBalanceAirNonRes.EnergyAbsolute = new GG18599Supplement3DataModel.HVACEnergyForConditionedAreas();
             hvacEnergyBalanceAirNonRes.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
@@ -272,7 +272,7 @@ namespace GG18599Supplement3DataMapping
             foreach(DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit hgu in oy.UnitHeating.Values)
             {
                 // Each heat generation unit contributes its AC share to the same balance.
-                SetCoolingDataWa(hgu.ResultsEnergy.Annual.fQ_h_ac, hvacEnergyBalanceAirNonRes.EnergyAbsolute);
+                TransferEnergyResults(hgu.ResultsEnergy.Annual.fQ_h_ac, hvacEnergyBalanceAirNonRes.EnergyAbsolute);
             }
         }
 
@@ -281,7 +281,7 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapCoolingDataDIN_ACRes()
         {
-            ox.Building.HeatingSystemAC = new GG18599Supplement3DataModel.HVACSystem();
+            ox.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
             GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirRes = ox.Building.HeatingSystemAC.EnergyBalanceAirRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
             hvacEnergyBalanceAirRes.EnergyAbsolute = new GG18599Supplement3DataModel.HVACEnergyForConditionedAreas();
             hvacEnergyBalanceAirRes.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
@@ -304,7 +304,7 @@ namespace GG18599Supplement3DataMapping
             {
                 // The residential ventilation circuits feed this balance through SetCoolingDataWa,
                 // the same helper the water balances use.
-                SetCoolingDataWa(Cir.ResultsEnergy.Annual.fQ_rv, hvacEnergyBalanceAirRes.EnergyAbsolute);
+                TransferEnergyResults(Cir.ResultsEnergy.Annual.fQ_rv, hvacEnergyBalanceAirRes.EnergyAbsolute);
             }
         }
 
@@ -313,7 +313,7 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapCoolingDataDIN_WaterRes()
         {
-            ox.Building.HeatingSystemAC = new GG18599Supplement3DataModel.HVACSystem();
+            ox.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
             GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = ox.Building.HeatingSystemAC.EnergyBalanceWaterForACRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
             hvacEnergyBalanceAirNonRes.EnergyAbsolute = new GG18599Supplement3DataModel.HVACEnergyForConditionedAreas();
             hvacEnergyBalanceAirNonRes.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
@@ -333,7 +333,7 @@ namespace GG18599Supplement3DataMapping
             {
                 // This uses each unit's fQ_rv share, while the non-residential water balance uses
                 // fQ_h_ac.
-                SetCoolingDataWa(hgu.ResultsEnergy.Annual.fQ_rv, hvacEnergyBalanceAirNonRes.EnergyAbsolute);
+                TransferEnergyResults(hgu.ResultsEnergy.Annual.fQ_rv, hvacEnergyBalanceAirNonRes.EnergyAbsolute);
             }
         }
 

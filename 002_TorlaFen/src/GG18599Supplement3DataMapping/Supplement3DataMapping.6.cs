@@ -1,5 +1,3 @@
-using GG18599Supplement3DataMapping.GG18599;
-using GG18599Supplement3DataMapping.DIN18599;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ namespace GG18599Supplement3DataMapping
 	using DIN18599DataModel.P7Cooling;
 	using GG18599Supplement3DataModel;
 	using System.Linq;
-	using DIN18599DataModel.P6HeatGeneration;
 
 	public partial class Supplement3DataMapping : IGG18599Supplement3DataMapping
 	{
@@ -100,12 +99,12 @@ namespace GG18599Supplement3DataMapping
 							{
 								EnergyCarrier = generator.strEnergySource != null ? DinBuilding.GetEnergySource(generator.strEnergySource).strName : null,
 								Power = generationUnit.OperatingData.fQdot_c_x_max,
-								TypeOfRecooling = GetEnumRecooling(generator.Generator.enumRecooling)
+								TypeOfRecooling = GetRefrigerationString(generator.Generator.enumRecooling)
 							},
 
 							Specification = generator.Generator != null ? new Specification() { ConstructionDate = $"{generator.Generator.sGeneratorAge}" } : null,
 
-							SuppliedAreaGeometry = GetCharacteristicGeometry(new CharacteristicGeometry(), generationUnit.Geometry)
+							SuppliedAreaGeometry = TransferGeometry(new CharacteristicGeometry(), generationUnit.Geometry)
 
 						});
 
@@ -121,7 +120,7 @@ namespace GG18599Supplement3DataMapping
 				int indexStorage = 1;
 
 				// A storage entry is written only for units whose storage type is set.
-				if (generationUnit.enumCoolingStorageType != DIN18599DataModel.enumCoolingStorageType.Unset)
+				if (generationUnit.enumCoolingStorageType != (short)DIN18599DataModel.enumCoolingStorageType.Unset)
 				{
 					coolingsystem.ListStorage.Add(new Storage()
 					{
@@ -193,7 +192,7 @@ namespace GG18599Supplement3DataMapping
 						ExpenditureNumber = circuit.ExpenditureNumbers.e_d.fe
 					},
 
-					SuppliedAreaGeometry = GetCharacteristicGeometry(new CharacteristicGeometry(), circuit.Geometry),
+					SuppliedAreaGeometry = TransferGeometry(new CharacteristicGeometry(), circuit.Geometry),
 
 					TechnicalCharacteristic = new TechnicalCharacteristic()
 					{
@@ -215,7 +214,7 @@ namespace GG18599Supplement3DataMapping
 
 				// This has to run before the length calculation, because the network lengths used
 				// there are filled by this call.
-				SaveBalanceColdAndHeatWater(circuit, distribution);
+				MapPipeSpecificationsToDistribution(circuit, distribution);
 
 				if (distribution.TechnicalCharacteristic.Network != null)
 				{
@@ -296,7 +295,7 @@ namespace GG18599Supplement3DataMapping
 			// The balances of all cooling units are written into the same EnergyAbsolute object.
 			foreach (var unito in DinBuilding.UnitCooling.Values)
 			{
-				SaveHVACUnitAC(unito.ResultsEnergy.Annual.fQ_c_ac, balance.EnergyAbsolute);
+				TransferEnergyResults(unito.ResultsEnergy.Annual.fQ_c_ac, balance.EnergyAbsolute);
 			}
 		}
 
@@ -329,7 +328,7 @@ namespace GG18599Supplement3DataMapping
 			// fQ_c_ac.
 			foreach (var unito in DinBuilding.UnitCooling.Values)
 			{
-				SaveHVACUnitAC(unito.ResultsEnergy.Annual.fQ_c_rc, balance.EnergyAbsolute);
+				TransferEnergyResults(unito.ResultsEnergy.Annual.fQ_c_rc, balance.EnergyAbsolute);
 			}
 		}
 
@@ -358,7 +357,7 @@ namespace GG18599Supplement3DataMapping
 
 			foreach (var unito in DinBuilding.UnitCooling.Values)
 			{
-				SaveHVACUnitAC(unito.ResultsEnergy.Annual.fQ_c_ac, balance.EnergyAbsolute);
+				TransferEnergyResults(unito.ResultsEnergy.Annual.fQ_c_ac, balance.EnergyAbsolute);
 			}
 		}
 
@@ -387,7 +386,7 @@ namespace GG18599Supplement3DataMapping
 
 			foreach (var unito in DinBuilding.UnitCooling.Values)
 			{
-				SaveHVACUnitAC(unito.ResultsEnergy.Annual.fQ_c_rc, balance.EnergyAbsolute);
+				TransferEnergyResults(unito.ResultsEnergy.Annual.fQ_c_rc, balance.EnergyAbsolute);
 			}
 		}
 

@@ -161,7 +161,7 @@ namespace GG18599Supplement3DataMapping
                     // Map Storage
                     // ============
                     int iCoolStorageCounter = 1;
-                    if (unitCold.enumCoolingStorageType != enumCoolingStorageType.NoStorage)
+                    if (unitCold.enumCoolingStorageType != (short)DIN18599DataModel.enumCoolingStorageType.NoStorage)
                     {
                         Storage coolingStorageTech = new Storage();
 
@@ -224,7 +224,7 @@ namespace GG18599Supplement3DataMapping
                         ExpenditureNumber = distACCircuit.ExpenditureNumbers.e_d.fe
                     };
                     // Geometry
-                    distribution.SuppliedAreaGeometry = Geometry_Map(new CharacteristicGeometry(), distACCircuit.Geometry);
+                    distribution.SuppliedAreaGeometry = TransferGeometry(new CharacteristicGeometry(), distACCircuit.Geometry);
                     // Charakteristik
                     distribution.TechnicalCharacteristic = new TechnicalCharacteristic()
                     {
@@ -298,7 +298,7 @@ namespace GG18599Supplement3DataMapping
             foreach (P7ACSystemUnit unit in this.oy.UnitAC.Values)
             {
                 // Every AC unit writes into the same EnergyAbsolute object.
-                this.MapMoistenerResult(unit.ResultsEnergy.Annual.fQ_m_ac, eb.EnergyAbsolute);
+                this.TransferEnergyResults(unit.ResultsEnergy.Annual.fQ_m_ac, eb.EnergyAbsolute);
             }
         }
 
@@ -368,14 +368,14 @@ namespace GG18599Supplement3DataMapping
                         chp.TotalEfficiencyOfCHP = cHP.fQ_h_outg_CHP_a;
                         chp.ThermalPowerOfCHP = cHP.fP_th_CHP;
                         chp.TypeOfCHP = new TypesOfCHP();
-                        chp.TypeOfCHP.FuelCell = (cHP.enumCHPType == enumCHPType.FuelCell ? true : false);
+                        chp.TypeOfCHP.FuelCell = (cHP.enumCHPType == (short)enumCHPType.FuelCell ? true : false);
                         // Compression, sorption and other micro types all map to the single
                         // MicroCHP flag. Each of the three lines can only set it further.
-                        chp.TypeOfCHP.MicroCHP = (cHP.enumCHPType == enumCHPType.MicroCompression ? true : false);
-                        chp.TypeOfCHP.MicroCHP |= (cHP.enumCHPType == enumCHPType.MicroSorption ? true : false);
-                        chp.TypeOfCHP.MicroCHP |= (cHP.enumCHPType == enumCHPType.MicroOther ? true : false);
+                        chp.TypeOfCHP.MicroCHP = (cHP.enumCHPType == (short)enumCHPType.MicroCompression ? true : false);
+                        chp.TypeOfCHP.MicroCHP |= (cHP.enumCHPType == (short)enumCHPType.MicroSorption ? true : false);
+                        chp.TypeOfCHP.MicroCHP |= (cHP.enumCHPType == (short)enumCHPType.MicroOther ? true : false);
                         // Any type not listed here leaves all three flags false.
-                        chp.TypeOfCHP.OtherCHP = (cHP.enumCHPType == enumCHPType.UserDefined ? true : false);
+                        chp.TypeOfCHP.OtherCHP = (cHP.enumCHPType == (short)enumCHPType.UserDefined ? true : false);
 
                     }
                 }
@@ -384,6 +384,9 @@ namespace GG18599Supplement3DataMapping
 
         void MapElectricBalance()
         {
+            if (this.ox.Building.ElectricalSystem == null)
+                this.ox.Building.ElectricalSystem = new ElectricalSystem();
+
             var res = this.oy.UnitRenewable.ResultsEnergy;
             // PV amounts appear twice: in the annual supply values and again as the yields, where
             // only the self-consumed share counts as useful.

@@ -261,6 +261,37 @@ namespace GG18599Supplement3DataMapping
             return projectData;
         }
 
+        /// <summary>
+        /// Adds the pipe lengths of the circuit's distributions to the network of the distribution:
+        /// connection pipes (A), distribution pipes (V) and risers (S). Circuits without pipes keep
+        /// lengths of 0.
+        /// </summary>
+        private void MapPipeSpecificationsToDistribution(DIN18599DataModel.P0GeneralModel.P0CircuitHVAC circuit, Distribution distribution)
+        {
+            if (distribution.TechnicalCharacteristic == null) distribution.TechnicalCharacteristic = new TechnicalCharacteristic();
+            if (distribution.TechnicalCharacteristic.Network == null) distribution.TechnicalCharacteristic.Network = new Network();
+            Network network = distribution.TechnicalCharacteristic.Network;
+            foreach (object circuitDistribution in circuit.Distributions)
+            {
+                if (!(circuitDistribution is P58Distribution)) continue;
+                foreach (P58CircuitPipeComponent pipe in (circuitDistribution as P58Distribution).Pipes)
+                {
+                    switch ((DIN18599DataModel.DIN18599Enumerations.HeatingDHWPipes)pipe.enumPipeType)
+                    {
+                        case DIN18599DataModel.DIN18599Enumerations.HeatingDHWPipes.hdaPipeA:
+                            network.Connection += pipe.fL;
+                            break;
+                        case DIN18599DataModel.DIN18599Enumerations.HeatingDHWPipes.hdaPipeV:
+                            network.Distribution += pipe.fL;
+                            break;
+                        case DIN18599DataModel.DIN18599Enumerations.HeatingDHWPipes.hdaPipeS:
+                            network.Risers += pipe.fL;
+                            break;
+                    }
+                }
+            }
+        }
+
         private string GetInsulationString(DIN18599DataModel.DIN18599Enumerations.P58Enums.HdPipeInsulation type)
         {
             switch (type)
@@ -395,6 +426,50 @@ namespace GG18599Supplement3DataMapping
             // generator's energy carrier.
             if (energySource == null) return "";
             return energySource.strName;
+        }
+
+        /// <summary>
+        /// Project header, building areas, characteristics, energy results and the envelope
+        /// elements of the simplified geometry.
+        /// </summary>
+        private void TransferProjectData(Building building)
+        {
+            MapBuilding(building);
+        }
+
+        /// <summary>
+        /// The zones and the building's area sums, zone counts and flags that follow from them.
+        /// </summary>
+        private void TransferCalcuatedAreaData()
+        {
+            AggregateResultsForZones();
+        }
+
+        /// <summary>
+        /// Envelope and structure, with the totals of the envelope elements collected before, and
+        /// the lighting.
+        /// </summary>
+        private void TransferBuildingData(Building building)
+        {
+            myMapping_EnvelopeAndStructure(building);
+            MapLighting();
+        }
+
+        /// <summary>
+        /// The heating, hot-water, ventilation, cooling and renewable systems (section 17.4.2.1),
+        /// each mapped when the building has it.
+        /// </summary>
+        private void TransferDataFrom_17_4_2_1_HVAC()
+        {
+            DoChecks();
+        }
+
+        /// <summary>
+        /// The heating and cooling networks that supply the building.
+        /// </summary>
+        private void TransferEnergyData()
+        {
+            MapSystemIntegration();
         }
 
         /// <summary>

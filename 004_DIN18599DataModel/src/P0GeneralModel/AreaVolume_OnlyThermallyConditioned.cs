@@ -9,5 +9,6 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public float fA_NGF { get; set; }
         public float fV { get; set; }
+        public float fV_e { get; set; }
     }
 }

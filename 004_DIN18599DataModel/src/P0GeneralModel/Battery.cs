@@ -8,5 +8,6 @@ namespace DIN18599DataModel.P0GeneralModel
     public class Battery
     {
         public float fC_eff { get; set; }
+        public float feta { get; set; }
     }
 }

@@ -8,5 +8,6 @@ namespace DIN18599DataModel.P0GeneralModel
     public class BuildingAreaAndVolume
     {
         public AreaVolume_OnlyThermallyConditioned AreaVolume_OnlyThermallyConditioned { get; set; } = new AreaVolume_OnlyThermallyConditioned();
+        public AreaVolume_OnlyThermallyConditioned AreaVolume_total { get; set; } = new AreaVolume_OnlyThermallyConditioned();
     }
 }

@@ -293,6 +293,23 @@ namespace DIN18599DataModel.P0GeneralModel
             return pID == null ? null : UnitRV[pID];
         }
 
+        /// <summary>
+        /// The heating, hot-water, ventilation, cooling or air-conditioning unit with this ID, or
+        /// null when there is none.
+        /// </summary>
+        public P0BaseClass GetUnitSafe(string pID)
+        {
+            IBPHashtable[] theTables = { UnitHeating, UnitDHW, UnitRV, UnitCooling, UnitAC };
+            foreach (IBPHashtable theTable in theTables)
+            {
+                if (pID != null && theTable.Contains(pID))
+                {
+                    return (P0BaseClass)theTable[(object)pID];
+                }
+            }
+            return null;
+        }
+
         public P10UserProfile GetUserProfile(string pID)
         {
             return pID == null ? null : UserProfiles[pID];
@@ -526,7 +543,7 @@ namespace DIN18599DataModel.P0GeneralModel
         }
 
         public ResultsEnEV09Building ResultsEnEV13 { get; set; }
-        public ResultsGEG20Building ResultsGEG20 { get; set; } = new ResultsGEG20Building();
+        public ResultsGEG20Building ResultsGEG20 { get; set; }
         public ResultsParameterBuilding ResultsParameterBuilding { get; set; } = new ResultsParameterBuilding();
         public BuildingSettings Settings { get; set; } = new BuildingSettings();
         public SimplifiedGeometryAssigningFromBuilding SimplifiedGeometryAssigningFromBuilding { get; set; } = new SimplifiedGeometryAssigningFromBuilding();

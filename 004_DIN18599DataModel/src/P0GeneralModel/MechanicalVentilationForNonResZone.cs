@@ -15,7 +15,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bHasHumidification { get; set; }
         public bool bHygenicRequiredAirVolumeFlowFullyProvidedByMechanicalVentilation { get; set; }
         public P2Enums.AirConditioning enAirConditioning { get; set; }
-        public short enMechanicalVentilationInZone { get; set; }
+        public DIN18599Enumerations.P2Enums.MechanicalVentilationInZone enMechanicalVentilationInZone { get; set; }
         public VolumeFlow enVolumeFlowReq { get; set; }
         public float fShareOfSupplyAirByMechanicalVentilationSystem { get; set; }
         public float fVdot_ac_ABL_Design { get; set; }

@@ -58,15 +58,15 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bUseSolarAbsorptionCoefficientForDarkPaintedRoofsForEnEV { get; set; }
         public short enAdjacentTo { get; set; }
         public EnEVEnums.EnEV09ConstructionElementType enEnEV09ConstructionElementType { get; set; }
-        public short enIncline { get; set; }
-        public short enOrientation { get; set; }
+        public DIN18599Enumerations.P0Enums.Inclines enIncline { get; set; }
+        public DIN18599Enumerations.P0Enums.Orientations enOrientation { get; set; }
         public short enumAdjacentTo { get; set; }
         public short enumEnEV09ConstructionElementType { get; set; }
         public int enumIncline { get; set; }
         public int enumModeThermalBridge { get; set; }
         public short enumOptionalOrientationOfFenestrationSystemsForCalculationAccordingPart4 { get; set; }
         public short enumOrientation { get; set; }
-        public short enumTypeOfConstructionElement { get; set; }
+        public DIN18599Enumerations.P2Enums.TypeOfConstructionElement enumTypeOfConstructionElement { get; set; }
         public int enumUseWhichHeatTransferCoefficient { get; set; }
         public float fA { get; set; }
         public float fIncline { get; set; }

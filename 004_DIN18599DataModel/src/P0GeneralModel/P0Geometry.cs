@@ -16,5 +16,6 @@ namespace DIN18599DataModel.P0GeneralModel
         public float fV_design { get; set; }
         public float fV_e { get; set; }
         public short sn_we { get; set; }
+        public bool bGetLandBFromSimplificationP1 { get; set; }
     }
 }

@@ -76,7 +76,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bHasNonOperatingTimes { get; set; }
         public bool bHasReheatingInformationLinkToReturnTemperature { get; set; }
         public bool bSummerlyHeatProtectionAccordingDIN4108_2Fullfilled { get; set; }
-        public short enModeThermalBridge { get; set; }
+        public DIN18599Enumerations.P2Enums.ConsiderationOfThermalBridges enModeThermalBridge { get; set; }
         public short enumCalculateC_wirk { get; set; }
         public int enumConditioningByStaticSystems { get; set; }
         public int enumModeThermalBridge { get; set; }

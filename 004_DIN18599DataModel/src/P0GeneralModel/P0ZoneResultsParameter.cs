@@ -76,5 +76,6 @@ namespace DIN18599DataModel.P0GeneralModel
         public short sn_sp { get; set; }
         public P0ZoneResultsParameterE_f e_f { get; set; } = new P0ZoneResultsParameterE_f();
         public P0ZoneResultsParameterE_p e_p { get; set; } = new P0ZoneResultsParameterE_p();
+        public float fE_m { get; set; }
     }
 }

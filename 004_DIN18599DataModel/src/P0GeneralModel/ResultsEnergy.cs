@@ -28,5 +28,9 @@ namespace DIN18599DataModel.P0GeneralModel
         public P0MonthlyValue TotalElectricityNonResidentialZonesHeatingCooling { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue TotalElectricityResidentialZones { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue TotalElectricityResidentialZonesHeatingCooling { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Q_batloss { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Q_f_use_PV { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Q_feedin { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Q_gridneed { get; set; } = new P0MonthlyValue();
     }
 }

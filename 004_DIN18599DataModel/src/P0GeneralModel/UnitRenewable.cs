@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P9Renewable;
 
@@ -17,10 +18,14 @@ namespace DIN18599DataModel.P0GeneralModel
         public IBPArrayList<P9RenewableGenerator> Generators { get; set; } = new IBPArrayList<P9RenewableGenerator>();
         public IBPArrayList GetPVGenerators()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return new IBPArrayList(Generators.Cast<P9RenewableGenerator>().Where(theGenerator => theGenerator is P9RenewableGeneratorPV).ToList());
         }
 
         public ResultsEnergy ResultsEnergy { get; set; } = new ResultsEnergy();
         public bool bHasBattery { get; set; }
+        public IBPArrayList GetWindGenerators()
+        {
+            return new IBPArrayList(Generators.Cast<P9RenewableGenerator>().Where(theGenerator => theGenerator is P9RenewableGeneratorWind).ToList());
+        }
     }
 }

@@ -27,5 +27,6 @@ namespace DIN18599DataModel.P10BoundaryConditions
         }
 
         public float[] OutsideTemperatures { get; set; }
+        public string strName { get; set; }
     }
 }

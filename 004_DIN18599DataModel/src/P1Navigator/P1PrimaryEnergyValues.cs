@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1PrimaryEnergyValues : P0ResultsBaseClass
+    public class P1PrimaryEnergyValues : P1EnergyIn
     {
         public override void AddUp()
         {
@@ -14,8 +14,6 @@ namespace DIN18599DataModel.P1Navigator
         }
 
         public P0MonthlyValue CoolingWithoutAux { get; set; } = new P0MonthlyValue();
-        public P0MonthlyValue DHWWithoutAux { get; set; } = new P0MonthlyValue();
-        public P0MonthlyValue HeatingWithoutAux { get; set; } = new P0MonthlyValue();
         public void ImportAndAddP0MonthlyValueWithFactor(P1EnergyIn pQ_f_in, float pFConversionFactor)
         {
             throw new NotImplementedException(); // GEN-TODO
@@ -23,6 +21,5 @@ namespace DIN18599DataModel.P1Navigator
 
         public P0MonthlyValue Q_x { get; set; } = new P0MonthlyValue();
         public W W { get; set; } = new W();
-        public W_f_in W_f_in { get; set; } = new W_f_in();
     }
 }

@@ -47,5 +47,6 @@ namespace DIN18599DataModel.P4Lighting
         public float t_eff_Nacht { get; set; }
         public float t_eff_Tag_KTl { get; set; }
         public P0MonthlyValue t_eff_Tag_Tl { get; set; } = new P0MonthlyValue();
+        public float fh_R { get; set; }
     }
 }

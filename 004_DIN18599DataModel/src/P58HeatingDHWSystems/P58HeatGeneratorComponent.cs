@@ -32,14 +32,14 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bWaterFlowSeparation { get; set; }
         public P58ResultsHeatPumpPerBin[] bin { get; set; }
         public IEnumerable<P6ResultsHeatPumpPerBin> binDHW { get; set; }
-        public short enGenerationType { get; set; }
+        public DIN18599Enumerations.P58Enums.HgHeatGenerationType enGenerationType { get; set; }
         public short enumFloorHeatingCharacteristic { get; set; }
         public short enumGenerationType { get; set; }
         public short enumMultiProcessPrinciple { get; set; }
         public short enumTypeHeatDistribution { get; set; }
         public float fDistancePipes { get; set; }
-        public float[] fGeneratorFractionDHW { get; set; }
-        public float[] fGeneratorFractionHeating { get; set; }
+        public P0MonthlyValue fGeneratorFractionDHW { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fGeneratorFractionHeating { get; set; } = new P0MonthlyValue();
         public float fP_aux_P0 { get; set; }
         public float[] fQ_h_f { get; set; }
         public float[] fQ_outg_g { get; set; }

@@ -38,7 +38,7 @@ namespace DIN18599DataModel.P7Cooling
         public bool bIntegratedFluidCirculationSystem { get; set; }
         public bool bMechanicalVentilationSwitchedOffWhileNonOperatingTimes { get; set; }
         public bool btheta_h_ac_Standard { get; set; }
-        public short enTypeHeatRecovery { get; set; }
+        public DIN18599Enumerations.P3Enums.HeatRecovery enTypeHeatRecovery { get; set; }
         public short enTypeHumidification { get; set; }
         public short enumTypeHeatRecovery { get; set; }
         public float fHeatRecoveryRate { get; set; }
@@ -56,5 +56,6 @@ namespace DIN18599DataModel.P7Cooling
         public float[] ftheta_h_ac_VL { get; set; }
         public P0MonthlyValue theta_ZUL_setpoint { get; set; } = new P0MonthlyValue();
         public float fVdot_mech_min_design { get; set; }
+        public bool bHumidification { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P7Cooling
 {
@@ -13,7 +14,7 @@ namespace DIN18599DataModel.P7Cooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public float[] fQ_x { get; set; }
-        public float[] fQ_x_aux { get; set; }
+        public P0MonthlyValue fQ_x { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_x_aux { get; set; } = new P0MonthlyValue();
     }
 }

@@ -1295,20 +1295,18 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                 // whatever their geometric type.
                 if (tmpCE.enEnEV09ConstructionElementType == DIN18599Enumerations.EnEVEnums.EnEV09ConstructionElementType.RK_ShutterBoxes)
                 {
-                    // Returning the value of an assignment both replaces the building's collection
-                    // with a new empty one and hands that same instance back. Any elements already
-                    // collected in this category are dropped, so the caller must fill the returned
-                    // collection itself and not expect earlier contents to survive. This holds for
-                    // every return in this method and in its fenestration overload.
-                    return building.EnvelopeElements.RK_TA_PF_DoorsAndShutterBoxes = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                    // The building's collection of the category is created when missing and handed
+                    // back, so the elements of all construction elements collect in it. This holds
+                    // for every return in this method and in its fenestration overload.
+                    return building.EnvelopeElements.RK_TA_PF_DoorsAndShutterBoxes ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                 }
                 if (tmpCE.enEnEV09ConstructionElementType == DIN18599Enumerations.EnEVEnums.EnEV09ConstructionElementType.TA_Doors)
                 {
-                    return building.EnvelopeElements.RK_TA_PF_DoorsAndShutterBoxes = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                    return building.EnvelopeElements.RK_TA_PF_DoorsAndShutterBoxes ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                 }
                 if (tmpCE.enEnEV09ConstructionElementType == DIN18599Enumerations.EnEVEnums.EnEV09ConstructionElementType.RK_TA_PF_DoorsAndShutterBoxes)
                 {
-                    return building.EnvelopeElements.RK_TA_PF_DoorsAndShutterBoxes = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                    return building.EnvelopeElements.RK_TA_PF_DoorsAndShutterBoxes ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                 }
 
                 // The category comes from two levels: first the element's position (upper
@@ -1326,12 +1324,12 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.CeilingToKneeSpace):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.WallToUnheatedStairwell):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.CeilingToUnheatedStairwell):
-                                return building.EnvelopeElements.DU_FU_TU_WU_UpperCompletionToUnheatedAreas = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                                return building.EnvelopeElements.DU_FU_TU_WU_UpperCompletionToUnheatedAreas ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
 
                             // Under UpperCompletion, any construction type not listed above,
                             // including Roof, is treated as upper completion to outside air.
                             default:
-                                return building.EnvelopeElements.DA_UpperCompletionToOutsideAir = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                                return building.EnvelopeElements.DA_UpperCompletionToOutsideAir ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                         }
 
                     case (DIN18599Enumerations.P2Enums.TypeOfConstructionElement.LowerCompletion):
@@ -1339,17 +1337,17 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                         {
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.OuterWall):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.FloorToOutsideAir):
-                                return building.EnvelopeElements.BA_LowerCompletionToOutsideAir = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                                return building.EnvelopeElements.BA_LowerCompletionToOutsideAir ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
 
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.BasementCeilingToUnheatedBasement):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.WallToUnheatedBasement):
-                                return building.EnvelopeElements.BU_FU_TU_WU_LowerCompletionToUnheatedAreas = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                                return building.EnvelopeElements.BU_FU_TU_WU_LowerCompletionToUnheatedAreas ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
 
                             // Under LowerCompletion, any construction type not listed above falls
                             // back to the ground category. That covers all the floor-on-ground
                             // variants and any new enum value.
                             default:
-                                return building.EnvelopeElements.BE_WE_ToGround = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                                return building.EnvelopeElements.BE_WE_ToGround ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                         }
 
                     // Any position value other than upper or lower completion is treated as a
@@ -1367,7 +1365,7 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.WallToUnheatedBasement):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.WallToUnheatedStairwell):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.CeilingToUnheatedStairwell):
-                                return building.EnvelopeElements.BU_FU_TU_WU_ToUnheatedAreas = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                                return building.EnvelopeElements.BU_FU_TU_WU_ToUnheatedAreas ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
 
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.FloorOnGround):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.BasementFloorToGround):
@@ -1379,7 +1377,7 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.BasementFloorOfHeatedBasement):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.BasementWallOfHeatedBasement):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.FloorOverCrawlSpace):
-                                return building.EnvelopeElements.BE_WE_ToGround = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                                return building.EnvelopeElements.BE_WE_ToGround ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
 
                             // The cases listed here are documentation only. They share the default
                             // branch, so any unmatched construction type becomes facade to outside
@@ -1390,7 +1388,7 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.FloorToOutsideAir):
                             case (DIN18599Enumerations.P2Enums.ConstructionElementType.WindowWall):
                             default:
-                                return building.EnvelopeElements.WA_FacadeToOutsideAir = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                                return building.EnvelopeElements.WA_FacadeToOutsideAir ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                         }
                 }
             }
@@ -1415,14 +1413,14 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                 // even if its EnEV09 type or incline would point elsewhere.
                 if (tmpFS is DIN18599P0GeneralModel.P0RoofLightDome)
                 {
-                    return building.EnvelopeElements.FL_LightDomes = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                    return building.EnvelopeElements.FL_LightDomes ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                 }
 
                 // A value of 1 is compared as it stands against enumEnEV09FenestrationSystemType.
                 // Any other value goes on to the incline test.
                 if (tmpFS.enumEnEV09FenestrationSystemType == 1)
                 {
-                    return building.EnvelopeElements.PF_MullionTransomFacade = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                    return building.EnvelopeElements.PF_MullionTransomFacade ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                 }
 
                 // The incline is a number in degrees taken from the host construction element, not
@@ -1435,16 +1433,16 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                     // windows even if they are doors.
                     if (tmpCE.enEnEV09ConstructionElementType == DIN18599Enumerations.EnEVEnums.EnEV09ConstructionElementType.RK_TA_PF_DoorsAndShutterBoxes)
                     {
-                        return building.EnvelopeElements.RK_TA_PF_DoorsAndShutterBoxes = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                        return building.EnvelopeElements.RK_TA_PF_DoorsAndShutterBoxes ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                     }
                     else
                     {
-                        return building.EnvelopeElements.FD_RoofWindows = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                        return building.EnvelopeElements.FD_RoofWindows ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                     }
                 }
                 else
                 {
-                    return building.EnvelopeElements.FA_VerticalWindows = new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
+                    return building.EnvelopeElements.FA_VerticalWindows ??= new ElementCollection { ListOfElements = new List<EnvelopeElement>() };
                 }
             }
         }
