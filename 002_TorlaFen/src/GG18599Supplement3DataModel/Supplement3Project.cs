@@ -1,3 +1,5 @@
+using System;
+
 namespace GG18599Supplement3DataModel
 {
     /// <summary>
@@ -40,11 +42,26 @@ namespace GG18599Supplement3DataModel
         }
 
         /// <summary>
-        /// Completes the values that follow from the mapped data and, with pValidate, checks them.
+        /// Sets the values that follow from the mapped data (which sections apply) and, with
+        /// pValidate, checks that the project has what its per-area values rest on: at least one
+        /// zone and a thermally conditioned net floor area. An invalid project throws an
+        /// InvalidOperationException.
         /// </summary>
         public void CalculateValuesAndValidateValues(bool pValidate)
         {
             DoVisibilitiesCheck();
+            if (!pValidate)
+            {
+                return;
+            }
+            if (Building == null || Building.Zones == null || Building.Zones.Count == 0)
+            {
+                throw new InvalidOperationException("The project has no zones.");
+            }
+            if (Building.Geometry == null || !(Building.Geometry.NetFloorAreaOnlyThermallyConditioned > 0f))
+            {
+                throw new InvalidOperationException("The project has no thermally conditioned net floor area.");
+            }
         }
     }
 }

@@ -29,16 +29,16 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum TypeOfEnergySource
         {
-            ElectricalEnergy,
-            Electricity,
+            ElectricalEnergy = In,
+            Electricity = 1,
             EnergySource,
             FuelUsingBoiler,
             In,
             Produced,
-            ThermalEnergyHeatSource,
-            enEnergyProduced,
-            enEnergyUsed,
-            main,
+            ThermalEnergyHeatSource = Produced,
+            enEnergyProduced = Produced,
+            enEnergyUsed = In,
+            main = 9,
             non_renewable,
             productionOnSite,
         }

@@ -30,7 +30,7 @@ namespace DIN18599DataModel.P1Navigator
 
         public float GetTotalDHW()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return DHW.fValue + Aux.DHW.fValue;
         }
 
         public float GetTotalDHWPerMonth(int pIPos)
@@ -40,7 +40,7 @@ namespace DIN18599DataModel.P1Navigator
 
         public float GetTotalHeating()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Heating.fValue + Aux.Heating.fValue;
         }
 
         public float GetTotalHeatingPerMonth(int pIPos)
@@ -50,17 +50,18 @@ namespace DIN18599DataModel.P1Navigator
 
         public float GetTotalJustCooling()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Cooling.c.fValue + Cooling.c_ac.fValue + Cooling.c_rc.fValue + Cooling.h_r.fValue
+                + Aux.Cooling.c.fValue + Aux.Cooling.c_ac.fValue + Aux.Cooling.c_rc.fValue + Aux.Cooling.h_r.fValue;
         }
 
         public float GetTotalJustHumidification()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Cooling.st.fValue + Aux.Cooling.st.fValue;
         }
 
         public float GetTotalLighting()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Lighting.fValue + Aux.Lighting.fValue;
         }
 
         public float GetTotalLightingPerMonth(int pIPos)
