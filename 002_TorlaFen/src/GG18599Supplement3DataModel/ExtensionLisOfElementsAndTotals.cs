@@ -31,8 +31,7 @@ namespace GG18599Supplement3DataModel
         /// <summary>
         /// Sets the area of each kind to the sum of its elements, builds the totals of the facade
         /// to outside air (opaque and transparent) and of the transparent areas, and returns the
-        /// area of the whole envelope. The totals refer to pNetFloorArea only through the caller,
-        /// which divides by it.
+        /// area of the whole envelope, which the caller relates to pNetFloorArea and the volume.
         /// </summary>
         public static float AddUpAndGetShares(this LisOfElementsAndTotals pList, float pNetFloorArea)
         {
