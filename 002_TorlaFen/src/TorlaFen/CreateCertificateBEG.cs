@@ -8,8 +8,8 @@ namespace TorlaFen {
     /// </summary>
     [ClassInterface(ClassInterfaceType.AutoDual), ComVisible(true)]
     public class CreateCertificateBEG : ICreateCertificateBEG {
-        public CreateCertificateBEG() { }
-        internal BeldeRen.AdditionalInterfaces theInterfaces;
+        public CreateCertificateBEG() { theInterfaces.theEvents = new DIN18599DataModel.DIN18599EventHandling.EventHandling(); }
+        internal BeldeRen.AdditionalInterfaces theInterfaces = new BeldeRen.AdditionalInterfaces();
         private string sDetailErrors = "";
 
         /// <summary>
@@ -30,9 +30,7 @@ namespace TorlaFen {
                 TranferBuildingDataBEG.InitDatenObject(ref DataObject, pBuilding);
                 return DataObject;
             } catch (System.Exception ex) { 
-                // The handler dereferences pBuilding and theInterfaces. If the failure came from a
-                // null FinalEnergy, or if theInterfaces was never set, this line throws again and
-                // the exception leaves the method.
+                // The failure is recorded as an error event of this instance's event handling.
                 theInterfaces.theEvents.TriggerError( pBuilding.strObjectID,  pBuilding.strObjectID, pBuilding.strName, 42, "general_error_0001", ex.ToString() + " " + ex.StackTrace, false);
                 return null;
             }
@@ -62,7 +60,7 @@ namespace TorlaFen {
         {
             string sErrors = "", sDetail = "";
             Utilities.Utilities.ValidateXml(ref sErrors, ref sDetail,
-                "https://www.kfw.de/microsites/Microsite/static/EBS/antragsbestaetigung.xsd",
+                "http://www.kfw.de/bestaetigungkreditantrag/external",
                 @$"{System.AppDomain.CurrentDomain.BaseDirectory}{"InputFiles/"}{"antragsbestaetigung.xsd"}",
                 pFilename);
             // Detail text is overwritten on every validation, so read it before validating another

@@ -80,9 +80,7 @@ namespace TorlaFen {
                 if (pBuilding.FinalEnergy.TotalFinalEnergy.Q_f_in.fValue == 0) { return null; }
 
                 EnEVDaten DataObject = new EnEVDaten();
-                // This residential entry point calls the NonResidential transfer method, so its
-                // output is the same as CreateCertificateDataObjectFromBuildingNonResidential.
-                TransferBuildingDataEnEV.SetEnEVDataObjectFromDIN1899Building_NonResidential(DataObject, pBuilding);
+                TransferBuildingDataEnEV.SetEnEVDataObjectFromDIN1899Building_Residential(DataObject, pBuilding);
                 return DataObject;
             }
             catch { return null; }

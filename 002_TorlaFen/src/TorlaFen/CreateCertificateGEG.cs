@@ -71,11 +71,11 @@ namespace TorlaFen {
         /// </summary>
         public string ValidateCertificateXml(string pFilename) {
             string sErrors = "", sDetail = "";
-            // The schema URL starts with a space; it is passed as the namespace key next to the
-            // local schema copy in InputFiles.
+            // The schema URL is the namespace GEGDaten is written in; it is passed as the namespace
+            // key next to the local schema copy in InputFiles.
             Utilities.Utilities.ValidateXml(ref sErrors, ref sDetail,
-                " https://energieausweis.dibt.de/schema/Kontrollsystem-GEG-2020_V0_1.xsd",
-                @$"{System.AppDomain.CurrentDomain.BaseDirectory}{"InputFiles/"}{"Kontrollsystem-GEG-2020_V0_1.xsd"}",
+                "https://energieausweis.dibt.de/schema/Kontrollsystem-GEG-2020_V1_0.xsd",
+                @$"{System.AppDomain.CurrentDomain.BaseDirectory}{"InputFiles/"}{"Kontrollsystem-GEG-2020_V1_0.xsd"}",
                 pFilename);
             sDetailErrors = sDetail;
             return sErrors;

@@ -48,10 +48,10 @@ namespace TorlaFen {
         /// <returns></returns>
         public string ValidateCertificateXml(string pFilename) {
             string sErrors = "", sDetail = "";
-            // The schema is named by a bare file name instead of a URL; the same name is used for
-            // the local copy under InputFiles.
+            // The roadmap is written without a namespace, so the schema has no target namespace;
+            // the local copy lies under InputFiles.
             Utilities.Utilities.ValidateXml(ref sErrors, ref sDetail,
-                "TiSFPProjekt.xsd",
+                "",
                 @$"{System.AppDomain.CurrentDomain.BaseDirectory}{"InputFiles/"}{"TiSFPProjekt.xsd"}",
                 pFilename);
             // Keeps the details of the most recent validation only.

@@ -1,14 +1,5 @@
-using DIN18599Utility;
 using DIN18599DataModel;
-using DIN18599DataModel.MessageConsolePipe;
-using GG18599Supplement3DataModel;
-using DIN18599DataModel.KitProduct;
-using DIN18599DataModel.DatasetKit;
-using DIN18599DataModel.APR2015Calculation;
-using DIN18599DataModel.RV2018Calculation;
-using DIN18599DataModel.Generators;
 using DIN18599DataModel.P0GeneralModel;
-using static DIN18599DataModel.P0GeneralModel.P0ProductTools;
 
 
 namespace TorlaFen

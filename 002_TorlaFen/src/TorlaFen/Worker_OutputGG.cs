@@ -3,6 +3,7 @@ namespace TorlaFen
     using DIN18599DataModel;
     using DIN18599DataModel.DIN18599Utilities;
     using DIN18599DataModel.P0GeneralModel;
+    using P0GeneralModel = DIN18599DataModel.P0GeneralModel;
     using DIN18599DataModel.P2HeatingCooling;
     using DIN18599DataModel.P58HeatingDHWSystems;
     using DIN18599DataModel.P6ResidentialVentilation;
@@ -405,11 +406,11 @@ namespace TorlaFen
             AddComment("spezifischer Transmissionswärmeverlust (nach EnEV) Achtung nach DIN 4108 !!! [W/m²K]");
             if (pBuilding.ResultsGEG20 != null)
             {
-                AddFloatParameter("HT", Utilities.RoundF2ValueDigits(pBuilding.ResultsGEG20.Residential.fH_T_exist));
+                AddFloatParameter("HT", DIN18599DataModel.DIN18599Utilities.Utilities.RoundF2ValueDigits(pBuilding.ResultsGEG20.Residential.fH_T_exist));
             }
             else
             {
-                AddFloatParameter("HT", Utilities.RoundF2ValueDigits(pBuilding.ResultsParameterBuilding.fH_T_rel_IncludingFX));
+                AddFloatParameter("HT", DIN18599DataModel.DIN18599Utilities.Utilities.RoundF2ValueDigits(pBuilding.ResultsParameterBuilding.fH_T_rel_IncludingFX));
             }
 
             AddComment("Transmissionswärmeverlust [kWh/a]");
@@ -1160,7 +1161,7 @@ namespace TorlaFen
                     stStore.Qh_d_aux += pDistr.ResultsEnergy.fQ_x_aux;
                     foreach (P58CircuitPipeComponent pPipe in pDistr.Pipes)
                     {
-                        switch (pPipe.enumPipeType)
+                        switch ((EN12831PipeTypes)pPipe.enumPipeType)
                         {
                             case EN12831PipeTypes.OwnSpace:
                                 stStore.fLh_V += pPipe.fL;
@@ -1201,7 +1202,7 @@ namespace TorlaFen
 
                     foreach (P58CircuitPipeComponent pPipe in distr.Pipes)
                     {
-                        switch (pPipe.enumPipeType)
+                        switch ((EN12831PipeTypes)pPipe.enumPipeType)
                         {
                             case EN12831PipeTypes.OwnSpace:
                                 stStore.fLw_V += pPipe.fL;
@@ -1379,7 +1380,7 @@ namespace TorlaFen
 
         private static P0GeneralModel.P0MonthlyValue Get12831Energy(P0GeneralModel.P0AmbientTemperature ambientTemperature, P0GeneralModel.P0MonthlyValue monthlyValue)
         {
-            if ((ambientTemperature.enumAmbientType == P0GeneralModel.EN12831AmbientTemperatures.HeatedArea) || (ambientTemperature.enumAmbientType == P0GeneralModel.EN12831AmbientTemperatures.OutsideTemperature))
+            if ((ambientTemperature.enumAmbientType == (short)P0GeneralModel.EN12831AmbientTemperatures.HeatedArea) || (ambientTemperature.enumAmbientType == (short)P0GeneralModel.EN12831AmbientTemperatures.OutsideTemperature))
             {
                 return monthlyValue;
             }
@@ -1391,7 +1392,7 @@ namespace TorlaFen
 
         private static float Get12831Energy(P0GeneralModel.P0AmbientTemperature ambientTemperature, float value)
         {
-            if ((ambientTemperature.enumAmbientType == P0GeneralModel.EN12831AmbientTemperatures.HeatedArea) || (ambientTemperature.enumAmbientType == P0GeneralModel.EN12831AmbientTemperatures.OutsideTemperature))
+            if ((ambientTemperature.enumAmbientType == (short)P0GeneralModel.EN12831AmbientTemperatures.HeatedArea) || (ambientTemperature.enumAmbientType == (short)P0GeneralModel.EN12831AmbientTemperatures.OutsideTemperature))
             {
                 return value;
             }

@@ -19,6 +19,25 @@ namespace DIN18599DataModel.DIN18599Enumerations
             RenewableProducedOnSite,
             Strom,
             enumCategoryEnergySource_ElectricityFromGrid,
+            Biogas,
+            BiogasAdditional,
+            Biomass_Liquid,
+            DistrictHeating,
+            DistrictHeating2,
+            FuelOil,
+            OtherRenewable,
+            PhotovoltaicsWind,
+            StoneCoal,
+            BiomassPelletsWoodchip,
+            CoGenFossil,
+            HeatPlantFossil,
+            LiquidGas,
+            RenewableElectrical,
+            Electricity = Strom,
+            Electrical = Strom,
+            BiomassGaseous = Biogas,
+            BiomassLiquid = Biomass_Liquid,
+            MineralCoal = StoneCoal,
         }
 
         public enum DIN18599P1_TypeOfPEFactor
@@ -59,7 +78,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum Orientation
         {
-            Y,
+            Y = 1,
         }
 
         public enum TypeOfPrimaryEnergyFactor

@@ -323,13 +323,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum ThermalBridgeMethodChoice
         {
-            Detailed_By_Linear_Thermal_Bridges,
-            Individual_Calculation,
-            Simplified_Detailed,
-            Simplified_Existing_Construction,
-            Simplified_New_Built,
-            Simplified_New_Built_Energy_Efficient,
-            Without,
+            Detailed_By_Linear_Thermal_Bridges = 6,
+            Individual_Calculation = 5,
+            Simplified_Detailed = 1,
+            Simplified_Existing_Construction = 2,
+            Simplified_New_Built = 3,
+            Simplified_New_Built_Energy_Efficient = 4,
+            Without = 0,
         }
 
         public enum TypeConstructionElementForFx

@@ -7,10 +7,7 @@ namespace DIN18599DataModel.EnEV
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class ResultsGEG20UseOfRenewableEnergies
+    public class ResultsGEG20UseOfRenewableEnergies : Supplement2.Supplement2Result
     {
-        public IBPArrayList<Supplement2Measure> Measures { get; set; } = new IBPArrayList<Supplement2Measure>();
-        public bool bSupplement2Fulfilled { get; set; }
-        public float fQ_outg { get; set; }
     }
 }

@@ -5,12 +5,6 @@ namespace DIN18599DataModel.P0GeneralModel
 {
     public static class P0GeneralModel
     {
-        public enum EN12831AmbientTemperatures
-        {
-            HeatedArea,
-            OutsideTemperature,
-        }
-
         public enum IBPArrayList
         {
         }

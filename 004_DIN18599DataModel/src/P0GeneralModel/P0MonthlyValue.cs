@@ -81,6 +81,20 @@ namespace DIN18599DataModel.P0GeneralModel
             ImportFloatArray(pValue.m_fValues);
         }
 
+        /// <summary>
+        /// Month by month sum of two values, with its annual total; neither operand changes.
+        /// </summary>
+        public static P0MonthlyValue operator +(P0MonthlyValue pValue1, P0MonthlyValue pValue2)
+        {
+            P0MonthlyValue theSum = new P0MonthlyValue(pValue1);
+            for (int i = 0; i < NoOfMonths; i++)
+            {
+                theSum.m_fValues[i] += pValue2.m_fValues[i];
+            }
+            theSum.AddUp();
+            return theSum;
+        }
+
         public P0MonthlyValue CloneThis()
         {
             return new P0MonthlyValue(this);

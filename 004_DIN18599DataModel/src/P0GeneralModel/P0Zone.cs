@@ -59,13 +59,13 @@ namespace DIN18599DataModel.P0GeneralModel
         public P0ZoneVentilation ZoneVentilation { get; set; } = new P0ZoneVentilation();
         public enum _enumModeThermalBridge
         {
-            BW1999,
-            DIN,
-            KfW_NEH,
-            NoBWRechecked,
-            add_point_Calc,
-            custom_Bpol_Standard,
-            noThermalBridge,
+            BW1999 = 3,
+            DIN = 1,
+            KfW_NEH = 4,
+            NoBWRechecked = 2,
+            add_point_Calc = 5,
+            custom_Bpol_Standard = 0,
+            noThermalBridge = 6,
         }
 
         public bool bConsiderLinearThermalBridgesPerConstructionElementAdditionalToDelta_U_wb { get; set; }

@@ -14,5 +14,8 @@ namespace DIN18599DataModel.P1Navigator
         public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Steam { get; set; } = new P0MonthlyValue();
         public float[] chp { get; set; }
+        public P0MonthlyValue Q_f_prod_PV { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Q_f_prod_WEA { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Q_f_prod_CHP { get; set; } = new P0MonthlyValue();
     }
 }

@@ -42,7 +42,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float[] fGeneratorFractionHeating { get; set; }
         public float fP_aux_P0 { get; set; }
         public float[] fQ_h_f { get; set; }
-        public float[] fQ_outg_g { get; set; }
+        public P0MonthlyValue fQ_outg_g { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_outg_h_g { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_outg_w_g { get; set; } = new P0MonthlyValue();
         public float[] fQ_w_f { get; set; }

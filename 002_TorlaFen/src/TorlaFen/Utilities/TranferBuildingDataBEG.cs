@@ -168,7 +168,7 @@ namespace TorlaFen.Utilities
 
 				// A mode not listed here keeps the allowance of 0 set in InitDatenObject, with its
 				// element name unchanged.
-				switch (zone.enModeThermalBridge)
+				switch ((ConsiderationOfThermalBridges)zone.enModeThermalBridge)
 				{
 					case ConsiderationOfThermalBridges.DefaultAs180_10:
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.ItemElementName = ItemChoiceType.pauschalerwert;
@@ -289,7 +289,7 @@ namespace TorlaFen.Utilities
 			// left out.
 			foreach (P0ConstructionElement element in pZone.ConstructionElements.Values)
 			{
-				if (element.enEnEV09ConstructionElementType == EnEV09ConstructionElementType.OpaqueDoor)
+				if (element.enEnEV09ConstructionElementType == DIN18599DataModel.DIN18599Enumerations.EnEVEnums.EnEV09ConstructionElementType.OpaqueDoor)
 				{
 					fAREA_aussentuer += element.fA;
 				}

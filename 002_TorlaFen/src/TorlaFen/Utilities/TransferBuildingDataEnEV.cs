@@ -8,13 +8,11 @@ using DIN18599DataModel.P2HeatingCooling;
 using TorlaFen.DataModel.EnEV;
 using DIN18599DataModel.EnEV;
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.P2Zone;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
 using TorlaFen.DataModel;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.P4Lighting;
-using DIN18599DataModel.P4Anlagennutzung;
 
 namespace TorlaFen.Utilities
 {
@@ -474,7 +472,7 @@ namespace TorlaFen.Utilities
 
         private static int GetACHeatRecoveryLoad(DIN18599Building pBuilding, P7ACSystemUnit aAC)
         {
-            if (aAC.enumTypeHeatRecovery != CP7Enums.HeatRecovery.None)
+            if (aAC.enumTypeHeatRecovery != (short)P2Enums.EquipmentType.no_heat_recovery_equipment)
                 return (int)(aAC.fHeatRecoveryRate * 100.0f);
             else
                 return 0;
@@ -491,8 +489,8 @@ namespace TorlaFen.Utilities
                 // ends the search.
                 if (pZone.ResultsParameterZone.bIsNonResidentialZone && pZone.ZoneVentilation.MechanicalVentilationForNonResZone != null)
                 {
-                    if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == P2Enums.MechanicalVentilationInZone.Supply ||
-                        pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == P2Enums.MechanicalVentilationInZone.SupplyAndOutlet)
+                    if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == (short)P2Enums.MechanicalVentilationInZone.Supply ||
+                        pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == (short)P2Enums.MechanicalVentilationInZone.SupplyAndOutlet)
                         return true;
                 }
                 if (!pZone.ResultsParameterZone.bIsNonResidentialZone && pZone.ZoneVentilation.DomainsForMechanicalVentilationForResidentialZones != null)
@@ -518,8 +516,8 @@ namespace TorlaFen.Utilities
                 P0Zone pZone = pBuilding.GetZone(aRel.strZoneID);
                 if (pZone.ResultsParameterZone.bIsNonResidentialZone && pZone.ZoneVentilation.MechanicalVentilationForNonResZone != null)
                 {
-                    if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == P2Enums.MechanicalVentilationInZone.Outlet||
-                        pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == P2Enums.MechanicalVentilationInZone.SupplyAndOutlet)
+                    if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == (short)P2Enums.MechanicalVentilationInZone.Outlet||
+                        pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == (short)P2Enums.MechanicalVentilationInZone.SupplyAndOutlet)
                         return true;
                 }
                 if (!pZone.ResultsParameterZone.bIsNonResidentialZone && pZone.ZoneVentilation.DomainsForMechanicalVentilationForResidentialZones != null)
@@ -563,7 +561,7 @@ namespace TorlaFen.Utilities
                     }
                     // Slabs on ground are left out of the opaque list, although their boundary was
                     // classified above.
-                    if (((int)pCE.Fx.enumConstructionElementType) != (int)CP2Enums.ConstructionElementType2.ExternalSlabOnGround)
+                    if (((int)pCE.Fx.enumConstructionElementType) != (int)P2Enums.ConstructionElementType.FloorOnGround)
                     {
                         pBDaten.Ausrichtung = GetOrientationEnum((P0Enums.Orientations)pCE.enumOrientation);
                         pBDaten.Flaeche = (int)Math.Round(pCE.fA);
@@ -583,7 +581,7 @@ namespace TorlaFen.Utilities
             foreach(P0Zone pZone in arrZones)
                 foreach (P0ConstructionElement pCE in pZone.ConstructionElements.Values)
                     if (pCE.GetResultsForCe(pZone.strObjectID).enAdjacentToCaseHeating == P2Enums.AdjacentTo.Outside
-                        && pCE.Fx.enumConstructionElementType == CP2Enums.ConstructionElementType2.ExternalCeiling)
+                        && pCE.Fx.enumConstructionElementType == P2Enums.ConstructionElementType.Roof)
                     {
                         BauteilDachDaten pBDaten = new BauteilDachDaten();
                         pBDaten.Flaeche = (int)Math.Round(pCE.fA);
@@ -645,7 +643,7 @@ namespace TorlaFen.Utilities
             {
                 DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource pES = pBuilding.GetEnergySource(pValue.strObjectID);
                 DIN18599DataModel.P1Navigator.P1EnergyIn pER = null;
-                if (pES.enumCategory == CP1Enums.EnergySourceCategory.Electrical)
+                if (pES.enCategory == P1Enums.CategoryEnergySource.Electrical)
                 {
                     // The split uses the building's final-energy record for the same carrier ID.
                     // The EnEV summary only holds the total.
@@ -856,8 +854,8 @@ namespace TorlaFen.Utilities
                 {
                     // All generators must sit in heated or underheated space. With no generators
                     // the result is true.
-                    bInThermalZone = bInThermalZone && (pGenerator.AmbientTemperature.enumAmbientType == P5AmbientTemperature.AmbientType.Heated
-                        || pGenerator.AmbientTemperature.enumAmbientType == P5AmbientTemperature.AmbientType.Underheated);
+                    bInThermalZone = bInThermalZone && (pGenerator.AmbientTemperature.enumAmbientType == (short)P58Enums.P58AmbientTemperatureControlType.Inside
+                        || pGenerator.AmbientTemperature.enumAmbientType == (short)P58Enums.P58AmbientTemperatureControlType.Inside_Theoretical);
                 }
             }
             return bInThermalZone;
@@ -900,7 +898,7 @@ namespace TorlaFen.Utilities
                     P8DHWDistribution pDist = pCircuit.Distributions[0] as P8DHWDistribution;
                     // Only the first distribution of each circuit is checked. A single circuit
                     // with circulation makes the result true.
-                    bCirculation = bCirculation || pDist.enumCirculation != CP8Enums.DHWCirculation.NoCirculation;
+                    bCirculation = bCirculation || pDist.enumCirculation != (short)P8DHWdistributionCirculation.No;
                 }
             }
             return bCirculation;
@@ -1023,11 +1021,11 @@ namespace TorlaFen.Utilities
                 return Beleuchtungsartenum.keineBeleuchtungvorhandenZoneWohnen;
 
             P4LightingDomain pDomain = GetLargestLightingDomain(pZone);
-            if (pDomain.ArtificialLighting.enumLigthingType == P4Lighting.LigthingType.Direct)
+            if (pDomain.ArtificialLighting.enumLigthingType == (int)P4Enums.LightingType.Direct)
                 return Beleuchtungsartenum.direkt;
-            else if (pDomain.ArtificialLighting.enumLigthingType == P4Lighting.LigthingType.DirectIndirect)
+            else if (pDomain.ArtificialLighting.enumLigthingType == (int)P4Enums.LightingType.DirectIndirect)
                 return Beleuchtungsartenum.direktindirekt;
-            else if (pDomain.ArtificialLighting.enumLigthingType == P4Lighting.LigthingType.Indirect)
+            else if (pDomain.ArtificialLighting.enumLigthingType == (int)P4Enums.LightingType.Indirect)
                 return Beleuchtungsartenum.indirekt;
 
             return Beleuchtungsartenum.keineBeleuchtungvorhandenZoneWohnen;
@@ -1040,7 +1038,7 @@ namespace TorlaFen.Utilities
                 return false;
 
             P4LightingDomain pDomain = GetLargestLightingDomain(pZone);
-            return pDomain.LightingControl.enumC_prae_kon == P4Lighting.C_prae_kon.CoolingSystemCanBeControlled;
+            return pDomain.LightingControl.enumC_prae_kon == (int)P1Enums.Orientation.Y;
         }
 
         private static bool GetIsTageslichtabhaengigeKontrollsysteme(P0Zone pZone, DIN18599Building pBuilding)
@@ -1050,7 +1048,7 @@ namespace TorlaFen.Utilities
 
             P4LightingDomain pDomain = GetLargestLightingDomain(pZone);
           
-            return pDomain.LightingControl.enumDaylightDependingControl != P4Lighting.C_tageslicht_kon.NoSystem;
+            return pDomain.LightingControl.enumDaylightDependingControl != (int)P4Enums.DaylightDependentRooms.No;
         }
 
 
@@ -1137,24 +1135,24 @@ namespace TorlaFen.Utilities
         public static decimal GetHeatBridgeSurcharge(DIN18599Building pBuilding, P0Zone pZone = null)
         {
             if (pZone != null)
-                switch (pZone.enumModeThermalBridge)
+                switch ((P0Zone._enumModeThermalBridge)pZone.enumModeThermalBridge)
                 {
-                    case P2Zone.ModeThermalBridge.Largelybadshaftprofile:
+                    case P0Zone._enumModeThermalBridge.custom_Bpol_Standard:
                         return 0.0M;
-                    case P2Zone.ModeThermalBridge.Basicshaftprofile:
+                    case P0Zone._enumModeThermalBridge.DIN:
                         return 0.1M;
-                    case P2Zone.ModeThermalBridge.Defaultvalue:
+                    case P0Zone._enumModeThermalBridge.NoBWRechecked:
                         return 0.15M;
-                    case P2Zone.ModeThermalBridge.Mixburden:
+                    case P0Zone._enumModeThermalBridge.BW1999:
                         return 0.05M;
-                    case P2Zone.ModeThermalBridge.ThermalBridgesNewOld:
+                    case P0Zone._enumModeThermalBridge.KfW_NEH:
                         return 0.03M;
-                    case P2Zone.ModeThermalBridge.thermalbridgesCalculation:
+                    case P0Zone._enumModeThermalBridge.add_point_Calc:
                         // The calculated surcharge is formatted with three decimals and parsed
                         // back. The parse depends on the current culture's number format.
                         float fV = pZone.fdelta_U_wb_calculated;
                         return decimal.Parse(fV.ToString("n3"));
-                    case P2Zone.ModeThermalBridge.all_to_10:
+                    case P0Zone._enumModeThermalBridge.noThermalBridge:
                         return 0.0M;
                     default:
                         return 0.0M;
@@ -1223,31 +1221,31 @@ namespace TorlaFen.Utilities
             }
             else
             {
-                switch (pES.enumCategory)
+                switch (pES.enCategory)
                 {
-                    case CP1Enums.EnergySourceCategory.BiomassGaseous:
+                    case P1Enums.CategoryEnergySource.BiomassGaseous:
                         return Energietraegerenum.Biogas;
-                    case CP1Enums.EnergySourceCategory.BiomassPelletsWoodchip:
+                    case P1Enums.CategoryEnergySource.BiomassPelletsWoodchip:
                         return Energietraegerenum.Biogas;
-                    case CP1Enums.EnergySourceCategory.BiomassLiquid:
+                    case P1Enums.CategoryEnergySource.BiomassLiquid:
                         return Energietraegerenum.Biooel;
-                    case CP1Enums.EnergySourceCategory.CoGenFossil:
+                    case P1Enums.CategoryEnergySource.CoGenFossil:
                         return Energietraegerenum.NahFernwaermeausKWKfossilerBrennstoff;
-                    case CP1Enums.EnergySourceCategory.HeatPlantFossil:
+                    case P1Enums.CategoryEnergySource.HeatPlantFossil:
                         return Energietraegerenum.NahFernwaermeausHeizwerkenfossilerBrennstoff;
-                    case CP1Enums.EnergySourceCategory.Electrical:
+                    case P1Enums.CategoryEnergySource.Electrical:
                         return Energietraegerenum.allgemeinerStrommix;
-                    case CP1Enums.EnergySourceCategory.Environmental:
+                    case P1Enums.CategoryEnergySource.Environmental:
                         return Energietraegerenum.Umgebungswaerme;
-                    case CP1Enums.EnergySourceCategory.FuelOil:
+                    case P1Enums.CategoryEnergySource.FuelOil:
                         return Energietraegerenum.HeizoelEL;
-                    case CP1Enums.EnergySourceCategory.NaturalGas:
+                    case P1Enums.CategoryEnergySource.NaturalGas:
                         return Energietraegerenum.ErdgasH;
-                    case CP1Enums.EnergySourceCategory.LiquidGas:
+                    case P1Enums.CategoryEnergySource.LiquidGas:
                         return Energietraegerenum.HeizoelEL;
-                    case CP1Enums.EnergySourceCategory.RenewableElectrical:
+                    case P1Enums.CategoryEnergySource.RenewableElectrical:
                         return Energietraegerenum.allgemeinerStrommix;
-                    case CP1Enums.EnergySourceCategory.MineralCoal:
+                    case P1Enums.CategoryEnergySource.MineralCoal:
                         return Energietraegerenum.Steinkohle;
                     default:
                         return Energietraegerenum.Sonstiges;
@@ -1302,17 +1300,17 @@ namespace TorlaFen.Utilities
                     // oil, gas under new designation with additional burner type
                      case P58Enums.HgBoilerType.GasOil:
                     case P58Enums.HgBoilerType.GasOilLowNOx:
-                        if (pBoiler.enumCondensingBurnerType == CP58Enums.CondensingBurner.JustAsCondensingBurner 
-                            || pBoiler.enumCondensingBurnerType == CP58Enums.CondensingBurner.CondensingBurner)
+                        if (pBoiler.enumCondensingBurnerType == (short)P58Enums.HgCondensingBurnerType.oxygen_boost 
+                            || pBoiler.enumCondensingBurnerType == (short)P58Enums.HgCondensingBurnerType.oxygen_boost_and_air_preheat)
                             return HeizwaermeerzeugerTyp18599enum.BrennwertkesselOelGasverbessert;
                         else
                             return HeizwaermeerzeugerTyp18599enum.BrennwertkesselOelGas;
                         
                     // wood, further differentation of boiler by different types of biomass fuels
                     case P58Enums.HgBoilerType.Wood:
-                        if (pBoiler.enumBiomassBurnerType == CP58Enums.BiomassBurner.Pellets)
+                        if (pBoiler.enumBiomassBurnerType == (short)P58Enums.HgBiomassBurnerType.Pellet)
                             return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsPelletkessel;
-                        else if (pBoiler.enumBiomassBurnerType == CP58Enums.BiomassBurner.Woodchip)
+                        else if (pBoiler.enumBiomassBurnerType == (short)P58Enums.HgBiomassBurnerType.Wood_Chips)
                             return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsHackschnitzelkessel;
                         return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsGeblaesekesselfossilerundbiogenerBrennstoff;
                                
@@ -1326,23 +1324,23 @@ namespace TorlaFen.Utilities
 
                      // in German, wording is "Standardheizkessel" Typ = "Niedertemperaturkessel", Burnertype = "Gebläsekessel", AddInfo = "Kombikessel DL"    
                      case P58Enums.HgBoilerType.LowTemperatureUpdate:
-				        if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.AsWaterBoiler)
+				        if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Water_Heater)
                             return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsUmlaufwasserheizer;
-                        else if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.AsCombinedBoilerDeZent)
+                        else if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Combi_Boiler_DL)
                             return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsKombikesselDL;
                         return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsKombikesselKSp;
 
                      // in German, wording is "Standardheizkessel" Typ = "Gebläsekessel", AddInfo = "Standardkessel"  
                      case P58Enums.HgBoilerType.Blower:
-                        if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.AsBlowerBoiler)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Fan_Heater)
                             return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsGeblaesekessel;
-                        else if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.BlowerWeBeSp)
+                        else if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
                             return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsGeblaesekesselmitBrennertausch;
                         return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsGasSpezialHeizkessel;
 
                         // in German, wording is "Standardheizkessel" Typ = "Kondensationskessel", AddInfo = "Standardkessel"  
                      case P58Enums.HgBoilerType.Condensing:
-                        if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.BlowerWeBeSp)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
                             return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsGeblaesekesselmitBrennertausch;
                         return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsGasSpezialHeizkessel;
                 }
@@ -1359,9 +1357,9 @@ namespace TorlaFen.Utilities
             else if (pGen is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHallHeatingComponent)
             {
                 DIN18599DataModel.P58HeatingDHWSystems.P5HeatGeneratorHallHeatingDecentral aHall = pGen.Generator as DIN18599DataModel.P58HeatingDHWSystems.P5HeatGeneratorHallHeatingDecentral;
-                if (aHall.enumHallDecentralType == CP58Enums.HallDecentralType.DarkRadiator)
+                if (aHall.enumHallDecentralType == (short)P58Enums.HgHallDecentralType.Gas_dark_heater)
                     return HeizwaermeerzeugerTyp18599enum.DezentraleHallenheizungdirekteAbgasabfuhrDunkelstrahler;
-                else if(aHall.enumHallDecentralType == CP58Enums.HallDecentralType.AirHeater)
+                else if(aHall.enumHallDecentralType == (short)P58Enums.HgHallDecentralType.Forced_convection_heater)
                     return HeizwaermeerzeugerTyp18599enum.DezentraleHallenheizungdirekteAbgasabfuhrWarmlufterzeuger;
                 return HeizwaermeerzeugerTyp18599enum.DezentraleHallenheizungdirekteAbgasabfuhrHellstrahler;
             }
@@ -1373,16 +1371,16 @@ namespace TorlaFen.Utilities
             {
                 DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPumpComponent pHP = pGen as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPumpComponent;
                 DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPump pDev = pGen.Generator as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPump;
-                if (pDev.enumHeatPumpDrive == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpDrive.Gasoline)
+                if (pDev.enumHeatPumpDrive == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpDrive.Gasoline)
                     return HeizwaermeerzeugerTyp18599enum.GasmotorischangetriebeneLuftLuftHeizungswaermepumpe;
 
-                if (pDev.enumHeatPumpType == CP58Enums.HeatPumpType.AirAir)
+                if (pDev.enumHeatPumpType == (short)P58Enums.HeatPumpType.Air_only)
                     return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneLuftLuftHeizungswaermepumpe;
-                else if (pDev.enumHeatPumpType == CP58Enums.HeatPumpType.AirWater)
+                else if (pDev.enumHeatPumpType == (short)P58Enums.HeatPumpType.Air_Water)
                     return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneLuftWasserHeizungswaermepumpe;
-                else if (pDev.enumHeatPumpType == CP58Enums.HeatPumpType.BrineWater)
+                else if (pDev.enumHeatPumpType == (short)P58Enums.HeatPumpType.Brine_Water)
                     return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneSoleWasserHeizungswaermepumpe;
-                else if (pDev.enumHeatPumpType == CP58Enums.HeatPumpType.WaterWater)
+                else if (pDev.enumHeatPumpType == (short)P58Enums.HeatPumpType.Water_Water)
                     return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneWasserWasserHeizungswaermepumpe;
 
                 return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneAbluftWasserHeizungswaermepumpe;
@@ -1401,24 +1399,24 @@ namespace TorlaFen.Utilities
             {
                 // Local fuel devices of an unlisted type, and generators of unknown types, end at
                 // the condensing oil/gas default.
-                if (pGen.enumGenerationType == CP58Enums.GenerationType.LocalFuel)
+                if (pGen.enumGenerationType == (short)P58Enums.GenerationType.Fuel_Decentral)
                 {
                     var pLocalE = pGen.Generator as DIN18599DataModel.P58HeatingDHWSystems.P5HeatGeneratorFuelDecentral;
-                    switch (pLocalE.enumFuelDecentralType)
+                    switch ((P13Enums.HgFuelDecentralType)pLocalE.enumFuelDecentralType)
                     {
-                        case CP58Enums.FuelDecentralType.AreaHeaterWallGas:
+                        case P13Enums.HgFuelDecentralType.Gas_dark_heater:
                             return HeizwaermeerzeugerTyp18599enum.Gasraumheizerschornsteingebunden;
-                        case CP58Enums.FuelDecentralType.AreaHeaterWoodLog:
+                        case P13Enums.HgFuelDecentralType.Oil_Lamp_Heater_Vaporization:
                             return HeizwaermeerzeugerTyp18599enum.oelbefeuerterEinzelofenmitVerdampfungsbrenner;
-                        case CP58Enums.FuelDecentralType.AreaHeaterWoodCoal:
+                        case P13Enums.HgFuelDecentralType.Coal_Stove:
                             return HeizwaermeerzeugerTyp18599enum.KohlebefeuertereisenerOfen;
-                        case CP58Enums.FuelDecentralType.NaturalHeatingFire:
+                        case P13Enums.HgFuelDecentralType.Tiled_Stove:
                             return HeizwaermeerzeugerTyp18599enum.Kachelofen;
-                        case CP58Enums.FuelDecentralType.WallHeaterGas:
+                        case P13Enums.HgFuelDecentralType.Gas_Room_Heater:
                             return HeizwaermeerzeugerTyp18599enum.GasraumheizerAussenwandGeraet;
                     }
                 }
-                else if (pGen.enumGenerationType == CP58Enums.GenerationType.LocalElectric)
+                else if (pGen.enumGenerationType == (short)P58Enums.GenerationType.Electric_Decentral)
                 {
                     return HeizwaermeerzeugerTyp18599enum.ZentralelektrischbeheizteWaermeerzeuger;
                 }
@@ -1465,17 +1463,17 @@ namespace TorlaFen.Utilities
                     // oil, gas under new designation with additional burner type
                     case P58Enums.HgBoilerType.GasOil:
                     case P58Enums.HgBoilerType.GasOilLowNOx:
-                        if (pBoiler.enumCondensingBurnerType == CP58Enums.CondensingBurner.JustAsCondensingBurner
-                            || pBoiler.enumCondensingBurnerType == CP58Enums.CondensingBurner.CondensingBurner)
+                        if (pBoiler.enumCondensingBurnerType == (short)P58Enums.HgCondensingBurnerType.oxygen_boost
+                            || pBoiler.enumCondensingBurnerType == (short)P58Enums.HgCondensingBurnerType.oxygen_boost_and_air_preheat)
                             return TrinkwarmwassererzeugerTyp18599enum.BrennwertkesselOelGasverbessert;
                         else
                             return TrinkwarmwassererzeugerTyp18599enum.BrennwertkesselOelGas;
 
                     // wood, further differentation of boiler by different types of biomass fuels
                     case P58Enums.HgBoilerType.Wood:
-                        if (pBoiler.enumBiomassBurnerType == CP58Enums.BiomassBurner.Pellets)
+                        if (pBoiler.enumBiomassBurnerType == (short)P58Enums.HgBiomassBurnerType.Pellet)
                             return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsPelletkessel;
-                        else if (pBoiler.enumBiomassBurnerType == CP58Enums.BiomassBurner.Woodchip)
+                        else if (pBoiler.enumBiomassBurnerType == (short)P58Enums.HgBiomassBurnerType.Wood_Chips)
                             return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsHackschnitzelkessel;
                         return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsGeblaesekesselfossilerundbiogenerBrennstoff;
 
@@ -1489,23 +1487,23 @@ namespace TorlaFen.Utilities
 
                     // in German, wording is "Standardheizkessel" Typ = "Niedertemperaturkessel", Burnertype = "Gebläsekessel", AddInfo = "Kombikessel DL"    
                     case P58Enums.HgBoilerType.LowTemperatureUpdate:
-                        if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.AsWaterBoiler)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Water_Heater)
                             return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsUmlaufwasserheizer;
-                        else if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.AsCombinedBoilerDeZent)
+                        else if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Combi_Boiler_DL)
                             return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsKombikesselDL;
                         return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsKombikesselKSp;
 
                     // in German, wording is "Standardheizkessel" Typ = "Gebläsekessel", AddInfo = "Standardkessel"  
                     case P58Enums.HgBoilerType.Blower:
-                        if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.AsBlowerBoiler)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Fan_Heater)
                             return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsGeblaesekessel;
-                        else if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.BlowerWeBeSp)
+                        else if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
                             return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsGeblaesekesselmitBrennertausch;
                         return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsGasSpezialHeizkessel;
 
                     // in German, wording is "Standardheizkessel" Typ = "Kondensationskessel", AddInfo = "Standardkessel"  
                     case P58Enums.HgBoilerType.Condensing:
-                        if (pBoiler.enumBoilerTypeAdditional == CP58Enums.TypeStandardBoilderAdditional.BlowerWeBeSp)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
                             return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsGeblaesekesselmitBrennertausch;
                         return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsGasSpezialHeizkessel;
                 }
@@ -1526,16 +1524,16 @@ namespace TorlaFen.Utilities
             {
                 DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPumpComponent pHP = pGen as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPumpComponent;
                 DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPump pDev = pGen.Generator as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPump;
-                if (pDev.enumHeatPumpDrive == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpDrive.Gasoline)
+                if (pDev.enumHeatPumpDrive == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpDrive.Gasoline)
                     return TrinkwarmwassererzeugerTyp18599enum.GasmotorischangetriebeneLuftWasserWaermepumpe;
 
-                if (pDev.enumHeatPumpType == CP58Enums.HeatPumpType.AirAir)
+                if (pDev.enumHeatPumpType == (short)P58Enums.HeatPumpType.Air_only)
                     return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneAbluftWasserWaermepumpe; //sollte eigentlich nicht vorkommen
-                else if (pDev.enumHeatPumpType == CP58Enums.HeatPumpType.AirWater)
+                else if (pDev.enumHeatPumpType == (short)P58Enums.HeatPumpType.Air_Water)
                     return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneLuftWasserWaermepumpe;
-                else if (pDev.enumHeatPumpType == CP58Enums.HeatPumpType.BrineWater)
+                else if (pDev.enumHeatPumpType == (short)P58Enums.HeatPumpType.Brine_Water)
                     return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneSoleWasserWaermepumpe;
-                else if (pDev.enumHeatPumpType == CP58Enums.HeatPumpType.WaterWater)
+                else if (pDev.enumHeatPumpType == (short)P58Enums.HeatPumpType.Water_Water)
                     return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneWasserWasserWaermepumpe;
 
                 return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneAbluftWasserWaermepumpe;
@@ -1562,15 +1560,15 @@ namespace TorlaFen.Utilities
 
         public static Luftdichtheit18599enum GetAirTightnessCategory(P0Zone pZone)
         {
-            switch(pZone.ZoneVentilation.enumAirTightness)
+            switch((P1Enums.AirTightness)pZone.ZoneVentilation.enumAirTightness)
             {
-                case CP2Enums.AirTightness.ClassI:
+                case P1Enums.AirTightness.Air_tightness_existing_limited_50:
                     return Luftdichtheit18599enum.GebaeudekategorieI;
-                case CP2Enums.AirTightness.ClassII:
+                case P1Enums.AirTightness.Air_tightness_new_buildings_limited_3:
                     return Luftdichtheit18599enum.GebaeudekategorieII;
-                case CP2Enums.AirTightness.ClassIII:
+                case P1Enums.AirTightness.Air_tightness_existing_limited_3:
                     return Luftdichtheit18599enum.GebaeudekategorieIII;
-                case CP2Enums.AirTightness.ClassIV:
+                case P1Enums.AirTightness.Air_tightness_existing:
                     return Luftdichtheit18599enum.GebaeudekategorieIV;
 
             }
@@ -1660,16 +1658,16 @@ namespace TorlaFen.Utilities
         {
             if (pComponent is P7ColdGeneratorComponentCompressionChiller)
             {
-                if (pComponent.Generator.enumCompressionChiller == CP7Enums.CompressionChiller.WaterCooled)
+                if (pComponent.Generator.enumCompressionChiller == (short)P7Enums.ChillerType.Water)
                 {
-                    if (pComponent.Generator.enumRecooling == CP7Enums.Recooling.Dry)
+                    if (pComponent.Generator.enumRecooling == (short)P7Enums.RecoolingType.DryCooler)
                         return Rueckkuehlungenum.WassergekuehltTrockenkuehler;
                     return Rueckkuehlungenum.WassergekuehltNasskuehler;
                 }
                 else
                 {
-                    if (pComponent.Generator.enumRoomSystem == CP7Enums.AirCooledDesign.Compact ||
-                        pComponent.Generator.enumRoomSystem == CP7Enums.AirCooledDesign.BuiltinInaAirAcChiller)
+                    if (pComponent.Generator.enumRoomSystem == (short)P7Enums.AirACRoomSystemType.Compact ||
+                        pComponent.Generator.enumRoomSystem == (short)P7Enums.AirACRoomSystemType.WindowMounted)
                         return Rueckkuehlungenum.LuftgekuehltKompaktbauweise;
                     return Rueckkuehlungenum.LuftgekuehltSplitbauweise;
                 }
@@ -1681,7 +1679,7 @@ namespace TorlaFen.Utilities
         {
             // Direct-evaporation systems are identified first. All others are classed by the
             // unit's flow temperature, with 8 °C and 6 °C as exclusive lower bounds.
-            if (pComponent.Generator.enumCompressionChiller == CP7Enums.CompressionChiller.DirectEvaporatorRefrigerantCycle)
+            if (pComponent.Generator.enumCompressionChiller == (short)P7Enums.ChillerType.DirectExpansion)
                 return KaelteTemperaturniveauenum.direktverdampfend;
 
             if (pUnit.ftheta_VL > 8.0f)
@@ -1698,7 +1696,7 @@ namespace TorlaFen.Utilities
             if (pComponent is DIN18599DataModel.P7Cooling.P7ColdGeneratorComponentCompressionChiller)
             {
                 DIN18599DataModel.P7Cooling.P7ColdGeneratorComponentCompressionChiller pChiller = pComponent as DIN18599DataModel.P7Cooling.P7ColdGeneratorComponentCompressionChiller;
-                if (pChiller.Generator.enumCompressionChiller == CP7Enums.CompressionChiller.WaterCooled)
+                if (pChiller.Generator.enumCompressionChiller == (short)P7Enums.ChillerType.Water)
                 {
                     switch ((P7Enums.ChillerCompressorControlWaterCooled)pUnit.OperatingData.Configuration.enumControlReciprocatingCompressor)
                     {
@@ -1712,7 +1710,7 @@ namespace TorlaFen.Utilities
                             return KaelteerzeugerRegelungenum.einaus;
                     }
                 }
-                else if (pChiller.Generator.enumCompressionChiller == CP7Enums.CompressionChiller.AirCooled)
+                else if (pChiller.Generator.enumCompressionChiller == (short)P7Enums.ChillerType.Air)
                 {
                     switch ((P7Enums.ChillerCompressorControlAirCooled)pUnit.OperatingData.Configuration.enumControlReciprocatingCompressor)
                     {

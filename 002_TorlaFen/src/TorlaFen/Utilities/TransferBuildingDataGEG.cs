@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using DIN18599DataModel.DIN18599Enumerations;
 using Kontrollsystem_GEG_2020;
+using EnergySourceCategory = DIN18599DataModel.DIN18599Enumerations.P1Enums.CategoryEnergySource;
 
 namespace TorlaFen.Utilities
 {
@@ -816,8 +817,8 @@ namespace TorlaFen.Utilities
                 {
                     if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone != null)
                     {
-                        if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == DIN18599DataModel.DIN18599Enumerations.P2Enums.MechanicalVentilationInZone.Advective ||
-                        pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == DIN18599DataModel.DIN18599Enumerations.P2Enums.MechanicalVentilationInZone.Displacement)
+                        if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.MechanicalVentilationInZone.Advective ||
+                        pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.MechanicalVentilationInZone.Displacement)
                         {
                             return true;
                         }
@@ -851,7 +852,7 @@ namespace TorlaFen.Utilities
         /// </summary>
         private static int GetHeatRecoveryEfficiency(DIN18599DataModel.P0GeneralModel.DIN18599Building pBuilding, DIN18599DataModel.P7Cooling.P7ACSystemUnit pACS)
         {
-            if (pACS.enumTypeHeatRecovery != TypeHeatRecovery.no_heat_recovery)
+            if (pACS.enumTypeHeatRecovery != (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.EquipmentType.no_heat_recovery_equipment)
             {
                 return (int)(pACS.fHeatRecoveryRate * 100);
             }
@@ -874,8 +875,8 @@ namespace TorlaFen.Utilities
                 {
                     if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone != null)
                     {
-                        if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == DIN18599DataModel.DIN18599Enumerations.P2Enums.MechanicalVentilationInZone.SupplyAndExhaustAir ||
-                        pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == DIN18599DataModel.DIN18599Enumerations.P2Enums.MechanicalVentilationInZone.Displacement)
+                        if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.MechanicalVentilationInZone.SupplyAndExhaustAir ||
+                        pZone.ZoneVentilation.MechanicalVentilationForNonResZone.enMechanicalVentilationInZone == (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.MechanicalVentilationInZone.Displacement)
                         {
                             return true;
                         }
@@ -926,7 +927,7 @@ namespace TorlaFen.Utilities
                             {
                                 if (pCe.Fx.enumConstructionElementType != DIN18599DataModel.DIN18599Enumerations.P2Enums.ConstructionElementType.Roof)
                                 {
-                                    oBauteilOpak.Ausrichtung = GetOrientationEnum(pCe.enumOrientation);
+                                    oBauteilOpak.Ausrichtung = GetOrientationEnum((DIN18599DataModel.DIN18599Enumerations.P0Enums.Orientations)pCe.enumOrientation);
                                     oBauteilOpak.Flaeche = (int)Math.Round(pCe.fA);
                                     oBauteilOpak.Flaechenbezeichnung = Trim(pCe.strName);
                                     oBauteilOpak.UWert = Utilities.dec(pCe.ResultsParameter.fU, 3);
@@ -996,7 +997,7 @@ namespace TorlaFen.Utilities
 
                         oBauteil.Flaechenbezeichnung = Trim(pFs.strName);
                         oBauteil.Flaeche = (int)Math.Round(pFs.fA);
-                        oBauteil.Ausrichtung = GetOrientationEnum(pCe.enumOrientation);
+                        oBauteil.Ausrichtung = GetOrientationEnum((DIN18599DataModel.DIN18599Enumerations.P0Enums.Orientations)pCe.enumOrientation);
 
                         htBauteile.Add(oBauteil);
                     }
@@ -1052,7 +1053,7 @@ namespace TorlaFen.Utilities
             {
                 var pES = pBuilding.GetEnergySource(item.strEnergySourceID);
                 DIN18599DataModel.P1Navigator.P1EnergyTotalValues pEnEnergyValues = null;
-                if (pES.enumCategory == EnergySourceCategory.Electricity)
+                if (pES.enCategory == EnergySourceCategory.Electricity)
                 {
                     // Assumes that every electricity source ID is also present in the building's
                     // final energy list. A missing key throws.
@@ -1361,8 +1362,8 @@ namespace TorlaFen.Utilities
             {
                 foreach (DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorComponent pGen in pGenUnit.Generators)
                 {
-                    bTemp &= ((pGen.AmbientTemperature.enumAmbientType == DIN18599DataModel.DIN18599Enumerations.P58Enums.P58AmbientTemperatureControlType.Inside) ||
-                                (pGen.AmbientTemperature.enumAmbientType == DIN18599DataModel.DIN18599Enumerations.P58Enums.P58AmbientTemperatureControlType.Inside_Theoretical));
+                    bTemp &= ((pGen.AmbientTemperature.enumAmbientType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.P58AmbientTemperatureControlType.Inside) ||
+                                (pGen.AmbientTemperature.enumAmbientType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.P58AmbientTemperatureControlType.Inside_Theoretical));
                 }
             }
 
@@ -1410,7 +1411,7 @@ namespace TorlaFen.Utilities
                 if (pCircuit.Distributions.Count > 0)
                 {
                     DIN18599DataModel.P58HeatingDHWSystems.P8DHWDistribution pDHWDist = pCircuit.Distributions[0] as DIN18599DataModel.P58HeatingDHWSystems.P8DHWDistribution;
-                    bRetVal = bRetVal || (pDHWDist.enumCirculation != DIN18599DataModel.DIN18599Enumerations.P70Enums.AuxiliaryEnergyChoice.No);
+                    bRetVal = bRetVal || (pDHWDist.enumCirculation != (short)DIN18599DataModel.DIN18599Enumerations.P8DHWdistributionCirculation.No);
                 }
             }
 
@@ -1624,15 +1625,15 @@ namespace TorlaFen.Utilities
             }
 
             DIN18599DataModel.P4Lighting.P4LightingDomain pDomain = GetMostRelevantLightingDomain(pZone);
-            if (pDomain.ArtificialLighting.enumLigthingType == DIN18599DataModel.DIN18599Enumerations.P4Enums.LightingType.Direct)
+            if (pDomain.ArtificialLighting.enumLigthingType == (int)DIN18599DataModel.DIN18599Enumerations.P4Enums.LightingType.Direct)
             {
                 return Beleuchtungsartenum.direkt;
             }
-            else if (pDomain.ArtificialLighting.enumLigthingType == DIN18599DataModel.DIN18599Enumerations.P4Enums.LightingType.DirectIndirect)
+            else if (pDomain.ArtificialLighting.enumLigthingType == (int)DIN18599DataModel.DIN18599Enumerations.P4Enums.LightingType.DirectIndirect)
             {
                 return Beleuchtungsartenum.direktindirekt;
             }
-            else if (pDomain.ArtificialLighting.enumLigthingType == DIN18599DataModel.DIN18599Enumerations.P4Enums.LightingType.Indirect)
+            else if (pDomain.ArtificialLighting.enumLigthingType == (int)DIN18599DataModel.DIN18599Enumerations.P4Enums.LightingType.Indirect)
             {
                 return Beleuchtungsartenum.indirekt;
             }
@@ -1648,7 +1649,7 @@ namespace TorlaFen.Utilities
 
             DIN18599DataModel.P4Lighting.P4LightingDomain pDomain = GetMostRelevantLightingDomain(pZone);
 
-            return pDomain.LightingControl.enumC_prae_kon == DIN18599DataModel.DIN18599Enumerations.P1Enums.Orientation.Y;
+            return pDomain.LightingControl.enumC_prae_kon == (int)DIN18599DataModel.DIN18599Enumerations.P1Enums.Orientation.Y;
         }
 
         private static bool GetTageslichtabhaengigeKontrollsysteme(DIN18599DataModel.P0GeneralModel.P0Zone pZone, DIN18599DataModel.P0GeneralModel.DIN18599Building pBuilding)
@@ -1658,7 +1659,7 @@ namespace TorlaFen.Utilities
                 return false;
             }
             DIN18599DataModel.P4Lighting.P4LightingDomain pDomain = GetMostRelevantLightingDomain(pZone);
-            return (pDomain.LightingControl.enumDaylightDependingControl != DIN18599DataModel.DIN18599Enumerations.P4Enums.DaylightDependentRooms.No);
+            return (pDomain.LightingControl.enumDaylightDependingControl != (int)DIN18599DataModel.DIN18599Enumerations.P4Enums.DaylightDependentRooms.No);
         }
 
 
@@ -1855,7 +1856,7 @@ namespace TorlaFen.Utilities
             {
                 case "u01_Single_Office":
                     return Nutzungenum.Item1Einzelbuero;
-                case "u02_office_small:":
+                case "u02_office_small":
                     return Nutzungenum.Item2GruppenbuerozweibissechsArbeitsplaetze;
                 case "u03_office_big":
                     return Nutzungenum.Item3GrossraumbueroabsiebenArbeitsplaetze;
@@ -2000,7 +2001,7 @@ namespace TorlaFen.Utilities
                         return Energietraegerenum.Stromnetzbezogen;
                 }
             }
-            switch (pES.enumCategory)
+            switch (pES.enCategory)
             {
                 case EnergySourceCategory.Biogas:
                     return Energietraegerenum.Biogas;
@@ -2076,8 +2077,8 @@ namespace TorlaFen.Utilities
                 {
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Condensing_boiler:
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Condensing_boiler_with_oxygen_boost:
-                        if ((pBoiler.enumCondensingBurnerType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgCondensingBurnerType.oxygen_boost) ||
-                            (pBoiler.enumCondensingBurnerType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgCondensingBurnerType.oxygen_boost_and_air_preheat))
+                        if ((pBoiler.enumCondensingBurnerType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgCondensingBurnerType.oxygen_boost) ||
+                            (pBoiler.enumCondensingBurnerType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgCondensingBurnerType.oxygen_boost_and_air_preheat))
                         {
                             return HeizwaermeerzeugerTyp18599enum.BrennwertkesselOelGasverbessert;
                         }
@@ -2086,11 +2087,11 @@ namespace TorlaFen.Utilities
                             return HeizwaermeerzeugerTyp18599enum.BrennwertkesselOelGas;
                         }
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Atmospheric_biogenic_fuel:
-                        if (pBoiler.enumBiomassBurnerType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBiomassBurnerType.Pellet)
+                        if (pBoiler.enumBiomassBurnerType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBiomassBurnerType.Pellet)
                         {
                             return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsPelletkessel;
                         }
-                        else if (pBoiler.enumBiomassBurnerType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBiomassBurnerType.Wood_Chips)
+                        else if (pBoiler.enumBiomassBurnerType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBiomassBurnerType.Wood_Chips)
                         {
                             return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsHackschnitzelkessel;
                         }
@@ -2102,27 +2103,27 @@ namespace TorlaFen.Utilities
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Atmospheric_fuel:
                         return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsFeststoffkesselfossilerundbiogenerBrennstoff;
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Low_temperature_boiler:
-                        if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Water_Heater)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Water_Heater)
                         {
                             return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsUmlaufwasserheizer;
                         }
-                        else if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Combi_Boiler_DL)
+                        else if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Combi_Boiler_DL)
                         {
                             return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsKombikesselDL;
                         }
                         return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsKombikesselKSp;
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Atmospheric_combustion_chamber:
-                        if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater)
                         {
                             return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsGeblaesekessel;
                         }
-                        else if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
+                        else if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
                         {
                             return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsGeblaesekesselmitBrennertausch;
                         }
                         return HeizwaermeerzeugerTyp18599enum.NiedertemperaturHeizkesselalsGasSpezialHeizkessel;
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Special_gas_fired_boiler:
-                        if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
                         {
                             return HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsGeblaesekesselmitBrennertausch;
                         }
@@ -2145,11 +2146,11 @@ namespace TorlaFen.Utilities
             else if (pGen is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHallHeatingComponent)
             {
                 DIN18599DataModel.P58HeatingDHWSystems.P5HeatGeneratorHallHeatingDecentral pHall = pGen.Generator as DIN18599DataModel.P58HeatingDHWSystems.P5HeatGeneratorHallHeatingDecentral;
-                if (pHall.enumHallDecentralType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgHallDecentralType.Gas_dark_heater)
+                if (pHall.enumHallDecentralType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgHallDecentralType.Gas_dark_heater)
                 {
                     return HeizwaermeerzeugerTyp18599enum.DezentraleHallenheizungdirekteAbgasabfuhrDunkelstrahler;
                 }
-                else if (pHall.enumHallDecentralType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgHallDecentralType.Forced_convection_heater)
+                else if (pHall.enumHallDecentralType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgHallDecentralType.Forced_convection_heater)
                 {
                     return HeizwaermeerzeugerTyp18599enum.DezentraleHallenheizungdirekteAbgasabfuhrWarmlufterzeuger;
                 }
@@ -2163,23 +2164,23 @@ namespace TorlaFen.Utilities
             {
                 DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPumpComponent pHp = pGen as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPumpComponent;
                 DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPump pGenHeatPump = pGen.Generator as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPump;
-                if (pGenHeatPump.enumHeatPumpDrive == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpDrive.Compressor_safety_driven)
+                if (pGenHeatPump.enumHeatPumpDrive == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpDrive.Compressor_safety_driven)
                 {
                     return HeizwaermeerzeugerTyp18599enum.GasmotorischangetriebeneLuftWasserHeizungswaermepumpe;
                 }
-                else if (pGenHeatPump.enumHeatPumpType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Air_only)
+                else if (pGenHeatPump.enumHeatPumpType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Air_only)
                 {
                     return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneAussenluftRaumluftHeizungswaermepumpe;
                 }
-                else if (pGenHeatPump.enumHeatPumpType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Air_Water)
+                else if (pGenHeatPump.enumHeatPumpType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Air_Water)
                 {
                     return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneLuftWasserHeizungswaermepumpe;
                 }
-                else if (pGenHeatPump.enumHeatPumpType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Brine_Water)
+                else if (pGenHeatPump.enumHeatPumpType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Brine_Water)
                 {
                     return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneSoleWasserHeizungswaermepumpe;
                 }
-                else if (pGenHeatPump.enumHeatPumpType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Water_Water)
+                else if (pGenHeatPump.enumHeatPumpType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Water_Water)
                 {
                     return HeizwaermeerzeugerTyp18599enum.ElektrischangetriebeneWasserWasserHeizungswaermepumpe;
                 }
@@ -2197,10 +2198,10 @@ namespace TorlaFen.Utilities
             {
                 if (pGen != null)
                 {
-                    if (pGen.enumGenerationType == DIN18599DataModel.DIN18599Enumerations.P58Enums.GenerationType.Fuel_Decentral)
+                    if (pGen.enumGenerationType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.GenerationType.Fuel_Decentral)
                     {
                         DIN18599DataModel.P58HeatingDHWSystems.P5HeatGeneratorFuelDecentral pFD = (DIN18599DataModel.P58HeatingDHWSystems.P5HeatGeneratorFuelDecentral)pGen.Generator;
-                        switch (pFD.enumFuelDecentralType)
+                        switch ((DIN18599DataModel.DIN18599Enumerations.P13Enums.HgFuelDecentralType)pFD.enumFuelDecentralType)
                         {
                             case DIN18599DataModel.DIN18599Enumerations.P13Enums.HgFuelDecentralType.Gas_dark_heater:
                                 return HeizwaermeerzeugerTyp18599enum.Gasraumheizerschornsteingebunden;
@@ -2214,7 +2215,7 @@ namespace TorlaFen.Utilities
                                 return HeizwaermeerzeugerTyp18599enum.GasraumheizerAussenwandGeraet;
                         }
                     }
-                    else if (pGen.enumGenerationType == DIN18599DataModel.DIN18599Enumerations.P58Enums.GenerationType.Electric_Decentral)
+                    else if (pGen.enumGenerationType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.GenerationType.Electric_Decentral)
                     {
                         return HeizwaermeerzeugerTyp18599enum.ZentralelektrischbeheizteWaermeerzeuger;
                     }
@@ -2281,8 +2282,8 @@ namespace TorlaFen.Utilities
                 {
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Condensing_boiler:
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Condensing_boiler_with_oxygen_boost:
-                        if ((pBoiler.enumCondensingBurnerType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgCondensingBurnerType.oxygen_boost) ||
-                            (pBoiler.enumCondensingBurnerType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgCondensingBurnerType.oxygen_boost_and_air_preheat))
+                        if ((pBoiler.enumCondensingBurnerType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgCondensingBurnerType.oxygen_boost) ||
+                            (pBoiler.enumCondensingBurnerType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgCondensingBurnerType.oxygen_boost_and_air_preheat))
                         {
                             return TrinkwarmwassererzeugerTyp18599enum.BrennwertkesselOelGasverbessert;
                         }
@@ -2291,11 +2292,11 @@ namespace TorlaFen.Utilities
                             return TrinkwarmwassererzeugerTyp18599enum.BrennwertkesselOelGas;
                         }
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Atmospheric_biogenic_fuel:
-                        if (pBoiler.enumBiomassBurnerType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBiomassBurnerType.Pellet)
+                        if (pBoiler.enumBiomassBurnerType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBiomassBurnerType.Pellet)
                         {
                             return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsPelletkessel;
                         }
-                        else if (pBoiler.enumBiomassBurnerType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBiomassBurnerType.Wood_Chips)
+                        else if (pBoiler.enumBiomassBurnerType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBiomassBurnerType.Wood_Chips)
                         {
                             return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsHackschnitzelkessel;
                         }
@@ -2307,27 +2308,27 @@ namespace TorlaFen.Utilities
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Atmospheric_fuel:
                         return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsFeststoffkesselfossilerundbiogenerBrennstoff;
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Low_temperature_boiler:
-                        if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Water_Heater)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Water_Heater)
                         {
                             return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsUmlaufwasserheizer;
                         }
-                        else if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Combi_Boiler_DL)
+                        else if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Combi_Boiler_DL)
                         {
                             return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsKombikesselDL;
                         }
                         return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsKombikesselKSp;
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Atmospheric_combustion_chamber:
-                        if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater)
                         {
                             return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsGeblaesekessel;
                         }
-                        else if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
+                        else if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
                         {
                             return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsGeblaesekesselmitBrennertausch;
                         }
                         return TrinkwarmwassererzeugerTyp18599enum.NiedertemperaturHeizkesselalsGasSpezialHeizkessel;
                     case DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerType.Special_gas_fired_boiler:
-                        if (pBoiler.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
+                        if (pBoiler.enumBoilerTypeAdditional == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgBoilerTypeAdd.Fan_Heater_with_scavenge_air_tube)
                         {
                             return TrinkwarmwassererzeugerTyp18599enum.StandardHeizkesselalsGeblaesekesselmitBrennertausch;
                         }
@@ -2355,23 +2356,23 @@ namespace TorlaFen.Utilities
             {
                 DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPumpComponent pHp = pGen as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPumpComponent;
                 DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPump pGenHeatPump = pGen.Generator as DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorHeatPump;
-                if (pGenHeatPump.enumHeatPumpDrive == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpDrive.Compressor_safety_driven)
+                if (pGenHeatPump.enumHeatPumpDrive == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpDrive.Compressor_safety_driven)
                 {
                     return TrinkwarmwassererzeugerTyp18599enum.GasmotorischangetriebeneLuftWasserWaermepumpe;
                 }
-                else if (pGenHeatPump.enumHeatPumpType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Air_only)
+                else if (pGenHeatPump.enumHeatPumpType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Air_only)
                 {
                     return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneAbluftWasserWaermepumpe;
                 }
-                else if (pGenHeatPump.enumHeatPumpType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Air_Water)
+                else if (pGenHeatPump.enumHeatPumpType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Air_Water)
                 {
                     return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneLuftWasserWaermepumpe;
                 }
-                else if (pGenHeatPump.enumHeatPumpType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Brine_Water)
+                else if (pGenHeatPump.enumHeatPumpType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Brine_Water)
                 {
                     return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneSoleWasserWaermepumpe;
                 }
-                else if (pGenHeatPump.enumHeatPumpType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Water_Water)
+                else if (pGenHeatPump.enumHeatPumpType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatPumpType.Water_Water)
                 {
                     return TrinkwarmwassererzeugerTyp18599enum.ElektrischangetriebeneWasserWasserWaermepumpe;
                 }
@@ -2402,7 +2403,7 @@ namespace TorlaFen.Utilities
         /// </summary>
         public static Luftdichtheit18599enum GetAirTightnessCategory(DIN18599DataModel.P0GeneralModel.P0Zone pZone)
         {
-            switch (pZone.ZoneVentilation.enumAirTightness)
+            switch ((DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness)pZone.ZoneVentilation.enumAirTightness)
             {
                 case DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_existing_limited_50:
                     return Luftdichtheit18599enum.GebaeudekategorieI;
@@ -2561,9 +2562,9 @@ namespace TorlaFen.Utilities
         {
             if (pGen is DIN18599DataModel.P7Cooling.P7ColdGeneratorComponentCompressionChiller)
             {
-                if (pGen.Generator.enumCompressionChiller == DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerType.Water)
+                if (pGen.Generator.enumCompressionChiller == (short)DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerType.Water)
                 {
-                    if (pGen.Generator.enumRecooling == DIN18599DataModel.DIN18599Enumerations.P7Enums.RecoolingType.DryCooler)
+                    if (pGen.Generator.enumRecooling == (short)DIN18599DataModel.DIN18599Enumerations.P7Enums.RecoolingType.DryCooler)
                     {
                         return Rueckkuehlungenum.WassergekuehltTrockenkuehler;
                     }
@@ -2572,8 +2573,8 @@ namespace TorlaFen.Utilities
                         return Rueckkuehlungenum.WassergekuehltVerdunstungskuehler;
                     }
                 }
-                else if (pGen.Generator.enumRoomSystem == DIN18599DataModel.DIN18599Enumerations.P7Enums.AirACRoomSystemType.Compact || 
-                         pGen.Generator.enumRoomSystem == DIN18599DataModel.DIN18599Enumerations.P7Enums.AirACRoomSystemType.WindowMounted)
+                else if (pGen.Generator.enumRoomSystem == (short)DIN18599DataModel.DIN18599Enumerations.P7Enums.AirACRoomSystemType.Compact || 
+                         pGen.Generator.enumRoomSystem == (short)DIN18599DataModel.DIN18599Enumerations.P7Enums.AirACRoomSystemType.WindowMounted)
                 {
                     return Rueckkuehlungenum.LuftgekuehltKompaktbauweise;
                 }
@@ -2591,7 +2592,7 @@ namespace TorlaFen.Utilities
         /// </summary>
         private static KaelteTemperaturniveauenum GetKaeltetemperaturniveau(DIN18599DataModel.P7Cooling.P7ColdGenerationUnit pUnit, DIN18599DataModel.P7Cooling.P7ColdGeneratorComponent pGen)
         {
-            if (pGen.Generator.enumCompressionChiller == DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerType.DirectExpansion)
+            if (pGen.Generator.enumCompressionChiller == (short)DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerType.DirectExpansion)
             {
                 return KaelteTemperaturniveauenum.direktverdampfend;
             }
@@ -2616,7 +2617,7 @@ namespace TorlaFen.Utilities
             if (pGen is DIN18599DataModel.P7Cooling.P7ColdGeneratorComponentCompressionChiller)
             {
                 DIN18599DataModel.P7Cooling.P7ColdGeneratorComponentCompressionChiller pGenCompr = pGen as DIN18599DataModel.P7Cooling.P7ColdGeneratorComponentCompressionChiller;
-                if (pGenCompr.Generator.enumCompressionChiller == DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerType.Water)
+                if (pGenCompr.Generator.enumCompressionChiller == (short)DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerType.Water)
                 {
                     switch ((DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerCompressorControlWaterCooled)pUnit.OperatingData.Configuration.enumControlReciprocatingCompressor)
                     {
@@ -2630,7 +2631,7 @@ namespace TorlaFen.Utilities
                             return KaelteerzeugerRegelungenum.einaus;
                     }
                 }
-                else if (pGenCompr.Generator.enumCompressionChiller == DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerType.Air)
+                else if (pGenCompr.Generator.enumCompressionChiller == (short)DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerType.Air)
                 {
                     switch ((DIN18599DataModel.DIN18599Enumerations.P7Enums.ChillerCompressorControlAirCooled)pUnit.OperatingData.Configuration.enumControlReciprocatingCompressor)
                     {

@@ -13,7 +13,7 @@ namespace DIN18599DataModel.EnEV.Supplement2
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public IBPArrayList Measures { get; set; } = new IBPArrayList();
+        public IBPArrayList<DIN18599DataModel.EnEV.Supplement2.Measures.Supplement2Measure> Measures { get; set; } = new IBPArrayList<DIN18599DataModel.EnEV.Supplement2.Measures.Supplement2Measure>();
         public bool bSupplement2Fulfilled { get; set; }
         public float fEG_Bio_fest { get; set; }
         public float fEG_Bio_gasKWK { get; set; }

@@ -1,0 +1,40 @@
+namespace BEG_KfW_antragsbestaetigung {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xsd2Code", "5.2.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.kfw.de/bestaetigungkreditantrag/external")]
+    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
+    [System.Runtime.InteropServices.ComVisible(true)]
+    public class JahresPrimaerenergieBedarfType {
+
+        private decimal _berechnungsobjekt;
+
+        private decimal _referenzgebaeude;
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public decimal berechnungsobjekt {
+            get {
+                return _berechnungsobjekt;
+            }
+            set {
+                _berechnungsobjekt = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public decimal referenzgebaeude {
+            get {
+                return _referenzgebaeude;
+            }
+            set {
+                _referenzgebaeude = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,66 @@
+namespace BEG_KfW_antragsbestaetigung {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xsd2Code", "5.2.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.kfw.de/bestaetigungkreditantrag/external")]
+    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
+    [System.Runtime.InteropServices.ComVisible(true)]
+    public class PhotovoltaikanlageType {
+
+        private bool _simulation;
+
+        private decimal _flaeche;
+
+        private decimal _peakleistung;
+
+        private decimal _jahresertrag;
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public bool simulation {
+            get {
+                return _simulation;
+            }
+            set {
+                _simulation = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public decimal flaeche {
+            get {
+                return _flaeche;
+            }
+            set {
+                _flaeche = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public decimal peakleistung {
+            get {
+                return _peakleistung;
+            }
+            set {
+                _peakleistung = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public decimal jahresertrag {
+            get {
+                return _jahresertrag;
+            }
+            set {
+                _jahresertrag = value;
+            }
+        }
+    }
+}

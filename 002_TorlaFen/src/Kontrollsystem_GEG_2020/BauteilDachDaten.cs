@@ -1,0 +1,48 @@
+namespace Kontrollsystem_GEG_2020 {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://energieausweis.dibt.de/schema/Kontrollsystem-GEG-2020_V1_0.xsd")]
+    public partial class BauteilDachDaten {
+        
+        private string flaechenbezeichnungField;
+        
+        private int flaecheField;
+        
+        private decimal uWertField;
+        
+        /// <remarks/>
+        public string Flaechenbezeichnung {
+            get {
+                return this.flaechenbezeichnungField;
+            }
+            set {
+                this.flaechenbezeichnungField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int Flaeche {
+            get {
+                return this.flaecheField;
+            }
+            set {
+                this.flaecheField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public decimal UWert {
+            get {
+                return this.uWertField;
+            }
+            set {
+                this.uWertField = value;
+            }
+        }
+    }
+}

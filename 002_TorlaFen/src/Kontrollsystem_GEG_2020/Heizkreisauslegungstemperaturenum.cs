@@ -1,0 +1,28 @@
+namespace Kontrollsystem_GEG_2020 {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://energieausweis.dibt.de/schema/Kontrollsystem-GEG-2020_V1_0.xsd")]
+    public enum Heizkreisauslegungstemperaturenum {
+        
+        /// <remarks/>
+        Item9070,
+        
+        /// <remarks/>
+        Item7055,
+        
+        /// <remarks/>
+        Item5545,
+        
+        /// <remarks/>
+        Item3528,
+        
+        /// <remarks/>
+        Warmluftheizung,
+        
+        /// <remarks/>
+        nurEinzelraumHeizgeraete,
+    }
+}

@@ -1,0 +1,55 @@
+namespace TorlaFen.DataModel.EnEV {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://energieausweis.dibt.de/schema/Kontrollsystem_Versionsstand_2016-06-30.xsd")]
+    public enum Energietraegerenum {
+        
+        /// <remarks/>
+        HeizoelEL,
+        
+        /// <remarks/>
+        ErdgasH,
+        
+        /// <remarks/>
+        Fluessiggas,
+        
+        /// <remarks/>
+        Steinkohle,
+        
+        /// <remarks/>
+        Braunkohle,
+        
+        /// <remarks/>
+        Holz,
+        
+        /// <remarks/>
+        Biogas,
+        
+        /// <remarks/>
+        Biooel,
+        
+        /// <remarks/>
+        NahFernwaermeausKWKfossilerBrennstoff,
+        
+        /// <remarks/>
+        NahFernwaermeausHeizwerkenfossilerBrennstoff,
+        
+        /// <remarks/>
+        NahFernwaermeausHeizwerkenerneuerbarerBrennstoff,
+        
+        /// <remarks/>
+        AbwaermeausProzessen,
+        
+        /// <remarks/>
+        allgemeinerStrommix,
+        
+        /// <remarks/>
+        Umgebungswaerme,
+        
+        /// <remarks/>
+        Sonstiges,
+    }
+}

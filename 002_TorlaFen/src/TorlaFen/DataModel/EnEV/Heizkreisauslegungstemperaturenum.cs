@@ -1,0 +1,28 @@
+namespace TorlaFen.DataModel.EnEV {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://energieausweis.dibt.de/schema/Kontrollsystem_Versionsstand_2016-06-30.xsd")]
+    public enum Heizkreisauslegungstemperaturenum {
+        
+        /// <remarks/>
+        Item9070,
+        
+        /// <remarks/>
+        Item7055,
+        
+        /// <remarks/>
+        Item5545,
+        
+        /// <remarks/>
+        Item3528,
+        
+        /// <remarks/>
+        Warmluftheizung,
+        
+        /// <remarks/>
+        nurEinzelraumHeizgeraete,
+    }
+}

@@ -1,0 +1,112 @@
+namespace TorlaFen.DataModel.EnEV {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://energieausweis.dibt.de/schema/Kontrollsystem_Versionsstand_2016-06-30.xsd")]
+    public enum HeizwaermeerzeugerTyp18599enum {
+        
+        /// <remarks/>
+        BrennwertkesselOelGas,
+        
+        /// <remarks/>
+        BrennwertkesselOelGasverbessert,
+        
+        /// <remarks/>
+        StandardHeizkesselalsPelletkessel,
+        
+        /// <remarks/>
+        StandardHeizkesselalsHackschnitzelkessel,
+        
+        /// <remarks/>
+        StandardHeizkesselalsGeblaesekesselfossilerundbiogenerBrennstoff,
+        
+        /// <remarks/>
+        StandardHeizkesselalsUmstellWechselbrandkessel,
+        
+        /// <remarks/>
+        StandardHeizkesselalsFeststoffkesselfossilerundbiogenerBrennstoff,
+        
+        /// <remarks/>
+        StandardHeizkesselalsGeblaesekesselmitBrennertausch,
+        
+        /// <remarks/>
+        StandardHeizkesselalsGasSpezialHeizkessel,
+        
+        /// <remarks/>
+        NiedertemperaturHeizkesselalsUmlaufwasserheizer,
+        
+        /// <remarks/>
+        NiedertemperaturHeizkesselalsKombikesselDL,
+        
+        /// <remarks/>
+        NiedertemperaturHeizkesselalsKombikesselKSp,
+        
+        /// <remarks/>
+        NiedertemperaturHeizkesselalsGeblaesekessel,
+        
+        /// <remarks/>
+        NiedertemperaturHeizkesselalsGeblaesekesselmitBrennertausch,
+        
+        /// <remarks/>
+        NiedertemperaturHeizkesselalsGasSpezialHeizkessel,
+        
+        /// <remarks/>
+        FernNahwaerme,
+        
+        /// <remarks/>
+        DezentraleKraftWaermeKopplungMikroKWKundKWK,
+        
+        /// <remarks/>
+        DezentraleHallenheizungdirekteAbgasabfuhrDunkelstrahler,
+        
+        /// <remarks/>
+        DezentraleHallenheizungdirekteAbgasabfuhrWarmlufterzeuger,
+        
+        /// <remarks/>
+        DezentraleHallenheizungdirekteAbgasabfuhrHellstrahler,
+        
+        /// <remarks/>
+        ElektrischangetriebeneAbluftWasserHeizungswaermepumpe,
+        
+        /// <remarks/>
+        GasmotorischangetriebeneLuftLuftHeizungswaermepumpe,
+        
+        /// <remarks/>
+        ElektrischangetriebeneLuftLuftHeizungswaermepumpe,
+        
+        /// <remarks/>
+        ElektrischangetriebeneLuftWasserHeizungswaermepumpe,
+        
+        /// <remarks/>
+        ElektrischangetriebeneSoleWasserHeizungswaermepumpe,
+        
+        /// <remarks/>
+        ElektrischangetriebeneWasserWasserHeizungswaermepumpe,
+        
+        /// <remarks/>
+        SolaranlagenzurTrinkwassererwaermungundHeizungsunterstuetzungSolareKombianlagen,
+        
+        /// <remarks/>
+        SorptionsGaswaermepumpe,
+        
+        /// <remarks/>
+        Gasraumheizerschornsteingebunden,
+        
+        /// <remarks/>
+        oelbefeuerterEinzelofenmitVerdampfungsbrenner,
+        
+        /// <remarks/>
+        KohlebefeuertereisenerOfen,
+        
+        /// <remarks/>
+        Kachelofen,
+        
+        /// <remarks/>
+        GasraumheizerAussenwandGeraet,
+        
+        /// <remarks/>
+        ZentralelektrischbeheizteWaermeerzeuger,
+    }
+}

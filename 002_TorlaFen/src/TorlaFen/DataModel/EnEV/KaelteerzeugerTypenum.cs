@@ -1,0 +1,25 @@
+namespace TorlaFen.DataModel.EnEV {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://energieausweis.dibt.de/schema/Kontrollsystem_Versionsstand_2016-06-30.xsd")]
+    public enum KaelteerzeugerTypenum {
+        
+        /// <remarks/>
+        KolbenundScrollverdichteranlagen,
+        
+        /// <remarks/>
+        Schraubenverdichteranlagen,
+        
+        /// <remarks/>
+        SchraubenundTurboverdichteranlagen,
+        
+        /// <remarks/>
+        Absorptionskaeltemaschine,
+        
+        /// <remarks/>
+        Sonstiges,
+    }
+}
