@@ -28,9 +28,17 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
+        /// <summary>
+        /// The element's results for the zone with the given ID: the second adjacent zone's when
+        /// the ID is that zone's, else the first one's.
+        /// </summary>
         public P2ResultsTransmissionAndSolar GetResultsForCe(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            if (pStrObjectID != null && pStrObjectID == strAdjacentZoneID2)
+            {
+                return ResultsCe_Zone2;
+            }
+            return ResultsCe_Zone1;
         }
 
         public P2ResultsTransmissionAndSolar GetResultsForCeAndFs(string pStrObjectID)

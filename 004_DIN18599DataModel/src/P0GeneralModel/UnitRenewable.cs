@@ -15,9 +15,20 @@ namespace DIN18599DataModel.P0GeneralModel
 
         public Battery Battery { get; set; } = new Battery();
         public IBPArrayList<P9RenewableGenerator> Generators { get; set; } = new IBPArrayList<P9RenewableGenerator>();
+        /// <summary>
+        /// The photovoltaic generators among Generators, in their order.
+        /// </summary>
         public IBPArrayList GetPVGenerators()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            IBPArrayList thePVGenerators = new IBPArrayList();
+            foreach (P9RenewableGenerator theGenerator in Generators)
+            {
+                if (theGenerator is P9RenewableGeneratorPV)
+                {
+                    thePVGenerators.Add(theGenerator);
+                }
+            }
+            return thePVGenerators;
         }
 
         public ResultsEnergy ResultsEnergy { get; set; } = new ResultsEnergy();

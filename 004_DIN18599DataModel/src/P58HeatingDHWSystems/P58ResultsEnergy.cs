@@ -22,7 +22,16 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P58ResultsEnergyAnnual Annual { get; set; } = new P58ResultsEnergyAnnual();
+        /// <summary>
+        /// Created on first use: the annual results hold P58ResultsEnergy parts themselves, so
+        /// creating it with the object would never end.
+        /// </summary>
+        public P58ResultsEnergyAnnual Annual
+        {
+            get { return m_Annual ?? (m_Annual = new P58ResultsEnergyAnnual()); }
+            set { m_Annual = value; }
+        }
+        private P58ResultsEnergyAnnual m_Annual;
         public void Reset()
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -168,29 +168,29 @@ namespace TorlaFen.Utilities
 
 				// A mode not listed here keeps the allowance of 0 set in InitDatenObject, with its
 				// element name unchanged.
-				switch ((ConsiderationOfThermalBridges)zone.enModeThermalBridge)
+				switch (zone.enModeThermalBridge)
 				{
-					case ConsiderationOfThermalBridges.DefaultAs180_10:
+					case (short)ConsiderationOfThermalBridges.DefaultAs180_10:
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.ItemElementName = ItemChoiceType.pauschalerwert;
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.Item = 0.10m;
 						break;
 
-					case ConsiderationOfThermalBridges.DefaultAs180_15:
+					case (short)ConsiderationOfThermalBridges.DefaultAs180_15:
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.ItemElementName = ItemChoiceType.pauschalerwert;
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.Item = 0.15m;
 						break;
 
-					case ConsiderationOfThermalBridges.DefaultAs180_05:
+					case (short)ConsiderationOfThermalBridges.DefaultAs180_05:
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.ItemElementName = ItemChoiceType.pauschalerwert;
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.Item = 0.05m;
 						break;
 
-					case ConsiderationOfThermalBridges.CalculatedAs700:
+					case (short)ConsiderationOfThermalBridges.CalculatedAs700:
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.ItemElementName = ItemChoiceType.differenzierterwert;
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.Item = Utilities.dec(zone.ResultsParameterZone.fDelta_U_WB, 3);
 						break;
 
-					case ConsiderationOfThermalBridges.DefaultAs180_soundinsulation:
+					case (short)ConsiderationOfThermalBridges.DefaultAs180_soundinsulation:
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.ItemElementName = ItemChoiceType.pauschalerwert;
 						pAntragsbestaetigung.energieeffizienzangaben.waermebrueckenansatz.Item = 0.03m;
 						break;

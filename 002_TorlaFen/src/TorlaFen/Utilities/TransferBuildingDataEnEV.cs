@@ -581,7 +581,7 @@ namespace TorlaFen.Utilities
             foreach(P0Zone pZone in arrZones)
                 foreach (P0ConstructionElement pCE in pZone.ConstructionElements.Values)
                     if (pCE.GetResultsForCe(pZone.strObjectID).enAdjacentToCaseHeating == P2Enums.AdjacentTo.Outside
-                        && pCE.Fx.enumConstructionElementType == P2Enums.ConstructionElementType.Roof)
+                        && pCE.Fx.enumConstructionElementType == (short)P2Enums.ConstructionElementType.Roof)
                     {
                         BauteilDachDaten pBDaten = new BauteilDachDaten();
                         pBDaten.Flaeche = (int)Math.Round(pCE.fA);
@@ -1135,7 +1135,7 @@ namespace TorlaFen.Utilities
         public static decimal GetHeatBridgeSurcharge(DIN18599Building pBuilding, P0Zone pZone = null)
         {
             if (pZone != null)
-                switch ((P0Zone._enumModeThermalBridge)pZone.enumModeThermalBridge)
+                switch (pZone.enumModeThermalBridge)
                 {
                     case P0Zone._enumModeThermalBridge.custom_Bpol_Standard:
                         return 0.0M;
@@ -1560,15 +1560,15 @@ namespace TorlaFen.Utilities
 
         public static Luftdichtheit18599enum GetAirTightnessCategory(P0Zone pZone)
         {
-            switch((P1Enums.AirTightness)pZone.ZoneVentilation.enumAirTightness)
+            switch(pZone.ZoneVentilation.enumAirTightness)
             {
-                case P1Enums.AirTightness.Air_tightness_existing_limited_50:
+                case (short)P1Enums.AirTightness.Air_tightness_existing_limited_50:
                     return Luftdichtheit18599enum.GebaeudekategorieI;
-                case P1Enums.AirTightness.Air_tightness_new_buildings_limited_3:
+                case (short)P1Enums.AirTightness.Air_tightness_new_buildings_limited_3:
                     return Luftdichtheit18599enum.GebaeudekategorieII;
-                case P1Enums.AirTightness.Air_tightness_existing_limited_3:
+                case (short)P1Enums.AirTightness.Air_tightness_existing_limited_3:
                     return Luftdichtheit18599enum.GebaeudekategorieIII;
-                case P1Enums.AirTightness.Air_tightness_existing:
+                case (short)P1Enums.AirTightness.Air_tightness_existing:
                     return Luftdichtheit18599enum.GebaeudekategorieIV;
 
             }

@@ -925,7 +925,7 @@ namespace TorlaFen.Utilities
                         case DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Ambient_Air:
                         case DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Ambient_Soil:
                             {
-                                if (pCe.Fx.enumConstructionElementType != DIN18599DataModel.DIN18599Enumerations.P2Enums.ConstructionElementType.Roof)
+                                if (pCe.Fx.enumConstructionElementType != (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.ConstructionElementType.Roof)
                                 {
                                     oBauteilOpak.Ausrichtung = GetOrientationEnum((DIN18599DataModel.DIN18599Enumerations.P0Enums.Orientations)pCe.enumOrientation);
                                     oBauteilOpak.Flaeche = (int)Math.Round(pCe.fA);
@@ -958,7 +958,7 @@ namespace TorlaFen.Utilities
                 foreach (DIN18599DataModel.P0GeneralModel.P0ConstructionElement pCe in pZone.ConstructionElements.Values)
                 {
                     if (pCe.GetResultsForCe(pZone.strObjectID).enAdjacentToCaseHeating == DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Ambient
-                        && pCe.Fx.enumConstructionElementType == DIN18599DataModel.DIN18599Enumerations.P2Enums.ConstructionElementType.Roof)
+                        && pCe.Fx.enumConstructionElementType == (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.ConstructionElementType.Roof)
                     {
                         BauteilDachDaten oBauteil = new BauteilDachDaten();
                         oBauteil.Flaeche = (int)Math.Round(pCe.fA);
@@ -2403,15 +2403,15 @@ namespace TorlaFen.Utilities
         /// </summary>
         public static Luftdichtheit18599enum GetAirTightnessCategory(DIN18599DataModel.P0GeneralModel.P0Zone pZone)
         {
-            switch ((DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness)pZone.ZoneVentilation.enumAirTightness)
+            switch (pZone.ZoneVentilation.enumAirTightness)
             {
-                case DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_existing_limited_50:
+                case (short)DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_existing_limited_50:
                     return Luftdichtheit18599enum.GebaeudekategorieI;
-                case DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_new_buildings_limited_3:
+                case (short)DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_new_buildings_limited_3:
                     return Luftdichtheit18599enum.GebaeudekategorieII;
-                case DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_existing_limited_3:
+                case (short)DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_existing_limited_3:
                     return Luftdichtheit18599enum.GebaeudekategorieIII;
-                case DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_existing:
+                case (short)DIN18599DataModel.DIN18599Enumerations.P1Enums.AirTightness.Air_tightness_existing:
                     return Luftdichtheit18599enum.GebaeudekategorieIV;
             }
 

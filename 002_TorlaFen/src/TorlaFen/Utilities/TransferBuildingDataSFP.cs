@@ -361,13 +361,13 @@ namespace TorlaFen.Utilities
             // 12) / 40 = 0.35.
             foreach (P0ConstructionElement ce in pZone.ConstructionElements.Values)
             {                
-                if ((P0ConstructionElement._enumConstructionElementType)ce.Fx.enumConstructionElementType == P0ConstructionElement._enumConstructionElementType.Opaque
+                if (ce.Fx.enumConstructionElementType == (short)P0ConstructionElement._enumConstructionElementType.Opaque
                     && ce.GetResultsForCe(pZone.strObjectID).enAdjacentToCaseHeating != DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Exterior)
                 {
                     retval.A_dach += ce.fA;
                     retval.U_dach += ce.ResultsParameter.fU * ce.fA;
                 }
-                else if ((P0ConstructionElement._enumConstructionElementType)ce.Fx.enumConstructionElementType != P0ConstructionElement._enumConstructionElementType.Transparent)
+                else if (ce.Fx.enumConstructionElementType != (short)P0ConstructionElement._enumConstructionElementType.Transparent)
                 {
                     retval.A_wand += ce.fA;
                     retval.U_wand += ce.ResultsParameter.fU * ce.fA;
@@ -379,7 +379,7 @@ namespace TorlaFen.Utilities
                 }
                 else
                 {
-                    if ((P0ConstructionElement._enumConstructionElementType)ce.Fx.enumConstructionElementType != P0ConstructionElement._enumConstructionElementType.Transparent)
+                    if (ce.Fx.enumConstructionElementType != (short)P0ConstructionElement._enumConstructionElementType.Transparent)
                     {
                         foreach (P0FenestrationSystem opening in ce.FenestrationSystems)
                         {
@@ -387,7 +387,7 @@ namespace TorlaFen.Utilities
                             retval.U_fenster += ((P2ResultsParameterConstructionElement)opening.ResultsParameter).fU * ce.fA;
                         }
                     }
-                    else if ((P0ConstructionElement._enumConstructionElementType)ce.Fx.enumConstructionElementType != P0ConstructionElement._enumConstructionElementType.Transparent)
+                    else if (ce.Fx.enumConstructionElementType != (short)P0ConstructionElement._enumConstructionElementType.Transparent)
                     {
                         retval.A_DFF += ce.fA;
                         retval.U_DFF += ce.ResultsParameter.fU * ce.fA;
@@ -695,7 +695,7 @@ namespace TorlaFen.Utilities
             // falls through to return 0.
             if (pZone != null)
             {
-                switch ((P0Zone._enumModeThermalBridge)pZone.enumModeThermalBridge)
+                switch (pZone.enumModeThermalBridge)
                 {
                     case P0Zone._enumModeThermalBridge.custom_Bpol_Standard:
                         return 0;

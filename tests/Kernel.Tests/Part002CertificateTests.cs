@@ -1,0 +1,388 @@
+using System;
+using System.IO;
+using System.Xml.Linq;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
+using DIN18599DataModel.EnEV;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P1Navigator;
+using DIN18599DataModel.P2HeatingCooling;
+using DIN18599DataModel.P58HeatingDHWSystems;
+using TorlaFen;
+using Xunit;
+using GEG = Kontrollsystem_GEG_2020;
+using EnEV = TorlaFen.DataModel.EnEV;
+using SFP = TorlaFen.DataModel.Sanierungsfahrplan;
+
+namespace Kernel.Tests
+{
+    public class Part002CertificateTests
+    {
+        // A building as a calculation leaves it: one heated zone with its envelope, a gas boiler
+        // for heating and hot water, and the results of the balance and of GEG 2020 and EnEV 2016.
+        private static DIN18599Building CalculatedBuilding(bool pNonResidential)
+        {
+            var building = new DIN18599Building("B1", "Testgebäude", null);
+            building.ResetBuildingResultObjects();
+            building.BuildingGeometry.sn_we = 2;
+            building.BuildingGeometry.sn_G = 2;
+            building.NewEnergySource("id_NaturalGas", "Erdgas", P1Enums.CategoryEnergySource.NaturalGas, P1Enums.TypeOfEnergySource.In, 1.1f, 1.1f, 1.11f);
+
+            var zone = new P0Zone { strObjectID = "Z1", strName = pNonResidential ? "Büro" : "Wohnen", Building = building };
+            zone.ResultsParameterZone = new P0ZoneResultsParameter { IsHeated = true, bIsNonResidentialZone = pNonResidential, fA_NGF = 150f, fn_50 = 3f };
+            zone.ResultsParameterZone.A.fValue = 320f;
+            zone.ResultsParameterZone.d_nutz.SetConstantValues(30f);
+            zone.Geometry.fh_G = 2.6f;
+            zone.Geometry.sn_we = 2;
+            zone.enumModeThermalBridge = (short)P2Enums.ThermalBridgeMethodChoice.Simplified_Detailed;
+            zone.BoundaryCondition.strUserProfileID = pNonResidential ? "u02_office_small" : "r01_residential";
+            zone.BoundaryCondition.UserProfile = new P10UserProfile { strObjectID = zone.BoundaryCondition.strUserProfileID, strName = zone.strName, fd_nutz_a = 250f };
+            for (int iMonth = 0; iMonth < 12; iMonth++)
+            {
+                P2ResultsSinksAndSources theBalance = zone.P2Results.Q_h_b_a.Q_b_mth[iMonth].Q_b_nutz;
+                theBalance.Q_sink.Q_T.fValue = 100f;
+                theBalance.Q_sink.Q_V.fValue = 40f;
+                theBalance.Q_source.Q_S.fValue = 30f;
+                theBalance.Q_source.Q_I_source.fValue = 20f;
+            }
+            zone.P2Results.Q_h_b_a.fValue = 12000f;
+            zone.P5ResultsHeating = new P5ResultsEnergyHeat();
+            zone.P8ResultsDHW = new P8ResultsEnergyDHW();
+            zone.P7ResultsCooling = new DIN18599DataModel.P7Cooling.P7ResultsEnergyCold();
+            zone.P7ResultsAC = new DIN18599DataModel.P7Cooling.P7ResultsEnergyAC();
+            zone.NetEnergy = new P1NetEnergy();
+            zone.NetEnergy.Q_h_b.SetConstantValues(1000f);
+            zone.FinalEnergy = new P1FinalEnergy(building) { TotalFinalEnergy = new P1EnergySummary() };
+            zone.FinalEnergy.TotalFinalEnergy.Heating.fValue = 11000f;
+            zone.FinalEnergy.TotalFinalEnergy.DHW.fValue = 2500f;
+
+            var wall = new P0ConstructionElement { strObjectID = "W1", strName = "Außenwand Süd", fA = 120f, strAdjacentZoneID1 = "Z1", enumOrientation = (short)P0Enums.Orientations.South };
+            wall.Fx.enumConstructionElementType = (short)P2Enums.ConstructionElementType.FloorToOutsideAir;
+            wall.ResultsParameter = new P2ResultsParameterConstructionElement { fU = 0.28f };
+            wall.ResultsCe_Zone1 = new P2ResultsTransmissionAndSolar { strZoneID = "Z1", enAdjacentToCaseHeating = P2Enums.AdjacentTo.Ambient };
+            var window = new P0FenestrationSystem { strObjectID = "F1", strName = "Fenster Süd", fA = 20f };
+            window.ResultsParameter = new P2ResultsParameterFenestrationSystem { fU = 1.3f, fg = 0.6f };
+            wall.FenestrationSystems.Add(window);
+            var roof = new P0ConstructionElement { strObjectID = "R1", strName = "Dach", fA = 90f, strAdjacentZoneID1 = "Z1" };
+            roof.Fx.enumConstructionElementType = (short)P2Enums.ConstructionElementType.Roof;
+            roof.ResultsParameter = new P2ResultsParameterConstructionElement { fU = 0.2f };
+            roof.ResultsCe_Zone1 = new P2ResultsTransmissionAndSolar { strZoneID = "Z1", enAdjacentToCaseHeating = P2Enums.AdjacentTo.Ambient };
+            zone.ConstructionElements.Add(wall.strObjectID, wall);
+            zone.ConstructionElements.Add(roof.strObjectID, roof);
+            building.Zones.Add(zone.strObjectID, zone);
+
+            P5HeatGenerationUnit unit = building.NewUnitHeating("H1", "Heizung");
+            var boiler = new P58HeatGeneratorBoiler { strObjectID = "G1", strName = "Gaskessel", sGeneratorAge = 2012, enumBoilerType = (short)P58Enums.HgBoilerType.Condensing_boiler };
+            var boilerComponent = new P58HeatGeneratorBoilerComponent { strObjectID = "GC1", strName = "Kessel", strGeneratorID = "G1", Generator = boiler, strEnergySource = "id_NaturalGas", fQdot_N = 18f, AmbientTemperature = new P0AmbientTemperature() };
+            boilerComponent.fQ_outg_g.SetConstantValues(1000f);
+            boilerComponent.fQ_outg_w_g.SetConstantValues(150f);
+            unit.Generators.Add(boilerComponent);
+            unit.ResultsEnergy.Annual.fValue = 12000f;
+            unit.OperatingData = new P8OperatingData { fQdot_N = 18f };
+
+            building.FinalEnergy.TotalFinalEnergy.Q_f_in.fValue = 14000f;
+            building.NetEnergy.fValue = 12000f;
+            building.ResultsParameterBuilding.StatusOfCalculation.sNumberOfIterations = 3;
+            building.ResultsParameterBuilding.StatusOfCalculation.fDeltaQ_h_b_stepwise = new float[] { 0.2f, 0.01f, 0.001f };
+            building.ResultsParameterBuilding.enumCalculationDoneAccordingTo = "EnEV16";
+
+            // GEG 2020 results: the same heat demand, per residential A_N or non-residential A_NGF of 150 m².
+            ResultsGEG20BuildingResidential residential = building.ResultsGEG20.Residential;
+            residential.fA_N = 150f; residential.fA = 320f; residential.fV_e = 480f;
+            residential.fH_T_exist = 0.45f; residential.fH_T_max = 0.5f; residential.fH_T_Ref_KfW = 0.4f;
+            residential.fQ_p_exist = 15000f; residential.fQ_p_max_ExistingBuildings = 20000f;
+            residential.fQ_p_max_NewBuildings = 14000f; residential.fQ_p_ReferenceBuilding = 16000f;
+            residential.Qf_tot.fValue = 14000f; residential.Qf_tot.fHeating = 11000f; residential.Qf_tot.fDHW = 2500f;
+            residential.Qf_tot.fAux_Heating = 300f; residential.Qf_tot.fAux_DHW = 200f;
+            residential.Qf_tot_Reference.fValue = 15000f; residential.CO2_tot.fValue = 3000f; residential.CO2_tot_Reference.fValue = 3500f;
+            var gasMonthly = new ResultsEnEVFinalEnergyMonthly { strEnergySourceID = "id_NaturalGas" };
+            gasMonthly.fValue = 13500f; gasMonthly.Heating.fValue = 11000f; gasMonthly.DHW.fValue = 2500f;
+            residential.htQfByEnergySource.Add("id_NaturalGas", gasMonthly);
+
+            ResultsGEG20BuildingNonResidential nonResidential = building.ResultsGEG20.NonResidential;
+            nonResidential.fA_NGF = 150f; nonResidential.fV_e = 480f; nonResidential.fQ_p_exist = 30000f;
+            nonResidential.fQ_p_max_ExistingBuildings = 40000f; nonResidential.fQ_p_max_NewBuildings = 33000f;
+            nonResidential.NetEnergy_Exist.fHeating = 12000f; nonResidential.FinalEnergy_Exist.fHeating = 13500f;
+            nonResidential.FinalEnergy_Reference.fValue = 15000f;
+            nonResidential.CO2_Reference = new ResultsEnEVEnergySummary { fValue = 4500f };
+            nonResidential.Q_p_exist.fValue = 30000f; nonResidential.Q_p_exist.fHeating = 30000f;
+            var gasSummary = new ResultsEnEVEnergySummaryFinalEnergy { strObjectID = "id_NaturalGas", strEnergySourceID = "id_NaturalGas", fValue = 13500f };
+            gasSummary.Heating.fValue = 13500f;
+            nonResidential.htFinalEnergyByEnergySource_Exist.Add("id_NaturalGas", gasSummary);
+
+            // EnEV 2016 results, which the EnEV certificate and the renovation roadmap read.
+            ResultsEnEV09Building enev = building.ResultsEnEV13 = new ResultsEnEV09Building();
+            enev.Residential.fA_N = 150f; enev.Residential.fA = 320f; enev.Residential.fV_e = 480f;
+            enev.Residential.fH_T_exist = 0.45f; enev.Residential.fH_T_max = 0.5f; enev.Residential.fH_T_Ref_KfW = 0.4f;
+            enev.Residential.fQ_p_exist = 15000f; enev.Residential.fQ_p_max = 20000f; enev.Residential.fQ_p_max_neu = 14000f;
+            enev.Residential.Qf_tot.fValue = 14000f; enev.Residential.Qf_tot.fHeating = 11000f; enev.Residential.Qf_tot.fDHW = 2500f;
+            enev.NonResidential.fA_NGF = 150f; enev.NonResidential.fV_e = 480f; enev.NonResidential.fQ_p_exist = 30000f;
+            enev.NonResidential.fQ_p_max = 40000f; enev.NonResidential.fQ_p_max_neu = 33000f;
+            enev.NonResidential.htFinalEnergyByEnergySource_Exist.Add("id_NaturalGas", gasSummary);
+            return building;
+        }
+
+        private static string TempFile(string pName)
+        {
+            return Path.Combine(Path.GetTempPath(), "Part002_" + Guid.NewGuid().ToString("N") + "_" + pName);
+        }
+
+        // Writes a record through the job and checks that the file validates against its schema.
+        private static string WrittenAndValid(string pName, Func<string, bool> pWrite, Func<string, string> pValidate)
+        {
+            string file = TempFile(pName);
+            Assert.True(pWrite(file));
+            Assert.Equal("", pValidate(file));
+            return file;
+        }
+
+        // Each pair is "element=value": the first element of that name in the file has that value.
+        private static void AssertValues(string pFile, params string[] pElementValues)
+        {
+            foreach (string theElementValue in pElementValues)
+            {
+                string[] theParts = theElementValue.Split('=');
+                Assert.Equal(theParts[1], Value(pFile, theParts[0]));
+            }
+        }
+
+        private static string Value(string pFile, string pElement)
+        {
+            foreach (XElement theElement in XDocument.Load(pFile).Descendants())
+            {
+                if (theElement.Name.LocalName == pElement)
+                {
+                    return theElement.Value;
+                }
+            }
+            return null;
+        }
+
+        [Fact]
+        public void GEGResidentialCertificateCarriesTheResultsAndValidates()
+        {
+            var creator = new CreateCertificateGEG();
+
+            GEG.GEGDaten data = creator.CreateCertificateDataObjectFromBuildingResidential(CalculatedBuilding(false));
+
+            string file = WrittenAndValid("geg.xml", f => creator.WriteCertificateXML(data, f), creator.ValidateCertificateXml);
+            AssertValues(file, "Gebaeudenutzflaeche=150", "PrimaerenergiebedarfAN=100", "EndenergiebedarfGesamt=93.3",
+                "Energieeffizienzklasse=C", "Waermebrueckenzuschlag=0.1", "Energietraeger=Erdgas");
+        }
+
+        [Fact]
+        public void GEGNonResidentialCertificateDescribesTheZonesAndValidates()
+        {
+            var creator = new CreateCertificateGEG();
+
+            GEG.GEGDaten data = creator.CreateCertificateDataObjectFromBuildingNonResidential(CalculatedBuilding(true));
+
+            string file = WrittenAndValid("geg_nwg.xml", f => creator.WriteCertificateXML(data, f), creator.ValidateCertificateXml);
+            AssertValues(file, "Nettogrundflaeche=150", "PrimaerenergiebedarfNGF=200",
+                "Nutzung=Item2GruppenbuerozweibissechsArbeitsplaetze", "EndenergiebedarfHeizung=11000",
+                "NutzenergiebedarfHeizungDiagramm=80");
+        }
+
+        [Fact]
+        public void GEGConsumptionSkeletonsHoldTheBuildingKindAndValidate()
+        {
+            var creator = new CreateCertificateGEG();
+
+            GEG.GEGDaten residential = creator.CreateCertificateDataObjectForConsumptionResidential();
+            GEG.GEGDaten nonResidential = creator.CreateCertificateDataObjectForConsumptionNonResidential();
+
+            string residentialFile = WrittenAndValid("geg_v_wg.xml", f => creator.WriteCertificateXML(residential, f), creator.ValidateCertificateXml);
+            string nonResidentialFile = WrittenAndValid("geg_v_nwg.xml", f => creator.WriteCertificateXML(nonResidential, f), creator.ValidateCertificateXml);
+            Assert.NotNull(Value(residentialFile, "WohngebaeudeDaten"));
+            Assert.NotNull(Value(nonResidentialFile, "NichtwohngebaeudeDaten"));
+        }
+
+        [Fact]
+        public void GEGCertificateIsNullWithoutBuildingOrResults()
+        {
+            var creator = new CreateCertificateGEG();
+            DIN18599Building noGEGResults = CalculatedBuilding(false);
+            noGEGResults.ResultsGEG20 = null;
+            DIN18599Building notCalculated = CalculatedBuilding(false);
+            notCalculated.FinalEnergy.TotalFinalEnergy.Q_f_in.fValue = 0f;
+            notCalculated.NetEnergy.fValue = 0f;
+
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingResidential(null));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingNonResidential(null));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingResidential(noGEGResults));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingNonResidential(noGEGResults));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingResidential(notCalculated));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingNonResidential(notCalculated));
+        }
+
+        [Fact]
+        public void EnEVCertificatesFollowTheKindOfBuildingAndValidate()
+        {
+            var creator = new CreateCertificateEnEV();
+
+            EnEV.EnEVDaten residential = creator.CreateCertificateDataObjectFromBuildingResidential(CalculatedBuilding(false));
+            EnEV.EnEVDaten nonResidential = creator.CreateCertificateDataObjectFromBuildingNonResidential(CalculatedBuilding(true));
+
+            Assert.IsType<EnEV.WohngebaeudeDaten>(residential.EnergieausweisDaten.Item);
+            string residentialFile = WrittenAndValid("enev_wg.xml", f => creator.WriteCertificateXML(residential, f), creator.ValidateCertificateXml);
+            string nonResidentialFile = WrittenAndValid("enev_nwg.xml", f => creator.WriteCertificateXML(nonResidential, f), creator.ValidateCertificateXml);
+            Assert.Equal("100", Value(residentialFile, "PrimaerenergiebedarfAN"));
+            AssertValues(nonResidentialFile, "PrimaerenergiebedarfNGF=200", "Nutzung=2");
+        }
+
+        [Fact]
+        public void EnEVConsumptionSkeletonsCarryConsumptionDataAndValidate()
+        {
+            var creator = new CreateCertificateEnEV();
+
+            EnEV.EnEVDaten residential = creator.CreateCertificateDataObjectForConsumptionResidential();
+            EnEV.EnEVDaten nonResidential = creator.CreateCertificateDataObjectForConsumptionNonResidential();
+
+            Assert.IsType<EnEV.WohngebaeudeVerbrauchsDaten>(residential.EnergieausweisDaten.ItemWohngebaeudeDaten.Item);
+            Assert.IsType<EnEV.NichtwohngebaeudeVerbrauchsDaten>(nonResidential.EnergieausweisDaten.ItemNichtwohngebaeudeDaten.Item);
+            WrittenAndValid("enev_v_wg.xml", f => creator.WriteCertificateXML(residential, f), creator.ValidateCertificateXml);
+            WrittenAndValid("enev_v_nwg.xml", f => creator.WriteCertificateXML(nonResidential, f), creator.ValidateCertificateXml);
+        }
+
+        [Fact]
+        public void EnEVCertificateIsNullWithoutBuildingOrResults()
+        {
+            var creator = new CreateCertificateEnEV();
+            DIN18599Building notCalculated = CalculatedBuilding(false);
+            notCalculated.FinalEnergy.TotalFinalEnergy.Q_f_in.fValue = 0f;
+
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingResidential(null));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingNonResidential(null));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingResidential(notCalculated));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuildingNonResidential(notCalculated));
+        }
+
+        [Fact]
+        public void BEGConfirmationCarriesTheResultsAndValidates()
+        {
+            var creator = new CreateCertificateBEG();
+
+            BEG_KfW_antragsbestaetigung.antragsbestaetigung data = creator.CreateCertificateDataObjectFromBuilding(CalculatedBuilding(false));
+
+            string file = WrittenAndValid("beg.xml", f => creator.WriteCertificateXML(data, f), creator.ValidateCertificateXml);
+            AssertValues(file, "gebaeudenutzflaeche=150", "fensterflaeche=20", "referenzgebaeude=106.7", "primaerenergie=5000");
+        }
+
+        [Fact]
+        public void BEGConfirmationIsNullWithoutBuildingOrResults()
+        {
+            var creator = new CreateCertificateBEG();
+            DIN18599Building notCalculated = CalculatedBuilding(false);
+            notCalculated.FinalEnergy.TotalFinalEnergy.Q_f_in.fValue = 0.05f;
+            DIN18599Building noFinalEnergy = CalculatedBuilding(false);
+            noFinalEnergy.FinalEnergy = null;
+
+            Assert.Null(creator.CreateCertificateDataObjectFromBuilding(null));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuilding(notCalculated));
+            Assert.Null(creator.CreateCertificateDataObjectFromBuilding(noFinalEnergy));
+        }
+
+        [Fact]
+        public void RenovationRoadmapCarriesTheResultsAndItsPackagesAndValidates()
+        {
+            var creator = new CreateCertificateSFP();
+            DIN18599Building building = CalculatedBuilding(false);
+            var package = new SFP.TMassnahmenpaket();
+
+            SFP.TiSFPProjekt data = creator.CreateCertificateDataObjectFromBuildingResidential(building);
+            creator.AddModernisation(data, package, building);
+
+            Assert.Same(package, Assert.Single(data.massnahmenpakete));
+            Assert.Equal(150, package.bilanz.allgemein.AN);
+            string file = WrittenAndValid("isfp.xml", f => creator.WriteCertificateXML(data, f), creator.ValidateCertificateXml);
+            AssertValues(file, "U_wand=0.21000001", "Qp_spez=100", "energietraegerName=Erdgas");
+        }
+
+        [Fact]
+        public void RenovationRoadmapNeedsAnEnEVCalculation()
+        {
+            DIN18599Building building = CalculatedBuilding(false);
+            building.ResultsParameterBuilding.enumCalculationDoneAccordingTo = "GEG20";
+
+            Assert.Throws<NotSupportedException>(() => new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building));
+            Assert.Throws<NotSupportedException>(() => new CreateCertificateSFP().AddModernisation(new SFP.TiSFPProjekt(), new SFP.TMassnahmenpaket(), building));
+        }
+
+        [Theory]
+        [InlineData("GEG")]
+        [InlineData("EnEV")]
+        [InlineData("BEG")]
+        [InlineData("SFP")]
+        public void FileWithAMissingOrWrongElementDoesNotValidate(string pKind)
+        {
+            DIN18599Building building = CalculatedBuilding(false);
+            string file = TempFile(pKind + ".xml");
+            Func<string, string> validate;
+            Func<string> details;
+            string element;
+            switch (pKind)
+            {
+                case "GEG":
+                    var geg = new CreateCertificateGEG();
+                    geg.WriteCertificateXML(geg.CreateCertificateDataObjectFromBuildingResidential(building), file);
+                    validate = geg.ValidateCertificateXml; details = geg.GetDetailErrors; element = "Bruttovolumen";
+                    break;
+                case "EnEV":
+                    var enev = new CreateCertificateEnEV();
+                    enev.WriteCertificateXML(enev.CreateCertificateDataObjectFromBuildingResidential(building), file);
+                    validate = enev.ValidateCertificateXml; details = enev.GetDetailErrors; element = "Bruttovolumen";
+                    break;
+                case "BEG":
+                    var beg = new CreateCertificateBEG();
+                    beg.WriteCertificateXML(beg.CreateCertificateDataObjectFromBuilding(building), file);
+                    validate = beg.ValidateCertificateXml; details = beg.GetDetailErrors; element = "gebaeudevolumen";
+                    break;
+                default:
+                    var sfp = new CreateCertificateSFP();
+                    sfp.WriteCertificateXML(sfp.CreateCertificateDataObjectFromBuildingResidential(building), file);
+                    validate = sfp.ValidateCertificateXml; details = sfp.GetDetailErrors; element = "AN";
+                    break;
+            }
+            Assert.Equal("", validate(file));
+
+            XDocument missing = XDocument.Load(file);
+            foreach (XElement theElement in missing.Descendants())
+            {
+                if (theElement.Name.LocalName == element) { theElement.Remove(); break; }
+            }
+            missing.Save(file);
+            Assert.NotEqual("", validate(file));
+            Assert.Contains(element, details());
+
+            XDocument wrong = XDocument.Load(file);
+            wrong.Root.Add(new XElement(wrong.Root.Name.Namespace + "Unbekannt", "1"));
+            wrong.Save(file);
+            Assert.NotEqual("", validate(file));
+        }
+
+        [Fact]
+        public void TextReportListsTheBuildingAndZoneResults()
+        {
+            string report = new CreateOutputGG().CreateOutputForGuetegemeinschaft(CalculatedBuilding(false), "Software", "Hersteller", "Bearbeiter");
+
+            Assert.StartsWith("[encoding]", report);
+            Assert.Contains("Software = Software", report);
+            Assert.Contains("AN = 150.000", report);
+            Assert.Contains("QS = 10800.000", report);
+            Assert.Contains("Qh = 12000.000", report);
+            Assert.Contains("[Gebäudezone]", report);
+            Assert.Contains("Zonenbezeichnung = Wohnen", report);
+        }
+
+        [Fact]
+        public void TextReportNeedsABuildingAndItsBalance()
+        {
+            DIN18599Building notCalculated = CalculatedBuilding(false);
+            P0Zone zone = notCalculated.Zones[0];
+            zone.P2Results = null;
+
+            Assert.Equal("INVALID_BUILDING", Worker_OutputGG.FormatOutput(null, null, "Software", "Hersteller", "Bearbeiter"));
+            Assert.Equal("Berechnung nicht ausgeführt", new CreateOutputGG().CreateOutputForGuetegemeinschaft(notCalculated, "Software", "Hersteller", "Bearbeiter"));
+        }
+    }
+}
