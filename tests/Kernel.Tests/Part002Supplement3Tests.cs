@@ -30,8 +30,6 @@ namespace Kernel.Tests
             zone.ResultsParameterZone = new P0ZoneResultsParameter { IsHeated = true };
             zone.BoundaryCondition.UserProfile = new P10UserProfile("w01_ResidentialBuilding_EFH", "Wohnen");
             var heating = zone.P2Results.Q_h_b_a;
-            heating.t_x_nutz = new float[12];
-            heating.t_x_we = new float[12];
             heating.fValue = 12000f;
             zone.NetEnergy = new P1NetEnergy { fValue = 12000f };
             zone.NetEnergy.Heating.fValue = 12000f;

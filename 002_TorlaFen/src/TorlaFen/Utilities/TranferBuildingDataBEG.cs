@@ -289,7 +289,7 @@ namespace TorlaFen.Utilities
 			// left out.
 			foreach (P0ConstructionElement element in pZone.ConstructionElements.Values)
 			{
-				if (element.enEnEV09ConstructionElementType == EnEV09ConstructionElementType.OpaqueDoor)
+				if (element.enEnEV09ConstructionElementType == DIN18599DataModel.DIN18599Enumerations.EnEVEnums.EnEV09ConstructionElementType.OpaqueDoor)
 				{
 					fAREA_aussentuer += element.fA;
 				}
