@@ -3,13 +3,13 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum AmbientTypes
+    public static class AmbientTypes
     {
-        Exterior,
-        GroundLayer,
-        Month,
-        UnconditionedSpace,
-        Year,
-        Zone,
+        public const short Exterior = 0;
+        public const short GroundLayer = 1;
+        public const short Month = 2;
+        public const short UnconditionedSpace = 3;
+        public const short Year = 4;
+        public const short Zone = 5;
     }
 }

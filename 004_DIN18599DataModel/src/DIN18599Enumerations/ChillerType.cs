@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum ChillerType
+    public static class ChillerType
     {
-        Electric,
-        Thermal,
+        public const short Electric = 0;
+        public const short Thermal = 1;
     }
 }

@@ -4,9 +4,9 @@ using DIN18599DataModel.P58HeatingDHWSystems;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum DHWGenerationType
+    public static class DHWGenerationType
     {
-        P8DHWGeneratorHeatedStorage,
-        P8DHWGeneratorStation,
+        public const short P8DHWGeneratorHeatedStorage = 0;
+        public const short P8DHWGeneratorStation = 1;
     }
 }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum EmControlType
+    public static class EmControlType
     {
-        OnOff,
+        public const short OnOff = 0;
     }
 }

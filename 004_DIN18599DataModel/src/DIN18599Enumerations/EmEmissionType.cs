@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum EmEmissionType
+    public static class EmEmissionType
     {
-        FloorHeating,
-        Hall,
+        public const short FloorHeating = 0;
+        public const short Hall = 1;
     }
 }

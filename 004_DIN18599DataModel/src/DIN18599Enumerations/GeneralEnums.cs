@@ -5,11 +5,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public static class GeneralEnums
     {
-        public enum CHPType
+        public static class CHPType
         {
-            PauschalerGehalt,
-            Stirlingmotor,
-            Stirlingmotor_EG,
+            public const short PauschalerGehalt = 0;
+            public const short Stirlingmotor = 1;
+            public const short Stirlingmotor_EG = 2;
         }
 
         public enum KernelErrors

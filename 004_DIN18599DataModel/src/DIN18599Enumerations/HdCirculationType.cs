@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum HdCirculationType
+    public static class HdCirculationType
     {
-        Short,
+        public const short Short = 0;
     }
 }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum HdNetworkType
+    public static class HdNetworkType
     {
-        SinglePipeSystem,
+        public const short SinglePipeSystem = 0;
     }
 }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum HeatGeneratorTypes
+    public static class HeatGeneratorTypes
     {
-        BOILER,
+        public const short BOILER = 0;
     }
 }

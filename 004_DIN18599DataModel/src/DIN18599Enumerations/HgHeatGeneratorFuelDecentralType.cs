@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum HgHeatGeneratorFuelDecentralType
+    public static class HgHeatGeneratorFuelDecentralType
     {
-        NewStove,
-        OldStove,
+        public const short NewStove = 0;
+        public const short OldStove = 1;
     }
 }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum HgSolarSize
+    public static class HgSolarSize
     {
-        SolarSizeOwnCalculation,
+        public const short SolarSizeOwnCalculation = 0;
     }
 }

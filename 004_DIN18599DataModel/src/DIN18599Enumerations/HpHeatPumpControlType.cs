@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum HpHeatPumpControlType
+    public static class HpHeatPumpControlType
     {
-        ConstantRun,
+        public const short ConstantRun = 0;
     }
 }

@@ -3,10 +3,10 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum Hp_BackupHeatingMode
+    public static class Hp_BackupHeatingMode
     {
-        ALTERNATING,
-        IN_PARALLEL,
-        REPLACE_BELOW_BIV,
+        public const short ALTERNATING = 0;
+        public const short IN_PARALLEL = 1;
+        public const short REPLACE_BELOW_BIV = 2;
     }
 }

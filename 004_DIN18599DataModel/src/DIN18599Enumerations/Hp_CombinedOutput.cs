@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum Hp_CombinedOutput
+    public static class Hp_CombinedOutput
     {
-        PARALLEL,
+        public const short PARALLEL = 0;
     }
 }

@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum HumidificationRequirementComfort
+    public static class HumidificationRequirementComfort
     {
-        KeinAbbau,
-        OptimaleLuftfeuchte,
+        public const short KeinAbbau = 0;
+        public const short OptimaleLuftfeuchte = 1;
     }
 }

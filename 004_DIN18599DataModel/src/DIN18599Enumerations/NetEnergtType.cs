@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum NetEnergtType
+    public static class NetEnergtType
     {
-        heating,
+        public const short heating = 0;
     }
 }

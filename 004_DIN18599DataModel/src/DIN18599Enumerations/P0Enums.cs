@@ -48,6 +48,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             supply,
             ventilation,
             ventilationSystemHC,
+            DHW,
+            HeatAir,
+            HeatAirRV,
+            HeatWaterForAC,
+            HeatWaterForChiller,
+            HeatWaterRV,
         }
 
         public enum MessageCodesError
@@ -55,9 +61,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             P7_ColdVolumetricFlowRateValues_01,
         }
 
-        public enum P7ColdGeneratorCompressionChiller
+        public static class P7ColdGeneratorCompressionChiller
         {
-            compressionChiller,
+            public const short compressionChiller = 0;
         }
 
         public enum P7ColdGeneratorParameterType
@@ -127,5 +133,31 @@ namespace DIN18599DataModel.DIN18599Enumerations
             PlatewiseHeatExchanger,
         }
 
+
+        /// <summary>
+        /// Heating operation outside the use time: none, reduced (setback) or switched off.
+        /// </summary>
+        public enum OperationMode
+        {
+            None,
+            NB_NTV_NGBA,
+            GK_GSB_SH_PhA,
+        }
+
+        /// <summary>
+        /// Where a zone lies in the building; m_c is the cellar.
+        /// </summary>
+        public enum Location
+        {
+            m_c = P2LocatedInBuilding.BuildingCellar,
+        }
+
+        public enum VarCalculateWirksameSpeicherfaehigkeit
+        {
+            useDIN13789,
+            useConstant50,
+            useConstant90,
+            useConstant130,
+        }
     }
 }

@@ -19,6 +19,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             RenewableProducedOnSite,
             Strom,
             enumCategoryEnergySource_ElectricityFromGrid,
+            Solid,
+            LiquidBiomass,
+            GaseousBiomass,
+            Gas,
+            Oil,
+            FossilSolidWasteGas,
+            FossilLiquidWasteGas,
         }
 
         public enum DIN18599P1_TypeOfPEFactor
@@ -43,12 +50,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             productionOnSite,
         }
 
-        public enum AirTightness
+        public static class AirTightness
         {
-            Air_tightness_existing,
-            Air_tightness_existing_limited_3,
-            Air_tightness_existing_limited_50,
-            Air_tightness_new_buildings_limited_3,
+            public const short Air_tightness_existing = 0;
+            public const short Air_tightness_existing_limited_3 = 1;
+            public const short Air_tightness_existing_limited_50 = 2;
+            public const short Air_tightness_new_buildings_limited_3 = 3;
         }
 
         public enum EnergySourceCategory
@@ -57,14 +64,27 @@ namespace DIN18599DataModel.DIN18599Enumerations
             local_heat_supply,
         }
 
-        public enum Orientation
+        public static class Orientation
         {
-            Y,
+            public const short Y = 0;
         }
 
         public enum TypeOfPrimaryEnergyFactor
         {
         }
 
+
+        public static class Variation
+        {
+            public const short NoVariation = 0;
+            public const short OptimizationStartStop = 1;
+            public const short Deactivation = 2;
+        }
+
+        public static class TypeConditioningOnEnergyLevel
+        {
+            public const short HeatOnly = 0;
+            public const short HeatAndColdConditioning = 1;
+        }
     }
 }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum P2EnergyDemandType
+    public static class P2EnergyDemandType
     {
-        Heat,
+        public const short Heat = 0;
     }
 }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum P2EnumAirTightness
+    public static class P2EnumAirTightness
     {
-        Design,
+        public const short Design = 0;
     }
 }

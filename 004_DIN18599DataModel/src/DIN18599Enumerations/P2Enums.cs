@@ -91,6 +91,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             e_AC_With_HeatingAndCooling,
             noMechanicalVentilationOrAC,
             no_air_conditioning,
+            None,
+            Heating,
         }
 
         public enum ConstructionElementType
@@ -166,11 +168,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
             oTypeWindow,
         }
 
-        public enum DIN18599EventSeverity
+        public static class DIN18599EventSeverity
         {
-            CALCULATION,
-            HARMFUL,
-            PRIOR_WARNING,
+            public const short CALCULATION = 0;
+            public const short HARMFUL = 1;
+            public const short PRIOR_WARNING = 2;
         }
 
         public enum Operating
@@ -221,28 +223,28 @@ namespace DIN18599DataModel.DIN18599Enumerations
             heating_cooling,
         }
 
-        public enum ConsiderationOfThermalBridges
+        public static class ConsiderationOfThermalBridges
         {
-            CalculatedAs700,
-            DefaultAs180_05,
-            DefaultAs180_10,
-            DefaultAs180_15,
-            DefaultAs180_soundinsulation,
-            P0_DataModel_Data_0715,
-            P0_DataModel_Data_0716,
-            P0_DataModel_Data_0717,
-            P0_DataModel_Data_0718,
-            P0_DataModel_Data_0719,
-            P0_DataModel_Data_0720,
-            P0_DataModel_Data_0722,
-            P2_DataModel_Data_0462,
-            enumConsiderationOfThermalBridges_FreeDefinition,
-            enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProof,
-            enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProofAndStandardWithoutProofMix,
-            enumConsiderationOfThermalBridges_StandardRatedThermalBridgesFrame20000ft_FreeDeclaration,
-            enumConsiderationOfThermalBridges_StandardRatedThermalBridgesFrame20000ft_WithoutProof,
-            enumConsiderationOfThermalBridges_StandardThermalBridgesWithoutProof,
-            enumConsiderationOfThermalBridges_StandardThermalBridges_FreeDeclaration,
+            public const short CalculatedAs700 = 0;
+            public const short DefaultAs180_05 = 1;
+            public const short DefaultAs180_10 = 2;
+            public const short DefaultAs180_15 = 3;
+            public const short DefaultAs180_soundinsulation = 4;
+            public const short P0_DataModel_Data_0715 = 5;
+            public const short P0_DataModel_Data_0716 = 6;
+            public const short P0_DataModel_Data_0717 = 7;
+            public const short P0_DataModel_Data_0718 = 8;
+            public const short P0_DataModel_Data_0719 = 9;
+            public const short P0_DataModel_Data_0720 = 10;
+            public const short P0_DataModel_Data_0722 = 11;
+            public const short P2_DataModel_Data_0462 = 12;
+            public const short enumConsiderationOfThermalBridges_FreeDefinition = 13;
+            public const short enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProof = 14;
+            public const short enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProofAndStandardWithoutProofMix = 15;
+            public const short enumConsiderationOfThermalBridges_StandardRatedThermalBridgesFrame20000ft_FreeDeclaration = 16;
+            public const short enumConsiderationOfThermalBridges_StandardRatedThermalBridgesFrame20000ft_WithoutProof = 17;
+            public const short enumConsiderationOfThermalBridges_StandardThermalBridgesWithoutProof = 18;
+            public const short enumConsiderationOfThermalBridges_StandardThermalBridges_FreeDeclaration = 19;
         }
 
         public enum EnEV09ConstructionElementType
@@ -279,17 +281,23 @@ namespace DIN18599DataModel.DIN18599Enumerations
             vorhangfassade_glaslose_verglasung_senkrecht,
         }
 
-        public enum MechanicalVentilationInZone
+        public static class MechanicalVentilationInZone
         {
-            ACV,
-            Advective,
-            Displacement,
-            Outlet,
-            Supply,
-            SupplyAndExhaustAir,
-            SupplyAndOutlet,
-            onlyExhaustAir,
-            onlySupplyAir,
+            public const short ACV = 0;
+            public const short Advective = 1;
+            public const short Displacement = 2;
+            public const short Outlet = 3;
+            public const short Supply = 4;
+            public const short SupplyAndExhaustAir = 5;
+            public const short SupplyAndOutlet = 6;
+            public const short onlyExhaustAir = 7;
+            public const short onlySupplyAir = 8;
+            public const short Comprehensive = 9;
+            public const short OnlyExhaust = onlyExhaustAir;
+            public const short OnlySupply = onlySupplyAir;
+            public const short Partly = 12;
+            public const short VSP_VSP = 13;
+            public const short WithSupplyAndExhaust = SupplyAndExhaustAir;
         }
 
         public enum ModeCalculateC_wirk
@@ -346,14 +354,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
             P2_Preparation_Warning_0011,
         }
 
-        public enum TypeOfConstructionElement
+        public static class TypeOfConstructionElement
         {
-            LowerCompletion,
-            UpperCompletion,
-            Wall,
-            external_wall,
-            external_wall_curtain_wall_or_glass_facade,
-            roof,
+            public const short LowerCompletion = 0;
+            public const short UpperCompletion = 1;
+            public const short Wall = 2;
+            public const short external_wall = 3;
+            public const short external_wall_curtain_wall_or_glass_facade = 4;
+            public const short roof = 5;
         }
 
         public enum eTypeShadingByBuildings

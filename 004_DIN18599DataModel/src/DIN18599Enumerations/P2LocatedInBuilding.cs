@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum P2LocatedInBuilding
+    public static class P2LocatedInBuilding
     {
-        BuildingAttic,
-        BuildingCellar,
+        public const short BuildingAttic = 0;
+        public const short BuildingCellar = 1;
     }
 }

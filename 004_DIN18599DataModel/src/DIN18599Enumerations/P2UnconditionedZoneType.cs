@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum P2UnconditionedZoneType
+    public static class P2UnconditionedZoneType
     {
-        Unconditioned,
+        public const short Unconditioned = 0;
     }
 }

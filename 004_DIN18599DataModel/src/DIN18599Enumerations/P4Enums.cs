@@ -5,9 +5,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public static class P4Enums
     {
-        public enum DaylightDependentRooms
+        public static class DaylightDependentRooms
         {
-            No,
+            public const short No = 0;
         }
 
         public enum LampType
@@ -45,11 +45,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
             enumLampType_T8_eco,
         }
 
-        public enum LightingType
+        public static class LightingType
         {
-            Direct,
-            DirectIndirect,
-            Indirect,
+            public const short Direct = 0;
+            public const short DirectIndirect = 1;
+            public const short Indirect = 2;
         }
 
         public enum ShadingType

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum P58CombinedHeatPumpOperation
+    public static class P58CombinedHeatPumpOperation
     {
-        Combi,
+        public const short Combi = 0;
     }
 }

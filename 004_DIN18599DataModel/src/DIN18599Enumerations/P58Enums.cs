@@ -121,17 +121,17 @@ namespace DIN18599DataModel.DIN18599Enumerations
             SuperHot,
         }
 
-        public enum HpHeatPumpDrive
+        public static class HpHeatPumpDrive
         {
-            COMPRESSION_MOTOR,
-            ELECTRICAL,
-            Electric,
-            Electrical,
-            GasMotor,
-            HEAT_HEAT_EXCHANGER,
-            enAbsorption,
-            enElectrical,
-            enEngine,
+            public const short COMPRESSION_MOTOR = 0;
+            public const short ELECTRICAL = 1;
+            public const short Electric = 2;
+            public const short Electrical = 3;
+            public const short GasMotor = 4;
+            public const short HEAT_HEAT_EXCHANGER = 5;
+            public const short enAbsorption = 6;
+            public const short enElectrical = 7;
+            public const short enEngine = 8;
         }
 
         public enum HpHeatPumpElectricDrivenHeatPumpType
@@ -168,21 +168,21 @@ namespace DIN18599DataModel.DIN18599Enumerations
             enair_Water,
         }
 
-        public enum HpHeatPumpType
+        public static class HpHeatPumpType
         {
-            AIR_LIQ_LIQ_WATER,
-            AIR_WATER_LIQ_WATER,
-            Air,
-            AirToAir,
-            AirToWater,
-            BrineToWater,
-            GRD_LIQ_LIQ_WATER,
-            Ground,
-            SoleWasser,
-            WAT_LIQ_LIQ_WATER,
-            WasserWasser,
-            WaterOverGround,
-            WaterToWater,
+            public const short AIR_LIQ_LIQ_WATER = 0;
+            public const short AIR_WATER_LIQ_WATER = 1;
+            public const short Air = 2;
+            public const short AirToAir = 3;
+            public const short AirToWater = 4;
+            public const short BrineToWater = 5;
+            public const short GRD_LIQ_LIQ_WATER = 6;
+            public const short Ground = 7;
+            public const short SoleWasser = 8;
+            public const short WAT_LIQ_LIQ_WATER = 9;
+            public const short WasserWasser = 10;
+            public const short WaterOverGround = 11;
+            public const short WaterToWater = 12;
         }
 
         public enum HpTypeHeatDistribution
@@ -193,9 +193,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             FloorHeating,
         }
 
-        public enum BiomassControl
+        public static class BiomassControl
         {
-            TwoPointControl,
+            public const short TwoPointControl = 0;
         }
 
         public enum BoilerErrors
@@ -203,14 +203,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
             eta_kPn_under0,
         }
 
-        public enum BoilerType
+        public static class BoilerType
         {
-            AtmosphericGasBoiler,
-            ChipBiomassBoiler,
-            CombinedBoiler,
-            CombinedBoilerCondensing,
-            GasCondBoiler,
-            NonAtmosphericGasBoiler,
+            public const short AtmosphericGasBoiler = 0;
+            public const short ChipBiomassBoiler = 1;
+            public const short CombinedBoiler = 2;
+            public const short CombinedBoilerCondensing = 3;
+            public const short GasCondBoiler = 4;
+            public const short NonAtmosphericGasBoiler = 5;
         }
 
         public enum BoilerWarnings
@@ -223,12 +223,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             GeometryError,
         }
 
-        public enum CondensingBurnerType
+        public static class CondensingBurnerType
         {
-            ModulatingGasBurner,
-            ModulatingOilBurner,
-            TwoStepGasBurner,
-            TwoStepOilBurner,
+            public const short ModulatingGasBurner = 0;
+            public const short ModulatingOilBurner = 1;
+            public const short TwoStepGasBurner = 2;
+            public const short TwoStepOilBurner = 3;
         }
 
         public enum DHWStorageType
@@ -236,22 +236,22 @@ namespace DIN18599DataModel.DIN18599Enumerations
             dwdSolar,
         }
 
-        public enum GenerationType
+        public static class GenerationType
         {
-            Electric_Decentral,
-            Fuel_Decentral,
+            public const short Electric_Decentral = 0;
+            public const short Fuel_Decentral = 1;
         }
 
-        public enum Generator
+        public static class Generator
         {
-            Boiler,
-            CombinedDevice,
-            DHWHeatpump,
-            DistrictHeatingStationHeating,
-            ExtractedEnviromentalHeat,
-            GreenPower,
-            Heatpump,
-            LinkedToHeating,
+            public const short Boiler = 0;
+            public const short CombinedDevice = 1;
+            public const short DHWHeatpump = 2;
+            public const short DistrictHeatingStationHeating = 3;
+            public const short ExtractedEnviromentalHeat = 4;
+            public const short GreenPower = 5;
+            public const short Heatpump = 6;
+            public const short LinkedToHeating = 7;
         }
 
         public enum HAmbientType
@@ -280,9 +280,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             UNCONSIDERED,
         }
 
-        public enum HdNetworkType
+        public static class HdNetworkType
         {
-            Singlepipe,
+            public const short Singlepipe = 0;
         }
 
         public enum HdPipeInsulation
@@ -301,31 +301,31 @@ namespace DIN18599DataModel.DIN18599Enumerations
             POINT_TO_POINT,
         }
 
-        public enum HeatGenerator
+        public static class HeatGenerator
         {
-            BoilerInteral,
-            BoilerWoodInteral,
-            EnvironmentalHeat,
-            Gas,
-            HeatPump,
-            LinkedHeatingStation,
-            P6HeatPump,
-            Solar,
-            SorptionGasHeatPump,
+            public const short BoilerInteral = 0;
+            public const short BoilerWoodInteral = 1;
+            public const short EnvironmentalHeat = 2;
+            public const short Gas = 3;
+            public const short HeatPump = 4;
+            public const short LinkedHeatingStation = 5;
+            public const short P6HeatPump = 6;
+            public const short Solar = 7;
+            public const short SorptionGasHeatPump = 8;
         }
 
-        public enum HeatPumpDrive
+        public static class HeatPumpDrive
         {
-            Compressor_safety_driven,
-            Gasoline,
+            public const short Compressor_safety_driven = 0;
+            public const short Gasoline = 1;
         }
 
-        public enum HeatPumpType
+        public static class HeatPumpType
         {
-            Air_Water,
-            Air_only,
-            Brine_Water,
-            Water_Water,
+            public const short Air_Water = 0;
+            public const short Air_only = 1;
+            public const short Brine_Water = 2;
+            public const short Water_Water = 3;
         }
 
         public enum HeatingPumpControls
@@ -338,18 +338,18 @@ namespace DIN18599DataModel.DIN18599Enumerations
             hpdStandard,
         }
 
-        public enum HgBiomassBurnerType
+        public static class HgBiomassBurnerType
         {
-            Pellet,
-            Wood_Chips,
+            public const short Pellet = 0;
+            public const short Wood_Chips = 1;
         }
 
-        public enum HgBoilerTypeAdd
+        public static class HgBoilerTypeAdd
         {
-            Combi_Boiler_DL,
-            Fan_Heater,
-            Fan_Heater_with_scavenge_air_tube,
-            Water_Heater,
+            public const short Combi_Boiler_DL = 0;
+            public const short Fan_Heater = 1;
+            public const short Fan_Heater_with_scavenge_air_tube = 2;
+            public const short Water_Heater = 3;
         }
 
         public enum HgCHPType
@@ -367,56 +367,56 @@ namespace DIN18599DataModel.DIN18599Enumerations
             VacuumLiquid,
         }
 
-        public enum HgCondensingBurnerType
+        public static class HgCondensingBurnerType
         {
-            oxygen_boost,
-            oxygen_boost_and_air_preheat,
+            public const short oxygen_boost = 0;
+            public const short oxygen_boost_and_air_preheat = 1;
         }
 
-        public enum HgHallDecentralType
+        public static class HgHallDecentralType
         {
-            Forced_convection_heater,
-            Gas_dark_heater,
+            public const short Forced_convection_heater = 0;
+            public const short Gas_dark_heater = 1;
         }
 
-        public enum HgHeatGenerationType
+        public static class HgHeatGenerationType
         {
-            CHP,
-            Custom,
-            Electric,
-            FuelCell,
-            HG_BOILER,
-            HG_DHG,
-            HG_DHG_PUFFER,
-            HG_HP_INDOOR_AIR,
-            HG_LINKED_TO_HEATING,
-            HG_OWN,
-            HG_PV_ELECTRICAL,
-            HG_SONNE_THERMISCH,
-            HP_ABS_GAS_ZWEISTUFIG,
-            HP_AIR_WATER,
-            HP_STIRLING_ERDGAS,
-            HallHeating,
-            HeatPumpAir,
-            HeatPumpCalibration,
-            HeatPumpExhaust,
-            HeatPumpSorption,
-            HeatPumpWater,
-            HeatTransferStation,
-            HeaterBoiler,
-            HeaterBoilerBioth,
-            Onsite,
-            ProductDataProductData,
-            Solar,
-            combined_heat_and_power,
-            district_heating,
-            electric_direct_heating,
-            electric_heating,
-            heat_pumps_for_heat_and_water,
-            heat_pumps_residential_ventilation,
-            solar_thermic,
-            sorption_heat_pump_gas,
-            station,
+            public const short CHP = 0;
+            public const short Custom = 1;
+            public const short Electric = 2;
+            public const short FuelCell = 3;
+            public const short HG_BOILER = 4;
+            public const short HG_DHG = 5;
+            public const short HG_DHG_PUFFER = 6;
+            public const short HG_HP_INDOOR_AIR = 7;
+            public const short HG_LINKED_TO_HEATING = 8;
+            public const short HG_OWN = 9;
+            public const short HG_PV_ELECTRICAL = 10;
+            public const short HG_SONNE_THERMISCH = 11;
+            public const short HP_ABS_GAS_ZWEISTUFIG = 12;
+            public const short HP_AIR_WATER = 13;
+            public const short HP_STIRLING_ERDGAS = 14;
+            public const short HallHeating = 15;
+            public const short HeatPumpAir = 16;
+            public const short HeatPumpCalibration = 17;
+            public const short HeatPumpExhaust = 18;
+            public const short HeatPumpSorption = 19;
+            public const short HeatPumpWater = 20;
+            public const short HeatTransferStation = 21;
+            public const short HeaterBoiler = 22;
+            public const short HeaterBoilerBioth = 23;
+            public const short Onsite = 24;
+            public const short ProductDataProductData = 25;
+            public const short Solar = 26;
+            public const short combined_heat_and_power = 27;
+            public const short district_heating = 28;
+            public const short electric_direct_heating = 29;
+            public const short electric_heating = 30;
+            public const short heat_pumps_for_heat_and_water = 31;
+            public const short heat_pumps_residential_ventilation = 32;
+            public const short solar_thermic = 33;
+            public const short sorption_heat_pump_gas = 34;
+            public const short station = 35;
         }
 
         public enum HgHeatPumpCombinedOperationType
@@ -447,9 +447,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             MODEL_SIMULATION,
         }
 
-        public enum HpCombinedHeatPumpBoilerOperation
+        public static class HpCombinedHeatPumpBoilerOperation
         {
-            ParallelMode,
+            public const short ParallelMode = 0;
         }
 
         public enum LSPositioningTypes
@@ -457,16 +457,16 @@ namespace DIN18599DataModel.DIN18599Enumerations
             lsptFreeStandig,
         }
 
-        public enum MultiGenerator
+        public static class MultiGenerator
         {
-            ParallelGenerator,
-            SerialGenerator,
+            public const short ParallelGenerator = 0;
+            public const short SerialGenerator = 1;
         }
 
-        public enum P58AmbientTemperatureControlType
+        public static class P58AmbientTemperatureControlType
         {
-            Inside,
-            Inside_Theoretical,
+            public const short Inside = 0;
+            public const short Inside_Theoretical = 1;
         }
 
         public enum P58BlowOffTemperature
@@ -567,5 +567,41 @@ namespace DIN18599DataModel.DIN18599Enumerations
             WaterWater,
         }
 
+
+        public static class HeatGenerationType
+        {
+            public const short Heating = 0;
+            public const short HeatFeederStation = 1;
+            public const short HeatgeneratorBiomassManually = 2;
+            public const short HeatPump = 3;
+            public const short SolarPanel = 4;
+            public const short CHPUnit = 5;
+            public const short HotWaterStorage = 6;
+            public const short HeatPumpRV = 7;
+        }
+
+        public static class CircuitType
+        {
+            public const short None = 0;
+        }
+
+        public static class HeatGeneratorBoilerType
+        {
+            public const short ConstantTemperatureBoiler = 0;
+            public const short LowTemperatureBoiler = 1;
+            public const short Condensing = 2;
+            public const short Biomass = 3;
+            public const short Cogener = 4;
+            public const short CondensingCogener = 5;
+            public const short PowerHeat = 6;
+            public const short HeavyOil = 7;
+        }
+
+        public static class HgStationReturnTempConfiguration
+        {
+            public const short ConstReturnTemp = 0;
+            public const short DependingReturnTemp = 1;
+            public const short OnOffReturnTemp = 2;
+        }
     }
 }

@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum P5HeatingcircuitNetworktype
+    public static class P5HeatingcircuitNetworktype
     {
-        Central_unarmored_distribution,
-        Decentral_interconnected,
+        public const short Central_unarmored_distribution = 0;
+        public const short Decentral_interconnected = 1;
     }
 }

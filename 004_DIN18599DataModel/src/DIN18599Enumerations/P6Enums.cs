@@ -5,14 +5,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public static class P6Enums
     {
-        public enum RVHeatpumpPriority
+        public static class RVHeatpumpPriority
         {
-            DHW,
-            DHW_RV_H,
-            H,
-            H_DHW_RV,
-            RV,
-            RV_DHW_H,
+            public const short DHW = 0;
+            public const short DHW_RV_H = 1;
+            public const short H = 2;
+            public const short H_DHW_RV = 3;
+            public const short RV = 4;
+            public const short RV_DHW_H = 5;
         }
 
         public enum RVSystem
@@ -76,6 +76,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             InHE,
             NoWP,
             inRLT,
+            HeatPumpAirRegister,
+            HeatPumpAirOutgoing,
         }
 
         public enum SystemTypeRV
@@ -85,5 +87,15 @@ namespace DIN18599DataModel.DIN18599Enumerations
             RadiationCeilingCooling,
         }
 
+
+        public static class RVOperatingMode
+        {
+            public const short UnregulatedAirflow = 0;
+        }
+
+        public static class SystemHeatRecovery
+        {
+            public const short None = 0;
+        }
     }
 }

@@ -105,10 +105,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             RotaryHeatExchanger,
         }
 
-        public enum AirACRoomSystemType
+        public static class AirACRoomSystemType
         {
-            Compact,
-            WindowMounted,
+            public const short Compact = 0;
+            public const short WindowMounted = 1;
         }
 
         public enum CgColdGenerationType
@@ -159,11 +159,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
             Evaporation,
         }
 
-        public enum ChillerType
+        public static class ChillerType
         {
-            Air,
-            DirectExpansion,
-            Water,
+            public const short Air = 0;
+            public const short DirectExpansion = 1;
+            public const short Water = 2;
         }
 
         public enum ChillerWaterInlet
@@ -233,9 +233,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             WetDeviceWithoutZwischenkreislaufpumpe,
         }
 
-        public enum RecoolingType
+        public static class RecoolingType
         {
-            DryCooler,
+            public const short DryCooler = 0;
         }
 
         public enum RefrigerantMedium
@@ -243,9 +243,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             daikin_refrigerant_160,
         }
 
-        public enum SensorCategoryDemandControlIndoorAirQuality
+        public static class SensorCategoryDemandControlIndoorAirQuality
         {
-            Category2000ppm,
+            public const short Category2000ppm = 0;
         }
 
         public enum SupplySystemType

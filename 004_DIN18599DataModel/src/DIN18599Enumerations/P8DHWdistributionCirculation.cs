@@ -3,10 +3,10 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum P8DHWdistributionCirculation
+    public static class P8DHWdistributionCirculation
     {
-        IntermittentCirculation,
-        No,
-        PermanentCirculation,
+        public const short IntermittentCirculation = 0;
+        public const short No = 1;
+        public const short PermanentCirculation = 2;
     }
 }

@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum P8DHWdistributiontype
+    public static class P8DHWdistributiontype
     {
-        Central,
-        Decentral,
+        public const short Central = 0;
+        public const short Decentral = 1;
     }
 }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum RCCoolingEmissionTypes
+    public static class RCCoolingEmissionTypes
     {
-        CCET3Way,
+        public const short CCET3Way = 0;
     }
 }

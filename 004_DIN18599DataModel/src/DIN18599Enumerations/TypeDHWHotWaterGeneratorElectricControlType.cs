@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum TypeDHWHotWaterGeneratorElectricControlType
+    public static class TypeDHWHotWaterGeneratorElectricControlType
     {
-        PointToPoint,
+        public const short PointToPoint = 0;
     }
 }

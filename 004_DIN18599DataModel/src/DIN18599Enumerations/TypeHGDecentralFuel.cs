@@ -3,14 +3,14 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum TypeHGDecentralFuel
+    public static class TypeHGDecentralFuel
     {
-        GasStoveConvectic,
-        GasStoveConvecticRadiator,
-        HeatingRoomStove,
-        HeatingRoomStoveWall,
-        OpenFire,
-        StoveFillableNewBuilding,
-        StoveFillableOldBuilding,
+        public const short GasStoveConvectic = 0;
+        public const short GasStoveConvecticRadiator = 1;
+        public const short HeatingRoomStove = 2;
+        public const short HeatingRoomStoveWall = 3;
+        public const short OpenFire = 4;
+        public const short StoveFillableNewBuilding = 5;
+        public const short StoveFillableOldBuilding = 6;
     }
 }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
-    public enum TypeRVDefrostingOperation
+    public static class TypeRVDefrostingOperation
     {
-        Periodical,
+        public const short Periodical = 0;
     }
 }

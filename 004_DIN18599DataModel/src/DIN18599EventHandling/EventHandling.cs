@@ -111,6 +111,16 @@ namespace DIN18599DataModel.DIN18599EventHandling
             Add(false, pBuildingID, pObjectID, pObjectName, pCode, pResourceID, pDetail);
         }
 
+        public void TriggerError(string pBuildingID, string pObjectID, int pCode, string pResourceID, string pDetail)
+        {
+            Add(true, pBuildingID, pObjectID, null, pCode, pResourceID, pDetail);
+        }
+
+        public void TriggerWarning(int pCode, string pResourceID, string pDetail)
+        {
+            Add(false, null, null, null, pCode, pResourceID, pDetail);
+        }
+
         private void Add(bool pIsError, string pBuildingID, string pObjectID, string pObjectName, int pCode, string pResourceID, string pDetail)
         {
             if (m_bSwitchedOff)

@@ -50,6 +50,11 @@ namespace DIN18599DataModel.DIN18599Utilities
             return Math.Min(pValue1, pValue2);
         }
 
+        public static float GetMin3Vals(float pValue1, float pValue2, float pValue3)
+        {
+            return Math.Min(Math.Min(pValue1, pValue2), pValue3);
+        }
+
         public static float Pow(float pBase, float pExponent)
         {
             return (float)Math.Pow(pBase, pExponent);

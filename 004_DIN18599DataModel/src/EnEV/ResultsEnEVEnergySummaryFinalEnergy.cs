@@ -14,14 +14,14 @@ namespace DIN18599DataModel.EnEV
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public float[] Cooling { get; set; }
-        public float[] DHW { get; set; }
-        public float[] Heating { get; set; }
-        public float[] Lighting { get; set; }
-        public float[] Ventilation { get; set; }
+        public P0MonthlyValue Cooling { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue DHW { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Heating { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Ventilation { get; set; } = new P0MonthlyValue();
         public float fCO2 { get; set; }
         public float fConversionFactor { get; set; }
-        public float[] fQ_prod_x { get; set; }
+        public P0MonthlyValue fQ_prod_x { get; set; } = new P0MonthlyValue();
         public float fValue { get; set; }
         public float ff_HS_HI { get; set; }
         public string strEnergySourceID { get; set; }

@@ -14,13 +14,13 @@ namespace DIN18599DataModel.EnEV
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public float[] Aux_Cooling { get; set; }
-        public float[] Aux_DHW { get; set; }
-        public float[] Aux_Heating { get; set; }
+        public P0MonthlyValue Aux_Cooling { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Aux_DHW { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Aux_Heating { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Aux_Ventilation { get; set; } = new P0MonthlyValue();
-        public float[] Cooling { get; set; }
-        public float[] DHW { get; set; }
-        public float[] Heating { get; set; }
+        public P0MonthlyValue Cooling { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue DHW { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Heating { get; set; } = new P0MonthlyValue();
         public float fCO2 { get; set; }
         public float fConversionFactor { get; set; }
         public P0MonthlyValue fQ_prod_x { get; set; } = new P0MonthlyValue();

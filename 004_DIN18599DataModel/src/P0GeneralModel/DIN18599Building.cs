@@ -536,7 +536,12 @@ namespace DIN18599DataModel.P0GeneralModel
         }
 
         public IBPHashtable<P7ACSystemUnit> UnitAC { get; set; } = new IBPHashtable<P7ACSystemUnit>();
-        public P0UnitCircuitInterrelation UnitCircuitInterrelation { get; set; } = new P0UnitCircuitInterrelation();
+        public P0UnitCircuitInterrelation UnitCircuitInterrelation
+        {
+            get { m_UnitCircuitInterrelation.Building = this; return m_UnitCircuitInterrelation; }
+            set { m_UnitCircuitInterrelation = value; }
+        }
+        private P0UnitCircuitInterrelation m_UnitCircuitInterrelation = new P0UnitCircuitInterrelation();
         public IBPHashtable<P7ColdGenerationUnit> UnitCooling { get; set; } = new IBPHashtable<P7ColdGenerationUnit>();
         public IBPHashtable<P8DHWGenerationUnit> UnitDHW { get; set; } = new IBPHashtable<P8DHWGenerationUnit>();
         public IBPHashtable<P5HeatGenerationUnit> UnitHeating { get; set; } = new IBPHashtable<P5HeatGenerationUnit>();

@@ -15,6 +15,6 @@ namespace DIN18599DataModel.P0GeneralModel
         public float fI_Rt { get; set; }
         public float fI_Tr { get; set; }
         public float fa_TL { get; set; }
-        public int iDaylightPenetrationClassification { get; set; }
+        public short iDaylightPenetrationClassification { get; set; }
     }
 }

@@ -36,7 +36,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bCalculateCaseCoolingWithFx { get; set; }
         public bool bCalculateCaseHeatingWithFx { get; set; }
         public P2Enums.ConstructionElementType enConstructionElementType { get; set; }
-        public P2Enums.ConstructionElementType enumConstructionElementType { get; set; }
+        public short enumConstructionElementType { get; set; }
         public float fB { get; set; }
         public float fRx { get; set; }
         public float fRx_design { get; set; }

@@ -7,15 +7,11 @@ namespace DIN18599DataModel.P0GeneralModel
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class MechanicalVentilationForNonResZone
+    public class MechanicalVentilationForNonResZone : DIN18599DataModel.P3AirConditioning.P3ACDomain
     {
         public IBPArrayList<P3PartLoadVolumeFlow> PartLoadCases { get; set; } = new IBPArrayList<P3PartLoadVolumeFlow>();
         public P3ResultsParameterMechanicalVentilationNonResidential ResultsParameterMechanicalVentilation { get; set; }
-        public bool bCoolingDemandIsCompleteMetByIncreaseOfAirVolumeFlow { get; set; }
-        public bool bHasHumidification { get; set; }
         public bool bHygenicRequiredAirVolumeFlowFullyProvidedByMechanicalVentilation { get; set; }
-        public P2Enums.AirConditioning enAirConditioning { get; set; }
-        public short enMechanicalVentilationInZone { get; set; }
         public VolumeFlow enVolumeFlowReq { get; set; }
         public float fShareOfSupplyAirByMechanicalVentilationSystem { get; set; }
         public float fVdot_ac_ABL_Design { get; set; }

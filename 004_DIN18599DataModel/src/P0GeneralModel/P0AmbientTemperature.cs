@@ -13,7 +13,7 @@ namespace DIN18599DataModel.P0GeneralModel
         }
 
         public short enumAmbientType { get; set; }
-        public float[] ftheta_i { get; set; }
+        public P0MonthlyValue ftheta_i { get; set; } = new P0MonthlyValue();
         public float[] ft_h { get; set; }
     }
 }

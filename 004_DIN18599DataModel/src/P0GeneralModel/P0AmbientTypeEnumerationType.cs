@@ -3,13 +3,13 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.P0GeneralModel
 {
-    public enum P0AmbientTypeEnumerationType
+    public static class P0AmbientTypeEnumerationType
     {
-        CELLAR,
-        COLD,
-        ENVIRONMENTAL,
-        UNCHANGED_INTERNAL,
-        UNCONDITIONED,
-        ZONE_AVERAGE,
+        public const short CELLAR = 0;
+        public const short COLD = 1;
+        public const short ENVIRONMENTAL = 2;
+        public const short UNCHANGED_INTERNAL = 3;
+        public const short UNCONDITIONED = 4;
+        public const short ZONE_AVERAGE = 5;
     }
 }

@@ -9,15 +9,19 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public void AddGainsByZone(string pStrObjectID, float pFSum, short pI)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            if (!Q_I_by_Zone.Contains(pStrObjectID))
+            {
+                Q_I_by_Zone[pStrObjectID] = new P0MonthlyValue();
+            }
+            Q_I_by_Zone[pStrObjectID][pI] += pFSum;
         }
 
         public IBPArrayList AmbientZone { get; set; } = new IBPArrayList();
         public void NewAmbientZoneLink(P0Zone pSZone)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            AmbientZone.Add(pSZone.strObjectID);
         }
 
-        public IBPHashtable Q_I_by_Zone { get; set; } = new IBPHashtable();
+        public IBPHashtable<P0MonthlyValue> Q_I_by_Zone { get; set; } = new IBPHashtable<P0MonthlyValue>();
     }
 }

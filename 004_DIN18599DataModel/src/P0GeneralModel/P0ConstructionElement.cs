@@ -23,9 +23,9 @@ namespace DIN18599DataModel.P0GeneralModel
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public object GetHeatTransferToGround()
+        public P2HeatTransmissionCoefficientDIN13370 GetHeatTransferToGround()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return HeatTransferToGroundProperty;
         }
 
         public P2ResultsTransmissionAndSolar GetResultsForCe(string pStrObjectID)
@@ -56,14 +56,14 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bConsiderExternalDoorsOrGateAsRoofLightForBEG { get; set; }
         public bool bExcludeThisForHeatTransferringAreaForHeatBridges { get; set; }
         public bool bUseSolarAbsorptionCoefficientForDarkPaintedRoofsForEnEV { get; set; }
-        public short enAdjacentTo { get; set; }
+        public DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo enAdjacentTo { get; set; }
         public EnEVEnums.EnEV09ConstructionElementType enEnEV09ConstructionElementType { get; set; }
         public short enIncline { get; set; }
         public short enOrientation { get; set; }
         public short enumAdjacentTo { get; set; }
         public short enumEnEV09ConstructionElementType { get; set; }
         public int enumIncline { get; set; }
-        public int enumModeThermalBridge { get; set; }
+        public short enumModeThermalBridge { get; set; }
         public short enumOptionalOrientationOfFenestrationSystemsForCalculationAccordingPart4 { get; set; }
         public short enumOrientation { get; set; }
         public short enumTypeOfConstructionElement { get; set; }

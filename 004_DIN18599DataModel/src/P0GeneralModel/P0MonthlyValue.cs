@@ -58,6 +58,15 @@ namespace DIN18599DataModel.P0GeneralModel
             }
         }
 
+        /// <summary>
+        /// Sets the total to the mean of the months (for temperatures and similar values).
+        /// </summary>
+        public void AddUpAverage()
+        {
+            AddUp();
+            jz /= m_fValues.Length;
+        }
+
         public void SetConstantValues(float pValue)
         {
             for (int i = 0; i < m_fValues.Length; i++)

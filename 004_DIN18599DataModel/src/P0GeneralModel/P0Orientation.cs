@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.P0GeneralModel
 {
-    public enum P0Orientation
+    public static class P0Orientation
     {
-        vPresetInPart4,
+        public const short vPresetInPart4 = 0;
     }
 }

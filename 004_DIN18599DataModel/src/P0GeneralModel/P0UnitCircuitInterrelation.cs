@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
@@ -11,64 +12,116 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public void AddRelation(string pHeatUnitId, string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P0UnitCircuitInterrelationElement lElement = new P0UnitCircuitInterrelationElement();
+            lElement.strIDUnit = pHeatUnitId;
+            lElement.strIDCircuit = pStrObjectID;
+            lElement.fContribution = 1f;
+            Interrelations[pHeatUnitId + "|" + pStrObjectID] = lElement;
         }
 
         public void DeleteAllRelationsOfUnit(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (string lKey in new System.Collections.Generic.List<string>(Interrelations.Keys.Cast<string>()))
+            {
+                if (Interrelations[lKey].strIDUnit == pStrObjectID)
+                {
+                    Interrelations.Remove(lKey);
+                }
+            }
         }
 
         public P8DHWCircuit[] GetAllRelatedCircuitsDHW(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return RelatedCircuits(pStrObjectID, Building.CircuitDHW);
         }
 
         public P6HeatAirCircuit[] GetAllRelatedCircuitsHeatAirRV(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return RelatedCircuits(pStrObjectID, Building.CircuitHeatAirRV);
         }
 
         public P5HeatWaterForRVCircuit[] GetAllRelatedCircuitsHeatWaterForRV(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return RelatedCircuits(pStrObjectID, Building.CircuitHeatWaterRV);
         }
 
         public P5HeatGenerationUnit[] GetAllRelatedHeatingUnits(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            System.Collections.Generic.List<P5HeatGenerationUnit> lUnits = new System.Collections.Generic.List<P5HeatGenerationUnit>();
+            foreach (P0UnitCircuitInterrelationElement lElement in Interrelations.Values)
+            {
+                if (lElement.strIDCircuit == pStrObjectID && Building.UnitHeating.ContainsKey(lElement.strIDUnit))
+                {
+                    lUnits.Add(Building.UnitHeating[lElement.strIDUnit]);
+                }
+            }
+            return lUnits.ToArray();
         }
 
-        public object GetCircuitRelationsDHW(string pStrObjectID)
+        public IBPArrayList<P0CircuitRelation> GetCircuitRelationsDHW(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Relations(pStrObjectID, Building.CircuitDHW);
         }
 
-        public object GetCircuitRelationsHeatAirRV(string pStrObjectID)
+        public IBPArrayList<P0CircuitRelation> GetCircuitRelationsHeatAirRV(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Relations(pStrObjectID, Building.CircuitHeatAirRV);
         }
 
-        public object GetCircuitRelationsHeatWater(string pStrObjectID)
+        public IBPArrayList<P0CircuitRelation> GetCircuitRelationsHeatWater(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Relations(pStrObjectID, Building.CircuitHeatWater);
         }
 
-        public object GetCircuitRelationsHeatWaterForAC(string pStrObjectID)
+        public IBPArrayList<P0CircuitRelation> GetCircuitRelationsHeatWaterForAC(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Relations(pStrObjectID, Building.CircuitHeatWaterAC);
         }
 
-        public object GetCircuitRelationsHeatWaterForChiller(string pStrObjectID)
+        public IBPArrayList<P0CircuitRelation> GetCircuitRelationsHeatWaterForChiller(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Relations(pStrObjectID, Building.CircuitHeatWaterChiller);
         }
 
-        public object GetCircuitRelationsHeatWaterForRV(string pStrObjectID)
+        public IBPArrayList<P0CircuitRelation> GetCircuitRelationsHeatWaterForRV(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return Relations(pStrObjectID, Building.CircuitHeatWaterRV);
         }
 
         public IBPHashtable<P0UnitCircuitInterrelationElement> Interrelations { get; set; } = new IBPHashtable<P0UnitCircuitInterrelationElement>();
+
+        /// <summary>
+        /// The building whose units and circuits the relations name; set by the building.
+        /// </summary>
+        internal DIN18599Building Building { get; set; }
+
+        /// <summary>
+        /// The relations of a unit to the circuits of one table, with their contributions.
+        /// </summary>
+        private IBPArrayList<P0CircuitRelation> Relations(string pUnitID, System.Collections.Specialized.OrderedDictionary pCircuits)
+        {
+            IBPArrayList<P0CircuitRelation> lRelations = new IBPArrayList<P0CircuitRelation>();
+            foreach (P0UnitCircuitInterrelationElement lElement in Interrelations.Values)
+            {
+                if (lElement.strIDUnit == pUnitID && pCircuits.Contains(lElement.strIDCircuit))
+                {
+                    lRelations.Add(new P0CircuitRelation { strCircuitID = lElement.strIDCircuit, fContribution = lElement.fContribution });
+                }
+            }
+            return lRelations;
+        }
+
+        /// <summary>
+        /// The circuits of one table that a unit supplies.
+        /// </summary>
+        private T[] RelatedCircuits<T>(string pUnitID, IBPHashtable<T> pCircuits)
+        {
+            System.Collections.Generic.List<T> lCircuits = new System.Collections.Generic.List<T>();
+            foreach (P0CircuitRelation lRelation in Relations(pUnitID, pCircuits))
+            {
+                lCircuits.Add(pCircuits[lRelation.strCircuitID]);
+            }
+            return lCircuits.ToArray();
+        }
     }
 }

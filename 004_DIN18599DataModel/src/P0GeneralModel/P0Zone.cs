@@ -57,15 +57,15 @@ namespace DIN18599DataModel.P0GeneralModel
         public ResultsEnEV09Zone ResultsEnEV13 { get; set; }
         public P0ZoneResultsParameter ResultsParameterZone { get; set; }
         public P0ZoneVentilation ZoneVentilation { get; set; } = new P0ZoneVentilation();
-        public enum _enumModeThermalBridge
+        public static class _enumModeThermalBridge
         {
-            BW1999,
-            DIN,
-            KfW_NEH,
-            NoBWRechecked,
-            add_point_Calc,
-            custom_Bpol_Standard,
-            noThermalBridge,
+            public const short BW1999 = 0;
+            public const short DIN = 1;
+            public const short KfW_NEH = 2;
+            public const short NoBWRechecked = 3;
+            public const short add_point_Calc = 4;
+            public const short custom_Bpol_Standard = 5;
+            public const short noThermalBridge = 6;
         }
 
         public bool bConsiderLinearThermalBridgesPerConstructionElementAdditionalToDelta_U_wb { get; set; }
@@ -79,7 +79,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public short enModeThermalBridge { get; set; }
         public short enumCalculateC_wirk { get; set; }
         public int enumConditioningByStaticSystems { get; set; }
-        public int enumModeThermalBridge { get; set; }
+        public short enumModeThermalBridge { get; set; }
         public short enumOperationModeHeatingNonOperatingTimes { get; set; }
         public short enumOperationModeHeatingOperatingTimes { get; set; }
         public short enumTypeUnconditionedZone { get; set; }

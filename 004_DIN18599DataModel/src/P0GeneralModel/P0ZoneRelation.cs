@@ -7,6 +7,26 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class P0ZoneRelation
     {
+        public P0ZoneRelation()
+        {
+        }
+
+        /// <summary>
+        /// A copy of pExist (the monthly energy uses are copied, not shared).
+        /// </summary>
+        public P0ZoneRelation(P0ZoneRelation pExist)
+        {
+            fContribution = pExist.fContribution;
+            strType = pExist.strType;
+            strZoneID = pExist.strZoneID;
+            fEnergyUse_c = (float[])pExist.fEnergyUse_c?.Clone();
+            fEnergyUse_c_ac = (float[])pExist.fEnergyUse_c_ac?.Clone();
+            fEnergyUse_h = (float[])pExist.fEnergyUse_h?.Clone();
+            fEnergyUse_h_ac = (float[])pExist.fEnergyUse_h_ac?.Clone();
+            fEnergyUse_rc = (float[])pExist.fEnergyUse_rc?.Clone();
+            fEnergyUse_vm = (float[])pExist.fEnergyUse_vm?.Clone();
+        }
+
         public float fContribution { get; set; }
         public float[] fEnergyUse_c { get; set; }
         public float[] fEnergyUse_c_ac { get; set; }

@@ -24,7 +24,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool IsVentilated { get; set; }
         public bool IsZoneHigherThan4mAndHasDecentralHallHeating { get; set; }
         public ResultsEnEV09MeanUandA MeanUValue { get; set; } = new ResultsEnEV09MeanUandA();
-        public float[] Q_el { get; set; }
+        public P0MonthlyValue Q_el { get; set; } = new P0MonthlyValue();
         public StatusOfCalculation StatusOfCalculation { get; set; } = new StatusOfCalculation();
         public float[] a_we { get; set; }
         public bool bIsNonResidentialZone { get; set; }

@@ -25,8 +25,8 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bHasAirTransferDevice { get; set; }
         public float[] c_v_GDF { get; set; }
         public short enSensorClassDemandControlledVentilation { get; set; }
-        public P2EnumAirTightness enumAirTightness { get; set; }
-        public P2LocatedInBuilding enumLocatedInBuilding { get; set; }
+        public short enumAirTightness { get; set; }
+        public short enumLocatedInBuilding { get; set; }
         public float fA_GDF { get; set; }
         public float fA_f_design { get; set; }
         public float fDistanceLayersOfDoubleSkinFacades { get; set; }

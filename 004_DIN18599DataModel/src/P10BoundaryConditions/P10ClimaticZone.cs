@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P10BoundaryConditions
 {
@@ -26,6 +27,6 @@ namespace DIN18599DataModel.P10BoundaryConditions
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public float[] OutsideTemperatures { get; set; }
+        public P0MonthlyValue OutsideTemperatures { get; set; } = new P0MonthlyValue();
     }
 }

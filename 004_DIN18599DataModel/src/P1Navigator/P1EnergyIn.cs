@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1EnergyIn : P0ResultsBaseClass
+    public class P1EnergyIn : P0MonthlyValue
     {
         public void AddEnergy(object pQ_f_in)
         {

@@ -13,7 +13,7 @@ namespace DIN18599DataModel.P1Navigator
         public P0MonthlyValue DHW { get; set; } = new P0MonthlyValue();
         public Heating Heating { get; set; } = new Heating();
         public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
-        public float[] Ventilation { get; set; }
+        public P0MonthlyValue Ventilation { get; set; } = new P0MonthlyValue();
         public float fValue { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1EnergyTotalValues : P0ResultsBaseClass
+    public class P1EnergyTotalValues : P0MonthlyValue
     {
         public override void AddUp()
         {

@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P1Navigator
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P1PrimaryEnergyValues : P0ResultsBaseClass
+    public class P1PrimaryEnergyValues : P0MonthlyValue
     {
         public override void AddUp()
         {
@@ -16,7 +16,7 @@ namespace DIN18599DataModel.P1Navigator
         public P0MonthlyValue CoolingWithoutAux { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue DHWWithoutAux { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue HeatingWithoutAux { get; set; } = new P0MonthlyValue();
-        public void ImportAndAddP0MonthlyValueWithFactor(P1EnergyIn pQ_f_in, float pFConversionFactor)
+        public void ImportAndAddP0MonthlyValueWithFactor(P0MonthlyValue pQ_f_in, float pFConversionFactor)
         {
             throw new NotImplementedException(); // GEN-TODO
         }

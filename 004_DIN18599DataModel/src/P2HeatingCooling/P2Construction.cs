@@ -683,6 +683,13 @@ namespace DIN18599DataModel.P2HeatingCooling
 			get {return m_fH_T_D;}
 			set {m_fH_T_D = value;}
 		}
+
+		/// <summary>
+		/// Monthly transmission heat (total, use time, non-use time) of the element in one zone.
+		/// </summary>
+		public P0GeneralModel.P0MonthlyValue Q_T { get; set; } = new P0GeneralModel.P0MonthlyValue();
+		public P0GeneralModel.P0MonthlyValue Q_T_op { get; set; } = new P0GeneralModel.P0MonthlyValue();
+		public P0GeneralModel.P0MonthlyValue Q_T_we { get; set; } = new P0GeneralModel.P0MonthlyValue();
 		#endregion
 	}
 

@@ -11,8 +11,16 @@ namespace DIN18599DataModel.P2HeatingCooling
     {
         public P2NetEnergyPerMonth[] Q_b_mth { get; set; } = Utilities.NewArray<P2NetEnergyPerMonth>(P0MonthlyValue.NoOfMonths);
         public short enumTypeNetEnergy { get; set; }
-        public float[] t_x { get; set; }
-        public float[] t_x_nutz { get; set; }
-        public float[] t_x_we { get; set; }
+        public P0MonthlyValue t_x { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue t_x_nutz { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue t_x_we { get; set; } = new P0MonthlyValue();
+
+        /// <summary>
+        /// The balance of one month.
+        /// </summary>
+        public P2NetEnergyPerMonth this[int pMonth]
+        {
+            get { return Q_b_mth[pMonth]; }
+        }
     }
 }

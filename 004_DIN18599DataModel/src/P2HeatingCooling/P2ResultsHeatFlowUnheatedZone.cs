@@ -7,8 +7,8 @@ namespace DIN18599DataModel.P2HeatingCooling
     [Serializable]
     public class P2ResultsHeatFlowUnheatedZone
     {
-        public P2HeatFlowInternalSource Phi_I_Source { get; set; } = new P2HeatFlowInternalSource();
-        public P2HeatFlowInternalSink Phi_I_sink { get; set; } = new P2HeatFlowInternalSink();
+        public Phi_I_Source Phi_I_Source { get; set; } = new Phi_I_Source();
+        public Phi_I_sink Phi_I_sink { get; set; } = new Phi_I_sink();
         public float fPhi_m { get; set; }
         public float fSum_Phi_S_u { get; set; }
         public float fSum_Q_s_tr_t { get; set; }

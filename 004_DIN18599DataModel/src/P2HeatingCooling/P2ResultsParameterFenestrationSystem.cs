@@ -121,5 +121,7 @@ namespace DIN18599DataModel.P2HeatingCooling
 			get {return m_fI_V;}
 			set {m_fI_V = value;}
 		}
+
+		public bool bConsistencyCheckDone { get; set; }
 	}
 }

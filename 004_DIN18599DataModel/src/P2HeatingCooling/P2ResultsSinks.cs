@@ -14,7 +14,7 @@ namespace DIN18599DataModel.P2HeatingCooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P0ResultsBaseClass Q_S { get; set; } = new P0ResultsBaseClass();
+        public Q_S Q_S { get; set; } = new Q_S();
         public Q_T Q_T { get; set; } = new Q_T();
         public Q_V Q_V { get; set; } = new Q_V();
         public float fdelta_Q_C_sink { get; set; }

@@ -14,7 +14,7 @@ namespace DIN18599DataModel.P2HeatingCooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P0ResultsBaseClass Q_S { get; set; } = new P0ResultsBaseClass();
+        public Q_S Q_S { get; set; } = new Q_S();
         public P2ResultsSourcesQ_T Q_T { get; set; } = new P2ResultsSourcesQ_T();
         public P2ResultsSourcesQ_V Q_V { get; set; } = new P2ResultsSourcesQ_V();
     }

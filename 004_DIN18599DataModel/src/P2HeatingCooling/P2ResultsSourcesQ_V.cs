@@ -1,15 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P2ResultsSourcesQ_V
+    public class P2ResultsSourcesQ_V : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            jz = fQ_V_inf + fQ_V_mech + fQ_V_win + fQ_V_z;
         }
 
         public float fQ_V_inf { get; set; }

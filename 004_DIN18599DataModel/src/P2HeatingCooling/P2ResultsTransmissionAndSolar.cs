@@ -16,7 +16,7 @@ namespace DIN18599DataModel.P2HeatingCooling
         public bool bCalculateWithFXCaseCooling { get; set; }
         public bool bCalculateWithFXCaseHeating { get; set; }
         public bool bUseValueOfDIN13370 { get; set; }
-        public short enAdjacentToCaseCooling { get; set; }
+        public DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo enAdjacentToCaseCooling { get; set; }
         public P2Enums.AdjacentTo enAdjacentToCaseHeating { get; set; }
         public float fH_T_net { get; set; }
         public float fH_T_tot { get; set; }

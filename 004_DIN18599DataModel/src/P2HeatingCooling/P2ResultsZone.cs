@@ -9,9 +9,9 @@ namespace DIN18599DataModel.P2HeatingCooling
     [Serializable]
     public class P2ResultsZone
     {
-        public P0ResultsBaseClass H_T_c { get; set; } = new P0ResultsBaseClass();
+        public P2HeatTransferCoefficientTransmission H_T_c { get; set; } = new P2HeatTransferCoefficientTransmission();
         public P2ResultsMaximumCoolingPower Qdot_c_max { get; set; } = new P2ResultsMaximumCoolingPower();
-        public H_T_h H_T_h { get; set; } = new H_T_h();
+        public P2HeatTransferCoefficientTransmission H_T_h { get; set; } = new P2HeatTransferCoefficientTransmission();
         public P2HeatTransferCoefficientVentilationMechanical[] H_V_mech_nutz { get; set; } = Utilities.NewArray<P2HeatTransferCoefficientVentilationMechanical>(P0MonthlyValue.NoOfMonths);
         public P2HeatTransferCoefficientVentilationMechanical[] H_V_mech_we { get; set; } = Utilities.NewArray<P2HeatTransferCoefficientVentilationMechanical>(P0MonthlyValue.NoOfMonths);
         public P2NetEnergyAnnual Q_c_b_a { get; set; } = new P2NetEnergyAnnual();

@@ -12,9 +12,9 @@ namespace DIN18599DataModel.P2HeatingCooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public object GetOtherZoneID(string pStrObjectID)
+        public string GetOtherZoneID(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return pStrObjectID == strID1 ? strID2 : strID1;
         }
 
         public float GetSupplyAirVolumeFlowForZone(string pStrZoneID)

@@ -1,15 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Phi_I_Source
+    public class Phi_I_Source : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            jz = Q_I_source_h.fValue + fQ_I_source_L + fQ_I_source_fac + fQ_I_source_goods + fQ_I_source_p;
         }
 
         public Q_I_source_h Q_I_source_h { get; set; } = new Q_I_source_h();

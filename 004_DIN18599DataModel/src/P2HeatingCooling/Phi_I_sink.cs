@@ -1,15 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Phi_I_sink
+    public class Phi_I_sink : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            jz = Q_I_sink_c.fValue + fQ_I_sink_fac + fQ_I_sink_goods;
         }
 
         public Q_I_sink_c Q_I_sink_c { get; set; } = new Q_I_sink_c();

@@ -1,15 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P2HeatingCooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Q_I_sink_c
+    public class Q_I_sink_c : P0ResultsBaseClass
     {
-        public void AddUp()
+        public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            jz = fQ_I_c + fQ_I_vc;
         }
 
         public float fQ_I_c { get; set; }

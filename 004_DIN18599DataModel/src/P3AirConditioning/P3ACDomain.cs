@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P3AirConditioning
     {
         public bool bCoolingDemandIsCompleteMetByIncreaseOfAirVolumeFlow { get; set; }
         public bool bHasHumidification { get; set; }
-        public short enAirConditioning { get; set; }
+        public DIN18599DataModel.DIN18599Enumerations.P2Enums.AirConditioning enAirConditioning { get; set; }
         public short enMechanicalVentilationInZone { get; set; }
     }
 }

@@ -41,18 +41,18 @@ namespace DIN18599DataModel.P3AirConditioning
         public bool bWithHeating { get; set; }
         public P2Enums.AirConditioning enAirConditioning { get; set; }
         public P3Enums.HumidificationRequirement enHumidificationRequirement { get; set; }
-        public float[] fQ_V_E_m { get; set; }
-        public float[] fQ_V_St_b { get; set; }
-        public float[] fQ_V_c_b { get; set; }
-        public float[] fQ_V_h_b { get; set; }
+        public P0MonthlyValue fQ_V_E_m { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_V_St_b { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_V_c_b { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_V_h_b { get; set; } = new P0MonthlyValue();
         public float fQdot_St_ac_max { get; set; }
         public float fQdot_c_ac_max { get; set; }
         public float fQdot_h_ac_max { get; set; }
-        public float[] ft_C { get; set; }
-        public float[] ft_H { get; set; }
-        public float[] ft_St { get; set; }
-        public float[] ft_VB { get; set; }
-        public float[] ft_WRG { get; set; }
+        public P0MonthlyValue ft_C { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ft_H { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ft_St { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ft_VB { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ft_WRG { get; set; } = new P0MonthlyValue();
         public float fd_op_a { get; set; }
     }
 }

@@ -11,10 +11,10 @@ namespace DIN18599DataModel.P3AirConditioning
     {
         public P3ACResultDetailsZone[] ResultsAC_nutz { get; set; } = Utilities.NewArray<P3ACResultDetailsZone>(P0MonthlyValue.NoOfMonths);
         public P3ACResultDetailsZone[] ResultsAC_we { get; set; } = Utilities.NewArray<P3ACResultDetailsZone>(P0MonthlyValue.NoOfMonths);
-        public float[] fQ_V_E_m { get; set; }
-        public float[] fQ_V_St_b { get; set; }
-        public float[] fQ_V_c_b { get; set; }
-        public float[] fQ_V_h_b { get; set; }
+        public P0MonthlyValue fQ_V_E_m { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_V_St_b { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_V_c_b { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_V_h_b { get; set; } = new P0MonthlyValue();
         public float fQdot_St_ac_max { get; set; }
         public float fQdot_c_ac_max { get; set; }
         public float fQdot_h_ac_max { get; set; }
@@ -24,19 +24,19 @@ namespace DIN18599DataModel.P3AirConditioning
         public float ff_h_H { get; set; }
         public float fh_ZUL_So { get; set; }
         public float fh_ZUL_Wi { get; set; }
-        public float[] ft_C { get; set; }
+        public P0MonthlyValue ft_C { get; set; } = new P0MonthlyValue();
         public float ft_C_r { get; set; }
-        public float[] ft_H { get; set; }
+        public P0MonthlyValue ft_H { get; set; } = new P0MonthlyValue();
         public float ft_H_r { get; set; }
-        public float[] ft_St { get; set; }
+        public P0MonthlyValue ft_St { get; set; } = new P0MonthlyValue();
         public float ft_St_r { get; set; }
-        public float[] ft_VB { get; set; }
+        public P0MonthlyValue ft_VB { get; set; } = new P0MonthlyValue();
         public float ft_VB_r { get; set; }
-        public float[] ft_WRG { get; set; }
+        public P0MonthlyValue ft_WRG { get; set; } = new P0MonthlyValue();
         public float ft_WRG_r { get; set; }
         public float ftheta_V_mech_MaxCoolingPowerJuly { get; set; }
         public float ftheta_V_mech_MaxCoolingPowerSeptember { get; set; }
         public float ftheta_V_mech_MaxHeatingPower { get; set; }
-        public float[] theta_V_mech { get; set; }
+        public P0MonthlyValue theta_V_mech { get; set; } = new P0MonthlyValue();
     }
 }

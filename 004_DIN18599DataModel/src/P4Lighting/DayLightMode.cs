@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.P4Lighting
 {
-    public enum DayLightMode
+    public static class DayLightMode
     {
-        Mean_DF,
+        public const short Mean_DF = 0;
     }
 }

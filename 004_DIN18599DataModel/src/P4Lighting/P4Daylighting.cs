@@ -7,7 +7,7 @@ namespace DIN18599DataModel.P4Lighting
     [Serializable]
     public class P4Daylighting
     {
-        public DayLightMode enumDaylightMode { get; set; }
+        public short enumDaylightMode { get; set; }
         public float fD_RB { get; set; }
         public float fD_mean_j { get; set; }
     }

@@ -3,10 +3,10 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.P4Lighting
 {
-    public enum P4LDMode
+    public static class P4LDMode
     {
-        ExternallySetMonthlyFactors,
-        RF,
-        Simple2D,
+        public const short ExternallySetMonthlyFactors = 0;
+        public const short RF = 1;
+        public const short Simple2D = 2;
     }
 }

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P4Lighting
     [Serializable]
     public class P4LightingControl : P0BaseClass
     {
-        public int enumC_prae_kon { get; set; }
-        public int enumDaylightDependingControl { get; set; }
+        public short enumC_prae_kon { get; set; }
+        public short enumDaylightDependingControl { get; set; }
     }
 }

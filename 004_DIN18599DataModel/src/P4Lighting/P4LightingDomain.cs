@@ -15,7 +15,7 @@ namespace DIN18599DataModel.P4Lighting
         public BoundingPolygon BoundingPolygon { get; set; }
         public IBPArrayList<P0ConstructionElement> ConstructionElements { get; set; } = new IBPArrayList<P0ConstructionElement>();
         public P4Daylighting Daylighting { get; set; } = new P4Daylighting();
-        public float[] F_TL_design { get; set; }
+        public P0MonthlyValue F_TL_design { get; set; } = new P0MonthlyValue();
         public P4LightingControl LightingControl { get; set; }
         public P0Zone ParentZone { get; set; }
         public ResultsParameterLightingDomain ResultsParameterLightingDomain { get; set; } = new ResultsParameterLightingDomain();

@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.P4Lighting
 {
-    public enum Priorities
+    public static class Priorities
     {
-        EnEVWarning,
-        InputDataError,
+        public const short EnEVWarning = 0;
+        public const short InputDataError = 1;
     }
 }

@@ -9,6 +9,6 @@ namespace DIN18599DataModel.P4Lighting
     public class ResultEnergy
     {
         public P0MonthlyValue Q_l_b { get; set; } = new P0MonthlyValue();
-        public float[] Q_l_f { get; set; }
+        public P0MonthlyValue Q_l_f { get; set; } = new P0MonthlyValue();
     }
 }

@@ -8,37 +8,37 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58CircuitPipe : P0BaseClass
     {
-        public enum DHWPipeType
+        public static class DHWPipeType
         {
-            Branch,
-            Distribution_lines_and_group_lines,
-            Riser,
+            public const short Branch = 0;
+            public const short Distribution_lines_and_group_lines = 1;
+            public const short Riser = 2;
         }
 
-        public enum PipeInsulation
+        public static class PipeInsulation
         {
-            Excellent,
-            ExternalWall10m15m,
-            ExternalWall15m20m,
-            ExternalWall20m,
-            MineralInsulationIndependent,
-            MineralInsulationPoorIndependent,
-            Reduced,
-            Standard,
-            Uninsulated,
+            public const short Excellent = 0;
+            public const short ExternalWall10m15m = 1;
+            public const short ExternalWall15m20m = 2;
+            public const short ExternalWall20m = 3;
+            public const short MineralInsulationIndependent = 4;
+            public const short MineralInsulationPoorIndependent = 5;
+            public const short Reduced = 6;
+            public const short Standard = 7;
+            public const short Uninsulated = 8;
         }
 
-        public enum PipeType
+        public static class PipeType
         {
-            Branch,
-            Distribution_lines_and_group_lines,
-            Riser,
+            public const short Branch = 0;
+            public const short Distribution_lines_and_group_lines = 1;
+            public const short Riser = 2;
         }
 
-        public enum RunningType
+        public static class RunningType
         {
-            External,
-            Internal,
+            public const short External = 0;
+            public const short Internal = 1;
         }
 
         public short enumPipeInsulation { get; set; }

@@ -8,10 +8,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58CircuitPump : P0BaseClass
     {
-        public enum DimensioningPump
+        public static class DimensioningPump
         {
-            eq_ind,
-            oversized,
+            public const short eq_ind = 0;
+            public const short oversized = 1;
         }
 
         public bool bP_Pump_Standard { get; set; }

@@ -10,28 +10,35 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public void DeleteLink()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            strIDLink = "";
         }
 
         public P58Emission Emission { get; set; } = new P58Emission();
-        public IBPArrayList GetRelatedZone()
+        public IBPArrayList<P0ZoneRelation> GetRelatedZone()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            IBPArrayList<P0ZoneRelation> lZones = new IBPArrayList<P0ZoneRelation>();
+            if (!string.IsNullOrEmpty(strIDLink))
+            {
+                lZones.Add(new P0ZoneRelation { strZoneID = strIDLink, fContribution = fContribution });
+            }
+            return lZones;
         }
 
         public void LinkZone(string pZone)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            strIDLink = pZone;
+            fContribution = 1f;
         }
 
-        public void LinkZone(object pStrIDLink, int pFContribution)
+        public void LinkZone(string pStrIDLink, float pFContribution)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            strIDLink = pStrIDLink;
+            fContribution = pFContribution;
         }
 
-        public P5OperatingData OperatingData { get; set; }
+        public P58OperatingData OperatingData { get; set; }
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
-        public short enCircuitType { get; set; }
+        public DIN18599DataModel.DIN18599Enumerations.P0Enums.CircuitType enCircuitType { get; set; }
         public float fContribution { get; set; }
         public P58TemperatureDifferences fDeltaTheta { get; set; } = new P58TemperatureDifferences();
         public string strEmissionID { get; set; }

@@ -3,11 +3,11 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
-    public enum P58GenerationTypeEnum
+    public static class P58GenerationTypeEnum
     {
-        HEAT_NVENTILATION,
-        HEAT_PUMP,
-        MICRO_CHP,
-        SOLAR,
+        public const short HEAT_NVENTILATION = 0;
+        public const short HEAT_PUMP = 1;
+        public const short MICRO_CHP = 2;
+        public const short SOLAR = 3;
     }
 }

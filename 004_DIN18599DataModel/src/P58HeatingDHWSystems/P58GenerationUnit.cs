@@ -17,7 +17,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public P8OperatingData OperatingData { get; set; }
+        public P58OperatingData OperatingData { get; set; }
         public P5ResultsEnergyHeat ResultsEnergy { get; set; } = new P5ResultsEnergyHeat();
         public IBPArrayList<P58StorageComponent> Storage { get; set; } = new IBPArrayList<P58StorageComponent>();
         public IBPArrayList<P58Distribution> StorageDistribution { get; set; } = new IBPArrayList<P58Distribution>();

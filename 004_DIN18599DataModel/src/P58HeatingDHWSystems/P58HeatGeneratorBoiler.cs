@@ -7,10 +7,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorBoiler : P58HeatGenerator
     {
-        public enum BoilerType
+        public static class BoilerType
         {
-            Condensing_Boiler,
-            Low_Temperature_Boilers,
+            public const short Condensing_Boiler = 0;
+            public const short Low_Temperature_Boilers = 1;
         }
 
         public bool bElectricBoilerControl { get; set; }

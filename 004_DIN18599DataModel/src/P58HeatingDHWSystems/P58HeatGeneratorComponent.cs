@@ -38,19 +38,19 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public short enumMultiProcessPrinciple { get; set; }
         public short enumTypeHeatDistribution { get; set; }
         public float fDistancePipes { get; set; }
-        public float[] fGeneratorFractionDHW { get; set; }
-        public float[] fGeneratorFractionHeating { get; set; }
+        public P0MonthlyValue fGeneratorFractionDHW { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fGeneratorFractionHeating { get; set; } = new P0MonthlyValue();
         public float fP_aux_P0 { get; set; }
         public float[] fQ_h_f { get; set; }
-        public float[] fQ_outg_g { get; set; }
+        public P0MonthlyValue fQ_outg_g { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_outg_h_g { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_outg_w_g { get; set; } = new P0MonthlyValue();
         public float[] fQ_w_f { get; set; }
         public float[] fQ_w_g_100 { get; set; }
         public float[] fQ_w_g_aux { get; set; }
         public float fQdot_N { get; set; }
-        public float[] fSPF_h { get; set; }
-        public float[] fSPF_w { get; set; }
+        public P0MonthlyValue fSPF_h { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fSPF_w { get; set; } = new P0MonthlyValue();
         public float fWaterContent { get; set; }
         public float[] f_Pint { get; set; }
         public float[] fbeta_h { get; set; }

@@ -29,38 +29,38 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public int enumBackupHeatingMode { get; set; }
         public int enumCombinedOperation { get; set; }
         public float fCOP_C_standard_g_i { get; set; }
-        public float[] fHDH_t { get; set; }
-        public float[] fHDH_theta_HG { get; set; }
-        public float[] fHDH_theta_bp { get; set; }
-        public float[] fHDH_theta_ltc { get; set; }
-        public float[] fHH_t { get; set; }
+        public P0MonthlyValue fHDH_t { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fHDH_theta_HG { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fHDH_theta_bp { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fHDH_theta_ltc { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fHH_t { get; set; } = new P0MonthlyValue();
         public float fPhi_hp_max_plus7 { get; set; }
-        public float[] fQ_h_f_1 { get; set; }
-        public float[] fQ_h_f_bu { get; set; }
-        public float[] fQ_h_g { get; set; }
+        public P0MonthlyValue fQ_h_f_1 { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_h_f_bu { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_h_g { get; set; } = new P0MonthlyValue();
         public float[] fQ_h_g_WP { get; set; }
-        public float[] fQ_h_g_aux { get; set; }
-        public float[] fQ_h_in { get; set; }
-        public float[] fQ_h_outg_bu { get; set; }
+        public P0MonthlyValue fQ_h_g_aux { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_h_in { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_h_outg_bu { get; set; } = new P0MonthlyValue();
         public float[] fQ_h_s { get; set; }
-        public float[] fQ_outg_h_WP { get; set; }
-        public float[] fQ_outg_w_WP { get; set; }
+        public P0MonthlyValue fQ_outg_h_WP { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_outg_w_WP { get; set; } = new P0MonthlyValue();
         public float[] fQ_w_f_1 { get; set; }
         public float[] fQ_w_f_bu { get; set; }
         public float[] fQ_w_f_bu_t { get; set; }
-        public float[] fQ_w_g { get; set; }
-        public float[] fQ_w_in { get; set; }
-        public float[] fQ_w_outg_bu { get; set; }
+        public P0MonthlyValue fQ_w_g { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_w_in { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_w_outg_bu { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fThetaSource { get; set; } = new P0MonthlyValue();
         public float fW_gen_aux_sec { get; set; }
         public float[] f_LG { get; set; }
         public float fbeta_h_hp_a { get; set; }
         public float[] fdeltatheta_B { get; set; }
-        public float[] feta_WUET { get; set; }
+        public P0MonthlyValue feta_WUET { get; set; } = new P0MonthlyValue();
         public float[] ff_deltatheta { get; set; }
         public float fk_rd_g { get; set; }
-        public float[] fn_hours_theta_bp { get; set; }
-        public float[] fn_hours_theta_ltc { get; set; }
+        public P0MonthlyValue fn_hours_theta_bp { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fn_hours_theta_ltc { get; set; } = new P0MonthlyValue();
         public float[] fp_bu_h { get; set; }
         public float[] fp_bu_w { get; set; }
         public float[] fp_h_combi { get; set; }

@@ -19,7 +19,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bQ_sys_ExternalData { get; set; }
         public bool bSlope_Standard { get; set; }
         public bool bUseClimateForMonthlyContribution { get; set; }
-        public P58HeatGeneratorSolarComponentEnumSolarSize enumSolarSize { get; set; } = new P58HeatGeneratorSolarComponentEnumSolarSize();
+        public short enumSolarSize { get; set; }
         public int enumStorageType { get; set; }
         public float fA_c { get; set; }
         public float fA_c_Erforderlich { get; set; }
@@ -27,7 +27,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fDeltaTheta_KorrS { get; set; }
         public float fOrientation { get; set; }
         public float fP_P_sol { get; set; }
-        public float[] fQ_K_sol { get; set; }
+        public P0MonthlyValue fQ_K_sol { get; set; } = new P0MonthlyValue();
         public float fQ_K_sol_a { get; set; }
         public P0MonthlyValue fQ_h_sol { get; set; } = new P0MonthlyValue();
         public float fQ_sys { get; set; }
@@ -44,7 +44,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fV_S_sol_optimal { get; set; }
         public float fV_sol_ref { get; set; }
         public P0MonthlyValue f_K_w { get; set; } = new P0MonthlyValue();
-        public float[] ff_M { get; set; }
+        public P0MonthlyValue ff_M { get; set; } = new P0MonthlyValue();
         public float ff_NA { get; set; }
         public float ff_h_T { get; set; }
         public float ff_s_V_aux { get; set; }
@@ -54,7 +54,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fslr { get; set; }
         public float[] ft_P_sol { get; set; }
         public float ftheta_h { get; set; }
-        public float[] qquer_sol_mth { get; set; }
+        public P0MonthlyValue qquer_sol_mth { get; set; } = new P0MonthlyValue();
         public string strLinkedStorageDHWID { get; set; }
     }
 }

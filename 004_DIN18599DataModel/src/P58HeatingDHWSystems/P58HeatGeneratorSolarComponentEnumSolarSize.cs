@@ -3,11 +3,13 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
-    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
-    [Serializable]
-    public class P58HeatGeneratorSolarComponentEnumSolarSize
+    /// <summary>
+    /// Values of P58HeatGeneratorSolarComponent.enumSolarSize: the collector and storage sizes
+    /// from the standard values or the exact input.
+    /// </summary>
+    public static class P58HeatGeneratorSolarComponentEnumSolarSize
     {
-        public short Exact { get; set; }
-        public short Standard { get; set; }
+        public const short Standard = 0;
+        public const short Exact = 1;
     }
 }

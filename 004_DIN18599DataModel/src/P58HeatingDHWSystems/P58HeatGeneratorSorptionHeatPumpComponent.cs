@@ -9,10 +9,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     public class P58HeatGeneratorSorptionHeatPumpComponent : P58HeatGeneratorComponent
     {
         public P0MonthlyValue Qh_aux { get; set; } = new P0MonthlyValue();
-        public float[] Qh_f { get; set; }
+        public P0MonthlyValue Qh_f { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Qw_aux { get; set; } = new P0MonthlyValue();
-        public float[] Qw_f { get; set; }
-        public float[] T_w_Pn_day { get; set; }
+        public P0MonthlyValue Qw_f { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue T_w_Pn_day { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue eta_h_op { get; set; }
         public float fEta_h_op_a { get; set; }
         public float fEta_w_op_a { get; set; }

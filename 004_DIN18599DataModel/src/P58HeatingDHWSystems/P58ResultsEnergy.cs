@@ -31,6 +31,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public P0MonthlyValue fQ_I_x { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_x { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_x_aux { get; set; } = new P0MonthlyValue();
-        public float[] fQ_x_prod { get; set; }
+        public P0MonthlyValue fQ_x_prod { get; set; } = new P0MonthlyValue();
     }
 }

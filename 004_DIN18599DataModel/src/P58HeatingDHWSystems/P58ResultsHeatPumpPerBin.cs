@@ -16,7 +16,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public P0MonthlyValue HDH_theta_oG { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue HDH_theta_uG { get; set; } = new P0MonthlyValue();
         public int[] H_bin { get; set; }
-        public float[] Phi_hp_thetaSource_max { get; set; }
+        public P0MonthlyValue Phi_hp_thetaSource_max { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Phi_hp_thetaSource_min { get; set; } = new P0MonthlyValue();
         public int[] Phi_hp_thetaSource_sng { get; set; }
         public P0MonthlyValue W_h_gen { get; set; } = new P0MonthlyValue();
@@ -29,8 +29,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float[] fCOP_i_max { get; set; }
         public float[] fCOP_pint { get; set; }
         public float[] fCOP_sin_i { get; set; }
-        public float[] fKappa_bu_h { get; set; }
-        public float[] fPhi_g_i { get; set; }
+        public P0MonthlyValue fKappa_bu_h { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fPhi_g_i { get; set; } = new P0MonthlyValue();
         public float[] fPhi_g_i_combi { get; set; }
         public float[] fPhi_g_i_max { get; set; }
         public float[] fQ_h_f_1_i { get; set; }
@@ -39,18 +39,18 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float[] fQ_h_g_s_i { get; set; }
         public float[] fQ_h_outg_bu_i { get; set; }
         public float[] fQ_h_outg_combi_i { get; set; }
-        public float[] fQ_h_outg_i { get; set; }
+        public P0MonthlyValue fQ_h_outg_i { get; set; } = new P0MonthlyValue();
         public float[] fQ_h_outg_sin_max { get; set; }
         public float[] fQ_h_outg_sin_min { get; set; }
         public float[] fQ_h_outg_sng { get; set; }
         public float[] fQ_h_outg_sng_prel { get; set; }
         public float fm { get; set; }
         public float fn { get; set; }
-        public float[] fn_hours_i { get; set; }
-        public float[] ft_i { get; set; }
+        public P0MonthlyValue fn_hours_i { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ft_i { get; set; } = new P0MonthlyValue();
         public float ftheta_OperatingPoint_i { get; set; }
         public float ftheta_oG { get; set; }
-        public float[] ftheta_source_i { get; set; }
+        public P0MonthlyValue ftheta_source_i { get; set; } = new P0MonthlyValue();
         public float ftheta_uG { get; set; }
         public float[] fw_h_i { get; set; }
         public int[] t_gen_op_combi { get; set; }

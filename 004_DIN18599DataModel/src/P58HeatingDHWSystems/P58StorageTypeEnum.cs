@@ -3,8 +3,11 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
-    public enum P58StorageTypeEnum
+    public static class P58StorageTypeEnum
     {
-        HEATING,
+        public const short HEATING = 0;
+        public const short Heating = HEATING;
+        public const short Common = 1;
+        public const short DHW = 2;
     }
 }

@@ -5,11 +5,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     public static class P5CircuitPipe
     {
-        public enum CircuitPipetype
+        public static class CircuitPipetype
         {
-            Branch,
-            Distribution_lines_and_group_lines,
-            Riser,
+            public const short Branch = 0;
+            public const short Distribution_lines_and_group_lines = 1;
+            public const short Riser = 2;
         }
 
     }

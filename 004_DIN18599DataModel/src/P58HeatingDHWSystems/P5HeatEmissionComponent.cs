@@ -20,8 +20,17 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 
         public float fDeltaTheta_rad_Design { get; set; }
         public P0MonthlyValue fP_h_ce_aux { get; set; } = new P0MonthlyValue();
-        public float[] fQ_h_outg_remaining { get; set; }
+        public P0MonthlyValue fQ_h_outg_remaining { get; set; } = new P0MonthlyValue();
         public float fTemperatureRise { get; set; }
         public float fthetaStrich_str { get; set; }
+
+        /// <summary>
+        /// The operating data of the emission (heating).
+        /// </summary>
+        public new P5OperatingData OperatingData
+        {
+            get { return (P5OperatingData)base.OperatingData; }
+            set { base.OperatingData = value; }
+        }
     }
 }

@@ -13,5 +13,20 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         }
 
         public float[] fQdot_d_in { get; set; }
+
+        public P5HeatGenerationUnit()
+        {
+            base.OperatingData = new P5OperatingData();
+            enUnitType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW.HEATING;
+        }
+
+        /// <summary>
+        /// The unit's operating data (heating).
+        /// </summary>
+        public new P5OperatingData OperatingData
+        {
+            get { return (P5OperatingData)base.OperatingData; }
+            set { base.OperatingData = value; }
+        }
     }
 }

@@ -7,8 +7,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5Results
     {
-        public P5ResultsOutgoing fQ_h { get; set; } = new P5ResultsOutgoing();
-        public P5ResultsOutgoing fQ_rv { get; set; } = new P5ResultsOutgoing();
+        public P58ResultsEnergy fQ_h { get; set; } = new P58ResultsEnergy();
+        public P58ResultsEnergy fQ_rv { get; set; } = new P58ResultsEnergy();
         public float fValue { get; set; }
         public float ftheta_VL { get; set; }
         public float fQ_h_ac_b { get; set; }
@@ -51,5 +51,15 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ftheta_V_mech_mth { get; set; }
         public float ftheta_e { get; set; }
         public float ftheta_i { get; set; }
+        public float fQ_I_h { get; set; }
+        public float fQ_I_w { get; set; }
+        public P58ResultsEnergy fQ_h_ac { get; set; } = new P58ResultsEnergy();
+        public P58ResultsAuxiliary fQ_h_ac_aux { get; set; } = new P58ResultsAuxiliary();
+        public P58ResultsAuxiliary fQ_h_aux { get; set; } = new P58ResultsAuxiliary();
+        public P58ResultsEnergy fQ_h_r { get; set; } = new P58ResultsEnergy();
+        public P58ResultsAuxiliary fQ_h_r_aux { get; set; } = new P58ResultsAuxiliary();
+        public P58ResultsAuxiliary fQ_rv_aux { get; set; } = new P58ResultsAuxiliary();
+        public P58ResultsEnergy fQ_w { get; set; } = new P58ResultsEnergy();
+        public P58ResultsAuxiliary fQ_w_aux { get; set; } = new P58ResultsAuxiliary();
     }
 }

@@ -14,7 +14,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public Monthly[] Monthly { get; set; } = Utilities.NewArray<Monthly>(P0MonthlyValue.NoOfMonths);
+        public P5Results[] Monthly { get; set; } = Utilities.NewArray<P5Results>(P0MonthlyValue.NoOfMonths);
         public void AddUpMonth()
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public DIN18599Building Building { get; set; }
         public bool bz_Standard { get; set; }
-        public short enDistributionType { get; set; }
+        public DIN18599DataModel.DIN18599Enumerations.P58Enums.HdDistributionType enDistributionType { get; set; }
         public short enumCirculation { get; set; }
         public short enumDHWSystemType { get; set; }
         public short enumDistributionType { get; set; }

@@ -7,5 +7,14 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWEmissionComponent : P58EmissionComponent
     {
+
+        /// <summary>
+        /// The operating data of the emission (hot water).
+        /// </summary>
+        public new P8OperatingData OperatingData
+        {
+            get { return (P8OperatingData)base.OperatingData; }
+            set { base.OperatingData = value; }
+        }
     }
 }

@@ -37,5 +37,30 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
+
+        public P8DHWGenerationUnit()
+        {
+            base.OperatingData = new P8OperatingData();
+            base.ResultsEnergy = new P8ResultsEnergyDHW();
+            enUnitType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW.DHW;
+        }
+
+        /// <summary>
+        /// The unit's operating data (hot water).
+        /// </summary>
+        public new P8OperatingData OperatingData
+        {
+            get { return (P8OperatingData)base.OperatingData; }
+            set { base.OperatingData = value; }
+        }
+
+        /// <summary>
+        /// The unit's energies (hot water).
+        /// </summary>
+        public new P8ResultsEnergyDHW ResultsEnergy
+        {
+            get { return (P8ResultsEnergyDHW)base.ResultsEnergy; }
+            set { base.ResultsEnergy = value; }
+        }
     }
 }

@@ -6,14 +6,15 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P8OperatingData : P58OperatingData
+    public class P8OperatingData : P58OperatingData, P8OperatingDataMonth
     {
         public float Q_h_outg_d { get; set; }
         public float Q_w_outg_d { get; set; }
-        public IBPArrayList<P0ZoneRelation> ZoneRelationDHW { get; set; }
+        public IBPArrayList ZoneRelationDHW { get; set; }
         public bool bCHP { get; set; }
         public bool bHeatPumpRV { get; set; }
         public short enCirculation { get; set; }
+        public float fQ_w_b { get; set; }
         public float fQ_w_b_d { get; set; }
         public float fQ_w_outg { get; set; }
         public float fd_op_a { get; set; }
@@ -21,10 +22,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ftheta_w_m { get; set; }
         public float fz { get; set; }
         public IBPArrayList<P0CircuitRelation> CircuitRelationDHW { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWater { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForAC { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForChiller { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForRV { get; set; }
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatForDHW { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWater { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList<P0ZoneRelation>();

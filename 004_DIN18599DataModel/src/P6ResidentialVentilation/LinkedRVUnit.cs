@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P6ResidentialVentilation
 {
@@ -17,7 +18,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public short enumRVOperatingMode { get; set; }
         public short enumSwitchOffSupplyFan { get; set; }
         public float feta_WRG { get; set; }
-        public float[] feta_WUET_mth { get; set; }
+        public P0MonthlyValue feta_WUET_mth { get; set; } = new P0MonthlyValue();
         public float ff_v_WUET_Dicht { get; set; }
         public float ff_v_WUET_Frost { get; set; }
         public float ff_v_WUET_Waerme { get; set; }

@@ -5,17 +5,17 @@ namespace DIN18599DataModel.P6ResidentialVentilation
 {
     public static class P6CircuitPipe
     {
-        public enum DuctType
+        public static class DuctType
         {
-            Air,
-            Exhaust,
+            public const short Air = 0;
+            public const short Exhaust = 1;
         }
 
-        public enum PipeType
+        public static class PipeType
         {
-            Distribution_lines_and_group_lines,
-            Riser,
-            Valve,
+            public const short Distribution_lines_and_group_lines = 0;
+            public const short Riser = 1;
+            public const short Valve = 2;
         }
 
     }

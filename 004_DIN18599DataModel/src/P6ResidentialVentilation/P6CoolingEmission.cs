@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P6CoolingEmission : P58Emission
+    public class P6CoolingEmission : DIN18599DataModel.P7Cooling.P7Emission
     {
         public short enumCoolingEmissionSystem { get; set; }
         public short enumCoolingEmissionType { get; set; }

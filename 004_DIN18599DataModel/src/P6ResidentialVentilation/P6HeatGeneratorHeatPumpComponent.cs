@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using System.Collections.Generic;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P6ResidentialVentilation
 {
@@ -21,8 +22,8 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public bool bf_ce_WP_mth_Standard { get; set; }
         public IEnumerable<P6ResultsHeatPumpPerBin> binAirHeating { get; set; }
         public short enPriorityOfGeneration { get; set; }
-        public float[] fQ_h_outg_remaining { get; set; }
-        public float[] fQ_rv_h_f_WP { get; set; }
+        public P0MonthlyValue fQ_h_outg_remaining { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_rv_h_f_WP { get; set; } = new P0MonthlyValue();
         public float[] fQ_rv_h_g_NH { get; set; }
         public float[] fQ_rv_h_g_WP { get; set; }
         public float[] fQ_rv_h_outg { get; set; }
@@ -30,17 +31,17 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public float[] fQ_rv_h_outg_WUET { get; set; }
         public float[] fQ_rv_h_outg_max { get; set; }
         public float[] fQ_rv_h_reg { get; set; }
-        public float[] fQ_rv_w_f_WP { get; set; }
+        public P0MonthlyValue fQ_rv_w_f_WP { get; set; } = new P0MonthlyValue();
         public float[] fQ_rv_w_g_WP { get; set; }
         public float[] fQ_rv_w_outg { get; set; }
         public float[] fQ_rv_w_outg_max { get; set; }
         public float[] fQ_rv_w_reg { get; set; }
-        public float[] fQ_w_outg_remaining { get; set; }
+        public P0MonthlyValue fQ_w_outg_remaining { get; set; } = new P0MonthlyValue();
         public float fRatioVolumeFlow { get; set; }
         public float ff_T { get; set; }
         public float ff_V { get; set; }
-        public float[] ff_ce_NH_mth { get; set; }
-        public float[] ff_ce_WP_mth { get; set; }
+        public P0MonthlyValue ff_ce_NH_mth { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ff_ce_WP_mth { get; set; } = new P0MonthlyValue();
         public float ff_theta { get; set; }
         public float fsigma_e_add { get; set; }
         public float[] ft_on_h { get; set; }

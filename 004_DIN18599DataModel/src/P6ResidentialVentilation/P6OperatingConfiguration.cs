@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P6ResidentialVentilation
 {
@@ -10,7 +11,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public bool bElectricalPreheating { get; set; }
         public bool bReheating { get; set; }
         public float[] ftheta_L_m_Abluft { get; set; }
-        public float[] ftheta_L_m_Zuluft { get; set; }
+        public P0MonthlyValue ftheta_L_m_Zuluft { get; set; } = new P0MonthlyValue();
         public short sSystemAge { get; set; }
         public bool bHeatPumpSinkAir { get; set; }
         public bool bRVUnitSupply { get; set; }

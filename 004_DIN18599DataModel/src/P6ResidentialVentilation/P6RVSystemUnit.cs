@@ -25,9 +25,9 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public short enumRVOperatingMode { get; set; }
         public float[] fF_Gt_Vorw { get; set; }
         public float fP_el_Reg { get; set; }
-        public float[] fQ_Reg_aux { get; set; }
-        public float[] fQ_Vent_aux { get; set; }
-        public float[] fQ_Vorw_aux { get; set; }
+        public P0MonthlyValue fQ_Reg_aux { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_Vent_aux { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_Vorw_aux { get; set; } = new P0MonthlyValue();
         public float feta_WRG { get; set; }
         public float[] feta_WUET_mth { get; set; }
         public float ff_EWUET { get; set; }

@@ -5,10 +5,9 @@ namespace DIN18599DataModel.P6ResidentialVentilation
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P6ResultsHeatPumpPerBin
+    public class P6ResultsHeatPumpPerBin : DIN18599DataModel.P58HeatingDHWSystems.P58ResultsHeatPumpPerBin
     {
         public float[] Q_x_outg_i { get; set; }
-        public float[] fCOP_x_Pint_i { get; set; }
         public float[] fCOP_x_max { get; set; }
         public float[] fCOP_x_min { get; set; }
         public float[] fFC { get; set; }
@@ -17,7 +16,6 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public float[] fPhi_rv_x_outg_min { get; set; }
         public float[] fPint { get; set; }
         public float[] fQ_rv_x_outg_i { get; set; }
-        public float[] fQ_rv_x_outg_max_i { get; set; }
         public float[] fQ_rv_x_outg_min_i { get; set; }
         public float[] fThetaSink { get; set; }
         public float[] fThetaSource { get; set; }
@@ -26,9 +24,6 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public float[] fp_el_max { get; set; }
         public float[] fp_el_min { get; set; }
         public float[] fp_el_x_theta_hp { get; set; }
-        public float[] ft_on_h_max_i { get; set; }
-        public float[] ft_on_x_i { get; set; }
         public float[] fz_x { get; set; }
-        public short sBin { get; set; }
     }
 }

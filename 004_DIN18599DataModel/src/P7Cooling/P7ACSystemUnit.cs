@@ -25,9 +25,9 @@ namespace DIN18599DataModel.P7Cooling
 
         public P7ResultsEnergyAC ResultsEnergy { get; set; } = new P7ResultsEnergyAC();
         public P7SteamMoistener SteamMoistener { get; set; } = new P7SteamMoistener();
-        public enum TypeHeatRecovery
+        public static class TypeHeatRecovery
         {
-            None,
+            public const short None = 0;
         }
 
         public P7WaterMoistener WaterMoistener { get; set; } = new P7WaterMoistener();

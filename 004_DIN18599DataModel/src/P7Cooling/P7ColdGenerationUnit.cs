@@ -18,7 +18,7 @@ namespace DIN18599DataModel.P7Cooling
         public P0AmbientZone AmbientStorage { get; set; } = new P0AmbientZone();
         public DIN18599Building Building { get; set; }
         public ExpenditureNumbers ExpenditureNumbers { get; set; } = new ExpenditureNumbers();
-        public P1FinalEnergy FinalEnergy { get; set; } = new P1FinalEnergy();
+        public P1FinalEnergyBuilding FinalEnergy { get; set; } = new P1FinalEnergyBuilding();
         public IBPArrayList<P7ColdGeneratorComponent> Generators { get; set; } = new IBPArrayList<P7ColdGeneratorComponent>();
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P7ColdGeneratorComponent NewColdGeneratorCompressionChiller(string pValue1, string pValue2)

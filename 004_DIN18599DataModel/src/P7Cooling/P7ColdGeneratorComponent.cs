@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P7Cooling
     public class P7ColdGeneratorComponent : P0BaseClass
     {
         public P7ColdGenerator Generator { get; set; }
-        public float[] Q_aux_C_f_therm { get; set; }
+        public P0MonthlyValue Q_aux_C_f_therm { get; set; } = new P0MonthlyValue();
         public bool bEER_ExternalData { get; set; }
         public bool bFreeCoolingServerRoomHighLoad { get; set; }
         public bool bPLV_AV_ExternalData { get; set; }
@@ -23,9 +23,9 @@ namespace DIN18599DataModel.P7Cooling
         public float fPLV_AV { get; set; }
         public float[] fQ_C_f_R_elektr { get; set; }
         public float fQ_C_f_R_elektr_a { get; set; }
-        public float[] fQ_C_f_elektr { get; set; }
+        public P0MonthlyValue fQ_C_f_elektr { get; set; } = new P0MonthlyValue();
         public float[] fQ_C_f_therm { get; set; }
-        public float[] fQ_C_outg { get; set; }
+        public P0MonthlyValue fQ_C_outg { get; set; } = new P0MonthlyValue();
         public float[] fQ_C_outg_therm { get; set; }
         public float fQdot_C_therm { get; set; }
         public float fQdot_R_outg { get; set; }

@@ -8,6 +8,6 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7Emission : P0BaseClass
     {
-        public short enCircuitType { get; set; }
+        public DIN18599DataModel.DIN18599Enumerations.P0Enums.CircuitType enCircuitType { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P7Cooling
     public class P7OperatingConfiguration
     {
         public bool bIsGasVRFSystem { get; set; }
-        public ChillerType enumChiller { get; set; }
+        public short enumChiller { get; set; }
         public short enumColdWaterInlet { get; set; }
         public P7Enums.ChillerCompression enumCompressionChiller { get; set; }
         public P7Enums.ChillerCompressorControlWaterCooled enumControlReciprocatingCompressor { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P7Cooling
 {
@@ -7,13 +8,13 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ResultsComponent
     {
-        public float[] fQ_I_x { get; set; }
+        public P0MonthlyValue fQ_I_x { get; set; } = new P0MonthlyValue();
         public void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public float[] fQ_x { get; set; }
-        public float[] fQ_x_aux { get; set; }
+        public P0MonthlyValue fQ_x { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fQ_x_aux { get; set; } = new P0MonthlyValue();
     }
 }

@@ -4,7 +4,6 @@ using DIN18599DataModel.DIN18599IO;
 using DIN18599DataModel.DIN18599MethodParameters;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P5Lighting;
 using DIN18599DataModel.SimplifiedDistribution;
 using DIN18599P1Calculator;
 using DIN18599P2Calculator;

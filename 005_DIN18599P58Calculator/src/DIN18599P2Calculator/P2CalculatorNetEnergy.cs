@@ -5,6 +5,7 @@ using DIN18599DataModel;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P2HeatingCooling;
 using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599Utilities = DIN18599DataModel.DIN18599Utilities;
 
 	internal class P2CalculatorNetEnergy
 	{

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 
 using P0G = DIN18599DataModel.P0GeneralModel;
 using P2H = DIN18599DataModel.P2HeatingCooling;
-using P0GE = DIN18599DataModel.P0GeneralModel.DIN18599Enumerations;
+using P0GE = DIN18599DataModel.DIN18599Enumerations.P0Enums;
 using P2E = DIN18599DataModel.DIN18599Enumerations.P2Enums;
 
 namespace DIN18599P2Calculator
@@ -1045,19 +1045,19 @@ namespace DIN18599P2Calculator
         {
             switch (pZone.enumCalculateC_wirk)
             {
-                case (short)P0G.DIN18599Enumerations.VarCalculateWirksameSpeicherfaehigkeit.useDIN13789:
+                case (short)P0GE.VarCalculateWirksameSpeicherfaehigkeit.useDIN13789:
                     // useDIN13789 copies the precomputed fC_wirk_DIN13768. The constant options
                     // give C = A_B times 50, 90 or 130; for example, A_B 100 with 90 gives 9000.
                     // Any other value leaves fC_wirk unchanged.
                     pZone.P2Results.fC_wirk = pZone.fC_wirk_DIN13768;
                     break;
-                case (short)P0G.DIN18599Enumerations.VarCalculateWirksameSpeicherfaehigkeit.useConstant50:
+                case (short)P0GE.VarCalculateWirksameSpeicherfaehigkeit.useConstant50:
                     pZone.P2Results.fC_wirk = pZone.ResultsParameterZone.fA_B * 50f;
                     break;
-                case (short)P0G.DIN18599Enumerations.VarCalculateWirksameSpeicherfaehigkeit.useConstant90:
+                case (short)P0GE.VarCalculateWirksameSpeicherfaehigkeit.useConstant90:
                     pZone.P2Results.fC_wirk = pZone.ResultsParameterZone.fA_B * 90f;
                     break;
-                case (short)P0G.DIN18599Enumerations.VarCalculateWirksameSpeicherfaehigkeit.useConstant130:
+                case (short)P0GE.VarCalculateWirksameSpeicherfaehigkeit.useConstant130:
                     pZone.P2Results.fC_wirk = pZone.ResultsParameterZone.fA_B * 130f;
                     break;
                 default:

@@ -1,16 +1,12 @@
 using System;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P1LoadCase;
 using DIN18599DataModel.P2HeatingCooling;
 using DIN18599DataModel;
 using DIN18599DataModel.DIN18599Utilities;
-using DIN18599DataModel.FacadeInterfaces;
 using BeldeRen;
 using DIN18599DataModel.DIN18599Enumerations;
 using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 using static DIN18599DataModel.DIN18599Enumerations.P6Enums;
-using DIN18599DataModel.P2HeatingCooling.InternalGainsForCalculationProfile;
-using DIN18599DataModel.P2HeatingCooling.BuildingPartsOnlyForKnowledge;
 using DIN18599DataModel.P3AirConditioning;
 using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P6ResidentialVentilation;

@@ -662,7 +662,7 @@ namespace DIN18599P2Calculator
 			float pStandardValue = 0.0f, pMaxValue = 0.0f;
 			// Reference U and its maximum depend on the element type, on whether the zone is
 			// non-residential, and on whether the heating setpoint is at least 19 °C.
-			theAdditionalInterfaces.theEnEV09MethodParameters.GetRefValueForCe(pCE.enumEnEV09ConstructionElementType, pZone.ResultsParameterZone.bIsNonResidentialZone, !(pZone.ResultsParameterZone.btheta_i_h_setpointIsBelow19), false, false, false, false, false, ref pStandardValue, ref pMaxValue);
+			theAdditionalInterfaces.theEnEV09MethodParameters.GetRefValueForCe(pCE.enumEnEV09ConstructionElementType, pZone.ResultsParameterZone.bIsNonResidentialZone, !(pZone.ResultsParameterZone.btheta_i_h_setpointIsBelow19), false, false, false, false, false, out pStandardValue, out pMaxValue);
 			pResParamCE.fU = pResParamCE.fU_Ref = pStandardValue;
 			pResParamCE.fU_Max = pMaxValue;
 
@@ -1113,10 +1113,10 @@ namespace DIN18599P2Calculator
 											pZone.ResultsParameterZone.bIsNonResidentialZone,
 											!(pZone.ResultsParameterZone.btheta_i_h_setpointIsBelow19),
 											false, false, false, false,
-											ref pStandardValue,
-											ref pStandardg_tot,
-											ref pStandardtau_D65SNA,
-											ref pMaxValue);
+											out pStandardValue,
+											out pStandardg_tot,
+											out pStandardtau_D65SNA,
+											out pMaxValue);
 
 			pResParamFS.fU = pResParamFS.fU_Ref = pStandardValue;
 			pResParamFS.fU_Max = pMaxValue;
@@ -1303,10 +1303,10 @@ namespace DIN18599P2Calculator
 											pZone.ResultsParameterZone.bIsNonResidentialZone,
 											!(pZone.ResultsParameterZone.btheta_i_h_setpointIsBelow19),
 											false, false, false, false,
-											ref pStandardValue,
-											ref pStandardg_tot,
-											ref pStandardtau_D65SNA,
-											ref pMaxValue);
+											out pStandardValue,
+											out pStandardg_tot,
+											out pStandardtau_D65SNA,
+											out pMaxValue);
 
 			pResParamFS.fU_Ref = pStandardValue;
 			pResParamFS.fU_Max = pMaxValue;
@@ -1341,10 +1341,10 @@ namespace DIN18599P2Calculator
 											pZone.ResultsParameterZone.bIsNonResidentialZone,
 											!(pZone.ResultsParameterZone.btheta_i_h_setpointIsBelow19),
 											false, false, false, false,
-											ref pStandardValue,
-											ref pStandardg_tot,
-											ref pStandardtau_D65SNA,
-											ref pMaxValue);
+											out pStandardValue,
+											out pStandardg_tot,
+											out pStandardtau_D65SNA,
+											out pMaxValue);
 
 			pResParamFS.fU_Ref = pStandardValue;
 			pResParamFS.fU_Max = pMaxValue;
@@ -1367,10 +1367,10 @@ namespace DIN18599P2Calculator
 											pZone.ResultsParameterZone.bIsNonResidentialZone,
 											!(pZone.ResultsParameterZone.btheta_i_h_setpointIsBelow19),
 											false, false, false, false,
-											ref pStandardValue,
-											ref pStandardg_tot,
-											ref pStandardtau_D65SNA,
-											ref pMaxValue);
+											out pStandardValue,
+											out pStandardg_tot,
+											out pStandardtau_D65SNA,
+											out pMaxValue);
 
 			pResParamFS.fU_Ref = pResParamFS.fU = pStandardValue;
 			pResParamFS.fU_Max = pMaxValue;

@@ -2,7 +2,6 @@ using System;
 using BeldeRen;
 using DIN18599DataModel;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P1Calculator;
 using DIN18599DataModel.P2HeatingCooling;
 using DIN18599DataModel.P3AirConditioning;
 

@@ -4,7 +4,6 @@ using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.P2HeatingCooling;
 using DIN18599DataModel.P3AirConditioning;
 using DIN18599DataModel.P7Cooling;
-using DIN18599DataModel.P0GeneralModel.Results;
 using AirConditioning = DIN18599DataModel.DIN18599Enumerations.P2Enums.AirConditioning;
 using HeatRecovery = DIN18599DataModel.DIN18599Enumerations.P3Enums.HeatRecovery;
 

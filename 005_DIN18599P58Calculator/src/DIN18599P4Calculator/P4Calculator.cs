@@ -1,9 +1,7 @@
 using System;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
-using DIN18599DataModel.P2UtilizationProfileClass;
 using System.Runtime.InteropServices;
-using BasicGeometry;
 using DIN18599DataModel.P4Lighting;
 using BeldeRen;
 using DIN18599DataModel.DIN18599EventHandling;

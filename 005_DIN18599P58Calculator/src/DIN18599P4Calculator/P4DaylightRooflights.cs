@@ -1,6 +1,5 @@
 using BeldeRen;
 using DIN18599DataModel;
-using DIN18599CalculatorLibrary;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P4Lighting;
 

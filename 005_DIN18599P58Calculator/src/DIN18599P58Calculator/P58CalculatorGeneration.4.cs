@@ -3,8 +3,6 @@ using System.Linq;
 
 using DIN18599DataModel.DIN18599Utilities;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P4FinalEnergy;
-using DIN18599DataModel.P50CalculationData;
 using DIN18599DataModel.P58HeatingDHWSystems;
 
 
@@ -220,7 +218,7 @@ namespace DIN18599P58Calculator
 
                 switch (pSolar.enumStorageType)
                     {
-                    case (short)P58HeatGeneratorSolarComponent.enumStorageType.Heating:
+                    case (short)P58StorageTypeEnum.Heating:
                         if (pSolar.LinkedStorageHeating.fV_s > 0)
                             {
                             // fUA_s_total is a loss coefficient per litre of storage volume. A
@@ -230,7 +228,7 @@ namespace DIN18599P58Calculator
                             pSolar.fUA_s_total = pSolar.LinkedStorageHeating.fUA_sb_s / pSolar.LinkedStorageHeating.fV_s;
                             }
                         break;
-                    case (short)P58HeatGeneratorSolarComponent.enumStorageType.Common:
+                    case (short)P58StorageTypeEnum.Common:
                         if ((pSolar.LinkedStorageHeating.fV_s + pSolar.LinkedStorageDHW.fV_s) > 0)
                             {
                             pSolar.fUA_s_total = (pSolar.LinkedStorageHeating.fUA_sb_s + pSolar.LinkedStorageDHW.fUA_sb_s) / (pSolar.LinkedStorageHeating.fV_s + pSolar.LinkedStorageDHW.fV_s);
@@ -276,18 +274,18 @@ namespace DIN18599P58Calculator
                     {
                     // The Standard and Exact sizing methods use different regression coefficients
                     // for the system yield. Only Standard has the constant offset -23.5.
-                    if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Standard)
+                    if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Standard)
                         pSolar.fQ_sys = ((199 * pGenerator.feta_0 - 16.3f * pGenerator.fk_1 - 500 * pGenerator.fk_2 + 133 * pGenerator.fIAM_50 - 0.59f * pGenerator.fc - 23.5f) * pSolar.fA_c);
-                    else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Exact)
+                    else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Exact)
                         pSolar.fQ_sys = ((355 * pGenerator.feta_0 - 26.8f * pGenerator.fk_1 - 992 * pGenerator.fk_2 + 221 * pGenerator.fIAM_50 - 0.655f * pGenerator.fc) * pSolar.fA_c);
                     }
-                if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Standard)
+                if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Standard)
                     pSolar.ff_slr = theAdditionalInterfaces.theP58MethodParameters.Get_f_slr(pSolar.fslr, pSolar.f_K_w.fValue);
-                else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Exact)
+                else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Exact)
                     pSolar.ff_slr = -2.9f - 0.6f * (float)Math.Log(pSolar.fslr);
 
                 // Hilfsgrößen Leitungsverlust
-                if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Standard)
+                if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Standard)
                     {
                     // The storage loss ratio relates the storage loss per litre (divided by 1000)
                     // to an empirical term built from the DHW demand and the reference volume. The
@@ -295,7 +293,7 @@ namespace DIN18599P58Calculator
                     pSolar.fR_s_loss = pSolar.fUA_s_total / 1000f / ((0.0447f * (float)(Math.Sqrt(pSolar.fQ_w_outg_a)) + 0.14f * (float)Math.Sqrt(pSolar.fV_sol_ref)) / (0.10187f * (pSolar.fQ_w_outg_a) + pSolar.fV_sol_ref));
                     pSolar.ff_s_loss = 1.07f - (0.07f * pSolar.fR_s_loss);
                     }
-                else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Exact)
+                else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Exact)
                     pSolar.ff_s_loss = 1;
 
                 pSolar.ff_NA = theAdditionalInterfaces.theP58MethodParameters.Get_f_NA_P5(pSolar.fSlope, pSolar.fOrientation);
@@ -391,15 +389,15 @@ namespace DIN18599P58Calculator
                     }
                 else
                     {
-                    if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Standard)
+                    if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Standard)
                         pSolar.fQ_sys = ((271 * pGenerator.feta_0 - 18.8f * pGenerator.fk_1 - 653 * pGenerator.fk_2 + 172 * pGenerator.fIAM_50 - 0.792f * pGenerator.fc - 20.7f) * pSolar.fA_c);
-                    else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Exact)
+                    else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Exact)
                         pSolar.fQ_sys = ((355 * pGenerator.feta_0 - 26.8f * pGenerator.fk_1 - 992 * pGenerator.fk_2 + 221 * pGenerator.fIAM_50 - 0.655f * pGenerator.fc) * pSolar.fA_c);
                     }
 
                 // Jahresdaten min. 12 Monate
                 // hier mittlerer Wert 
-                if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Standard)
+                if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Standard)
                     {
                     if (pOP.fQ_w_outg > 0)
                         pSolar.ff_slr = -2.73f - 0.6f * (float)Math.Log(pSolar.fA_c / pOP.fQ_w_outg);
@@ -416,7 +414,7 @@ namespace DIN18599P58Calculator
                         pSolar.ff_s_loss = 1.22f;
 
                     }
-                else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponent.enumSolarSize.Exact)
+                else if (pSolar.enumSolarSize == (short)P58HeatGeneratorSolarComponentEnumSolarSize.Exact)
                     {
                     if (pOP.fQ_w_outg > 0)
                         {

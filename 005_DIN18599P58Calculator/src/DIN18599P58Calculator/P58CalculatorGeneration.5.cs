@@ -5,7 +5,6 @@ using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.DIN18599Utilities;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P58HeatingDHWSystems;
-using DIN18599DataModel.P58HeatingDHWSystems.Extensions;
 using BeldeRen;
 
 namespace DIN18599P58Calculator

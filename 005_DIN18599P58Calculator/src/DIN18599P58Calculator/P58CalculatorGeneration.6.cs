@@ -8,6 +8,8 @@ using DIN18599DataModel.P0GeneralModel;
 using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.DIN18599Utilities;
 using static DIN18599DataModel.DIN18599Enumerations.P6Enums;
+using P0GeneralModel = DIN18599DataModel.P0GeneralModel;
+using P58HeatingDHWSystems = DIN18599DataModel.P58HeatingDHWSystems;
 
 
 namespace DIN18599P58Calculator

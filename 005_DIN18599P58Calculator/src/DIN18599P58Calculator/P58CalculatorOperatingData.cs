@@ -2,14 +2,12 @@ using System;
 using System.Linq;
 
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P2TechnicalBuilding;
-using DIN18599DataModel.P3EnergySupplySystems;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599Enumerations = DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599Utilities;
-using DIN18599DataModel.DIN18599DataBase;
 
 using BeldeRen;
 

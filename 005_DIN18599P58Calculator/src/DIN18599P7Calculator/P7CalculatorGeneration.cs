@@ -3,11 +3,7 @@ namespace DIN18599P7Calculator
     using static DIN18599DataModel.DIN18599Enumerations.P0Enums;
     using static DIN18599DataModel.DIN18599Enumerations.P7Enums;
     using DIN18599DataModel.P0GeneralModel;
-    using DIN18599DataModel.P3Ventilation;
     using DIN18599DataModel.P7Cooling;
-    using DIN18599P0Main;
-    using DIN18599P10Artificallight;
-    using DIN18599P4Heating;
     using BeldeRen;
 
     /// <summary>

@@ -476,5 +476,19 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P1Navigator
             m_enumTypeOfEnergySource = pDatabaseObject.m_enumTypeOfEnergySource;
 
         }
+
+        /// <summary>
+        /// The fuel categories of enumCategory that supplement 2 asks for.
+        /// </summary>
+        public static class CarrierCategory
+        {
+            public const short Solid = (short)CategoryEnergySource.Solid;
+            public const short LiquidBiomass = (short)CategoryEnergySource.LiquidBiomass;
+            public const short GaseousBiomass = (short)CategoryEnergySource.GaseousBiomass;
+            public const short Gas = (short)CategoryEnergySource.Gas;
+            public const short Oil = (short)CategoryEnergySource.Oil;
+            public const short FossilSolidWasteGas = (short)CategoryEnergySource.FossilSolidWasteGas;
+            public const short FossilLiquidWasteGas = (short)CategoryEnergySource.FossilLiquidWasteGas;
+        }
     }
 }

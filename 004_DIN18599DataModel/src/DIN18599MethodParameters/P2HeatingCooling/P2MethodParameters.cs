@@ -17,7 +17,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P2HeatingCooling
         {
             theAdditionalInterfaces = pAdditionalInterfaces;
         }
-        public object GetFx(DIN18599Building pBuilding, P0ConstructionElement pCE, object pEnumConstructionElementType, object pFB, object pFU, string pStrObjectID)
+        public float GetFx(DIN18599Building pBuilding, P0ConstructionElement pCE, object pEnumConstructionElementType, object pFB, object pFU, string pStrObjectID)
         {
             throw new NotImplementedException(); // GEN-TODO
         }
@@ -42,7 +42,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P2HeatingCooling
             throw new NotImplementedException(); // GEN-TODO
         }
 
-        public object Get_fn_50(object pEnumAirTightness, object pIsVentilated)
+        public float Get_fn_50(object pEnumAirTightness, object pIsVentilated)
         {
             throw new NotImplementedException(); // GEN-TODO
         }

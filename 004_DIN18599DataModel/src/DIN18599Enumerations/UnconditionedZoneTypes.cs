@@ -1,0 +1,7 @@
+namespace DIN18599DataModel.DIN18599Enumerations
+{
+    public static class UnconditionedZoneTypes
+    {
+        public const short cheatedzone = 0;
+    }
+}
