@@ -1,6 +1,6 @@
 namespace VelvaFen
 {
-	using DIN13370ForIBP18599Kernel;
+	using DIN13370ForSOLRETEC18599Kernel;
 	using DIN18599DataModel.DIN18599EventHandling;
 	using DIN18599DataModel.DIN18599IO;
 	using DIN18599DataModel.DIN18599MethodParameters;

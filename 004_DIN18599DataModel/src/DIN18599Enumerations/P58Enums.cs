@@ -16,15 +16,16 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum HeatingDHW
         {
-            DHW,
-            DHWWith,
-            HEATING,
-            Heating,
-            HeatingWith,
-            RV,
-            hdwDHW,
-            hdwHeating,
-            heating,
+            // Heating and hot water under the names the code generations use for them.
+            HEATING = 0,
+            DHW = 1,
+            RV = 2,
+            DHWWith = 3,
+            HeatingWith = 4,
+            Heating = HEATING,
+            heating = HEATING,
+            hdwHeating = HEATING,
+            hdwDHW = DHW,
         }
 
         public enum HgBiomassBlowerType

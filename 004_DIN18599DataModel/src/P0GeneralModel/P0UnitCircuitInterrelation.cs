@@ -112,6 +112,14 @@ namespace DIN18599DataModel.P0GeneralModel
         }
 
         /// <summary>
+        /// The relations of a unit to the circuits of the table pCircuits (the cooling circuits).
+        /// </summary>
+        internal IBPArrayList<P0CircuitRelation> GetCircuitRelations(string pUnitID, System.Collections.Specialized.OrderedDictionary pCircuits)
+        {
+            return Relations(pUnitID, pCircuits);
+        }
+
+        /// <summary>
         /// The circuits of one table that a unit supplies.
         /// </summary>
         private T[] RelatedCircuits<T>(string pUnitID, IBPHashtable<T> pCircuits)

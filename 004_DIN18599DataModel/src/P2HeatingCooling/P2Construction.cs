@@ -576,6 +576,7 @@ namespace DIN18599DataModel.P2HeatingCooling
 	/// Class for all output parameters resulting in the heating/cooling module and related to heat losses of the transmission.
     /// Norm reference: DIN V 18599-2:2007 Chapter 3.2.1, Figure 3
 	/// </summary>
+	[Serializable]
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
     [System.Runtime.InteropServices.ComVisible(true)]
     public class P2HeatTransferCoefficientTransmission : P0ResultsBaseClass

@@ -44,7 +44,7 @@ namespace GalriMex
         /// <summary>
         /// Klasse für die Berechnung nach DIN V 13370
         /// </summary>
-        internal DIN13370ForIBP18599Kernel.DIN13370ForKernel theDIN13370 = new DIN13370ForIBP18599Kernel.DIN13370ForKernel();
+        internal DIN13370ForSOLRETEC18599Kernel.DIN13370ForKernel theDIN13370 = new DIN13370ForSOLRETEC18599Kernel.DIN13370ForKernel();
 
         /// <summary>
         /// Klasse für die P1-Steuerung

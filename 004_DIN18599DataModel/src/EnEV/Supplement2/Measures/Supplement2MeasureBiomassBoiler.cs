@@ -5,21 +5,26 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Supplement2MeasureBiomassBoiler
+    public class Supplement2MeasureBiomassBoiler : Supplement2Measure
     {
-        public float fDG { get; set; }
+        public Supplement2MeasureBiomassBoiler()
+        {
+        }
+
+        public Supplement2MeasureBiomassBoiler(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fDG_fest { get; set; }
         public float fDG_gas { get; set; }
         public float fDG_oel { get; set; }
-        public float fPA { get; set; }
         public float fPA_gas { get; set; }
         public float fQ_outg_Bio_Oel { get; set; }
         public float fQ_outg_Bio_fest { get; set; }
         public float fQ_outg_Bio_gas { get; set; }
-        public float fQ_outg_renewable_BEG { get; set; }
         public float fZeta_AV { get; set; }
         public float fa_Bio { get; set; }
-        public string strGeneratorID { get; set; }
         public string strGeneratorName { get; set; }
     }
 }

@@ -5,18 +5,23 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Supplement2MeasureCoGenBiogas
+    public class Supplement2MeasureCoGenBiogas : Supplement2Measure
     {
-        public float fDG { get; set; }
-        public float fPA { get; set; }
+        public Supplement2MeasureCoGenBiogas()
+        {
+        }
+
+        public Supplement2MeasureCoGenBiogas(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fQ_c_outg_Bio_gas { get; set; }
         public float fQ_outg_CHP { get; set; }
         public float fQ_outg_Gas_KWK { get; set; }
-        public float fQ_outg_renewable_BEG { get; set; }
         public float fRatioAbsorptionCooling { get; set; }
         public float fZeta_AV { get; set; }
         public float fa_Bio { get; set; }
-        public string strGeneratorID { get; set; }
         public string strGeneratorName { get; set; }
     }
 }

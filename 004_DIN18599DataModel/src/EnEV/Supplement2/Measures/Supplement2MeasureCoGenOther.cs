@@ -5,20 +5,30 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Supplement2MeasureCoGenOther
+    public class Supplement2MeasureCoGenOther : Supplement2Measure
     {
+        public Supplement2MeasureCoGenOther()
+        {
+        }
+
+        public Supplement2MeasureCoGenOther(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
+        public Supplement2MeasureCoGenOther(bool pIsExistingPublicBuilding, bool pIsNewPublicBuilding)
+            : base(pIsExistingPublicBuilding, pIsNewPublicBuilding)
+        {
+        }
+
         public bool IsForDHW { get; set; }
         public bool IsForHeating { get; set; }
-        public float fDG { get; set; }
-        public float fPA { get; set; }
         public float fQ_outg_GasKWK { get; set; }
         public float fQ_outg_OilKWK { get; set; }
         public float fQ_outg_SolidKWK { get; set; }
-        public float fQ_outg_renewable_BEG { get; set; }
         public float fRatioAbsorptionCooling { get; set; }
         public float fZeta_AV { get; set; }
         public float fa_Bio { get; set; }
-        public string strGeneratorID { get; set; }
         public string strGeneratorName { get; set; }
     }
 }

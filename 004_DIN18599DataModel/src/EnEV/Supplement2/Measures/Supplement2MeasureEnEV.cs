@@ -5,12 +5,25 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Supplement2MeasureEnEV
+    public class Supplement2MeasureEnEV : Supplement2Measure
     {
-        public MeanUValueLowTemperature MeanUValueLowTemperature { get; set; }
-        public MeanUValueNormalTemperature MeanUValueNormalTemperature { get; set; }
-        public MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating { get; set; }
-        public float fDG { get; set; }
+        public Supplement2MeasureEnEV()
+        {
+        }
+
+        public Supplement2MeasureEnEV(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
+        public Supplement2MeasureEnEV(bool pIsExistingPublicBuilding, bool pIsNewPublicBuilding)
+            : base(pIsExistingPublicBuilding, pIsNewPublicBuilding)
+        {
+        }
+
+        public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; }
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; }
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating { get; set; }
         public float fDG_HT { get; set; }
         public float fDG_QP { get; set; }
         public float fEG_HT { get; set; }
@@ -18,7 +31,6 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
         public float fHT_Ist { get; set; }
         public float fHT_Max { get; set; }
         public float fHT_Ref { get; set; }
-        public float fPA { get; set; }
         public float fPA_HT { get; set; }
         public float fQP_Ist { get; set; }
         public float fQP_Ref { get; set; }

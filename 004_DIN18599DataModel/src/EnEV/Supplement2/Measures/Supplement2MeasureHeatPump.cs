@@ -5,13 +5,18 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Supplement2MeasureHeatPump
+    public class Supplement2MeasureHeatPump : Supplement2Measure
     {
-        public float fDG { get; set; }
-        public float fPA { get; set; }
+        public Supplement2MeasureHeatPump()
+        {
+        }
+
+        public Supplement2MeasureHeatPump(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fQ_outg_WP { get; set; }
-        public float fQ_outg_renewable_BEG { get; set; }
-        public string strGeneratorID { get; set; }
         public string strGeneratorName { get; set; }
     }
 }

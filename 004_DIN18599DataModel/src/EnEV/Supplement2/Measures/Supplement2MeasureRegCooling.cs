@@ -5,11 +5,17 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class Supplement2MeasureRegCooling
+    public class Supplement2MeasureRegCooling : Supplement2Measure
     {
-        public float fDG { get; set; }
-        public float fPA { get; set; }
+        public Supplement2MeasureRegCooling()
+        {
+        }
+
+        public Supplement2MeasureRegCooling(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fQ_outg_regK { get; set; }
-        public float fQ_outg_renewable_BEG { get; set; }
     }
 }
