@@ -56,9 +56,9 @@ namespace DatabaseBuilder
     /// The readable form: '#' starts a comment; statements are
     ///   id "text"                         the edition's strDatabaseID
     ///   include FILE                      reads another file (its tables can be overridden later)
-    ///   table NAME TYPE[d1,d2,..] [plain] values...   or  ... fill values-of-one-element
+    ///   value NAME "text" | number [plain]  a single string or float
+    ///   table NAME TYPE[d1,d2,..] [plain] values...   or  ... fill values (repeated to fill the table)
     ///   source ID "name" CATEGORY TYPE f_p_total f_p_notRenewable f_HS_HI CO2   (an energy source)
-    ///   climate NAME TYPE[...] ...        the same as table, for the P10 climate tables
     /// TYPE is float, int, bool, ArrayList (elements in braces), s2DPoint, s20DPoint, s21DPoint
     /// (two numbers fx fy per element), s23DPoint(n) (fx and n values) or s22DPoint(n) (fx and n
     /// pairs). "plain" marks values that are not the standard's but let the formulas run.
@@ -74,7 +74,7 @@ namespace DatabaseBuilder
         public int PlainTables;
         private readonly HashSet<string> m_Plain = new HashSet<string>();
 
-        private static readonly HashSet<string> Keywords = new HashSet<string> { "id", "include", "table", "source" };
+        private static readonly HashSet<string> Keywords = new HashSet<string> { "id", "include", "table", "source", "value" };
 
         public TableReader(DataTablesAndStructures pData, string pFolder)
         {
@@ -99,6 +99,7 @@ namespace DatabaseBuilder
                     case "include": Read(Next()); break;
                     case "table": ReadTable(); break;
                     case "source": ReadSource(); break;
+                    case "value": ReadValue(); break;
                     default: throw Error($"unknown statement '{keyword}'");
                 }
             }
@@ -179,6 +180,20 @@ namespace DatabaseBuilder
             Tables.Add("m_P1_EnergySources");
         }
 
+        private void ReadValue()
+        {
+            string name = Next();
+            string token = Next();
+            FieldInfo field = typeof(DataTablesAndStructures).GetField(name) ?? throw Error($"no field {name}");
+            field.SetValue(m_Data, field.FieldType == typeof(string) ? Unquote(token) : (object)Number(token));
+            if (AtValue() && m_Tokens[m_Pos] == "plain")
+            {
+                m_Pos++;
+                m_Plain.Add(name);
+            }
+            Tables.Add(name);
+        }
+
         private void ReadTable()
         {
             string name = Next();
@@ -218,12 +233,13 @@ namespace DatabaseBuilder
             while (AtValue())
             {
                 elements.Add(ReadElement(element, inner));
-                if (fill) break;
             }
             if (fill)
             {
-                if (elements.Count != 1) throw Error($"{name}: fill needs one element");
-                while (elements.Count < count) elements.Add(elements[0] is ICloneable c ? c.Clone() : elements[0]);
+                // The given elements are repeated in order until the table is full.
+                int given = elements.Count;
+                if (given == 0 || count % given != 0) throw Error($"{name}: {given} fill elements do not divide {count}");
+                for (int i = given; i < count; i++) elements.Add(elements[i % given]);
             }
             if (elements.Count != count) throw Error($"{name}: {elements.Count} elements given, {count} needed");
             var index = new int[dims.Length];

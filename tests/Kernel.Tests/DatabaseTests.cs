@@ -54,5 +54,17 @@ namespace Kernel.Tests
             Assert.Equal(pEdition, interfaces.theMethodParameters.CurrentlySelectedDataTablesAndStructures.strDatabaseID);
             Assert.Equal(pf_p_Electricity, interfaces.theP1MethodParameters.GetEnergySource("id_Electrical").ff_p);
         }
+
+        [Theory]
+        [MemberData(nameof(Editions))]
+        public void EachResourceFillsEveryTable(string pResource, string pEdition, float pf_p_Electricity)
+        {
+            DataTablesAndStructures data = Load(Resource(pResource)).theMethodParameters.CurrentlySelectedDataTablesAndStructures;
+
+            foreach (System.Reflection.FieldInfo field in typeof(DataTablesAndStructures).GetFields())
+            {
+                Assert.True(field.GetValue(data) != null, pEdition + ": " + field.Name);
+            }
+        }
     }
 }

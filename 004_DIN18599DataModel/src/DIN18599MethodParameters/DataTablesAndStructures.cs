@@ -266,5 +266,39 @@ namespace DIN18599DataModel.DIN18599MethodParameters
         // EnEV 2009 tables
         public float[,] m_ENEV09_arRefValsForCeTypes;
         public float[,] m_ENEV09_arRefValsForFsTypes;
+
+        // P2 tables
+        public float[,,] m_Part2_Fx;
+        public float[,] m_Part2_n_50;
+        public float[,] m_Part2_q_50;
+        public float[] m_Part2_gamma_F_h;
+        public float[,,] m_Part2_F_h;
+        public float[] m_Part2_gamma_F_o;
+        public float[,,] m_Part2_F_o;
+        public float[] m_Part2_gamma_F_f;
+        public float[,,] m_Part2_F_f;
+        public float[,,] m_Part2_fa;
+
+        // P3 tables
+        public float[] m_Part3_OperatingHours;
+        public float[] m_Part3_HeatRecoveryRates;
+        public float[,,] m_Part3_theta_V_mech_Table4;
+        public float[] m_Part3_SupplySetpoints;
+        public float[,,] m_Part3_theta_V_mech_Table3;
+        public float[,] m_Part3_DesignValuesOutdoorAir;
+        public float[,,] m_Part3_DesignValuesExtractAir;
+        public float[,,,,,] m_Part3_ACDefaultCharacteristics;
+        public float[,,,,] m_Part3_ACDefaultParameters;
+
+        // P10 tables
+        public string m_Part10_RefClimateID;
+        public string m_Part10_RefClimateName;
+        public float[] m_Part10_theta_e;
+        public float[] m_Part10_WindSpeed;
+        public float[,,] m_Part10_I_s;
+        public float[,] m_Part10_I_s_max_July;
+        public float[,] m_Part10_I_s_max_September;
+        public float[] m_Part10_theta_e_Design;
+        public float m_Part10_SupplyAirChange;
     }
 }

@@ -51,12 +51,15 @@ namespace DIN18599DataModel.DIN18599MethodParameters
         {
             m_CurrentlySelectedDataTablesAndStructures = pData;
             theAdditionalInterfaces.theP1MethodParameters.SetDataTablesAndStructuresObject(pData);
+            theAdditionalInterfaces.theP2MethodParameters.SetDataTablesAndStructuresObject(pData);
+            theAdditionalInterfaces.theP3MethodParameters.SetDataTablesAndStructuresObject(pData);
             theAdditionalInterfaces.theP4MethodParameters.SetDataTablesAndStructuresObject(pData);
             theAdditionalInterfaces.theP58MethodParameters.SetDataTablesAndStructuresObject(pData);
             theAdditionalInterfaces.theP6MethodParameters.SetDataTablesAndStructuresObject(pData);
             theAdditionalInterfaces.theP7MethodParameters.SetDataTablesAndStructuresObject(pData);
             theAdditionalInterfaces.theP9MethodParameters.SetDataTablesAndStructuresObject(pData);
             theAdditionalInterfaces.theEnEV09MethodParameters.SetDataTablesAndStructuresObject(pData);
+            theAdditionalInterfaces.theP10MethodParameters.SetDataTablesAndStructuresObject(pData);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Kernel")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+73ecdb88d4330e193f27f68f1e8ea3bc9e70cdff")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+0aa58172e7b5b7967f7aa7d67ec39398ce0365a9")]
 [assembly: System.Reflection.AssemblyProductAttribute("Kernel")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Kernel")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

@@ -17,14 +17,47 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
         {
             theAdditionalInterfaces = pAdditionalInterfaces;
         }
-        public P10ClimaticZone GetStandardClimaticZone(string pValue1)
+        /// <summary>
+        /// The database with the boundary conditions of DIN V 18599-10; set by
+        /// MethodParameters.SetDataBaseobject.
+        /// </summary>
+        protected DataTablesAndStructures m_Data;
+
+        public void SetDataTablesAndStructuresObject(DataTablesAndStructures pData)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            m_Data = pData;
         }
 
+        /// <summary>
+        /// A new copy of the standard climate with the ID (the reference climate of DIN V 18599-10,
+        /// "c_RefClimate_Dtl"); null for an ID that the database does not hold.
+        /// </summary>
+        public P10ClimaticZone GetStandardClimaticZone(string pValue1)
+        {
+            if (pValue1 != m_Data.m_Part10_RefClimateID)
+            {
+                return null;
+            }
+            P10ClimaticZone pClimate = new P10ClimaticZone();
+            pClimate.strObjectID = m_Data.m_Part10_RefClimateID;
+            pClimate.strName = m_Data.m_Part10_RefClimateName;
+            pClimate.OutsideTemperatures.ImportFloatArray(m_Data.m_Part10_theta_e);
+            pClimate.WindSpeed.ImportFloatArray(m_Data.m_Part10_WindSpeed);
+            pClimate.Radiation = (float[,,])m_Data.m_Part10_I_s.Clone();
+            pClimate.MaxRadiationJuly = (float[,])m_Data.m_Part10_I_s_max_July.Clone();
+            pClimate.MaxRadiationSeptember = (float[,])m_Data.m_Part10_I_s_max_September.Clone();
+            pClimate.Dimensioning_Heating.ftheta_e = m_Data.m_Part10_theta_e_Design[0];
+            pClimate.Dimensioning_Cooling_July.ftheta_e = m_Data.m_Part10_theta_e_Design[1];
+            pClimate.Dimensioning_Cooling_September.ftheta_e = m_Data.m_Part10_theta_e_Design[2];
+            return pClimate;
+        }
+
+        /// <summary>
+        /// Default air change of a mechanical supply system, in 1/h, where no design value is given.
+        /// </summary>
         public float GetSupplyAirChange()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return m_Data.m_Part10_SupplyAirChange;
         }
 
     }
