@@ -300,5 +300,6 @@ namespace DIN18599DataModel.DIN18599MethodParameters
         public float[,] m_Part10_I_s_max_September;
         public float[] m_Part10_theta_e_Design;
         public float m_Part10_SupplyAirChange;
+        public IBPHashtable m_Part10_UserProfiles = new IBPHashtable();
     }
 }

@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Kernel")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+0aa58172e7b5b7967f7aa7d67ec39398ce0365a9")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+488f3467c730ae817797021ae44f790b1dcacee6")]
 [assembly: System.Reflection.AssemblyProductAttribute("Kernel")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Kernel")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using BeldeRen;
+using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P10BoundaryConditions;
 
 namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
@@ -58,6 +59,36 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
         public float GetSupplyAirChange()
         {
             return m_Data.m_Part10_SupplyAirChange;
+        }
+
+        /// <summary>
+        /// A new copy of the standard user profile with the ID from the database; null for an ID
+        /// that the database does not hold.
+        /// </summary>
+        public DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions.P10UserProfile GetStandardUserProfile(string pID)
+        {
+            return (m_Data.m_Part10_UserProfiles[pID] as DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions.P10UserProfile)?.CloneThis();
+        }
+
+        /// <summary>
+        /// The current ID of a standard user profile: the hall for fine work moved from u22_2 to
+        /// u22_3 when the hall for medium work took u22_2; every other ID stays.
+        /// </summary>
+        protected string CheckForUserProfileIDsToBeReplaced(string pID)
+        {
+            if (pID == "u22_2_CommercialAndIndustrialHall_FineWork")
+            {
+                return "u22_3_CommercialAndIndustrialHall_FineWork";
+            }
+            return pID;
+        }
+
+        /// <summary>
+        /// Brings the building's standard user profiles to those of the selected database. The
+        /// editions before DIN V 18599:2018 keep the building's own profiles.
+        /// </summary>
+        protected virtual void UpdateReferencesUserProfiles(DIN18599Building pBuilding)
+        {
         }
 
     }

@@ -27,12 +27,12 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
             // profile's reference count.
             string strOldID = "";
             string strIDNew = "";
-            DIN18599DataModel.P10BoundaryConditions.P10UserProfile pUserProfile;
-            DIN18599DataModel.P10BoundaryConditions.P10UserProfile pUserProfileNew;
+            P10UserProfile pUserProfile;
+            P10UserProfile pUserProfileNew;
             Dictionary<string, int> lstAllLightingStandardUserPorfilesInBuilding = new Dictionary<string, int>();
 
             //Delete all legacy standard user profiles
-            foreach(DIN18599DataModel.P10BoundaryConditions.P10UserProfile pUp in pBuilding.UserProfiles.Values)
+            foreach(P10UserProfile pUp in pBuilding.UserProfiles.Values)
             {
                 // Custom profiles are skipped here and keep their own counts and references.
                 if((pUp.bIsStandardProfile == true))
