@@ -69,8 +69,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Y = 0;
         }
 
+        /// <summary>
+        /// Which primary energy factor of the energy sources a calculation uses (as
+        /// DIN18599P1_TypeOfPEFactor): the non-renewable part, the default, or the total.
+        /// </summary>
         public enum TypeOfPrimaryEnergyFactor
         {
+            notRenewablePartOfEnergySources = 0,
+            totalyConsumedPrimaryEnergysource = 1,
         }
 
 
@@ -81,10 +87,15 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Deactivation = 2;
         }
 
+        /// <summary>
+        /// Conditioning of a zone by static systems (P0Zone.enumConditioningByStaticSystems).
+        /// </summary>
         public static class TypeConditioningOnEnergyLevel
         {
-            public const short HeatOnly = 0;
-            public const short HeatAndColdConditioning = 1;
+            public const short None = 0;
+            public const short HeatOnly = 1;
+            public const short ColdOnly = 2;
+            public const short HeatAndColdConditioning = 3;
         }
     }
 }

@@ -70,31 +70,35 @@ namespace DIN18599DataModel.DIN18599Enumerations
             unobstructedTo = 54,
         }
 
+        /// <summary>
+        /// Air conditioning of a zone, in ascending order of conditioning (units keep the highest
+        /// level of their zones); Undefined, the default, is a zone without air conditioning.
+        /// </summary>
         public enum AirConditioning
         {
-            AirConditioningAboveMinimumAirChangeRate,
-            AirConditioningBelowMinimumAirChangeRate,
-            CentralHeating,
-            CentralHeatingAndCentralCooling,
-            ClassDetailed,
-            ClassExtended,
-            ClassSimplified,
-            Klimaanlage_mit_Entfeuchtung,
-            NoAirConditioning,
-            OnlyCooling,
-            OnlyHeating,
             Undefined,
-            With,
-            Without,
-            air_conditioning_cooling,
-            air_conditioning_heating_and_cooling,
-            e_AC_WithOut_Both,
-            e_AC_With_Cooling_Only,
-            e_AC_With_HeatingAndCooling,
-            noMechanicalVentilationOrAC,
-            no_air_conditioning,
             None,
+            NoAirConditioning,
+            no_air_conditioning,
+            noMechanicalVentilationOrAC,
+            e_AC_WithOut_Both,
+            Without,
+            AirConditioningBelowMinimumAirChangeRate,
+            OnlyHeating,
             Heating,
+            CentralHeating,
+            OnlyCooling,
+            air_conditioning_cooling,
+            e_AC_With_Cooling_Only,
+            AirConditioningAboveMinimumAirChangeRate,
+            With,
+            CentralHeatingAndCentralCooling,
+            air_conditioning_heating_and_cooling,
+            e_AC_With_HeatingAndCooling,
+            Klimaanlage_mit_Entfeuchtung,
+            ClassSimplified,
+            ClassExtended,
+            ClassDetailed,
         }
 
         public enum ConstructionElementType
@@ -219,10 +223,15 @@ namespace DIN18599DataModel.DIN18599Enumerations
             StandardValue,
         }
 
+        /// <summary>
+        /// Conditioning of a zone by static systems, as P0Zone.enumConditioningByStaticSystems.
+        /// </summary>
         public enum ConditioningType
         {
-            cooling,
-            heating_cooling,
+            none = 0,
+            heating = 1,
+            cooling = 2,
+            heating_cooling = 3,
         }
 
         public static class ConsiderationOfThermalBridges

@@ -27,7 +27,7 @@ namespace DIN18599DataModel.P0GeneralModel
     /// </summary>
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class IBPArrayList<T> : IBPArrayList
+    public class IBPArrayList<T> : IBPArrayList, IEnumerable<T>
     {
         public new T this[int pIndex]
         {

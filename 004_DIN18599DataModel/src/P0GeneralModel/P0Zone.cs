@@ -20,12 +20,46 @@ namespace DIN18599DataModel.P0GeneralModel
         public DIN18599Building Building { get; set; }
         public void CheckConditioning()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Static systems: 0 none, 1 heating, 2 cooling, 3 both. Air conditioning of non-residential
+            // zones heats or cools by its kind; residential ventilation heats where it carries a share of
+            // the heating.
+            if (ResultsParameterZone == null)
+            {
+                ResultsParameterZone = new P0ZoneResultsParameter();
+            }
+            P0ZoneResultsParameter r = ResultsParameterZone;
+            r.IsHeatedByStaticSystem = enumConditioningByStaticSystems == 1 || enumConditioningByStaticSystems == 3;
+            r.IsCooledByStaticSystem = enumConditioningByStaticSystems == 2 || enumConditioningByStaticSystems == 3;
+
+            DIN18599DataModel.DIN18599Enumerations.P2Enums.AirConditioning ac = ZoneVentilation.MechanicalVentilationForNonResZone.enAirConditioning;
+            bool acHeating, acCooling, acVentilation;
+            P0ZoneConditioning.ClassifyAirConditioning(ac, out acVentilation, out acHeating, out acCooling);
+            bool rv = ZoneVentilation.DomainsForMechanicalVentilationForResidentialZones.Count > 0;
+            r.IsVentilated = acVentilation || rv;
+            r.IsHeatedByACSystem = acHeating || (rv && (ZoneVentilation.fShareHeatingByRV_design > 0.0001f || ZoneVentilation.fShareHeatingByRV > 0.0001f));
+            r.IsCooledByACSystem = acCooling;
+            r.IsHeated = r.IsHeatedByStaticSystem || r.IsHeatedByACSystem;
+            r.IsCooled = r.IsCooledByStaticSystem || r.IsCooledByACSystem;
+            r.IsNeitherHeatedNorCooled = !r.IsHeated && !r.IsCooled;
         }
 
         public void CheckIfTemperatureMustBeCalculatedInUncooledZones()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The temperature of a zone that is not cooled is calculated for the cooling case when the
+            // building has a cooled zone.
+            if (ResultsParameterZone == null)
+            {
+                return;
+            }
+            bool anyCooled = false;
+            if (Building != null)
+            {
+                foreach (P0Zone zone in Building.Zones.Values)
+                {
+                    anyCooled = anyCooled || (zone.ResultsParameterZone != null && zone.ResultsParameterZone.IsCooled);
+                }
+            }
+            ResultsParameterZone.IsConsideredForCalculationUncooledZones = !ResultsParameterZone.IsCooled && anyCooled;
         }
 
         public IBPHashtable<P0ConstructionElement> ConstructionElements { get; set; } = new IBPHashtable<P0ConstructionElement>();
@@ -34,7 +68,13 @@ namespace DIN18599DataModel.P0GeneralModel
         public InputForEnEV InputForEnEV { get; set; } = new InputForEnEV();
         public bool IsMFH()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // A residential zone with the profile of an apartment building (multi-family house).
+            if (BoundaryCondition.UserProfile != null && BoundaryCondition.UserProfile.bIsNonResidential)
+            {
+                return false;
+            }
+            string id = BoundaryCondition.strUserProfileID ?? "";
+            return id.IndexOf("MFH", StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
         public IBPHashtable<P4LightingDomain> LightingDomains { get; set; } = new IBPHashtable<P4LightingDomain>();
@@ -49,7 +89,15 @@ namespace DIN18599DataModel.P0GeneralModel
         public P1EnergySummary PrimaryEnergy { get; set; }
         public void ResetResultsObjects()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Fresh result objects for a new calculation; the results of ventilation exist only for
+            // ventilated zones.
+            P2Results = new P2ResultsZone();
+            P3Results = ResultsParameterZone != null && ResultsParameterZone.IsVentilated ? new P3ResultsZone() : null;
+            P4LightingResults = new P4Results();
+            P5ResultsHeating = new P5ResultsEnergyHeat();
+            P7ResultsAC = new P7ResultsEnergyAC();
+            P7ResultsCooling = new P7ResultsEnergyCold();
+            P8ResultsDHW = new P8ResultsEnergyDHW();
         }
 
         public ResultsEnEV07 ResultsEnEV07 { get; set; }

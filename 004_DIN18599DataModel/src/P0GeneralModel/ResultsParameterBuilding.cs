@@ -22,7 +22,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public P1EnergySource EnergySourceIDForHeating { get; set; }
         public P1EnergySource EnergySourceIDForProducedThermalHeatingEnergy { get; set; }
         public bool IsPureResidentialBuilding { get; set; }
-        public MainUseUserProfile MainUseUserProfile { get; set; } = new MainUseUserProfile();
+        public DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions.P10UserProfile MainUseUserProfile { get; set; }
         public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; } = new ResultsEnEV09MeanUandA();
         public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; } = new ResultsEnEV09MeanUandA();
         public int NumberOfZonesCooled { get; set; }

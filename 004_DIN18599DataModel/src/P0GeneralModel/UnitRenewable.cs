@@ -10,14 +10,22 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ResultsEnergy.AddUp();
         }
 
         public Battery Battery { get; set; } = new Battery();
         public IBPArrayList<P9RenewableGenerator> Generators { get; set; } = new IBPArrayList<P9RenewableGenerator>();
         public IBPArrayList GetPVGenerators()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            IBPArrayList generators = new IBPArrayList();
+            foreach (P9RenewableGenerator generator in Generators)
+            {
+                if (generator is P9RenewableGeneratorPV)
+                {
+                    generators.Add(generator);
+                }
+            }
+            return generators;
         }
 
         public ResultsEnergy ResultsEnergy { get; set; } = new ResultsEnergy();

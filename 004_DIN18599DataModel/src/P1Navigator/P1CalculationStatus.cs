@@ -7,20 +7,25 @@ namespace DIN18599DataModel.P1Navigator
     [Serializable]
     public class P1CalculationStatus
     {
-        public float[] fDeltaQ_c_b_stepwise { get; set; }
-        public float[] fDeltaQ_h_b_stepwise { get; set; }
+        /// <summary>
+        /// Room for the net energies of the pre-test and of the iteration steps.
+        /// </summary>
+        public const int MaxNumberOfIterationSteps = 20;
+
+        public float[] fDeltaQ_c_b_stepwise { get; set; } = new float[MaxNumberOfIterationSteps];
+        public float[] fDeltaQ_h_b_stepwise { get; set; } = new float[MaxNumberOfIterationSteps];
         public short sNumberOfIterations { get; set; }
         public void AddToNetEnergyCoolingForIterationStep(int pIterationStep, float pFSumValues)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fQ_c_b_stepwise[pIterationStep] += pFSumValues;
         }
 
         public void AddToNetEnergyHeatingForIterationStep(int pIterationStep, float pFSumValues)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fQ_h_b_stepwise[pIterationStep] += pFSumValues;
         }
 
-        public float[] fQ_c_b_stepwise { get; set; }
-        public float[] fQ_h_b_stepwise { get; set; }
+        public float[] fQ_c_b_stepwise { get; set; } = new float[MaxNumberOfIterationSteps];
+        public float[] fQ_h_b_stepwise { get; set; } = new float[MaxNumberOfIterationSteps];
     }
 }

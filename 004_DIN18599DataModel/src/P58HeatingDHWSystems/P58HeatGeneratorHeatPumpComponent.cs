@@ -73,5 +73,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ftheta_i { get; set; }
         public float ftheta_ltc { get; set; }
         public short sn_bin { get; set; }
+        /// <summary>
+        /// Monthly COP and heat output (kW) of a hot-water heat pump at the month's source and storage temperature.
+        /// </summary>
+        public P0MonthlyValue fCOP_w { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fPhi_w { get; set; } = new P0MonthlyValue();
     }
 }

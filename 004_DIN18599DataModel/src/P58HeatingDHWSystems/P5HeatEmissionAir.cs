@@ -6,13 +6,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatEmissionAir : P5EmissionData
+    public class P5HeatEmissionAir : P5HeatEmissionAuxiliary
     {
         public short enumControlVariable { get; set; }
         public short enumHeaterType { get; set; }
         public short enumPerformance { get; set; }
-        public short sNumControls { get; set; }
-        public short sNumFans { get; set; }
-        public short sNumPumps { get; set; }
     }
 }

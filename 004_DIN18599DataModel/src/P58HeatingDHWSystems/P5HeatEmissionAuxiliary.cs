@@ -15,8 +15,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fP_C { get; set; }
         public float fP_P { get; set; }
         public float fP_V { get; set; }
-        public float[] fQ_C { get; set; }
-        public float[] fQ_VP { get; set; }
+        public float[] fQ_C { get; set; } = new float[12];
+        public float[] fQ_VP { get; set; } = new float[12];
         public float fQdot_LH { get; set; }
         public short sNumControls { get; set; }
         public short sNumFans { get; set; }

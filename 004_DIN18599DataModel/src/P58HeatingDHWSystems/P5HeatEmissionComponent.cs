@@ -8,6 +8,15 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5HeatEmissionComponent : P58EmissionComponent
     {
+        /// <summary>
+        /// An emitter of a heating water circuit with its own operating data.
+        /// </summary>
+        public P5HeatEmissionComponent()
+        {
+            base.OperatingData = new P5OperatingData();
+            enCircuitType = DIN18599DataModel.DIN18599Enumerations.P0Enums.CircuitType.HeatAir;
+        }
+
         public P5HeatEmissionComponent CloneThis()
         {
             throw new NotImplementedException(); // GEN-TODO

@@ -5,7 +5,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatEmissionWaterPanel : P5EmissionData
+    public class P5HeatEmissionWaterPanel : P5HeatEmissionAuxiliary
     {
         public bool bCertifiedProduct { get; set; }
         public short enumConstructionSystem { get; set; }

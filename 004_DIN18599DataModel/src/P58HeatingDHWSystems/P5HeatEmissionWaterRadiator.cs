@@ -6,7 +6,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P5HeatEmissionWaterRadiator : P5EmissionData
+    public class P5HeatEmissionWaterRadiator : P5HeatEmissionAuxiliary
     {
         public bool bCertifiedProduct { get; set; }
         public bool bSinglePipeIsNotRenewed { get; set; }
@@ -16,8 +16,5 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float feta_B { get; set; }
         public float feta_C { get; set; }
         public float feta_L { get; set; }
-        public short sNumControls { get; set; }
-        public short sNumFans { get; set; }
-        public short sNumPumps { get; set; }
     }
 }

@@ -7,6 +7,15 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWEmissionComponent : P58EmissionComponent
     {
+        /// <summary>
+        /// A hot-water draw-off point of a DHW circuit with its own operating data.
+        /// </summary>
+        public P8DHWEmissionComponent()
+        {
+            base.OperatingData = new P8OperatingData();
+            enCircuitType = DIN18599DataModel.DIN18599Enumerations.P0Enums.CircuitType.DHW;
+        }
+
 
         /// <summary>
         /// The operating data of the emission (hot water).

@@ -10,8 +10,8 @@ namespace DIN18599DataModel.P9Renewable
     {
         public P0MonthlyValue E_sol { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Q_f_prod_PV { get; set; } = new P0MonthlyValue();
-        public P0MonthlyValue Q_f_prod_PV_design { get; set; } = new P0MonthlyValue();
-        public string enumOrientation { get; set; }
+        public P0MonthlyValue Q_f_prod_PV_design { get; set; }
+        public short enumOrientation { get; set; }
         public short enumPVType { get; set; }
         public short enumTechnology { get; set; }
         public short enumVentilation { get; set; }

@@ -9,10 +9,10 @@ namespace DIN18599DataModel.P9Renewable
     public class P9RenewableGeneratorWind : P9RenewableGenerator
     {
         public P0MonthlyValue Q_f_prod_WEA { get; set; } = new P0MonthlyValue();
-        public P0MonthlyValue Q_f_prod_WEA_design { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue Q_f_prod_WEA_design { get; set; }
         public P0MonthlyValue WindSpeed { get; set; } = new P0MonthlyValue();
         public IBPArrayList<P9WindSpeedBin> WindSpeedBins { get; set; } = new IBPArrayList<P9WindSpeedBin>();
-        public P0MonthlyValue WindSpeed_design { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue WindSpeed_design { get; set; }
         public float fA_Rotor { get; set; }
         public float fHubHeight { get; set; }
         public float fP_WEA { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.DIN18599MethodParameters;
 using DIN18599DataModel.DIN18599Utilities;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
@@ -24,7 +25,7 @@ namespace DIN18599P58Calculator
         /// <summary>
         /// Nominal output of a generator (kW): with standard values the maximum heating load
         /// times the oversizing, for hot water 0.42 (Q_w,b,d / 0.036)^0.7 (a combination boiler
-        /// 24 kW), for a generator serving both the sum (indirect) or the larger (direct) of
+        /// 24 kW), for a generator serving both the sum (sequential) or the larger (parallel) of
         /// the two. Example: 10 kW heating load gives 15 kW.
         /// </summary>
         protected internal virtual float Standard_Qdot_N(bool pStandard, float pQdot_N, HeatingDHW pType, float pQdot_h_max, short pGeneratorAge,
@@ -51,7 +52,7 @@ namespace DIN18599P58Calculator
                     return lQdot_w * fOversizing;
                 }
             }
-            if (pMultiProcessPrinciple == generatorMultiProcessPrinciple.Direct)
+            if (pMultiProcessPrinciple == (short)HcgwMultiProcessPrinciple.parallel)
             {
                 return fOversizing * Math.Max(lQdot_h, lQdot_w);
             }
@@ -200,8 +201,8 @@ namespace DIN18599P58Calculator
             for (int i = 0; i < pData.Count; i++)
             {
                 P58HeatGeneratorHeatPumpDataPerBin lPoint = (P58HeatGeneratorHeatPumpDataPerBin)pData[i];
-                lCOP[i] = new s2DPoint { fx = lPoint.ftheta_source_i, fy = lPoint.fCOP_i };
-                lPhi[i] = new s2DPoint { fx = lPoint.ftheta_source_i, fy = lPoint.fPhi_g_rel_i };
+                lCOP[i] = new s2DPoint(lPoint.ftheta_source_i, lPoint.fCOP_i);
+                lPhi[i] = new s2DPoint(lPoint.ftheta_source_i, lPoint.fPhi_g_rel_i);
             }
             Array.Sort(lCOP, (a, b) => a.fx.CompareTo(b.fx));
             Array.Sort(lPhi, (a, b) => a.fx.CompareTo(b.fx));
@@ -330,7 +331,7 @@ namespace DIN18599P58Calculator
                 {
                     strObjectID = pObjectID + "_StandardBinHeating" + lBin,
                     strName = pObjectName + ", Standardwerte Heizung Klasse " + lBin,
-                    enDataType = HpHeatPumpDataClassType.Heating,
+                    enDataType = (short)HpHeatPumpDataClassType.HEATING_MEDIUM,
                     ftheta_source_i = theAdditionalInterfaces.theP6MethodParameters.Get_theta_source_h_WP(lBin),
                     fp_el_x_WP_i = theAdditionalInterfaces.theP6MethodParameters.Get_p_el_h_WP(pHeatRecovery, lBin),
                     fepsilon_el_h_WP_i = theAdditionalInterfaces.theP6MethodParameters.Get_epsilon_el_h_WP(pHeatRecovery, lBin),
@@ -351,7 +352,7 @@ namespace DIN18599P58Calculator
             {
                 strObjectID = pObjectID + "_StandardBinDHW",
                 strName = pObjectName + ", Standardwerte Trinkwarmwasser",
-                enDataType = HpHeatPumpDataClassType.DHW,
+                enDataType = (short)HpHeatPumpDataClassType.DHW,
                 ftheta_sink_i = 50f,
                 ftheta_source_i = theAdditionalInterfaces.theP6MethodParameters.Get_theta_source_h_WP(1),
                 fp_el_x_WP_i = theAdditionalInterfaces.theP6MethodParameters.Get_p_el_h_WP(pHeatRecovery, 1),

@@ -3,6 +3,7 @@ using DIN18599DataModel;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P10BoundaryConditions;
 using DIN18599DataModel.P9Renewable;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.DIN18599Enumerations;
@@ -43,6 +44,135 @@ namespace DIN18599P9Calculator
         #region protected/internal methods
         protected internal virtual void CalculateRenewableUnit(DIN18599Building pBuilding)
         {
+            // Electricity of the building's PV and wind generators per month; the sums are
+            // rebuilt in every run.
+            pBuilding.UnitRenewable.ResultsEnergy.Reset();
+            foreach (P9RenewableGenerator theGenerator in pBuilding.UnitRenewable.Generators)
+            {
+                if (theGenerator is P9RenewableGeneratorPV)
+                {
+                    CalculatePV((P9RenewableGeneratorPV)theGenerator, pBuilding.ResultsParameterBuilding.ClimaticZone);
+                    for (short i = 0; i < 12; i++)
+                    {
+                        pBuilding.UnitRenewable.ResultsEnergy.Q_f_prod_PV[i] += theGenerator.ResultsEnergy[i];
+                    }
+                }
+                else if (theGenerator is P9RenewableGeneratorWind)
+                {
+                    CalculateWind((P9RenewableGeneratorWind)theGenerator, pBuilding.ResultsParameterBuilding.ClimaticZone);
+                    for (short i = 0; i < 12; i++)
+                    {
+                        pBuilding.UnitRenewable.ResultsEnergy.Q_f_prod_WEA[i] += theGenerator.ResultsEnergy[i];
+                    }
+                }
+            }
+            pBuilding.UnitRenewable.AddUp();
+        }
+
+        /// <summary>
+        /// Photovoltaics (DIN V 18599-9): E_el,PV = E_sol P_pk f_perf / I_ref with the monthly
+        /// irradiation E_sol on the module plane (kWh/m²), the peak power P_pk = K_pk A (kW) and
+        /// I_ref = 1 kW/m². The irradiation is that of the climate for the orientation code and
+        /// the tabulated incline (0, 30, 45, 60, 90°) nearest the module's. Monthly yields given
+        /// with the generator are taken as they are. Example: 10 m² with K_pk 0.15 kW/m²,
+        /// f_perf 0.75 and 100 kWh/m² in a month give 112.5 kWh.
+        /// </summary>
+        protected internal virtual void CalculatePV(P9RenewableGeneratorPV pGen, P10ClimaticZone pClimate)
+        {
+            if (pGen.Q_f_prod_PV_design != null)
+            {
+                pGen.Q_f_prod_PV.ImportFloatArray(pGen.Q_f_prod_PV_design.fValues);
+            }
+            else
+            {
+                pGen.fK_pk = theAdditionalInterfaces.theP58MethodParameters.Get_PV_K_pk(pGen.enumPVType);
+                if (pGen.fP_pk_design > 0)
+                {
+                    pGen.fP_pk = pGen.fP_pk_design;
+                    pGen.fA = pGen.fK_pk > 0 ? pGen.fP_pk / pGen.fK_pk : pGen.fA_design;
+                }
+                else
+                {
+                    pGen.fA = pGen.fA_design;
+                    pGen.fP_pk = pGen.fK_pk * pGen.fA;
+                }
+                pGen.ff_perf = pGen.ff_perf_design > 0 ? pGen.ff_perf_design
+                    : theAdditionalInterfaces.theP58MethodParameters.Get_PV_f_perf(pGen.enumTechnology, pGen.enumVentilation);
+
+                float[] arInclines = { 0f, 30f, 45f, 60f, 90f };
+                int iIncline = 0;
+                for (int i = 1; i < arInclines.Length; i++)
+                {
+                    if (Math.Abs(pGen.fIncline - arInclines[i]) < Math.Abs(pGen.fIncline - arInclines[iIncline]))
+                    {
+                        iIncline = i;
+                    }
+                }
+                float[] fRadiation = pClimate.GetRadiation(pGen.enumOrientation, iIncline);
+                const float fI_ref = 1f;
+                for (short i = 0; i < 12; i++)
+                {
+                    // mean irradiance W/m² over the month's hours to kWh/m²
+                    pGen.E_sol[i] = fRadiation[i] * DIN18599DataModel.DIN18599Utilities.Utilities.GetDaysPerMonth()[i] * 24f / 1000f;
+                    pGen.Q_f_prod_PV[i] = pGen.E_sol[i] * pGen.fP_pk * pGen.ff_perf / fI_ref;
+                }
+                pGen.E_sol.AddUp();
+            }
+            pGen.Q_f_prod_PV.AddUp();
+            pGen.ResultsEnergy.ImportFloatArray(pGen.Q_f_prod_PV.fValues);
+            pGen.ResultsEnergy.AddUp();
+        }
+
+        /// <summary>
+        /// Wind turbines: the monthly mean wind speed of the climate (or of the generator, at its
+        /// reference height) brought to hub height with the power law (exponent 0.14), Rayleigh
+        /// distributed (Weibull k = 2) in 1 m/s bins from 4 to 16 m/s, each bin with the power
+        /// 0.2 * 0.5 rho A v³ the turbine draws from the wind (rho = 1.204 kg/m³). Monthly yields
+        /// given with the generator are taken as they are.
+        /// </summary>
+        protected internal virtual void CalculateWind(P9RenewableGeneratorWind pGen, P10ClimaticZone pClimate)
+        {
+            if (pGen.Q_f_prod_WEA_design != null)
+            {
+                pGen.Q_f_prod_WEA.ImportFloatArray(pGen.Q_f_prod_WEA_design.fValues);
+            }
+            else
+            {
+                float fReferenceHeight = 10f;
+                if (pGen.WindSpeed_design != null)
+                {
+                    pGen.WindSpeed.ImportFloatArray(pGen.WindSpeed_design.fValues);
+                    fReferenceHeight = pGen.fReferenceHeight > 0 ? pGen.fReferenceHeight : 10f;
+                }
+                else
+                {
+                    pGen.WindSpeed.ImportFloatArray(pClimate.WindSpeed.fValues);
+                }
+                pGen.WindSpeed.AddUpAverage();
+                float fHeightFactor = pGen.fHubHeight > 0 ? (float)Math.Pow(pGen.fHubHeight / fReferenceHeight, 0.14) : 1f;
+
+                pGen.Q_f_prod_WEA.Reset();
+                pGen.WindSpeedBins.Clear();
+                pGen.fP_WEA = 0;
+                for (int v = 4; v <= 16; v++)
+                {
+                    P9WindSpeedBin theBin = new P9WindSpeedBin(v);
+                    for (short i = 0; i < 12; i++)
+                    {
+                        float c = 1.128f * pGen.WindSpeed[i] * fHeightFactor;
+                        theBin.f[i] = c > 0 ? (2f / c) * (v / c) * (float)Math.Exp(-Math.Pow(v / c, 2)) : 0f;
+                        theBin.P_Wind[i] = 0.5f * 1.2041f * pGen.fA_Rotor * v * v * v;
+                        theBin.P_WEA[i] = 0.2f * theBin.P_Wind[i];
+                        theBin.t[i] = 24f * DIN18599DataModel.DIN18599Utilities.Utilities.GetDaysPerMonth()[i] * theBin.f[i];
+                        pGen.Q_f_prod_WEA[i] += theBin.t[i] * theBin.P_WEA[i] / 1000f;
+                    }
+                    pGen.fP_WEA = Math.Max(pGen.fP_WEA, theBin.P_WEA[0] / 1000f);
+                    pGen.WindSpeedBins.Add(theBin);
+                }
+            }
+            pGen.Q_f_prod_WEA.AddUp();
+            pGen.ResultsEnergy.ImportFloatArray(pGen.Q_f_prod_WEA.fValues);
+            pGen.ResultsEnergy.AddUp();
         }
         #endregion
         #region private methods
