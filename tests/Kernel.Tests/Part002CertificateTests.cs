@@ -78,7 +78,7 @@ namespace Kernel.Tests
             boilerComponent.fQ_outg_w_g.SetConstantValues(150f);
             unit.Generators.Add(boilerComponent);
             unit.ResultsEnergy.Annual.fValue = 12000f;
-            unit.OperatingData = new P8OperatingData { fQdot_N = 18f };
+            unit.OperatingData = new P5OperatingData { fQdot_N = 18f };
 
             building.FinalEnergy.TotalFinalEnergy.Q_f_in.fValue = 14000f;
             building.NetEnergy.fValue = 12000f;

@@ -48,6 +48,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             supply,
             ventilation,
             ventilationSystemHC,
+            DHW,
+            HeatAir,
+            HeatAirRV,
+            HeatWaterForAC,
+            HeatWaterForChiller,
+            HeatWaterRV,
         }
 
         public enum MessageCodesError
@@ -55,9 +61,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             P7_ColdVolumetricFlowRateValues_01,
         }
 
-        public enum P7ColdGeneratorCompressionChiller
+        public static class P7ColdGeneratorCompressionChiller
         {
-            compressionChiller,
+            public const short compressionChiller = 0;
         }
 
         public enum P7ColdGeneratorParameterType
@@ -87,37 +93,41 @@ namespace DIN18599DataModel.DIN18599Enumerations
             T_90,
         }
 
+        /// <summary>
+        /// The numbers are the orientation codes that the climate and shading tables are indexed by
+        /// (0 horizontal, 1 south ... 8 north); the other spellings are the same orientations.
+        /// </summary>
         public enum Orientations
         {
-            EAST,
-            East,
-            HORIZONTAL,
-            Horizontal,
-            NORTH,
-            NORTHEAST,
-            NORTHWEST,
-            North,
-            Northeast,
-            Northwest,
-            SOUTH,
-            SOUTHEAST,
-            SOUTWEST,
-            South,
-            Southeast,
-            Southwest,
-            VERTICAL,
-            WEST,
-            West,
-            WithoutOrientation,
-            eastern,
-            horizontal,
-            north,
-            north_eastern,
-            north_western,
-            south,
-            south_eastern,
-            south_western,
-            western,
+            EAST = eastern,
+            East = eastern,
+            HORIZONTAL = horizontal,
+            Horizontal = horizontal,
+            NORTH = north,
+            NORTHEAST = north_eastern,
+            NORTHWEST = north_western,
+            North = north,
+            Northeast = north_eastern,
+            Northwest = north_western,
+            SOUTH = south,
+            SOUTHEAST = south_eastern,
+            SOUTWEST = south_western,
+            South = south,
+            Southeast = south_eastern,
+            Southwest = south_western,
+            VERTICAL = 9,
+            WEST = western,
+            West = western,
+            WithoutOrientation = 10,
+            eastern = 4,
+            horizontal = 0,
+            north = 8,
+            north_eastern = 7,
+            north_western = 6,
+            south = 1,
+            south_eastern = 2,
+            south_western = 3,
+            western = 5,
         }
 
         public enum TypeHeatRecoverySystem
@@ -127,5 +137,31 @@ namespace DIN18599DataModel.DIN18599Enumerations
             PlatewiseHeatExchanger,
         }
 
+
+        /// <summary>
+        /// Heating operation outside the use time: none, reduced (setback) or switched off.
+        /// </summary>
+        public enum OperationMode
+        {
+            None,
+            NB_NTV_NGBA,
+            GK_GSB_SH_PhA,
+        }
+
+        /// <summary>
+        /// Where a zone lies in the building; m_c is the cellar.
+        /// </summary>
+        public enum Location
+        {
+            m_c = P2LocatedInBuilding.BuildingCellar,
+        }
+
+        public enum VarCalculateWirksameSpeicherfaehigkeit
+        {
+            useDIN13789,
+            useConstant50,
+            useConstant90,
+            useConstant130,
+        }
     }
 }

@@ -38,6 +38,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             BiomassGaseous = Biogas,
             BiomassLiquid = Biomass_Liquid,
             MineralCoal = StoneCoal,
+            Solid,
+            LiquidBiomass,
+            GaseousBiomass,
+            Gas,
+            Oil,
+            FossilSolidWasteGas,
+            FossilLiquidWasteGas,
         }
 
         public enum DIN18599P1_TypeOfPEFactor
@@ -62,12 +69,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             productionOnSite,
         }
 
-        public enum AirTightness
+        public static class AirTightness
         {
-            Air_tightness_existing,
-            Air_tightness_existing_limited_3,
-            Air_tightness_existing_limited_50,
-            Air_tightness_new_buildings_limited_3,
+            public const short Air_tightness_existing = 0;
+            public const short Air_tightness_existing_limited_3 = 1;
+            public const short Air_tightness_existing_limited_50 = 2;
+            public const short Air_tightness_new_buildings_limited_3 = 3;
         }
 
         public enum EnergySourceCategory
@@ -76,14 +83,38 @@ namespace DIN18599DataModel.DIN18599Enumerations
             local_heat_supply,
         }
 
-        public enum Orientation
+        public static class Orientation
         {
-            Y = 1,
+            public const short Y = 1;
         }
 
+        /// <summary>
+        /// Which primary energy factor of the energy sources a calculation uses (as
+        /// DIN18599P1_TypeOfPEFactor): the non-renewable part, the default, or the total.
+        /// </summary>
         public enum TypeOfPrimaryEnergyFactor
         {
+            notRenewablePartOfEnergySources = 0,
+            totalyConsumedPrimaryEnergysource = 1,
         }
 
+
+        public static class Variation
+        {
+            public const short NoVariation = 0;
+            public const short OptimizationStartStop = 1;
+            public const short Deactivation = 2;
+        }
+
+        /// <summary>
+        /// Conditioning of a zone by static systems (P0Zone.enumConditioningByStaticSystems).
+        /// </summary>
+        public static class TypeConditioningOnEnergyLevel
+        {
+            public const short None = 0;
+            public const short HeatOnly = 1;
+            public const short ColdOnly = 2;
+            public const short HeatAndColdConditioning = 3;
+        }
     }
 }

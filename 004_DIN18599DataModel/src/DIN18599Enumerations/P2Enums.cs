@@ -7,90 +7,98 @@ namespace DIN18599DataModel.DIN18599Enumerations
     {
         public enum AdjacentTo
         {
-            Adjacent_ground,
-            Adjacent_unheated_room,
-            Adjacent_unheated_zone,
-            Ambient,
-            Ambient_Air,
-            Ambient_Soil,
-            AnotherZone,
-            BoundariesToAdjacentConditionedHeatingUnits,
-            BoundariesToAdjacentNotConditioned_Or_ConditionedNotHeated,
-            BoundariesToFootprint_Difference5m,
-            BoundariesToForeignCaseVentilation_UnconditionedUnheatedRoomOrConditionedUnheatedRoom,
-            BoundariesToOutsideAir,
-            DifferentZone,
-            EG,
-            Exterior,
-            ExternalAir,
-            Ground,
-            HeatedZone,
-            Interior_element,
-            InternalZone,
-            Neither,
-            None,
-            NotAdjacent,
-            NotSpecified,
-            OUTSIDEROOM,
-            Outdoor_air,
-            Outside,
-            OutsideAir,
-            UNHEATEDINTZONE,
-            Unconditioned,
-            Undefined,
-            Unheated,
-            UnheatedSpace,
-            VentilatedConstruction,
-            adjacent_zone,
-            b,
-            bathroom,
-            bordersOnGround,
-            bordersOnOutside,
-            bordersOnUnconditionedZone,
-            bordersOnZone,
-            c,
-            d,
-            e,
-            eAdjacentNotConditioned,
-            eGround,
-            eOutdoor,
-            eUnheatedNotGround,
-            eUpperPart,
-            eWindows,
-            f,
-            grond,
-            heated_room,
-            n_a,
-            outdoor_air,
-            undefined,
-            unheated_room,
-            unknown,
-            unobstructedTo,
+            // The neighbours the calculators tell apart come first; Outside, AnotherZone, Unheated
+            // and Neither are the names the consistency check uses for them.
+            Ambient = 0,
+            Outside = Ambient,
+            InternalZone = 1,
+            AnotherZone = InternalZone,
+            Unconditioned = 2,
+            Unheated = Unconditioned,
+            Ground = 3,
+            Undefined = 4,
+            Neither = Undefined,
+            Adjacent_ground = 5,
+            Adjacent_unheated_room = 6,
+            Adjacent_unheated_zone = 7,
+            Ambient_Air = 8,
+            Ambient_Soil = 9,
+            BoundariesToAdjacentConditionedHeatingUnits = 10,
+            BoundariesToAdjacentNotConditioned_Or_ConditionedNotHeated = 11,
+            BoundariesToFootprint_Difference5m = 12,
+            BoundariesToForeignCaseVentilation_UnconditionedUnheatedRoomOrConditionedUnheatedRoom = 13,
+            BoundariesToOutsideAir = 14,
+            DifferentZone = 15,
+            EG = 16,
+            Exterior = 17,
+            ExternalAir = 18,
+            HeatedZone = 19,
+            Interior_element = 20,
+            None = 21,
+            NotAdjacent = 22,
+            NotSpecified = 23,
+            OUTSIDEROOM = 24,
+            Outdoor_air = 25,
+            OutsideAir = 26,
+            UNHEATEDINTZONE = 27,
+            UnheatedSpace = 28,
+            VentilatedConstruction = 29,
+            adjacent_zone = 30,
+            b = 31,
+            bathroom = 32,
+            bordersOnGround = 33,
+            bordersOnOutside = 34,
+            bordersOnUnconditionedZone = 35,
+            bordersOnZone = 36,
+            c = 37,
+            d = 38,
+            e = 39,
+            eAdjacentNotConditioned = 40,
+            eGround = 41,
+            eOutdoor = 42,
+            eUnheatedNotGround = 43,
+            eUpperPart = 44,
+            eWindows = 45,
+            f = 46,
+            grond = 47,
+            heated_room = 48,
+            n_a = 49,
+            outdoor_air = 50,
+            undefined = 51,
+            unheated_room = 52,
+            unknown = 53,
+            unobstructedTo = 54,
         }
 
+        /// <summary>
+        /// Air conditioning of a zone, in ascending order of conditioning (units keep the highest
+        /// level of their zones); Undefined, the default, is a zone without air conditioning.
+        /// </summary>
         public enum AirConditioning
         {
-            AirConditioningAboveMinimumAirChangeRate,
-            AirConditioningBelowMinimumAirChangeRate,
-            CentralHeating,
-            CentralHeatingAndCentralCooling,
-            ClassDetailed,
-            ClassExtended,
-            ClassSimplified,
-            Klimaanlage_mit_Entfeuchtung,
-            NoAirConditioning,
-            OnlyCooling,
-            OnlyHeating,
             Undefined,
-            With,
-            Without,
-            air_conditioning_cooling,
-            air_conditioning_heating_and_cooling,
-            e_AC_WithOut_Both,
-            e_AC_With_Cooling_Only,
-            e_AC_With_HeatingAndCooling,
-            noMechanicalVentilationOrAC,
+            None,
+            NoAirConditioning,
             no_air_conditioning,
+            noMechanicalVentilationOrAC,
+            e_AC_WithOut_Both,
+            Without,
+            AirConditioningBelowMinimumAirChangeRate,
+            OnlyHeating,
+            Heating,
+            CentralHeating,
+            OnlyCooling,
+            air_conditioning_cooling,
+            e_AC_With_Cooling_Only,
+            AirConditioningAboveMinimumAirChangeRate,
+            With,
+            CentralHeatingAndCentralCooling,
+            air_conditioning_heating_and_cooling,
+            e_AC_With_HeatingAndCooling,
+            Klimaanlage_mit_Entfeuchtung,
+            ClassSimplified,
+            ClassExtended,
+            ClassDetailed,
         }
 
         public enum ConstructionElementType
@@ -166,11 +174,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
             oTypeWindow,
         }
 
-        public enum DIN18599EventSeverity
+        public static class DIN18599EventSeverity
         {
-            CALCULATION,
-            HARMFUL,
-            PRIOR_WARNING,
+            public const short CALCULATION = 0;
+            public const short HARMFUL = 1;
+            public const short PRIOR_WARNING = 2;
         }
 
         public enum Operating
@@ -215,34 +223,39 @@ namespace DIN18599DataModel.DIN18599Enumerations
             StandardValue,
         }
 
+        /// <summary>
+        /// Conditioning of a zone by static systems, as P0Zone.enumConditioningByStaticSystems.
+        /// </summary>
         public enum ConditioningType
         {
-            cooling,
-            heating_cooling,
+            none = 0,
+            heating = 1,
+            cooling = 2,
+            heating_cooling = 3,
         }
 
-        public enum ConsiderationOfThermalBridges
+        public static class ConsiderationOfThermalBridges
         {
-            CalculatedAs700,
-            DefaultAs180_05,
-            DefaultAs180_10,
-            DefaultAs180_15,
-            DefaultAs180_soundinsulation,
-            P0_DataModel_Data_0715,
-            P0_DataModel_Data_0716,
-            P0_DataModel_Data_0717,
-            P0_DataModel_Data_0718,
-            P0_DataModel_Data_0719,
-            P0_DataModel_Data_0720,
-            P0_DataModel_Data_0722,
-            P2_DataModel_Data_0462,
-            enumConsiderationOfThermalBridges_FreeDefinition,
-            enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProof,
-            enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProofAndStandardWithoutProofMix,
-            enumConsiderationOfThermalBridges_StandardRatedThermalBridgesFrame20000ft_FreeDeclaration,
-            enumConsiderationOfThermalBridges_StandardRatedThermalBridgesFrame20000ft_WithoutProof,
-            enumConsiderationOfThermalBridges_StandardThermalBridgesWithoutProof,
-            enumConsiderationOfThermalBridges_StandardThermalBridges_FreeDeclaration,
+            public const short CalculatedAs700 = 0;
+            public const short DefaultAs180_05 = 1;
+            public const short DefaultAs180_10 = 2;
+            public const short DefaultAs180_15 = 3;
+            public const short DefaultAs180_soundinsulation = 4;
+            public const short P0_DataModel_Data_0715 = 5;
+            public const short P0_DataModel_Data_0716 = 6;
+            public const short P0_DataModel_Data_0717 = 7;
+            public const short P0_DataModel_Data_0718 = 8;
+            public const short P0_DataModel_Data_0719 = 9;
+            public const short P0_DataModel_Data_0720 = 10;
+            public const short P0_DataModel_Data_0722 = 11;
+            public const short P2_DataModel_Data_0462 = 12;
+            public const short enumConsiderationOfThermalBridges_FreeDefinition = 13;
+            public const short enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProof = 14;
+            public const short enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProofAndStandardWithoutProofMix = 15;
+            public const short enumConsiderationOfThermalBridges_StandardRatedThermalBridgesFrame20000ft_FreeDeclaration = 16;
+            public const short enumConsiderationOfThermalBridges_StandardRatedThermalBridgesFrame20000ft_WithoutProof = 17;
+            public const short enumConsiderationOfThermalBridges_StandardThermalBridgesWithoutProof = 18;
+            public const short enumConsiderationOfThermalBridges_StandardThermalBridges_FreeDeclaration = 19;
         }
 
         public enum EnEV09ConstructionElementType
@@ -279,17 +292,23 @@ namespace DIN18599DataModel.DIN18599Enumerations
             vorhangfassade_glaslose_verglasung_senkrecht,
         }
 
-        public enum MechanicalVentilationInZone
+        public static class MechanicalVentilationInZone
         {
-            ACV,
-            Advective,
-            Displacement,
-            Outlet,
-            Supply,
-            SupplyAndExhaustAir,
-            SupplyAndOutlet,
-            onlyExhaustAir,
-            onlySupplyAir,
+            public const short ACV = 0;
+            public const short Advective = 1;
+            public const short Displacement = 2;
+            public const short Outlet = 3;
+            public const short Supply = 4;
+            public const short SupplyAndExhaustAir = 5;
+            public const short SupplyAndOutlet = 6;
+            public const short onlyExhaustAir = 7;
+            public const short onlySupplyAir = 8;
+            public const short Comprehensive = 9;
+            public const short OnlyExhaust = onlyExhaustAir;
+            public const short OnlySupply = onlySupplyAir;
+            public const short Partly = 12;
+            public const short VSP_VSP = 13;
+            public const short WithSupplyAndExhaust = SupplyAndExhaustAir;
         }
 
         public enum ModeCalculateC_wirk
@@ -346,14 +365,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
             P2_Preparation_Warning_0011,
         }
 
-        public enum TypeOfConstructionElement
+        public static class TypeOfConstructionElement
         {
-            LowerCompletion,
-            UpperCompletion,
-            Wall,
-            external_wall,
-            external_wall_curtain_wall_or_glass_facade,
-            roof,
+            public const short LowerCompletion = 0;
+            public const short UpperCompletion = 1;
+            public const short Wall = 2;
+            public const short external_wall = 3;
+            public const short external_wall_curtain_wall_or_glass_facade = 4;
+            public const short roof = 5;
         }
 
         public enum eTypeShadingByBuildings

@@ -26,7 +26,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public float[] c_v_GDF { get; set; }
         public short enSensorClassDemandControlledVentilation { get; set; }
         public short enumAirTightness { get; set; }
-        public P2LocatedInBuilding enumLocatedInBuilding { get; set; }
+        public short enumLocatedInBuilding { get; set; }
         public float fA_GDF { get; set; }
         public float fA_f_design { get; set; }
         public float fDistanceLayersOfDoubleSkinFacades { get; set; }

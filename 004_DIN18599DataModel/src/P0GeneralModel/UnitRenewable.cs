@@ -11,7 +11,7 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ResultsEnergy.AddUp();
         }
 
         public Battery Battery { get; set; } = new Battery();

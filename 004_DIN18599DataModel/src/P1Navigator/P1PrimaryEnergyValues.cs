@@ -19,6 +19,11 @@ namespace DIN18599DataModel.P1Navigator
             throw new NotImplementedException(); // GEN-TODO
         }
 
+        public void ImportAndAddP0MonthlyValueWithFactor(P0MonthlyValue pQ_f_in, float pFConversionFactor)
+        {
+            throw new NotImplementedException(); // GEN-TODO
+        }
+
         public P0MonthlyValue Q_x { get; set; } = new P0MonthlyValue();
         public W W { get; set; } = new W();
     }

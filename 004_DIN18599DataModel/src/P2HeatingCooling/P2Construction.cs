@@ -576,6 +576,7 @@ namespace DIN18599DataModel.P2HeatingCooling
 	/// Class for all output parameters resulting in the heating/cooling module and related to heat losses of the transmission.
     /// Norm reference: DIN V 18599-2:2007 Chapter 3.2.1, Figure 3
 	/// </summary>
+	[Serializable]
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
     [System.Runtime.InteropServices.ComVisible(true)]
     public class P2HeatTransferCoefficientTransmission : P0ResultsBaseClass
@@ -683,6 +684,13 @@ namespace DIN18599DataModel.P2HeatingCooling
 			get {return m_fH_T_D;}
 			set {m_fH_T_D = value;}
 		}
+
+		/// <summary>
+		/// Monthly transmission heat (total, use time, non-use time) of the element in one zone.
+		/// </summary>
+		public P0GeneralModel.P0MonthlyValue Q_T { get; set; } = new P0GeneralModel.P0MonthlyValue();
+		public P0GeneralModel.P0MonthlyValue Q_T_op { get; set; } = new P0GeneralModel.P0MonthlyValue();
+		public P0GeneralModel.P0MonthlyValue Q_T_we { get; set; } = new P0GeneralModel.P0MonthlyValue();
 		#endregion
 	}
 

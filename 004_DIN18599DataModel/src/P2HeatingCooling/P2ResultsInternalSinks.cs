@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P2HeatingCooling
     {
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            jz = Q_I_sink_c.fValue + fQ_I_sink_fac + fQ_I_sink_goods;
         }
 
         public Q_I_sink_c Q_I_sink_c { get; set; } = new Q_I_sink_c();

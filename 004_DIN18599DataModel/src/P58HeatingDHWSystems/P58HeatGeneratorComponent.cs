@@ -32,7 +32,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bWaterFlowSeparation { get; set; }
         public P58ResultsHeatPumpPerBin[] bin { get; set; }
         public IEnumerable<P6ResultsHeatPumpPerBin> binDHW { get; set; }
-        public DIN18599Enumerations.P58Enums.HgHeatGenerationType enGenerationType { get; set; }
+        public short enGenerationType { get; set; }
         public short enumFloorHeatingCharacteristic { get; set; }
         public short enumGenerationType { get; set; }
         public short enumMultiProcessPrinciple { get; set; }
@@ -49,8 +49,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float[] fQ_w_g_100 { get; set; }
         public float[] fQ_w_g_aux { get; set; }
         public float fQdot_N { get; set; }
-        public float[] fSPF_h { get; set; }
-        public float[] fSPF_w { get; set; }
+        public P0MonthlyValue fSPF_h { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue fSPF_w { get; set; } = new P0MonthlyValue();
         public float fWaterContent { get; set; }
         public float[] f_Pint { get; set; }
         public float[] fbeta_h { get; set; }

@@ -25,9 +25,9 @@ namespace DIN18599DataModel.P7Cooling
 
         public P7ResultsEnergyAC ResultsEnergy { get; set; } = new P7ResultsEnergyAC();
         public P7SteamMoistener SteamMoistener { get; set; } = new P7SteamMoistener();
-        public enum TypeHeatRecovery
+        public static class TypeHeatRecovery
         {
-            None,
+            public const short None = 0;
         }
 
         public P7WaterMoistener WaterMoistener { get; set; } = new P7WaterMoistener();
@@ -38,7 +38,7 @@ namespace DIN18599DataModel.P7Cooling
         public bool bIntegratedFluidCirculationSystem { get; set; }
         public bool bMechanicalVentilationSwitchedOffWhileNonOperatingTimes { get; set; }
         public bool btheta_h_ac_Standard { get; set; }
-        public DIN18599Enumerations.P3Enums.HeatRecovery enTypeHeatRecovery { get; set; }
+        public short enTypeHeatRecovery { get; set; }
         public short enTypeHumidification { get; set; }
         public short enumTypeHeatRecovery { get; set; }
         public float fHeatRecoveryRate { get; set; }

@@ -23,7 +23,7 @@ namespace DIN18599DataModel.P7Cooling
         public float fPLV_AV { get; set; }
         public float[] fQ_C_f_R_elektr { get; set; }
         public float fQ_C_f_R_elektr_a { get; set; }
-        public float[] fQ_C_f_elektr { get; set; }
+        public P0MonthlyValue fQ_C_f_elektr { get; set; } = new P0MonthlyValue();
         public float[] fQ_C_f_therm { get; set; }
         public P0MonthlyValue fQ_C_outg { get; set; } = new P0MonthlyValue();
         public float[] fQ_C_outg_therm { get; set; }

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ResultsComponent
     {
-        public float[] fQ_I_x { get; set; }
+        public P0MonthlyValue fQ_I_x { get; set; } = new P0MonthlyValue();
         public void AddUp()
         {
             throw new NotImplementedException(); // GEN-TODO

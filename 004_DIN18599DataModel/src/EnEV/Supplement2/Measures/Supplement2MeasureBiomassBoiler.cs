@@ -7,6 +7,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureBiomassBoiler : Supplement2Measure
     {
+        public Supplement2MeasureBiomassBoiler()
+        {
+        }
+
+        public Supplement2MeasureBiomassBoiler(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fDG_fest { get; set; }
         public float fDG_gas { get; set; }
         public float fDG_oel { get; set; }

@@ -7,6 +7,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureCoGenBiogas : Supplement2Measure
     {
+        public Supplement2MeasureCoGenBiogas()
+        {
+        }
+
+        public Supplement2MeasureCoGenBiogas(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fQ_c_outg_Bio_gas { get; set; }
         public float fQ_outg_CHP { get; set; }
         public float fQ_outg_Gas_KWK { get; set; }

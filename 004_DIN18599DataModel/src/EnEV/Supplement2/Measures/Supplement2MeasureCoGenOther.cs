@@ -7,6 +7,20 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureCoGenOther : Supplement2Measure
     {
+        public Supplement2MeasureCoGenOther()
+        {
+        }
+
+        public Supplement2MeasureCoGenOther(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
+        public Supplement2MeasureCoGenOther(bool pIsExistingPublicBuilding, bool pIsNewPublicBuilding)
+            : base(pIsExistingPublicBuilding, pIsNewPublicBuilding)
+        {
+        }
+
         public bool IsForDHW { get; set; }
         public bool IsForHeating { get; set; }
         public float fQ_outg_GasKWK { get; set; }

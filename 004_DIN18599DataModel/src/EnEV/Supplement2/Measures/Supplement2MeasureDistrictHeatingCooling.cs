@@ -7,6 +7,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureDistrictHeatingCooling : Supplement2Measure
     {
+        public Supplement2MeasureDistrictHeatingCooling()
+        {
+        }
+
+        public Supplement2MeasureDistrictHeatingCooling(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public bool IsForCooling { get; set; }
         public bool IsForDHW { get; set; }
         public bool IsForHeating { get; set; }

@@ -8,6 +8,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureElectricity : Supplement2Measure
     {
+        public Supplement2MeasureElectricity()
+        {
+        }
+
+        public Supplement2MeasureElectricity(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public P0MonthlyValue PVAngerechnet { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue PVAnrechenbar { get; set; }
         public P0MonthlyValue PVVerfuegbar { get; set; }

@@ -7,9 +7,23 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureEnEV : Supplement2Measure
     {
-        public MeanUValueLowTemperature MeanUValueLowTemperature { get; set; }
-        public MeanUValueNormalTemperature MeanUValueNormalTemperature { get; set; }
-        public MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating { get; set; }
+        public Supplement2MeasureEnEV()
+        {
+        }
+
+        public Supplement2MeasureEnEV(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
+        public Supplement2MeasureEnEV(bool pIsExistingPublicBuilding, bool pIsNewPublicBuilding)
+            : base(pIsExistingPublicBuilding, pIsNewPublicBuilding)
+        {
+        }
+
+        public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; }
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; }
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating { get; set; }
         public float fDG_HT { get; set; }
         public float fDG_QP { get; set; }
         public float fEG_HT { get; set; }

@@ -7,6 +7,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureHeatPump : Supplement2Measure
     {
+        public Supplement2MeasureHeatPump()
+        {
+        }
+
+        public Supplement2MeasureHeatPump(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fQ_outg_WP { get; set; }
         public string strGeneratorName { get; set; }
     }

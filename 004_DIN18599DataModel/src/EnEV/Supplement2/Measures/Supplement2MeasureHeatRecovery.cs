@@ -7,6 +7,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureHeatRecovery : Supplement2Measure
     {
+        public Supplement2MeasureHeatRecovery()
+        {
+        }
+
+        public Supplement2MeasureHeatRecovery(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fQ_outg_mitWRG { get; set; }
     }
 }

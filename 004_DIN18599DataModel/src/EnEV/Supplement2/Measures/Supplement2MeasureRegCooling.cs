@@ -7,6 +7,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureRegCooling : Supplement2Measure
     {
+        public Supplement2MeasureRegCooling()
+        {
+        }
+
+        public Supplement2MeasureRegCooling(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fQ_outg_regK { get; set; }
     }
 }

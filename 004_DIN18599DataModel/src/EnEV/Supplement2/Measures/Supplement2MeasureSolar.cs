@@ -7,6 +7,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     [Serializable]
     public class Supplement2MeasureSolar : Supplement2Measure
     {
+        public Supplement2MeasureSolar()
+        {
+        }
+
+        public Supplement2MeasureSolar(bool pIsExistingPublicBuilding)
+            : base(pIsExistingPublicBuilding)
+        {
+        }
+
         public float fA_c_required { get; set; }
         public float fA_c_total { get; set; }
         public float fQ_Solar { get; set; }
