@@ -51,7 +51,7 @@ namespace DIN18599DataModel.DIN18599EventHandling
             Add(true, null, null, null, pCode, pResourceID, null);
         }
 
-        public void TriggerError(int pCode, string pResourceID, string pDetail, bool pAddEvent)
+        public void TriggerError(int pCode, string pResourceID, string pDetail, bool bSilently)
         {
             Add(true, null, null, null, pCode, pResourceID, pDetail);
         }

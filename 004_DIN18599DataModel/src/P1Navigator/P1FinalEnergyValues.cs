@@ -19,7 +19,7 @@ namespace DIN18599DataModel.P1Navigator
         public P0MonthlyValue Q_f_out { get; set; } = new P0MonthlyValue();
         public P1EnergyProduced Q_f_prod { get; set; } = new P1EnergyProduced();
         public P0MonthlyValue alpha_f_in { get; set; } = new P0MonthlyValue();
-        public short enCategoryOfEnergySource { get; set; }
+        public P1Enums.CategoryEnergySource enCategoryOfEnergySource { get; set; }
         public P1Enums.TypeOfEnergySource enTypeOfEnergySource { get; set; }
         public float fCO2 { get; set; }
         public float fConversionFactor { get; set; }

@@ -216,6 +216,7 @@ namespace DIN18599P1Calculator
                     }
                     ValuesByEnergySource.fCO2 = this.GetCO2EmissionFactor(pBuilding, theESrc);
                     ValuesByEnergySource.enTypeOfEnergySource = theESrc.enTypeOfEnergySource;
+                    ValuesByEnergySource.enCategoryOfEnergySource = theESrc.enCategory;
                 }
             }
 

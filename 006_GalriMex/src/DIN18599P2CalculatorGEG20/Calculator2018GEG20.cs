@@ -11,7 +11,7 @@ namespace DIN18599P2CalculatorGEG20
 	/// <summary>
 	/// Adds no behaviour beyond its base.
 	/// </summary>
-	class NetEnergyCalculator : v
+	class NetEnergyCalculator : VentilatedNetEnergyCalculator
 	{
 		internal NetEnergyCalculator(P2CalculatorVentilation ventilationCalculator)
 			: base(ventilationCalculator)
@@ -33,7 +33,7 @@ namespace DIN18599P2CalculatorGEG20
 		}
 	}
 
-	class ConsistencyChecker : w
+	class ConsistencyChecker : ConstructionElementConsistencyChecker
 	{
 		protected internal ConsistencyChecker(AdditionalInterfaces additionalInterfaces, Calculator13370LowerCompletion lowerCompletionCalculator)
 			: base(additionalInterfaces, lowerCompletionCalculator)

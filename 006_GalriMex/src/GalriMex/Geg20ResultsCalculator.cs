@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BeldeRen;
 using DIN18599DataModel.EnEV;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P0GeneralModel.Results;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P2HeatingCooling;
@@ -1135,7 +1134,7 @@ namespace GalriMex
         /// Returns the existing per-source entry or creates one, copying the source's factors. The
         /// key is the energy source ID, so zones sharing a source add into the same entry.
         /// </summary>
-        private ResultsEnEVEnergySummaryFinalEnergy getSumEndEnergySetEntryByEnergysrcID(ResultsGEG20BuildingNonResidential pResults, SOLRETECHashtable pHTs, P1EnergySummary pens)
+        private ResultsEnEVEnergySummaryFinalEnergy getSumEndEnergySetEntryByEnergysrcID(ResultsGEG20BuildingNonResidential pResults, IBPHashtable pHTs, P1EnergySummary pens)
         {
             if (pHTs.ContainsKey(pens.strEnergySourceID) == false)
             {
@@ -1156,7 +1155,7 @@ namespace GalriMex
         /// This is the same pattern as the final-energy lookup, but kept in a separate table so
         /// that CO2 and energy sums never mix.
         /// </summary>
-        private ResultsEnEVEnergySummaryFinalEnergy getCO2SetEntryByEnergysrcID(SOLRETECHashtable pHTs, P1EnergySummary pens)
+        private ResultsEnEVEnergySummaryFinalEnergy getCO2SetEntryByEnergysrcID(IBPHashtable pHTs, P1EnergySummary pens)
         {
             if (pHTs.ContainsKey(pens.strEnergySourceID) == false)
             {
@@ -1411,7 +1410,7 @@ namespace GalriMex
             }
         }
 
-        private ResultsEnEVFinalEnergyMonthly getWHSumEndEnergySetEntryByEnergysrcID(ResultsGEG20BuildingResidential pResults, SOLRETECHashtable pHTs, P1EnergySummary pens)
+        private ResultsEnEVFinalEnergyMonthly getWHSumEndEnergySetEntryByEnergysrcID(ResultsGEG20BuildingResidential pResults, IBPHashtable pHTs, P1EnergySummary pens)
         {
             if (pHTs.ContainsKey(pens.strEnergySourceID) == false)
             {
@@ -1427,7 +1426,7 @@ namespace GalriMex
             return pHTs[pens.strEnergySourceID] as ResultsEnEVFinalEnergyMonthly;
         }
 
-        private ResultsEnEVFinalEnergyMonthly getWHCO2SetEntryByEnergysrcID(SOLRETECHashtable pHTs, P1EnergySummary pens)
+        private ResultsEnEVFinalEnergyMonthly getWHCO2SetEntryByEnergysrcID(IBPHashtable pHTs, P1EnergySummary pens)
         {
             if (pHTs.ContainsKey(pens.strEnergySourceID) == false)
             {

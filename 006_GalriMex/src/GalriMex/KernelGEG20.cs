@@ -17,9 +17,9 @@ namespace GalriMex
         internal AuxiliaryInterfaces ReferenceBuildingSetup;
 
         /// <summary>
-        /// Klasse für die Übernahme der Ergebnisse ins Referenzgebäude
+        /// Klasse für die Anlagentechnik des Referenzgebäudes
         /// </summary>
-        internal Calculators ReferenceResultsCopier;
+        internal VelvaFen.ReferenceBuildingGenerator ReferenceResultsCopier;
 
         /// <summary>
         /// Klasse für die Ergebnisse des Energieausweises
@@ -105,7 +105,7 @@ namespace GalriMex
             EnEVHelper = new Geg20ResultsCalculator(theAdditionalInterfaces);
 
             ReferenceBuildingSetup = new AuxiliaryInterfaces(theAdditionalInterfaces);
-            ReferenceResultsCopier = new Calculators(theCalculatorsInterfaces, theAdditionalInterfaces);
+            ReferenceResultsCopier = new VelvaFen.ReferenceBuildingGenerator(theCalculatorsInterfaces, theAdditionalInterfaces);
         }
         #endregion Konstruktoren
 
@@ -165,7 +165,7 @@ namespace GalriMex
         /// calculated first, then a clone is turned into the reference building and calculated. Any
         /// failure returns null. The method parameters changed by SetNewMethodParameters must be
         /// restored on every exit after that call, so each later failure path calls
-        /// RestoreMethodParameters before it returns.
+        /// ApplySimplifiedZoneUse before it returns.
         /// </summary>
         private DIN18599DataModel.P0GeneralModel.DIN18599Building CalculateMain(DIN18599DataModel.P0GeneralModel.DIN18599Building pOriginalBuilding, bool pWithOverrulingForKfW, string pCalculationType)
         {
@@ -214,7 +214,7 @@ namespace GalriMex
             try
             {
                 // This changes the method parameters shared by both buildings. From here on, every
-                // exit from this method has to undo it with RestoreMethodParameters.
+                // exit from this method has to undo it with ApplySimplifiedZoneUse.
                 ReferenceBuildingSetup.SetNewMethodParameters(pOriginalBuilding, pWithOverrulingForKfW);
             }
             catch (System.Exception e)
@@ -227,14 +227,14 @@ namespace GalriMex
                         theAdditionalInterfaces.theEvents.TriggerError(42, "general_error_0001", e.Source + ": " + e.Message + "\r\n" + e.StackTrace, false);
                     }
                 }
-                ReferenceBuildingSetup.RestoreMethodParameters(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return null;
             }
 
             // A negative return value from the full calculation means failure.
             if (theP1NavigatorCalulationControl.RunTheFullCalculation(pOriginalBuilding, true, pCalculationType, pWithOverrulingForKfW) < 0)
             {
-                ReferenceBuildingSetup.RestoreMethodParameters(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return null;
             }
 
@@ -258,7 +258,7 @@ namespace GalriMex
                 {
                     theAdditionalInterfaces.theEvents.TriggerError(42, "general_error_0001", "Fehler beim Klonen des Gebäudes aufgetreten", false);
                 }
-                ReferenceBuildingSetup.RestoreMethodParameters(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return null;
             }
 
@@ -275,23 +275,23 @@ namespace GalriMex
 
             try
             {
-                ReferenceBuildingSetup.CreateBuildingGeometryForReferenceBuilding(pOriginalBuilding, Building, pWithOverrulingForKfW);
+                ReferenceBuildingSetup.ApplyReferenceZoneChanges(pOriginalBuilding, Building, pWithOverrulingForKfW);
                 // wegen der HT' ist noch einmal ein CheckconcsitenceP1 irgendwann notwendig.
                 theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationBuilding(Building, 10);
-                ReferenceBuildingSetup.SetParametersForReferenceBuilding(Building);
+                ReferenceBuildingSetup.UpdateZoneAirConditioning(Building);
                 // jetzt muss ich noch die Zonen einlesen, da sonst die Fenster-SF keinen Bezug zur Nutzungsdauer der Buderlemente in den Räumen haben.
                 theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationZonesAndGetValuesFromUserProfiles(Building);
                 // The parameters are copied twice. The copy here comes after the zones are read
                 // in. The copy after the consistency and AC-link checks carries over values those
                 // checks may have reset or recreated. Reordering these steps can change the
                 // reference results.
-                ReferenceBuildingSetup.CopyParametersToReferenceBuilding(pOriginalBuilding, Building);
+                ReferenceBuildingSetup.MarkExtensionZones(pOriginalBuilding, Building);
                 theCalculatorsInterfaces.CalculatorP1.CheckConsistency.CheckConsistencyAndCheckRelations(Building);
                 theCalculatorsInterfaces.CalculatorP3.P3Consistency.CheckLinksToACSystemUnit(Building);
                 // This second copy must stay after CheckConsistencyAndCheckRelations and
                 // CheckLinksToACSystemUnit, and before the system configuration is set.
-                ReferenceBuildingSetup.CopyParametersToReferenceBuilding(pOriginalBuilding, Building);
-                ReferenceBuildingSetup.SetSystemConfigurationForReferenceBuilding(pOriginalBuilding, Building, pWithOverrulingForKfW);
+                ReferenceBuildingSetup.MarkExtensionZones(pOriginalBuilding, Building);
+                ReferenceBuildingSetup.BuildReferenceLighting(pOriginalBuilding, Building, pWithOverrulingForKfW);
                 theCalculatorsInterfaces.CalculatorP1.DetermineNetEnergyForDHWForRefBuilding(Building);
 
                 // For non-residential zones, AC information is collected onto each zone's
@@ -306,7 +306,7 @@ namespace GalriMex
                 }
 
                 ResultsFinalizer.Plan(Building);
-                ReferenceResultsCopier.CalculateMixOfRenewableEnergy(Building, pOriginalBuilding);
+                ReferenceResultsCopier.CreateReferenceBuilding(Building, pOriginalBuilding);
                 theCalculatorsInterfaces.CalculatorP58.CheckConsistencyP58.CheckConsistencyP6(Building, true);
             }
             catch (System.Exception e)
@@ -319,14 +319,14 @@ namespace GalriMex
                         theAdditionalInterfaces.theEvents.TriggerError(42, "general_error_0001", e.Source + ": " + e.Message + "\r\n" + e.StackTrace, false);
                     }
                 }
-                ReferenceBuildingSetup.RestoreMethodParameters(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return null;
             }
 
             // This restore is reached only on success. It must happen before the second full
             // calculation so that the reference building is calculated with the normal method
             // parameters.
-            ReferenceBuildingSetup.RestoreMethodParameters(pOriginalBuilding);
+            ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
 
             // The reference building is calculated only after the method parameters are restored.
             // A failure here returns null without another restore, because the restore already
@@ -401,7 +401,7 @@ namespace GalriMex
                         theAdditionalInterfaces.theEvents.TriggerError(42, "general_error_0001", e.Source + ": " + e.Message + "\r\n" + e.StackTrace, false);
                     }
                 }
-                ReferenceBuildingSetup.RestoreMethodParameters(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return false;
             }
 
@@ -409,11 +409,11 @@ namespace GalriMex
             // is.
             if (theP1NavigatorCalulationControl.RunTheFullCalculation(pOriginalBuilding, true, "GEG20", false) < 0)
             {
-                ReferenceBuildingSetup.RestoreMethodParameters(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return false;
             }
 
-            // Unlike CalculateMain, this success path never calls RestoreMethodParameters. The
+            // Unlike CalculateMain, this success path never calls ApplySimplifiedZoneUse. The
             // parameters set by SetNewMethodParameters stay in place after this method returns.
             EnEVHelper.CalculateMeanUValuesForExtension(pOriginalBuilding);
 

@@ -37,53 +37,53 @@ namespace GalriMex
             : base()
         {
             // Erstelle ein Objekt zum Kommunizieren mit dem User
-            theAddInterfaces.theEvents = new EventHandling();
+            theAdditionalInterfaces.theEvents = new EventHandling();
 
             // Erstelle ein IO-Objekt
-            theAddInterfaces.theIIO = new IO(theAddInterfaces);
+            theAdditionalInterfaces.theIIO = new IO(theAdditionalInterfaces);
 
             // The method parameters need the IO object created above, and the database read just
             // below uses both.
-            theAddInterfaces.theMethodParameters = new MethodParametersGEG20(theAddInterfaces); 
+            theAdditionalInterfaces.theMethodParameters = new MethodParametersGEG20(theAdditionalInterfaces); 
 
-            theAddInterfaces.theDistributionOfCEsFromBuildingToZone = new DistributeCEsFromBuildingToZone();
+            theAdditionalInterfaces.theDistributionOfCEsFromBuildingToZone = new DistributeCEsFromBuildingToZone();
 
             // Setze alle Rechenparameter
             using (Stream aS = new MemoryStream(SyraTia.Properties.Resources.GEG23ParameterDateBase))
             {
                 // Loads the embedded GEG23 parameter database into memory; the result is cast with
                 // as, so a stream of another type gives null.
-                theAddInterfaces.theMethodParameters.SetDataBaseobject(theAddInterfaces.theIIO.ReadObjectFromStream(aS,
+                theAdditionalInterfaces.theMethodParameters.SetDataBaseobject(theAdditionalInterfaces.theIIO.ReadObjectFromStream(aS,
                                                                                                                        true) as
                                                                                                                        DataTablesAndStructures);
             }
 
-            theCalculatorInterfaces.CalculatorP1 = new P1CalculatorGEG20.CoreP1Calculator(theAddInterfaces, theCalculatorInterfaces);
-            theCalculatorInterfaces.CalculatorP2 = new P2CalcGEG20(theAddInterfaces, theCalculatorInterfaces);
-            theCalculatorInterfaces.CalculatorP3 = new P3Calc2018(theAddInterfaces);
-            theCalculatorInterfaces.CalculatorP4 = new P4CalculatorGEG20.P4CalcGEG20(theAddInterfaces);
-            theCalculatorInterfaces.CalculatorP58 = new P58Calc2018(theAddInterfaces);
-            theCalculatorInterfaces.CalculatorP7 = new P7Calc2018(theAddInterfaces);
+            theCalculatorsInterfaces.CalculatorP1 = new P1CalculatorGEG20.CoreP1Calculator(theAdditionalInterfaces, theCalculatorsInterfaces);
+            theCalculatorsInterfaces.CalculatorP2 = new P2CalcGEG20(theAdditionalInterfaces, theCalculatorsInterfaces);
+            theCalculatorsInterfaces.CalculatorP3 = new P3Calc2018(theAdditionalInterfaces);
+            theCalculatorsInterfaces.CalculatorP4 = new P4CalculatorGEG20.P4CalcGEG20(theAdditionalInterfaces);
+            theCalculatorsInterfaces.CalculatorP58 = new P58Calc2018(theAdditionalInterfaces);
+            theCalculatorsInterfaces.CalculatorP7 = new P7Calc2018(theAdditionalInterfaces);
             // The same P9 calculator instance is shared by CalculatorP9 and the P58 calculator.
-            theCalculatorInterfaces.CalculatorP9 = theCalculatorInterfaces.CalculatorP58.m_CalculatorP9 = new P9Calc2018(theAddInterfaces);
+            theCalculatorsInterfaces.CalculatorP9 = theCalculatorsInterfaces.CalculatorP58.m_CalculatorP9 = new P9Calc2018(theAdditionalInterfaces);
 
 
             // DIN18599 Control of Calculation is used to trigger the right calculation steps
             // in the right order
-            theMethodControl = new P1NavigatorCalulationControl(theAddInterfaces, theCalculatorInterfaces);
+            theP1NavigatorCalulationControl = new P1NavigatorCalulationControl(theAdditionalInterfaces, theCalculatorsInterfaces);
 
             // Runs after all calculators are created, since it is given the calculator interfaces.
-            theMethodParameters.AdviseMethodParameters(theAddInterfaces, theCalculatorInterfaces);
+            theDIN13370.AdviseMethodParameters(theAdditionalInterfaces, theCalculatorsInterfaces);
 
             RenewableEnergyUse = new UseOfRenewableEnergies.RenewableEnergyEvaluator(this);
 
             // GEG results for this kernel come from the GEG20 calculator, which uses the 0.55
             // reference factor.
-            EnEVHelper = new PrimaryEnergyCalculatorGEG20(theAddInterfaces);
+            EnEVHelper = new PrimaryEnergyCalculatorGEG20(theAdditionalInterfaces);
 
-            ReferenceBuildingSetup = new AuxiliaryInterfaces(theAddInterfaces);
+            ReferenceBuildingSetup = new AuxiliaryInterfaces(theAdditionalInterfaces);
 
-            ReferenceResultsCopier = new Calculators(theCalculatorInterfaces, theAddInterfaces);
+            ReferenceResultsCopier = new VelvaFen.ReferenceBuildingGenerator(theCalculatorsInterfaces, theAdditionalInterfaces);
         }
 
         #region GEG23 specific methods
@@ -139,10 +139,10 @@ namespace GalriMex
         {
             if (pOriginalBuilding == null)
             {
-                if (theAddInterfaces.theEvents != null)
+                if (theAdditionalInterfaces.theEvents != null)
                 {
 
-                    theAddInterfaces.theEvents.TriggerError(21, "P1_Navigator_Error_0001", false);
+                    theAdditionalInterfaces.theEvents.TriggerError(21, "P1_Navigator_Error_0001", false);
                 }
                 return null;
             }
@@ -154,21 +154,21 @@ namespace GalriMex
             {
                 // These steps only check and prepare the input model; no energy values are
                 // calculated yet.
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationBuilding(pOriginalBuilding, 10);
-                theCalculatorInterfaces.CalculatorP1.DetermineAutomationClass(pOriginalBuilding);
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationZonesAndGetValuesFromUserProfiles(pOriginalBuilding);
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.CheckConsistencyAndCheckRelations(pOriginalBuilding);
-                theCalculatorInterfaces.CalculatorP58.CheckConsistencyP58.CheckConsistencyP6(pOriginalBuilding, true);
-                theCalculatorInterfaces.CalculatorP3.P3Consistency.CheckLinksToACSystemUnit(pOriginalBuilding);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationBuilding(pOriginalBuilding, 10);
+                theCalculatorsInterfaces.CalculatorP1.DetermineAutomationClass(pOriginalBuilding);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationZonesAndGetValuesFromUserProfiles(pOriginalBuilding);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.CheckConsistencyAndCheckRelations(pOriginalBuilding);
+                theCalculatorsInterfaces.CalculatorP58.CheckConsistencyP58.CheckConsistencyP6(pOriginalBuilding, true);
+                theCalculatorsInterfaces.CalculatorP3.P3Consistency.CheckLinksToACSystemUnit(pOriginalBuilding);
             }
             catch (Exception aRangeError)
             {
                 // DIN18599InternalException is not reported again here; any other exception is
                 // reported with source, message and stack trace.
                 if (aRangeError is DIN18599InternalException) { }
-                else if (theAddInterfaces.theEvents != null)
+                else if (theAdditionalInterfaces.theEvents != null)
                 {
-                    theAddInterfaces.theEvents.TriggerError(42,
+                    theAdditionalInterfaces.theEvents.TriggerError(42,
                                                                   "general_error_0001",
                                                                   aRangeError.Source + ": " +
                                                                   aRangeError.Message + "\r\n" +
@@ -181,14 +181,14 @@ namespace GalriMex
             // setze die GEG-Parameter für die reale EnEV-Berechnung
             try
             {
-                ReferenceBuildingSetup.SetValuesFromUserProfileToCalculationModel(pOriginalBuilding, bAlsoWriteIFCfile);
+                ReferenceBuildingSetup.SetNewMethodParameters(pOriginalBuilding, bAlsoWriteIFCfile);
             }
             catch (Exception aRangeError)
             {
                 if (aRangeError is DIN18599InternalException) { }
-                else if (theAddInterfaces.theEvents != null)
+                else if (theAdditionalInterfaces.theEvents != null)
                 {
-                    theAddInterfaces.theEvents.TriggerError(42,
+                    theAdditionalInterfaces.theEvents.TriggerError(42,
                                                                   "general_error_0001",
                                                                   aRangeError.Source + ": " +
                                                                   aRangeError.Message + "\r\n" +
@@ -196,15 +196,15 @@ namespace GalriMex
                                                                   false);
                 }
                 // restore computation
-                ReferenceBuildingSetup.ReSet(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return null;
             }
 
             // A negative result from the full calculation means failure.
-            if (theMethodControl.RunTheFullCalculation(pOriginalBuilding, true, pESrcIDSafedBeforeRestore, bAlsoWriteIFCfile) < 0)
+            if (theP1NavigatorCalulationControl.RunTheFullCalculation(pOriginalBuilding, true, pESrcIDSafedBeforeRestore, bAlsoWriteIFCfile) < 0)
             {
                 // Versuche die Params. wieder herzustellen
-                ReferenceBuildingSetup.ReSet(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return null;
             }
 
@@ -217,19 +217,19 @@ namespace GalriMex
             }
             else
             {
-                aNotionalBuilding = theAddInterfaces.theIIO.CloneBuilding(pOriginalBuilding);
+                aNotionalBuilding = theAdditionalInterfaces.theIIO.CloneBuilding(pOriginalBuilding);
             }
             if (aNotionalBuilding == null)
             {
-                if (theAddInterfaces.theEvents != null)
+                if (theAdditionalInterfaces.theEvents != null)
                 {
-                    theAddInterfaces.theEvents.TriggerError(42,
+                    theAdditionalInterfaces.theEvents.TriggerError(42,
                                                                   "general_error_0001",
                                                                   "Fehler beim Klonen des Gebäudes aufgetreten",
                                                                   false);
                 }
                 // Versuche die Params. wieder herzustellen
-                ReferenceBuildingSetup.ReSet(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return null;
             }
             else
@@ -239,7 +239,7 @@ namespace GalriMex
                 UpdateDataBaseAndReferences(aNotionalBuilding);
             }
 
-            theAddInterfaces.theMethodParameters.CheckReferenceForMethodParametersAndGetObjectIfOnlyIDIsSet(aNotionalBuilding);
+            theAdditionalInterfaces.theMethodParameters.CheckReferenceForMethodParametersAndGetObjectIfOnlyIDIsSet(aNotionalBuilding);
 
             // Set before the reference setup steps below, which work on a building marked as
             // reference.
@@ -248,36 +248,36 @@ namespace GalriMex
             try
             {
                 // Zwischen Schritt, es muss der GEG-Mindestwärmeschutz angesetzt werden
-                ReferenceBuildingSetup.MinimumThermalInsulationAccordingToEnEVForReferenceBuilding(pOriginalBuilding, aNotionalBuilding, bAlsoWriteIFCfile);
+                ReferenceBuildingSetup.ApplyReferenceZoneChanges(pOriginalBuilding, aNotionalBuilding, bAlsoWriteIFCfile);
 
 
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationBuilding(aNotionalBuilding, 10);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationBuilding(aNotionalBuilding, 10);
                 // check if heat generator is defined
-                ReferenceBuildingSetup.CheckIfHeatGeneratorIsEnteredAndSetReferenceToSelectedOneOrSetHeatingSystemConfiguration(aNotionalBuilding);
+                ReferenceBuildingSetup.UpdateZoneAirConditioning(aNotionalBuilding);
 
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationZonesAndGetValuesFromUserProfiles(aNotionalBuilding);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationZonesAndGetValuesFromUserProfiles(aNotionalBuilding);
 
                 // Called twice, before and after the consistency and AC link checks; the order of
                 // these setup steps is kept as it stands.
-                ReferenceBuildingSetup.AdviseBuildingsAndCheckMinimumInsuationOfReferenceBuilding(pOriginalBuilding, aNotionalBuilding);
+                ReferenceBuildingSetup.MarkExtensionZones(pOriginalBuilding, aNotionalBuilding);
 
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.CheckConsistencyAndCheckRelations(aNotionalBuilding);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.CheckConsistencyAndCheckRelations(aNotionalBuilding);
 
-                theCalculatorInterfaces.CalculatorP3.P3Consistency.CheckLinksToACSystemUnit(aNotionalBuilding);
+                theCalculatorsInterfaces.CalculatorP3.P3Consistency.CheckLinksToACSystemUnit(aNotionalBuilding);
 
-                ReferenceBuildingSetup.AdviseBuildingsAndCheckMinimumInsuationOfReferenceBuilding(pOriginalBuilding, aNotionalBuilding);
+                ReferenceBuildingSetup.MarkExtensionZones(pOriginalBuilding, aNotionalBuilding);
 
-                ReferenceBuildingSetup.AOriginalBuidlingSetValuesFromUserProfileToCalculationModel(pOriginalBuilding,
+                ReferenceBuildingSetup.BuildReferenceLighting(pOriginalBuilding,
                                                                                                    aNotionalBuilding,
                                                                                                    bAlsoWriteIFCfile);
 
-                theCalculatorInterfaces.CalculatorP1.DetermineNetEnergyForDHWForRefBuilding(aNotionalBuilding);
+                theCalculatorsInterfaces.CalculatorP1.DetermineNetEnergyForDHWForRefBuilding(aNotionalBuilding);
 
                 foreach (P0Zone aZone in aNotionalBuilding.Zones.Values)
                 {
                     if (aZone.ResultsParameterZone.bIsNonResidentialZone)
                     {
-                        theCalculatorInterfaces.CalculatorP3.P3Consistency.CollectACInformationForUnitFromZones(aNotionalBuilding,
+                        theCalculatorsInterfaces.CalculatorP3.P3Consistency.CollectACInformationForUnitFromZones(aNotionalBuilding,
                                                                                                                 aZone,
                                                                                                                 aZone.ZoneVentilation.MechanicalVentilationForNonResZone,
                                                                                                                 aZone.ZoneVentilation.MechanicalVentilationForNonResZone.ResultsParameterMechanicalVentilation);
@@ -286,18 +286,18 @@ namespace GalriMex
 
                 // Results for the notional building are finalised before they are copied back to
                 // the original building.
-                ResultsFinalizer.Calculate(aNotionalBuilding);
+                ResultsFinalizer.Plan(aNotionalBuilding);
 
-                ReferenceResultsCopier.CopyResults(aNotionalBuilding, pOriginalBuilding);
+                ReferenceResultsCopier.CreateReferenceBuilding(aNotionalBuilding, pOriginalBuilding);
 
-                theCalculatorInterfaces.CalculatorP58.CheckConsistencyP58.CheckConsistencyP6(aNotionalBuilding, true);
+                theCalculatorsInterfaces.CalculatorP58.CheckConsistencyP58.CheckConsistencyP6(aNotionalBuilding, true);
             }
             catch (Exception aRangeError)
             {
                 if (aRangeError is DIN18599InternalException) { }
-                else if (theAddInterfaces.theEvents != null)
+                else if (theAdditionalInterfaces.theEvents != null)
                 {
-                    theAddInterfaces.theEvents.TriggerError(42,
+                    theAdditionalInterfaces.theEvents.TriggerError(42,
                                                                   "general_error_0001",
                                                                   aRangeError.Source + ": " +
                                                                   aRangeError.Message + "\r\n" +
@@ -306,16 +306,16 @@ namespace GalriMex
                 }
 
                 // Versuche die Params. wieder herzustellen
-                ReferenceBuildingSetup.ReSet(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
 
                 return null;
             }
 
             // restore computation
-            ReferenceBuildingSetup.ReSet(pOriginalBuilding);
+            ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
 
             // das Referenzgebäude muss nun so berechnet werden wie das reale
-            if (theMethodControl.RunTheFullCalculation(aNotionalBuilding, true, pESrcIDSafedBeforeRestore, bAlsoWriteIFCfile) < 0)
+            if (theP1NavigatorCalulationControl.RunTheFullCalculation(aNotionalBuilding, true, pESrcIDSafedBeforeRestore, bAlsoWriteIFCfile) < 0)
             {
                 // Unlike the earlier failures, no reset is done here because it has already
                 // happened.
@@ -323,9 +323,9 @@ namespace GalriMex
             }
 
 
-            theMethodControl.CleanUpUnusedFinalEnergyByEnergySources(pOriginalBuilding);
+            theP1NavigatorCalulationControl.CleanUpUnusedFinalEnergyByEnergySources(pOriginalBuilding);
 
-            theMethodControl.CleanUpUnusedFinalEnergyByEnergySources(aNotionalBuilding);
+            theP1NavigatorCalulationControl.CleanUpUnusedFinalEnergyByEnergySources(aNotionalBuilding);
 
             // The GEG values need both buildings fully computed and their unused energy-source
             // entries removed first.
@@ -346,9 +346,9 @@ namespace GalriMex
         {
             if (pOriginalBuilding == null)
             {
-                if (theAddInterfaces.theEvents != null)
+                if (theAdditionalInterfaces.theEvents != null)
                 {
-                    theAddInterfaces.theEvents.TriggerError(21, "P1_Navigator_Error_0001", false);
+                    theAdditionalInterfaces.theEvents.TriggerError(21, "P1_Navigator_Error_0001", false);
                 }
                 return false;
             }
@@ -358,18 +358,18 @@ namespace GalriMex
             // Hier wird nur das UI-Model geprüft, da noch nicht gerechnet wird
             try
             {
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationBuilding(pOriginalBuilding, 10);
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationZonesAndGetValuesFromUserProfiles(pOriginalBuilding);
-                theCalculatorInterfaces.CalculatorP1.CheckConsistency.CheckConsistencyAndCheckRelations(pOriginalBuilding);
-                theCalculatorInterfaces.CalculatorP58.CheckConsistencyP58.CheckConsistencyP6(pOriginalBuilding, true);
-                theCalculatorInterfaces.CalculatorP3.P3Consistency.CheckLinksToACSystemUnit(pOriginalBuilding);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationBuilding(pOriginalBuilding, 10);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationZonesAndGetValuesFromUserProfiles(pOriginalBuilding);
+                theCalculatorsInterfaces.CalculatorP1.CheckConsistency.CheckConsistencyAndCheckRelations(pOriginalBuilding);
+                theCalculatorsInterfaces.CalculatorP58.CheckConsistencyP58.CheckConsistencyP6(pOriginalBuilding, true);
+                theCalculatorsInterfaces.CalculatorP3.P3Consistency.CheckLinksToACSystemUnit(pOriginalBuilding);
             }
             catch (Exception aRangeError)
             {
                 if (aRangeError is DIN18599InternalException) { }
-                else if (theAddInterfaces.theEvents != null)
+                else if (theAdditionalInterfaces.theEvents != null)
                 {
-                    theAddInterfaces.theEvents.TriggerError(42,
+                    theAdditionalInterfaces.theEvents.TriggerError(42,
                                                                   "general_error_0001",
                                                                   aRangeError.Source + ": " +
                                                                   aRangeError.Message + "\r\n" +
@@ -384,14 +384,14 @@ namespace GalriMex
             {
                 // The KfW overruling flag is passed in the parameter slot that
                 // CalculationOfGEGValues fills with its IFC flag.
-                ReferenceBuildingSetup.SetValuesFromUserProfileToCalculationModel(pOriginalBuilding, pWithOverrulingForKfW);
+                ReferenceBuildingSetup.SetNewMethodParameters(pOriginalBuilding, pWithOverrulingForKfW);
             }
             catch (Exception aRangeError)
             {
                 if (aRangeError is DIN18599InternalException) { }
-                else if (theAddInterfaces.theEvents != null)
+                else if (theAdditionalInterfaces.theEvents != null)
                 {
-                    theAddInterfaces.theEvents.TriggerError(42,
+                    theAdditionalInterfaces.theEvents.TriggerError(42,
                                                                   "general_error_0001",
                                                                   aRangeError.Source + ": " +
                                                                   aRangeError.Message + "\r\n" +
@@ -399,15 +399,15 @@ namespace GalriMex
                                                                   false);
                 }
                 // restore computation
-                ReferenceBuildingSetup.ReSet(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return false;
             }
 
             // Uses the GEG20 tag and never writes an IFC file.
-            if (theMethodControl.RunTheFullCalculation(pOriginalBuilding, true, "GEG20", false) < 0)
+            if (theP1NavigatorCalulationControl.RunTheFullCalculation(pOriginalBuilding, true, "GEG20", false) < 0)
             {
                 // Versuche die Params. wieder herzustellen
-                ReferenceBuildingSetup.ReSet(pOriginalBuilding);
+                ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
                 return false;
             }
 
@@ -447,9 +447,9 @@ namespace GalriMex
 
         public EventHandling GetEventHandling()
         {
-            if (theAddInterfaces.theEvents != null)
+            if (theAdditionalInterfaces.theEvents != null)
             {
-                return theAddInterfaces.theEvents;
+                return theAdditionalInterfaces.theEvents;
             }
             return null;
         }
@@ -457,17 +457,17 @@ namespace GalriMex
         public void ReplaceEventHandler(IDIN18599EventHandling pEventHandling)
         {
             // The cast throws if the handler passed in is not an EventHandling.
-            theAddInterfaces.theEvents = (EventHandling)pEventHandling;
+            theAdditionalInterfaces.theEvents = (EventHandling)pEventHandling;
         }
 
         public MethodParameters GetMethodParameters()
         {
-            return theAddInterfaces.theMethodParameters;
+            return theAdditionalInterfaces.theMethodParameters;
         }
 
         public IO GetIO()
         {
-            return theAddInterfaces.theIIO;
+            return theAdditionalInterfaces.theIIO;
         }
 
         public String GetKernelVersion()
@@ -483,12 +483,12 @@ namespace GalriMex
 
         public AdditionalInterfaces GetAdditionalInterfaces()
         {
-            return theAddInterfaces;
+            return theAdditionalInterfaces;
         }
 
         public Object GetCalculatorsInterfaces()
         {
-            return theCalculatorInterfaces;
+            return theCalculatorsInterfaces;
         }
 
         public Int16 CalculateHeatTransferToGroundDIN13370(DIN18599Building pBuilding)
@@ -496,14 +496,14 @@ namespace GalriMex
             // Keeps a reference a building already has and only fills it in when it is null.
             if (pBuilding.AdditionalInterfaces == null)
             {
-                pBuilding.AdditionalInterfaces = theAddInterfaces;
+                pBuilding.AdditionalInterfaces = theAdditionalInterfaces;
             }
-            return theMethodParameters.CalculateHeatTransferToGroundDIN13370(pBuilding, true);
+            return theDIN13370.CalculateHeatTransferToGroundDIN13370(pBuilding, true);
         }
 
         public DIN18599Building NewBuilding()
         {
-            return new DIN18599Building(theAddInterfaces);
+            return new DIN18599Building(theAdditionalInterfaces);
         }
 
         public Single GetPrimaryEnergyFactor(DIN18599Building pBuilding, P1EnergySource pESrc)
@@ -518,7 +518,7 @@ namespace GalriMex
             {
                 return pESrc.ff_p;
             }
-            return theCalculatorInterfaces.CalculatorP1.GetPrimaryEnergyFactor(pBuilding, pESrc);
+            return theCalculatorsInterfaces.CalculatorP1.GetPrimaryEnergyFactor(pBuilding, pESrc);
         }
 
         public Single GetCO2EmissionFactor(DIN18599Building pBuilding, P1EnergySource pESrc)
@@ -531,17 +531,17 @@ namespace GalriMex
             {
                 return pESrc.fCO2;
             }
-            return theCalculatorInterfaces.CalculatorP1.GetCO2EmissionFactor(pBuilding, pESrc);
+            return theCalculatorsInterfaces.CalculatorP1.GetCO2EmissionFactor(pBuilding, pESrc);
         }
 
         public DIN18599Building NewBuilding(String pID, String pName)
         {
-            return new DIN18599Building(pID, pName, theAddInterfaces);
+            return new DIN18599Building(pID, pName, theAdditionalInterfaces);
         }
 
         public void UpdateDataBaseAndReferences(DIN18599Building pBuilding)
         {
-            pBuilding.AdditionalInterfaces = theAddInterfaces;
+            pBuilding.AdditionalInterfaces = theAdditionalInterfaces;
         }
 
         /// <summary>
@@ -556,13 +556,13 @@ namespace GalriMex
             }
             try
             {
-                theAddInterfaces.theDistributionOfCEsFromBuildingToZone.Distribute(pBuilding);
+                theAdditionalInterfaces.theDistributionOfCEsFromBuildingToZone.Distribute(pBuilding);
             }
             catch (Exception aRangeError)
             {
-                if (theAddInterfaces.theEvents != null)
+                if (theAdditionalInterfaces.theEvents != null)
                 {
-                    theAddInterfaces.theEvents.TriggerError(42,
+                    theAdditionalInterfaces.theEvents.TriggerError(42,
                                                                   "general_error_0001",
                                                                   aRangeError.Source + ": " +
                                                                   aRangeError.Message + "\r\n" +

@@ -24,7 +24,7 @@ namespace GalriMex.P4CalculatorGEG20
         }
     }
 
-    internal class LightingDomainChecker : CheckP4ConsitencyAndGetParameters
+    internal class LightingDomainChecker : LightingConsistencyCheck
     {
         protected internal LightingDomainChecker(BeldeRen.AdditionalInterfaces pAdditionalInterfaces) : base(pAdditionalInterfaces) { }
 
