@@ -1,8 +1,6 @@
 using BeldeRen;
 using BeldeRen.DIN13370Calculator;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.DerivedData;
-using DIN18599P2Calculator.P2Calc;
 
 namespace DIN18599P2Calculator
 {
@@ -20,7 +18,7 @@ namespace DIN18599P2Calculator
         }
     }
 
-    internal class AlphaEpsilonEnEV13Calculator : b
+    internal class AlphaEpsilonEnEV13Calculator : P2CheckConsistency
     {
         protected internal AlphaEpsilonEnEV13Calculator(AdditionalInterfaces pAdditionalInterfaces, Calculator13370LowerCompletion pLowerCompletion) : base(pAdditionalInterfaces, pLowerCompletion)
         {

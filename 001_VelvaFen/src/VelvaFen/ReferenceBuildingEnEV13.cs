@@ -1,9 +1,7 @@
 using System;
 
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.Errors;
 using BeldeRen;
-using BeldeRen.Helper;
 
 
 namespace VelvaFen

@@ -5,6 +5,7 @@ using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.P10BoundaryConditions;
 using System.Runtime.InteropServices;
 using HdDistributionType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HdDistributionType;
 using HeatingDHW = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW;

@@ -10,7 +10,9 @@ namespace DIN18599DataModel.EnEV
     {
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The total of the uses plus the production (which carries a negative sign), less the
+            // PV deduction.
+            fValue = fHeating + fCooling + fDHW + fLighting + fVentilation + fQ_prod_x - fDeductionPVFromAdditionalCalculationOfGEG;
         }
 
         public float fCooling { get; set; }

@@ -9,9 +9,37 @@ namespace DIN18599DataModel.EnEV
     [Serializable]
     public class ResultsEnEVEnergySummaryFinalEnergy : P0BaseClass
     {
+        public ResultsEnEVEnergySummaryFinalEnergy()
+        {
+        }
+
+        /// <summary>
+        /// Copy of the values of one energy source, with monthly values of its own.
+        /// </summary>
+        public ResultsEnEVEnergySummaryFinalEnergy(ResultsEnEVEnergySummaryFinalEnergy pExist)
+            : base(pExist)
+        {
+            Cooling = pExist.Cooling.CloneThis();
+            DHW = pExist.DHW.CloneThis();
+            Heating = pExist.Heating.CloneThis();
+            Lighting = pExist.Lighting.CloneThis();
+            Ventilation = pExist.Ventilation.CloneThis();
+            fQ_prod_x = pExist.fQ_prod_x.CloneThis();
+            fCO2 = pExist.fCO2;
+            fConversionFactor = pExist.fConversionFactor;
+            fValue = pExist.fValue;
+            ff_HS_HI = pExist.ff_HS_HI;
+            strEnergySourceID = pExist.strEnergySourceID;
+            strEnergySourceName = pExist.strEnergySourceName;
+        }
+
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (P0MonthlyValue lValue in new P0MonthlyValue[] { Cooling, DHW, Heating, Lighting, Ventilation, fQ_prod_x })
+            {
+                lValue.AddUp();
+            }
+            fValue = Heating.fValue + Cooling.fValue + DHW.fValue + Lighting.fValue + Ventilation.fValue + fQ_prod_x.fValue;
         }
 
         public P0MonthlyValue Cooling { get; set; } = new P0MonthlyValue();

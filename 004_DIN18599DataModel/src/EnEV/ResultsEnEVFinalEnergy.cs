@@ -10,7 +10,7 @@ namespace DIN18599DataModel.EnEV
     {
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fValue = fHeating + fCooling + fDHW + fAux_Heating + fAux_Cooling + fAux_DHW + fAux_Ventilation + fQ_prod_x;
         }
 
         public float fAux_Cooling { get; set; }

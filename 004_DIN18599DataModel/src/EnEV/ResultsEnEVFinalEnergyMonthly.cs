@@ -9,9 +9,38 @@ namespace DIN18599DataModel.EnEV
     [Serializable]
     public class ResultsEnEVFinalEnergyMonthly : P0ResultsBaseClass
     {
+        public ResultsEnEVFinalEnergyMonthly()
+        {
+        }
+
+        /// <summary>
+        /// Copy of the values of one energy source, with monthly values of its own.
+        /// </summary>
+        public ResultsEnEVFinalEnergyMonthly(ResultsEnEVFinalEnergyMonthly pExist)
+            : base(pExist)
+        {
+            Aux_Cooling = pExist.Aux_Cooling.CloneThis();
+            Aux_DHW = pExist.Aux_DHW.CloneThis();
+            Aux_Heating = pExist.Aux_Heating.CloneThis();
+            Aux_Ventilation = pExist.Aux_Ventilation.CloneThis();
+            Cooling = pExist.Cooling.CloneThis();
+            DHW = pExist.DHW.CloneThis();
+            Heating = pExist.Heating.CloneThis();
+            fQ_prod_x = pExist.fQ_prod_x.CloneThis();
+            fCO2 = pExist.fCO2;
+            fConversionFactor = pExist.fConversionFactor;
+            ff_HS_HI = pExist.ff_HS_HI;
+            strEnergySourceID = pExist.strEnergySourceID;
+            strEnergySourceName = pExist.strEnergySourceName;
+        }
+
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (P0MonthlyValue lValue in new P0MonthlyValue[] { Aux_Cooling, Aux_DHW, Aux_Heating, Aux_Ventilation, Cooling, DHW, Heating, fQ_prod_x })
+            {
+                lValue.AddUp();
+            }
+            fValue = Heating.fValue + Cooling.fValue + DHW.fValue + Aux_Heating.fValue + Aux_Cooling.fValue + Aux_DHW.fValue + Aux_Ventilation.fValue + fQ_prod_x.fValue;
         }
 
         public P0MonthlyValue Aux_Cooling { get; set; } = new P0MonthlyValue();

@@ -7,5 +7,8 @@ namespace DIN18599DataModel.P10BoundaryConditions
     [Serializable]
     public class P10EnergySrcIDs
     {
+        public readonly string id_Environmental = "id_Environmental";
+        public readonly string id_FuelOil = "id_FuelOil";
+        public readonly string id_NaturalGas = "id_NaturalGas";
     }
 }

@@ -44,5 +44,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public string strEmissionID { get; set; }
         public string strIDLink { get; set; }
         public string strParentID { get; set; }
+        public void LinkZone(P0Zone pZone)
+        {
+            LinkZone(pZone.strObjectID);
+        }
     }
 }

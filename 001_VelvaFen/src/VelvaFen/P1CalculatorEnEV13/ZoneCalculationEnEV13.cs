@@ -1,9 +1,7 @@
 using System;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel;
-using DIN18599DataModel.P0GeneralModel.Results;
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.P1Warmwater.Results;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P10BoundaryConditions;
 using BeldeRen;

@@ -17,7 +17,7 @@ namespace VelvaFen.P4CalculatorEnEV13
         }
     }
 
-    internal class LightingConsistencyCheck : l
+    internal class LightingConsistencyCheck : DIN18599P4Calculator.P4CheckConsistency
     {
         /// <inheritdoc />
         protected internal LightingConsistencyCheck(AdditionalInterfaces pAdditionalInterfaces) : base(pAdditionalInterfaces)

@@ -10,7 +10,13 @@ namespace DIN18599DataModel.EnEV.Supplement2
     {
         public void Clear()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Back to an empty result: no measures, every sum and share 0, not fulfilled.
+            Measures.Clear();
+            bSupplement2Fulfilled = false;
+            fEG_Bio_fest = fEG_Bio_gasKWK = fEG_Bio_oel = fEG_Electricity = fEG_EnEV = fEG_FK = fEG_KWK = fEG_NFW = 0;
+            fEG_Solar = fEG_WP = fEG_WRG = fEG_regK = fEG_total = 0;
+            fQ_c_ac_outg = fQ_c_outg = fQ_h_ac_outg = fQ_h_outg = fQ_m_outg = fQ_outg = fQ_outg_Renewable = 0;
+            fQ_rc_outg = fQ_rv_outg = fQ_w_outg = fRatio_Renewable = 0;
         }
 
         public IBPArrayList<DIN18599DataModel.EnEV.Supplement2.Measures.Supplement2Measure> Measures { get; set; } = new IBPArrayList<DIN18599DataModel.EnEV.Supplement2.Measures.Supplement2Measure>();

@@ -14,6 +14,10 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
         public Supplement2MeasureBiomassBoiler(bool pIsExistingPublicBuilding)
             : base(pIsExistingPublicBuilding)
         {
+            // Required shares of the heat and cold demand: solid and liquid biomass 50 %, biogas
+            // 30 %; a renovated public building (an existing one) needs 15 % and biogas 25 %.
+            fPA = pIsExistingPublicBuilding ? 0.15f : 0.5f;
+            fPA_gas = pIsExistingPublicBuilding ? 0.25f : 0.3f;
         }
 
         public float fDG_fest { get; set; }

@@ -14,6 +14,9 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
         public Supplement2MeasureCoGenBiogas(bool pIsExistingPublicBuilding)
             : base(pIsExistingPublicBuilding)
         {
+            // Biogas in combined heat and power has to cover 30 % of the heat and cold demand, 25 %
+            // in a renovated public building (an existing one).
+            fPA = pIsExistingPublicBuilding ? 0.25f : 0.3f;
         }
 
         public float fQ_c_outg_Bio_gas { get; set; }

@@ -14,11 +14,15 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
         public Supplement2MeasureCoGenOther(bool pIsExistingPublicBuilding)
             : base(pIsExistingPublicBuilding)
         {
+            // Heat from combined heat and power, as a substitute measure, has to cover 50 % of the
+            // heat and cold demand.
+            fPA = 0.5f;
         }
 
         public Supplement2MeasureCoGenOther(bool pIsExistingPublicBuilding, bool pIsNewPublicBuilding)
             : base(pIsExistingPublicBuilding, pIsNewPublicBuilding)
         {
+            fPA = 0.5f;
         }
 
         public bool IsForDHW { get; set; }

@@ -14,11 +14,17 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
         public Supplement2MeasureEnEV(bool pIsExistingPublicBuilding)
             : base(pIsExistingPublicBuilding)
         {
+            // Energy saving as a substitute measure: the primary energy and the transmission limit
+            // have to be undercut by 15 %.
+            fPA = 0.15f;
+            fPA_HT = 0.15f;
         }
 
         public Supplement2MeasureEnEV(bool pIsExistingPublicBuilding, bool pIsNewPublicBuilding)
             : base(pIsExistingPublicBuilding, pIsNewPublicBuilding)
         {
+            fPA = 0.15f;
+            fPA_HT = 0.15f;
         }
 
         public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; }

@@ -14,6 +14,9 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
         public Supplement2MeasureHeatRecovery(bool pIsExistingPublicBuilding)
             : base(pIsExistingPublicBuilding)
         {
+            // Waste heat and heat recovery, as a substitute measure, have to cover 50 % of the heat
+            // and cold demand.
+            fPA = 0.5f;
         }
 
         public float fQ_outg_mitWRG { get; set; }

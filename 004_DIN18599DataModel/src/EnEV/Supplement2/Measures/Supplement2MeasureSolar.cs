@@ -9,6 +9,8 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     {
         public Supplement2MeasureSolar()
         {
+            // Solar heat has to cover 15 % of the heat and cold demand, for every building.
+            fPA = 0.15f;
         }
 
         public Supplement2MeasureSolar(bool pIsExistingPublicBuilding)
