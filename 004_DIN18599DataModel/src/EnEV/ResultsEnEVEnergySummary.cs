@@ -23,10 +23,32 @@ namespace DIN18599DataModel.EnEV
         public float fVentilation { get; set; }
         public void RemoveValuesBelowZero()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fCooling = Math.Max(0f, fCooling);
+            fDHW = Math.Max(0f, fDHW);
+            fHeating = Math.Max(0f, fHeating);
+            fLighting = Math.Max(0f, fLighting);
+            fVentilation = Math.Max(0f, fVentilation);
+            fQ_f_x = Math.Max(0f, fQ_f_x);
         }
 
         public float fDeductionPVFromAdditionalCalculationOfGEG { get; set; }
         public float fQ_f_x { get; set; }
+
+        public ResultsEnEVEnergySummary()
+        {
+        }
+
+        public ResultsEnEVEnergySummary(ResultsEnEVEnergySummary pExist)
+            : base(pExist)
+        {
+            fCooling = pExist.fCooling;
+            fDHW = pExist.fDHW;
+            fHeating = pExist.fHeating;
+            fLighting = pExist.fLighting;
+            fQ_prod_x = pExist.fQ_prod_x;
+            fVentilation = pExist.fVentilation;
+            fDeductionPVFromAdditionalCalculationOfGEG = pExist.fDeductionPVFromAdditionalCalculationOfGEG;
+            fQ_f_x = pExist.fQ_f_x;
+        }
     }
 }

@@ -54,5 +54,13 @@ namespace DIN18599DataModel.EnEV
         public float ff_HS_HI { get; set; }
         public string strEnergySourceID { get; set; }
         public string strEnergySourceName { get; set; }
+
+        /// <summary>
+        /// The demand of one month: the sum of the uses, without the production.
+        /// </summary>
+        public float this[int pMonth]
+        {
+            get { return Heating[pMonth] + Cooling[pMonth] + DHW[pMonth] + Lighting[pMonth] + Ventilation[pMonth]; }
+        }
     }
 }

@@ -23,7 +23,13 @@ namespace DIN18599DataModel.EnEV
         public float fQ_prod_x { get; set; }
         public void RemoveValuesBelowZero()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fAux_Cooling = Math.Max(0f, fAux_Cooling);
+            fAux_DHW = Math.Max(0f, fAux_DHW);
+            fAux_Heating = Math.Max(0f, fAux_Heating);
+            fAux_Ventilation = Math.Max(0f, fAux_Ventilation);
+            fCooling = Math.Max(0f, fCooling);
+            fDHW = Math.Max(0f, fDHW);
+            fHeating = Math.Max(0f, fHeating);
         }
 
     }

@@ -56,5 +56,13 @@ namespace DIN18599DataModel.EnEV
         public float ff_HS_HI { get; set; }
         public string strEnergySourceID { get; set; }
         public string strEnergySourceName { get; set; }
+
+        /// <summary>
+        /// The demand of one month: the uses and their auxiliary energy, without the production.
+        /// </summary>
+        public float this[int pMonth]
+        {
+            get { return Heating[pMonth] + Cooling[pMonth] + DHW[pMonth] + Aux_Heating[pMonth] + Aux_Cooling[pMonth] + Aux_DHW[pMonth] + Aux_Ventilation[pMonth]; }
+        }
     }
 }

@@ -23,7 +23,11 @@ namespace DIN18599DataModel.EnEV
         public float fVentilation { get; set; }
         public void RemoveValuesBelowZero()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fCooling = Math.Max(0f, fCooling);
+            fDHW = Math.Max(0f, fDHW);
+            fHeating = Math.Max(0f, fHeating);
+            fLighting = Math.Max(0f, fLighting);
+            fVentilation = Math.Max(0f, fVentilation);
         }
 
         public float fDeductionPVFromAdditionalCalculationOfGEG { get; set; }
