@@ -5,6 +5,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public enum ErrorMessages
     {
-        PostProcessingError,
+        PostProcessingError = 32,
     }
 }

@@ -12,10 +12,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Stirlingmotor_EG = 2;
         }
 
-        public enum KernelErrors
+        /// <summary>
+        /// Event codes of the CHP checks: the codes of P58's errors and warnings.
+        /// </summary>
+        public static class KernelErrors
         {
-            CHPError,
-            CHPWarning,
+            public const short CHPError = 31;
+            public const short CHPWarning = 30;
         }
 
     }

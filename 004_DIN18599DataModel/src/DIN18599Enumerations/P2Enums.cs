@@ -44,22 +44,22 @@ namespace DIN18599DataModel.DIN18599Enumerations
             UnheatedSpace = 28,
             VentilatedConstruction = 29,
             adjacent_zone = 30,
-            b = 31,
+            b = Ground,
             bathroom = 32,
             bordersOnGround = 33,
             bordersOnOutside = 34,
             bordersOnUnconditionedZone = 35,
             bordersOnZone = 36,
-            c = 37,
-            d = 38,
-            e = 39,
+            c = InternalZone,
+            d = Unconditioned,
+            e = Ambient,
             eAdjacentNotConditioned = 40,
             eGround = 41,
             eOutdoor = 42,
             eUnheatedNotGround = 43,
             eUpperPart = 44,
             eWindows = 45,
-            f = 46,
+            f = Undefined,
             grond = 47,
             heated_room = 48,
             n_a = 49,
@@ -68,6 +68,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             unheated_room = 52,
             unknown = 53,
             unobstructedTo = 54,
+            // The 2018 consistency check names the input cases after resource IDs, and the heat
+            // exchange cases b to f after DIN V 18599-2 (b ground, c heated zone, d unconditioned
+            // zone, e outside air, f no exchange).
+            P0_DataModel_Data_0041 = InternalZone,
+            P0_DataModel_Data_0053 = Ambient,
+            P0_DataModel_Data_0054 = Ground,
+            g = Undefined,
         }
 
         /// <summary>
@@ -204,6 +211,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             DefaultForTypeOfConstructionElement,
             ProofEnEV,
             Values,
+            // The 2018 consistency check's names for the same choices.
+            UWertBaukonstruktio = Values,
+            UWertDirekteingabe = DefaultForTypeOfConstructionElement,
+            AutomatischYNachEnEV = ProofEnEV,
         }
 
         public enum AirTightness

@@ -126,9 +126,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             public const short COMPRESSION_MOTOR = 0;
             public const short ELECTRICAL = 1;
-            public const short Electric = 2;
-            public const short Electrical = 3;
-            public const short GasMotor = 4;
+            // The 2018 calculators' names for the electric and the engine-driven heat pump.
+            public const short Electric = ELECTRICAL;
+            public const short Electrical = ELECTRICAL;
+            public const short GasMotor = COMPRESSION_MOTOR;
+            public const short electric = ELECTRICAL;
+            public const short gas = COMPRESSION_MOTOR;
+            public const short Elektromotor = ELECTRICAL;
+            public const short Gasmotor = COMPRESSION_MOTOR;
             public const short HEAT_HEAT_EXCHANGER = 5;
             public const short enAbsorption = 6;
             public const short enElectrical = 7;
@@ -173,17 +178,25 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             public const short AIR_LIQ_LIQ_WATER = 0;
             public const short AIR_WATER_LIQ_WATER = 1;
-            public const short Air = 2;
-            public const short AirToAir = 3;
-            public const short AirToWater = 4;
-            public const short BrineToWater = 5;
             public const short GRD_LIQ_LIQ_WATER = 6;
-            public const short Ground = 7;
-            public const short SoleWasser = 8;
             public const short WAT_LIQ_LIQ_WATER = 9;
-            public const short WasserWasser = 10;
-            public const short WaterOverGround = 11;
-            public const short WaterToWater = 12;
+            // The 2018 calculators' names for outside air to water, air to air, brine to water
+            // and water to water.
+            public const short Air = AIR_LIQ_LIQ_WATER;
+            public const short AirToAir = AIR_WATER_LIQ_WATER;
+            public const short AirToWater = AIR_LIQ_LIQ_WATER;
+            public const short BrineToWater = GRD_LIQ_LIQ_WATER;
+            public const short WaterToWater = WAT_LIQ_LIQ_WATER;
+            public const short Ground = GRD_LIQ_LIQ_WATER;
+            public const short SoleWasser = GRD_LIQ_LIQ_WATER;
+            public const short WasserWasser = WAT_LIQ_LIQ_WATER;
+            public const short WaterOverGround = WAT_LIQ_LIQ_WATER;
+            public const short AIR_AIR = AIR_WATER_LIQ_WATER;
+            public const short AIR_WATER = AIR_LIQ_LIQ_WATER;
+            public const short BRINE_WATER = GRD_LIQ_LIQ_WATER;
+            public const short WATER_WATER = WAT_LIQ_LIQ_WATER;
+            public const short Luft_Luft = AIR_WATER_LIQ_WATER;
+            public const short Luft_Wasser = AIR_LIQ_LIQ_WATER;
         }
 
         public enum HpTypeHeatDistribution
@@ -562,10 +575,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum enumHeatPumpType
         {
-            AirWater,
-            BrineWater,
-            ExhaustAirWater,
-            WaterWater,
+            AirWater = HpHeatPumpType.AIR_LIQ_LIQ_WATER,
+            BrineWater = HpHeatPumpType.GRD_LIQ_LIQ_WATER,
+            ExhaustAirWater = 12,
+            WaterWater = HpHeatPumpType.WAT_LIQ_LIQ_WATER,
         }
 
 

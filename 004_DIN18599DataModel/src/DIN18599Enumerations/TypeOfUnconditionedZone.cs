@@ -5,6 +5,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public enum TypeOfUnconditionedZone
     {
-        P0_DataModel_Data_0276,
+        P0_DataModel_Data_0276 = (int)P2Enums.UnconditionedType.UnconditionedInside,
     }
 }

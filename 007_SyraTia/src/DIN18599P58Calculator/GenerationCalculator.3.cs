@@ -5,8 +5,6 @@ using DIN18599DataModel.DIN18599Utilities;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 
-using static DIN18599DataModel.DIN18599Constants;
-using static DIN18599DataModel.ErrorHandling.THError;
 using static DIN18599DataModel.DIN18599Utilities.Utilities;
 using static System.Math;
 

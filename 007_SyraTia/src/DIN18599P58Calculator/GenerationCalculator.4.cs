@@ -3,6 +3,10 @@ using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.DIN18599Utilities;
+using enumHeatPumpTypeP58 = DIN18599DataModel.DIN18599Enumerations.P58Enums.HpHeatPumpType;
+using enumHeatPumpDrive = DIN18599DataModel.DIN18599Enumerations.P58Enums.HpHeatPumpDrive;
+using enumControlTypeHeatPumpP58 = DIN18599DataModel.DIN18599Enumerations.HpHeatPumpControlType;
+using enumCombinedOperationForAirSourceHeatPump = DIN18599DataModel.DIN18599Enumerations.Hp_CombinedOutput;
 
 namespace DIN18599P58Calculator
 {

@@ -1,4 +1,3 @@
-using DIN18599AdditionalInterfaces;
 using DIN18599DataModel;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599Utilities;

@@ -1,12 +1,10 @@
 using System;
 
-using DIN18599DataModel.P0GeneralEnergyData;
-using DIN18599DataModel.P0GeneralInterfaces;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P0GeneralTables;
-using DIN18599DataModel.P0GeneralTables.PLZClimateRegionData;
 using DIN18599DataModel.P58HeatingDHWSystems;
-using DIN18599DataModel.P5AirConditioning;
+using P58eHeatPumpType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HpHeatPumpType;
+using P58eHeatPumpDrive = DIN18599DataModel.DIN18599Enumerations.P58Enums.HpHeatPumpDrive;
+using P58eCombinedOperationDHW = DIN18599DataModel.DIN18599Enumerations.Hp_CombinedOutput;
 
 namespace DIN18599P58Calculator
 {

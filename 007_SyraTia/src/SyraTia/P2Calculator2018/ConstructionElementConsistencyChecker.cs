@@ -4,22 +4,17 @@ using DIN18599DataModel.P0GeneralModel;
 
 using DIN18599DataModel.P2HeatingCooling;
 
-using TRaumInnoCalculator;
 
-using DIN18599DataModel.Helpers;
 
 using DIN18599DataModel.DIN18599Enumerations;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 
 
 using DIN18599P2Calculator;
 
-using DIN18599MessageParameter.P0P1GeneralModel;
 
 
 using BeldeRen.DIN13370Calculator;
-using BeldeRen.MessageController;
-using BeldeRen.SocketConnection;
-using BeldeRen.FileManagement;
 
 namespace SyraTia.P2Calculator2018
 {

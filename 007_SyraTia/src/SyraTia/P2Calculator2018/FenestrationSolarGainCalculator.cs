@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P1DemandModel;
 using DIN18599DataModel.P2HeatingCooling;
 using DIN18599DataModel.DIN18599Utilities;
 namespace SyraTia.P2Calculator2018

@@ -1,6 +1,5 @@
 using BeldeRen;
 using DIN18599P2Calculator;
-using DIN18599PMethodParameters;
 
 
 namespace SyraTia.P2Calculator2018

@@ -1,10 +1,11 @@
-using DIN18599CommonCalculations;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P2HeatingCooling;
 using DIN18599DataModel.P6ResidentialVentilation;
-using DIN18599DataModel.P9NonResidentialVentilation;
 using DIN18599DataModel.DIN18599Utilities;
 using BeldeRen;
+using P16LocatedInBuilding = DIN18599DataModel.DIN18599Enumerations.P2LocatedInBuilding;
+using P17AirTightness = DIN18599DataModel.DIN18599Enumerations.P2EnumAirTightness;
+using P20TypeUnconditionedZone = DIN18599DataModel.DIN18599Enumerations.P2UnconditionedZoneType;
 
 namespace SyraTia.P2Calculator2018
 {

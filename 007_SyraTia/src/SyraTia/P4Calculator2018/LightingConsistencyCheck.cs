@@ -1,8 +1,6 @@
 using DIN18599P4Calculator;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P0GeneralModel.Results;
 using DIN18599DataModel.P4Lighting;
-using BeldeRen.DIN18599ValidityTexts;
 using BeldeRen;
 using SyraTia.P58Calculator2018;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;

@@ -1,7 +1,6 @@
 using BeldeRen;
 using DIN18599P4Calculator;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P0GeneralModel.Results;
 using DIN18599DataModel.P4Lighting;
 
 namespace SyraTia.P4Calculator2018

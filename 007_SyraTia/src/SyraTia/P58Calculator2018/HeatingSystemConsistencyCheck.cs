@@ -1,11 +1,8 @@
 using System;
 using DIN18599P58Calculator;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P0GeneralModel.Results;
-using DIN18599DataModel.P3UsageProfiles;
 using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
-using BeldeRen.DIN18599ValidityTexts;
 using DIN18599DataModel.DIN18599Enumerations;
 using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using BeldeRen;

@@ -1,6 +1,5 @@
 using System;
-using DIN18599DataModel.DIN18599MethodParameters.P11NonBuiltHydraulicLoops;
-using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
+using DIN18599DataModel.P10BoundaryConditions;
 using BeldeRen;
 using DIN18599DataModel.DIN18599Utilities;
 

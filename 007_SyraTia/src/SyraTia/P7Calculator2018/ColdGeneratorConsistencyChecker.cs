@@ -1,7 +1,5 @@
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.DIN18599MethodParameters.P3HotWater;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P0GeneralModel.ExchangeDataSpecifications;
 using DIN18599DataModel.P7Cooling;
 namespace SyraTia.P7Calculator2018
 {

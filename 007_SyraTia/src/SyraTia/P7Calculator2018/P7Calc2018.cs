@@ -1,7 +1,6 @@
 using System;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599P7Calculator;
-using DIN18599DataModel.DIN18599Units;
 using DIN18599DataModel.DIN18599Utilities;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.P6ResidentialVentilation;

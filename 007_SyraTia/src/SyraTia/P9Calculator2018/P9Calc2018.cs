@@ -5,16 +5,13 @@ using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P9Renewable;
 using static DIN18599DataModel.DIN18599Enumerations.GeneralEnums;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
-using DIN18599DataModel.P1EnergyModel;
 using static DIN18599DataModel.DIN18599Enumerations.P0Enums;
 using static DIN18599DataModel.DIN18599Enumerations.P7Enums;
 using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.P58HeatingDHWSystems;
-using DIN18599DataModel.P5HeatingUnit;
-using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
+using DIN18599DataModel.P10BoundaryConditions;
 using DIN18599DataModel.DIN18599Utilities;
 using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
-using static DIN18599DataModel.DIN18599Enumerations.P9Enums;
 using DIN18599P9Calculator;
 
 namespace SyraTia.P9Calculator2018
