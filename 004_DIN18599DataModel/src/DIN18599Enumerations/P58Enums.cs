@@ -431,6 +431,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short solar_thermic = 33;
             public const short sorption_heat_pump_gas = 34;
             public const short station = 35;
+            // A decentral heater for fuels (stove), which the 2018 check looks for.
+            public const short P5HeatGeneratorFuelDecentral = 36;
         }
 
         public enum HgHeatPumpCombinedOperationType

@@ -104,6 +104,28 @@ namespace DIN18599DataModel.P0GeneralModel
             return theSum;
         }
 
+        /// <summary>
+        /// Each month and the total times a factor; the operand does not change.
+        /// </summary>
+        public static P0MonthlyValue operator *(P0MonthlyValue pValue, float pFactor)
+        {
+            P0MonthlyValue theProduct = new P0MonthlyValue(pValue);
+            for (int i = 0; i < NoOfMonths; i++)
+            {
+                theProduct.m_fValues[i] *= pFactor;
+            }
+            theProduct.jz *= pFactor;
+            return theProduct;
+        }
+
+        /// <summary>
+        /// Each month and the total divided by a divisor; the operand does not change.
+        /// </summary>
+        public static P0MonthlyValue operator /(P0MonthlyValue pValue, float pDivisor)
+        {
+            return pValue * (1f / pDivisor);
+        }
+
         public P0MonthlyValue CloneThis()
         {
             return new P0MonthlyValue(this);

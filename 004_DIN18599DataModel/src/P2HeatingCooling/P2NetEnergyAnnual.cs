@@ -15,6 +15,29 @@ namespace DIN18599DataModel.P2HeatingCooling
         public P0MonthlyValue t_x_nutz { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue t_x_we { get; set; } = new P0MonthlyValue();
 
+        public P2NetEnergyAnnual()
+        {
+        }
+
+        /// <summary>
+        /// A deep copy of pExist, monthly balances included, to calculate a variant of them without
+        /// changing pExist.
+        /// </summary>
+        public P2NetEnergyAnnual(P2NetEnergyAnnual pExist)
+            : base(pExist)
+        {
+            if (pExist == null)
+            {
+                return;
+            }
+            P2NetEnergyAnnual theCopy = (P2NetEnergyAnnual)new DIN18599IO.IO(null).CloneObject(pExist);
+            Q_b_mth = theCopy.Q_b_mth;
+            enumTypeNetEnergy = theCopy.enumTypeNetEnergy;
+            t_x = theCopy.t_x;
+            t_x_nutz = theCopy.t_x_nutz;
+            t_x_we = theCopy.t_x_we;
+        }
+
         /// <summary>
         /// The balance of one month.
         /// </summary>

@@ -45,7 +45,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public short enumHeatPumpType { get; set; }
         public float fPhi_prim_aux { get; set; }
         public float fPhi_sek_aux { get; set; }
-        public float fQ_rd_mot_g { get; set; }
+        public P0MonthlyValue fQ_rd_mot_g { get; set; } = new P0MonthlyValue();
         public float fVdot_prim { get; set; }
         public float fVdot_sek { get; set; }
         public float fdeltap_prim { get; set; }

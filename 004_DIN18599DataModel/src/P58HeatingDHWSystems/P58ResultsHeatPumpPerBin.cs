@@ -8,21 +8,21 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58ResultsHeatPumpPerBin
     {
-        public IBPArrayList COP_hp_thetaSource { get; set; } = new IBPArrayList();
+        public P0MonthlyValue COP_hp_thetaSource { get; set; } = new P0MonthlyValue();
         public float[] COP_hp_thetaSource_max { get; set; }
-        public IBPArrayList COP_hp_thetaSource_min { get; set; } = new IBPArrayList();
+        public P0MonthlyValue COP_hp_thetaSource_min { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue DH_bin { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue DH_theta_uG { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue HDH_theta_oG { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue HDH_theta_uG { get; set; } = new P0MonthlyValue();
-        public int[] H_bin { get; set; }
+        public P0MonthlyValue H_bin { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Phi_hp_thetaSource_max { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Phi_hp_thetaSource_min { get; set; } = new P0MonthlyValue();
-        public int[] Phi_hp_thetaSource_sng { get; set; }
+        public P0MonthlyValue Phi_hp_thetaSource_sng { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue W_h_gen { get; set; } = new P0MonthlyValue();
         public float[] beta_hp_thetaSource { get; set; }
         public float[] beta_star_hp_thetaSource { get; set; }
-        public IBPArrayList delta_t_op_EVU { get; set; } = new IBPArrayList();
+        public P0MonthlyValue delta_t_op_EVU { get; set; } = new P0MonthlyValue();
         public float[] fCOP_T_i { get; set; }
         public float[] fCOP_combi_i { get; set; }
         public float[] fCOP_i { get; set; }
@@ -53,14 +53,14 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public P0MonthlyValue ftheta_source_i { get; set; } = new P0MonthlyValue();
         public float ftheta_uG { get; set; }
         public float[] fw_h_i { get; set; }
-        public int[] t_gen_op_combi { get; set; }
+        public P0MonthlyValue t_gen_op_combi { get; set; } = new P0MonthlyValue();
         public float[] t_gen_op_combi_max_i { get; set; }
-        public IBPArrayList t_h_gen_op { get; set; } = new IBPArrayList();
-        public int[] t_h_gen_op_sng { get; set; }
+        public P0MonthlyValue t_h_gen_op { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue t_h_gen_op_sng { get; set; } = new P0MonthlyValue();
         public float[] t_h_gen_op_sng_cor { get; set; }
         public float[] t_w_gen_op_sng { get; set; }
         public float[] t_w_gen_op_sng_cor { get; set; }
-        public int[] w_time_i { get; set; }
+        public P0MonthlyValue w_time_i { get; set; } = new P0MonthlyValue();
         public float[] P_cor_cal { get; set; }
         public float[] fCOP_x_Pint_i { get; set; }
         public float[] fFC_i { get; set; }

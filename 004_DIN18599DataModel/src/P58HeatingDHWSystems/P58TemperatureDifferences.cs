@@ -32,7 +32,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float rad { get; set; }
         public float roomaut { get; set; }
         public float str { get; set; }
-        public string str_1 { get; set; }
-        public string str_2 { get; set; }
+        public float str_1 { get; set; }
+        public float str_2 { get; set; }
     }
 }

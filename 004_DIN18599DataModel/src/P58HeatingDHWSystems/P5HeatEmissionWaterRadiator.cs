@@ -12,7 +12,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bSinglePipeIsNotRenewed { get; set; }
         public short enumPositionCircuit { get; set; }
         public int enumSingleRoomControl { get; set; }
-        public int enumVentilatedRadiator { get; set; }
+        public short enumVentilatedRadiator { get; set; }
         public float feta_B { get; set; }
         public float feta_C { get; set; }
         public float feta_L { get; set; }

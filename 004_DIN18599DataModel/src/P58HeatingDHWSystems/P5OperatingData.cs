@@ -45,5 +45,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForAC { get; set; }
         public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForChiller { get; set; }
         public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForRV { get; set; }
+        public bool bBivalentStoveInUnit { get; set; }
+        public float fStove_alpha_h_gen_direkt { get; set; }
     }
 }

@@ -8,6 +8,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWGeneratorGasFlowHeaterComponent : P58HeatGeneratorComponent
     {
-        public IBPArrayList Q_w_zuend { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Q_w_zuend { get; set; } = new P0MonthlyValue();
     }
 }

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWGeneratorStationComponent : P58HeatGeneratorComponent
     {
-        public int[] Kappa { get; set; }
+        public P0MonthlyValue Kappa { get; set; } = new P0MonthlyValue();
         public P5HeatWaterCircuit LinkedHeatingCircuit { get; set; }
         public P5HeatGenerationUnit LinkedHeatingUnit { get; set; }
         public P0MonthlyValue Q_w_outg_WST { get; set; } = new P0MonthlyValue();

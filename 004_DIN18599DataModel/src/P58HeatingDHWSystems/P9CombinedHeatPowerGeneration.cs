@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P9CombinedHeatPowerGeneration : P58HeatGeneratorComponent
     {
-        public int[] Q_f_prod_CHP { get; set; }
+        public P0MonthlyValue Q_f_prod_CHP { get; set; } = new P0MonthlyValue();
         public bool bAccountElectricalEnergyCHPInP1 { get; set; }
         public bool bC_Standard { get; set; }
         public bool bCalculateLoadingLevelCHP { get; set; }

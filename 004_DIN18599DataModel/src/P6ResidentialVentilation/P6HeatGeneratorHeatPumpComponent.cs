@@ -20,7 +20,18 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public bool bReheatingElectric { get; set; }
         public bool bf_ce_NH_mth_Standard { get; set; }
         public bool bf_ce_WP_mth_Standard { get; set; }
-        public IEnumerable<P6ResultsHeatPumpPerBin> binAirHeating { get; set; }
+        public P6ResultsHeatPumpPerBin[] binAirHeating { get; set; }
+        public new P6ResultsHeatPumpPerBin[] binDHW { get; set; }
+
+        /// <summary>
+        /// The heating bins of the heat pump of a residential ventilation unit; the same array as
+        /// the base's bins.
+        /// </summary>
+        public new P6ResultsHeatPumpPerBin[] bin
+        {
+            get { return (P6ResultsHeatPumpPerBin[])base.bin; }
+            set { base.bin = value; }
+        }
         public short enPriorityOfGeneration { get; set; }
         public P0MonthlyValue fQ_h_outg_remaining { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_rv_h_f_WP { get; set; } = new P0MonthlyValue();

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ColdGeneratorComponentRV : P7ColdGeneratorComponent
     {
-        public IBPArrayList Q_rc_g { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Q_rc_g { get; set; } = new P0MonthlyValue();
         public bool bAmbientIsCooled { get; set; }
         public short enumChillerRV { get; set; }
         public short enumCoolingEmissionLimitType { get; set; }

@@ -301,5 +301,37 @@ namespace DIN18599P58Calculator
             }
             return lCircuit.Distributions[0] as P5HeatDistribution;
         }
+
+        /// <summary>
+        /// Temperature difference of the embedding of hall heating (K): the loss of the floor
+        /// embedding of a hall floor heating (eta_B as in CalculateEfficiencyHall, none for the
+        /// other hall types), as the temperature difference that gives the same loss,
+        /// (1 / eta_B - 1) times the mean difference between room and outside temperature of the
+        /// months with heat demand. Example: eta_B 0.95 and a mean difference of 12 K give 0.63 K.
+        /// </summary>
+        protected internal virtual float EmbeddedHallTemperature(P5HeatEmissionComponent pEmission)
+        {
+            P5HeatEmissionHallFloorHeating lFloor = pEmission.Emission as P5HeatEmissionHallFloorHeating;
+            if (lFloor == null || lFloor.enumHallEmissionType != (short)HallHeatingType.FloorHeating)
+            {
+                return 0f;
+            }
+            float lEta_B = theAdditionalInterfaces.theP58MethodParameters.Get_eta_B_HallHeating(lFloor.enumHallEmissionType, lFloor.enumFloorHeatingInsulationLevel);
+            float lSum = 0f;
+            int lMonths = 0;
+            for (short i = 0; i < 12; i++)
+            {
+                if (pEmission.OperatingData.Monthly[i].fQ_h_b > 0f)
+                {
+                    lSum += pEmission.OperatingData.Monthly[i].ftheta_i - pEmission.OperatingData.Monthly[i].ftheta_e;
+                    lMonths++;
+                }
+            }
+            if (lEta_B <= 0f || lMonths == 0)
+            {
+                return 0f;
+            }
+            return (1f / lEta_B - 1f) * lSum / lMonths;
+        }
     }
 }

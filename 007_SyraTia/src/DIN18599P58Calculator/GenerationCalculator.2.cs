@@ -14,11 +14,10 @@ namespace DIN18599P58Calculator
 
 		#region Slope and orientation
 		/// <summary>
-		/// These defaults apply when the standard flags are set. They are in degrees and use the
-		/// same sign convention as fOrientation.
+		/// The default slope in degrees, used when the standard flag is set; the default
+		/// orientation comes from Standard_Orientation.
 		/// </summary>
 		protected internal const float Standard_Slope = 30F;
-		protected internal const float Standard_Orientation = -45f;
 		#endregion
 
 		#endregion
@@ -387,7 +386,7 @@ namespace DIN18599P58Calculator
 
         protected internal float GetStandardOrientation(bool bOrientationStandard, float fOrientation)
         {
-            if (bOrientationStandard) return Standard_Orientation;
+            if (bOrientationStandard) return Standard_Orientation(true, fOrientation);
             return fOrientation;
         }
 

@@ -224,7 +224,7 @@ namespace DIN18599P58Calculator
                     {
                         // For air heating the source temperature comes from the method parameter
                         // table by bin index, so it is the same in every month.
-                        binResult.fThetaSource[month] = P58CalculatorGeneration.theAdditionalInterfaces.theP6MethodParameters.Get_theta_source_i(binIndex, heatPump.bDIN_EN_14511);
+                        binResult.fThetaSource[month] = this.theAdditionalInterfaces.theP6MethodParameters.Get_theta_source_i(binIndex, heatPump.bDIN_EN_14511);
                         binResult.fCOP_x_max[month] = InterpolateSourceValue(dataPerBin, binResult.fThetaSource[month], true, true, heatPump.enControlTypeHeatpump);
                         binResult.fCOP_x_min[month] = InterpolateSourceValue(dataPerBin, binResult.fThetaSource[month], false, true, heatPump.enControlTypeHeatpump);
                         binResult.fp_el_max[month] = InterpolateSourceValue(dataPerBin, binResult.fThetaSource[month], true, false, heatPump.enControlTypeHeatpump);
@@ -282,7 +282,7 @@ namespace DIN18599P58Calculator
                 {
                     case HpHeatPumpExternalDataType.StandardValue:
                         {
-                            if (data.enDataType == HpHeatPumpDataClassType.StandardClass)
+                            if (data.enDataType == (short)HpHeatPumpDataClassType.StandardClass)
                             {
                                 include = true;
                             }
@@ -294,15 +294,15 @@ namespace DIN18599P58Calculator
                             // With EN 14511 data, maximum values come only from EN14511Class rows,
                             // and minimum values come from Other or NoWPInEN14511 rows. Any other
                             // control type includes no rows at all.
-                            if (data.enDataType == HpHeatPumpDataClassType.EN14511Class & maximum)
+                            if (data.enDataType == (short)HpHeatPumpDataClassType.EN14511Class & maximum)
                             {
                                 include = true;
                             }
-                            if (data.enDataType == HpHeatPumpDataClassType.Other && !maximum)
+                            if (data.enDataType == (short)HpHeatPumpDataClassType.Other && !maximum)
                             {
                                 include = true;
                             }
-                            if (data.enDataType == HpHeatPumpDataClassType.NoWPInEN14511 & !maximum)
+                            if (data.enDataType == (short)HpHeatPumpDataClassType.NoWPInEN14511 & !maximum)
                             {
                                 include = true;
                             }
@@ -334,7 +334,7 @@ namespace DIN18599P58Calculator
                 {
                     case HpHeatPumpExternalDataType.StandardValue:
                         {
-                            if (data.enDataType == HpHeatPumpDataClassType.StandardClass)
+                            if (data.enDataType == (short)HpHeatPumpDataClassType.StandardClass)
                             {
                                 include = true;
                             }
@@ -343,15 +343,15 @@ namespace DIN18599P58Calculator
                     case HpHeatPumpExternalDataType.DistinguishedTemperatures:
                     case HpHeatPumpExternalDataType.PrimaryStandardValue:
                         {
-                            if (data.enDataType == HpHeatPumpDataClassType.EN14511Class & maximum)
+                            if (data.enDataType == (short)HpHeatPumpDataClassType.EN14511Class & maximum)
                             {
                                 include = true;
                             }
-                            if (data.enDataType == HpHeatPumpDataClassType.Other && !maximum)
+                            if (data.enDataType == (short)HpHeatPumpDataClassType.Other && !maximum)
                             {
                                 include = true;
                             }
-                            if (data.enDataType == HpHeatPumpDataClassType.NoWPInEN14511 & !maximum)
+                            if (data.enDataType == (short)HpHeatPumpDataClassType.NoWPInEN14511 & !maximum)
                             {
                                 include = true;
                             }
@@ -443,7 +443,7 @@ namespace DIN18599P58Calculator
                     }
                     // The source temperature is written here for every bin, and the by-source path
                     // of SetWaterResultsPerBin reads it, so this method has to run first.
-                    bins[binIndex].fThetaSource[month] = P58CalculatorGeneration.theAdditionalInterfaces.theP6MethodParameters.Get_theta_source_i(binIndex, din14511);
+                    bins[binIndex].fThetaSource[month] = this.theAdditionalInterfaces.theP6MethodParameters.Get_theta_source_i(binIndex, din14511);
                 }
             }
         }
@@ -464,7 +464,7 @@ namespace DIN18599P58Calculator
             P58HeatGeneratorHeatPumpDataPerBin binData;
             IBPArrayList sinkList;
             bool singleSink = false;
-            float thetaStorage = P58CalculatorGeneration.theAdditionalInterfaces.theP58MethodParameters.Get_theta_w_m_storage();
+            float thetaStorage = this.theAdditionalInterfaces.theP58MethodParameters.Get_theta_w_m_storage();
             P58ResultsHeatPumpPerBinDHW dhwResults = component.binDHW;
             ArrayList dataPerSink = GetDataPerBinPerSink(dataPerBin);
             int sinkCount = dataPerSink.Count;

@@ -372,7 +372,7 @@ namespace DIN18599P58Calculator
                 theAdditionalInterfaces.theP58MethodParameters.GetHeatPumpSinks(cHeatPumpType, cAbsorptionHeatPumpType, cHeatPumpDrive, v_thetax);
                 nQuellenSenkenkombinationen = v_thetax.Count;
 
-                strWPType += ((P58Enums.HpHeatPumpType)cHeatPumpType).ToString();   //WP-Typ als String für die Ausgabe
+                strWPType += cHeatPumpType.ToString();   //WP-Typ als String für die Ausgabe
                 if (nQuellenSenkenkombinationen == 0 && theAdditionalInterfaces.theEvents != null)
                     theAdditionalInterfaces.theEvents.TriggerError(strObjectID, strObjectName, (short)31, "P58_Calculator_Error_0011", "Wärmepumpe: Standardwerte Elektrowärmepumpe nicht verfügbar für diesen Quellen-/Senkentyp, nur für Luft-Wasser, Sole-Wasser, Wasser-Wasser und Außenluft-Raumluft.", true);
             }
@@ -572,6 +572,21 @@ namespace DIN18599P58Calculator
                 return -10;
             else
                 return ftheta;
+        }
+
+        /// <summary>
+        /// Heating output of the heat pump in month pMonth (kW): the largest output of its bins as
+        /// CalculateHeatPumpBins has interpolated them, or the nominal output when the bins give
+        /// none.
+        /// </summary>
+        private float P0HP_Px_i_i(P58HeatGeneratorHeatPump pLibraryValue, P58HeatGeneratorHeatPumpComponent pHeatPump, int pMonth)
+        {
+            float fPx = 0f;
+            for (short n = 0; n < pHeatPump.sn_bin; n++)
+            {
+                fPx = Math.Max(fPx, pHeatPump.bin[n].fPhi_g_i[pMonth]);
+            }
+            return fPx > 0f ? fPx : pHeatPump.fQdot_N;
         }
 
         #endregion

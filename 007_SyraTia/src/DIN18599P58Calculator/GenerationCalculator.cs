@@ -47,7 +47,7 @@ namespace DIN18599P58Calculator
         }
         else
         {
-          switch (pHeatPump.enumControlTypeHeatPump)
+          switch ((P58Enums.HpHeatPumpExternalDataType)pHeatPump.enumControlTypeHeatPump)
           {
             // Binary control calculates both the normal and the maximum results from the same data
             // set 0.

@@ -1266,10 +1266,10 @@ namespace SyraTia.P2Calculator2018
                                                                                                       pBuilding.InputEnEV.bIsBuildingWithExtensionAccordingEnEVArticle9Chapter5 == true
                                                                                                       && pZone.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 == true,
                                                                                                       pZone.ResultsParameterZone.IsZoneHigherThan4mAndHasDecentralHallHeating,
-                                                                                                      ref fU_min,
-                                                                                                      ref fg_Winter,
-                                                                                                      ref ftau_Winter,
-                                                                                                      ref fU_max);
+                                                                                                      out fU_min,
+                                                                                                      out fg_Winter,
+                                                                                                      out ftau_Winter,
+                                                                                                      out fU_max);
             pResFS.fU_Ref = fU_min;
             pResFS.fU_Max = fU_max;
             pResFS.ftau_D_65_SNA_Ref = ftau_Winter;
@@ -1565,10 +1565,10 @@ namespace SyraTia.P2Calculator2018
                                                                                           pBuilding.InputEnEV.bIsBuildingWithExtensionAccordingEnEVArticle9Chapter5 == true
                                                                                           && pZone.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 == true,
                                                                                           pZone.ResultsParameterZone.IsZoneHigherThan4mAndHasDecentralHallHeating,
-                                                                                          ref fU_min,
-                                                                                          ref fg_Winter,
-                                                                                          ref ftau_Winter,
-                                                                                          ref fU_max);
+                                                                                          out fU_min,
+                                                                                          out fg_Winter,
+                                                                                          out ftau_Winter,
+                                                                                          out fU_max);
             pResFS.fU_Ref = fU_min;
             pResFS.fU_Max = fU_max;
             pResFS.ftau_D_65_SNA_Ref = ftau_Winter;
@@ -1685,10 +1685,10 @@ namespace SyraTia.P2Calculator2018
                                                                                           pBuilding.InputEnEV.bIsBuildingWithExtensionAccordingEnEVArticle9Chapter5 == true
                                                                                           && pZone.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 == true,
                                                                                           pZone.ResultsParameterZone.IsZoneHigherThan4mAndHasDecentralHallHeating,
-                                                                                          ref fU_min,
-                                                                                          ref fg_Winter,
-                                                                                          ref ftau_Winter,
-                                                                                          ref fU_max);
+                                                                                          out fU_min,
+                                                                                          out fg_Winter,
+                                                                                          out ftau_Winter,
+                                                                                          out fU_max);
             pResFS.fU = pResFS.fU_Ref = fU_min;
             pResFS.fU_Max = fU_max;
             pResFS.fg = fg_Winter;

@@ -53,8 +53,8 @@ namespace SyraTia.P2Calculator2018
                         // take them by ref and overwrite them, so each pair must be copied into
                         // F_s before the next call. The first output always goes to the summer
                         // records and the second to the winter records.
-                        float fF_h, fF_v;
-                        theAdditionalInterfaces.theP2MethodParameters.Get_fF_h(pFS.Obstruction.fgamma_V_lV, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, out fF_h, out fF_v);
+                        float fF_h = 0, fF_v = 0;
+                        theAdditionalInterfaces.theP2MethodParameters.Get_fF_h(pFS.Obstruction.fgamma_V_lV, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, ref fF_h, ref fF_v);
                         eg_summer_h.F_s.fF_h = fF_h;
                         eg_winter_h.F_s.fF_h = fF_v;
                         eg_summer_c.F_s.fF_h = fF_h;
@@ -185,10 +185,10 @@ namespace SyraTia.P2Calculator2018
                 // example, fa 0.5, fg_tot 0.2 and fg 0.6 blend to 0.4, and F_s 0.9 caps at 0.54,
                 // so 0.4 is taken before fF_w and fF_V are applied.
                 case 2:
-                    float fa, fgg;
+                    float fa = 0, fgg = 0;
                     // Winter records store the second output (fgg) as fa, while the summer cases
                     // store the first output.
-                    theAdditionalInterfaces.theP2MethodParameters.Get_fa(pFS, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, out fa, out fgg);
+                    theAdditionalInterfaces.theP2MethodParameters.Get_fa(pFS, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, ref fa, ref fgg);
                     eg_winter_h.fa = fgg;
                     eg_winter_h.fValue = pFS.fF_w * pResFS.fF_V * Math.Min((eg_winter_h.fa * eg_winter_h.fg_tot + (1.0f - eg_winter_h.fa) * pResFS.fg), eg_winter_h.F_s.fValue * pResFS.fg);
 
@@ -207,8 +207,8 @@ namespace SyraTia.P2Calculator2018
                     break;
 
                 case 2:
-                    float fa, fgg;
-                    theAdditionalInterfaces.theP2MethodParameters.Get_fa(pFS, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, out fa, out fgg);
+                    float fa = 0, fgg = 0;
+                    theAdditionalInterfaces.theP2MethodParameters.Get_fa(pFS, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, ref fa, ref fgg);
 
                     eg_summer_h.fa = fa;
                     eg_summer_h.fValue = pFS.fF_w * pResFS.fF_V * Math.Min((eg_summer_h.fa * eg_summer_h.fg_tot + (1.0f - eg_summer_h.fa) * pResFS.fg), eg_summer_h.F_s.fValue * pResFS.fg);
@@ -226,8 +226,8 @@ namespace SyraTia.P2Calculator2018
                     break;
 
                 case 2:
-                    float fa, fgg;
-                    theAdditionalInterfaces.theP2MethodParameters.Get_fa(pFS, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, out fa, out fgg);
+                    float fa = 0, fgg = 0;
+                    theAdditionalInterfaces.theP2MethodParameters.Get_fa(pFS, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, ref fa, ref fgg);
                     eg_winter_c.fa = fgg;
                     eg_winter_c.fValue = pFS.fF_w * pResFS.fF_V * Math.Min((eg_winter_c.fa * eg_winter_c.fg_tot + (1.0f - eg_winter_c.fa) * pResFS.fg), eg_winter_c.F_s.fValue * pResFS.fg);
                     break;
@@ -245,8 +245,8 @@ namespace SyraTia.P2Calculator2018
                     break;
 
                 case 2:
-                    float fa, fgg;
-                    theAdditionalInterfaces.theP2MethodParameters.Get_fa(pFS, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, out fa, out fgg);
+                    float fa = 0, fgg = 0;
+                    theAdditionalInterfaces.theP2MethodParameters.Get_fa(pFS, pFS.ContainedIn.enumIncline, pFS.ContainedIn.enumOrientation, ref fa, ref fgg);
 
                     eg_summer_c.fa = fa;
                     eg_summer_c.fValue = pFS.fF_w * pResFS.fF_V * Math.Min((eg_summer_c.fa * eg_summer_c.fg_tot + (1.0f - eg_summer_c.fa) * pResFS.fg), eg_summer_c.F_s.fValue * pResFS.fg);

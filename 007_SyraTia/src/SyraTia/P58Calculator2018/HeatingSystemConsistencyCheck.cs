@@ -5,6 +5,7 @@ using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.DIN18599Enumerations;
 using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
+using HgHeatGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HgHeatGenerationType;
 using BeldeRen;
 
 namespace SyraTia.P58Calculator2018

@@ -254,7 +254,7 @@ namespace SyraTia.P58Calculator2018
 
                             if (theGenerator.bCombinedHeatPump)
                             {
-                                P58DHWGenerationUnit theDHWGeneration = ((P58HeatGeneratorComponent)theGenerator).LinkedDHWUnit;
+                                P8DHWGenerationUnit theDHWGeneration = ((P58HeatGeneratorComponent)theGenerator).LinkedDHWUnit;
                                 theDHWGeneration.OperatingData.Monthly[i].fQ_w_outg_bu = theGenerator.fQ_w_outg_bu[i];
                                 theDHWGeneration.OperatingData.Monthly[i].fQ_w_outg = theGenerator.fQ_w_outg_bu[i];
                                 theDHWGeneration.OperatingData.Monthly[i].fQ_w_outg = Math.Max(theDHWGeneration.OperatingData.Monthly[i].fQ_w_outg, 0);

@@ -5,6 +5,7 @@ using static DIN18599DataModel.DIN18599Enumerations.P7Enums;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P7Cooling;
 using BeldeRen;
+using CoolingSystem = DIN18599DataModel.DIN18599Enumerations.CoolingSystem;
 
 namespace SyraTia.P7Calculator2018
 {
