@@ -204,14 +204,19 @@ namespace DIN18599DataModel.DIN18599Enumerations
             eta_kPn_under0,
         }
 
+        /// <summary>
+        /// Boiler types (P58HeatGeneratorBoiler.enumBoilerType) named by burner and use, with the
+        /// codes of HeatGeneratorBoilerType: a gas boiler with fan burner is a low-temperature
+        /// boiler, a combined boiler (heating and instantaneous hot water) is a "Kombikessel".
+        /// </summary>
         public static class BoilerType
         {
-            public const short AtmosphericGasBoiler = 0;
-            public const short ChipBiomassBoiler = 1;
-            public const short CombinedBoiler = 2;
-            public const short CombinedBoilerCondensing = 3;
-            public const short GasCondBoiler = 4;
-            public const short NonAtmosphericGasBoiler = 5;
+            public const short NonAtmosphericGasBoiler = HeatGeneratorBoilerType.LowTemperatureBoiler;
+            public const short GasCondBoiler = HeatGeneratorBoilerType.Condensing;
+            public const short ChipBiomassBoiler = HeatGeneratorBoilerType.Biomass;
+            public const short CombinedBoiler = HeatGeneratorBoilerType.Cogener;
+            public const short CombinedBoilerCondensing = HeatGeneratorBoilerType.CondensingCogener;
+            public const short AtmosphericGasBoiler = 8;
         }
 
         public enum BoilerWarnings
@@ -269,11 +274,15 @@ namespace DIN18599DataModel.DIN18599Enumerations
             sequential,
         }
 
+        /// <summary>
+        /// Central or decentral distribution of hot water; the two spellings of each are one.
+        /// </summary>
         public enum HdDistributionType
         {
-            Decentral,
-            hddtCentral,
-            hddtDecentral,
+            hddtCentral = 0,
+            hddtDecentral = 1,
+            Central = hddtCentral,
+            Decentral = hddtDecentral,
         }
 
         public enum HdHydraulicBalanceType
@@ -302,17 +311,30 @@ namespace DIN18599DataModel.DIN18599Enumerations
             POINT_TO_POINT,
         }
 
+        /// <summary>
+        /// Kinds of generator (P58HeatGeneratorComponent.enumGenerationType), as the generation
+        /// calculator dispatches them; each component class sets its kind.
+        /// </summary>
         public static class HeatGenerator
         {
             public const short BoilerInteral = 0;
-            public const short BoilerWoodInteral = 1;
-            public const short EnvironmentalHeat = 2;
-            public const short Gas = 3;
-            public const short HeatPump = 4;
-            public const short LinkedHeatingStation = 5;
+            public const short BoilerWoodInteral = BoilerInteral;
+            public const short District = 1;
+            public const short BiomassManually = 2;
+            public const short FuelDecentral = 3;
+            public const short Electric = 4;
+            public const short HeatPump = 5;
             public const short P6HeatPump = 6;
             public const short Solar = 7;
-            public const short SorptionGasHeatPump = 8;
+            public const short ElectricDHW = 8;
+            public const short HeatedStorage = 9;
+            public const short LinkedHeatingStation = 10;
+            public const short HallDecentral = 11;
+            public const short EnvironmentalHeat = 12;
+            public const short SorptionGasHeatPump = 13;
+            public const short MicroCHP = 14;
+            public const short Gas = 15;
+            public const short DHWStation = 16;
         }
 
         public static class HeatPumpDrive
@@ -380,6 +402,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Gas_dark_heater = 1;
         }
 
+        /// <summary>
+        /// Generator kinds of the results and of the product data; the lower-case names are the
+        /// kinds of P58HeatGeneratorComponent.enumGenerationType (HeatGenerator).
+        /// </summary>
         public static class HgHeatGenerationType
         {
             public const short CHP = 0;
@@ -409,15 +435,15 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Onsite = 24;
             public const short ProductDataProductData = 25;
             public const short Solar = 26;
-            public const short combined_heat_and_power = 27;
-            public const short district_heating = 28;
-            public const short electric_direct_heating = 29;
-            public const short electric_heating = 30;
-            public const short heat_pumps_for_heat_and_water = 31;
-            public const short heat_pumps_residential_ventilation = 32;
-            public const short solar_thermic = 33;
-            public const short sorption_heat_pump_gas = 34;
-            public const short station = 35;
+            public const short combined_heat_and_power = HeatGenerator.MicroCHP;
+            public const short district_heating = HeatGenerator.District;
+            public const short electric_direct_heating = HeatGenerator.Electric;
+            public const short electric_heating = HeatGenerator.ElectricDHW;
+            public const short heat_pumps_for_heat_and_water = HeatGenerator.HeatPump;
+            public const short heat_pumps_residential_ventilation = HeatGenerator.P6HeatPump;
+            public const short solar_thermic = HeatGenerator.Solar;
+            public const short sorption_heat_pump_gas = HeatGenerator.SorptionGasHeatPump;
+            public const short station = HeatGenerator.DHWStation;
         }
 
         public enum HgHeatPumpCombinedOperationType
@@ -586,6 +612,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short None = 0;
         }
 
+        /// <summary>
+        /// Boiler types (P58HeatGeneratorBoiler.enumBoilerType); the parameter tables of boilers
+        /// are indexed by these codes. Cogener is the combined boiler (Kombikessel).
+        /// </summary>
         public static class HeatGeneratorBoilerType
         {
             public const short ConstantTemperatureBoiler = 0;

@@ -9,11 +9,11 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public void Reset_theta_i()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ftheta_i.Reset();
         }
 
         public short enumAmbientType { get; set; }
         public P0MonthlyValue ftheta_i { get; set; } = new P0MonthlyValue();
-        public float[] ft_h { get; set; }
+        public float[] ft_h { get; set; } = new float[P0MonthlyValue.NoOfMonths];
     }
 }

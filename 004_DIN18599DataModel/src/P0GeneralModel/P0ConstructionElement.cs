@@ -11,7 +11,8 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public bool ConsiderIncludedFenestrationSystemsForDaylightCalculation(object pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The windows of an element bring daylight into the zone when the element faces the outside.
+            return enumAdjacentTo == (short)P2Enums.AdjacentTo.Outside;
         }
 
         public P2Construction Construction { get; set; }
@@ -20,7 +21,9 @@ namespace DIN18599DataModel.P0GeneralModel
         public Fx Fx { get; set; } = new Fx();
         public P0Zone GetAdjacentZone(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The zone on the other side of the element from the given zone, or null.
+            string lOther = pStrObjectID == strAdjacentZoneID1 ? strAdjacentZoneID2 : strAdjacentZoneID1;
+            return Building == null || string.IsNullOrEmpty(lOther) ? null : Building.GetZone(lOther);
         }
 
         public P2HeatTransmissionCoefficientDIN13370 GetHeatTransferToGround()
@@ -30,12 +33,21 @@ namespace DIN18599DataModel.P0GeneralModel
 
         public P2ResultsTransmissionAndSolar GetResultsForCe(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The results of the side of the element that faces the given zone.
+            if (pStrObjectID != null && pStrObjectID == strAdjacentZoneID2 && pStrObjectID != strAdjacentZoneID1)
+            {
+                return ResultsCe_Zone2 ?? (ResultsCe_Zone2 = new P2ResultsTransmissionAndSolar { strZoneID = strAdjacentZoneID2 });
+            }
+            return ResultsCe_Zone1 ?? (ResultsCe_Zone1 = new P2ResultsTransmissionAndSolar { strZoneID = strAdjacentZoneID1 });
         }
 
         public P2ResultsTransmissionAndSolar GetResultsForCeAndFs(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            if (pStrObjectID != null && pStrObjectID == strAdjacentZoneID2 && pStrObjectID != strAdjacentZoneID1)
+            {
+                return ResultsCeFs_Zone2 ?? (ResultsCeFs_Zone2 = new P2ResultsTransmissionAndSolar { strZoneID = strAdjacentZoneID2 });
+            }
+            return ResultsCeFs_Zone1 ?? (ResultsCeFs_Zone1 = new P2ResultsTransmissionAndSolar { strZoneID = strAdjacentZoneID1 });
         }
 
         public P2HeatTransmissionCoefficientDIN13370 HeatTransferToGroundProperty { get; set; } = new P2HeatTransmissionCoefficientDIN13370();
@@ -78,5 +90,10 @@ namespace DIN18599DataModel.P0GeneralModel
         public float fepsilon { get; set; }
         public string strAdjacentZoneID1 { get; set; }
         public string strAdjacentZoneID2 { get; set; }
+
+        /// <summary>
+        /// The building the element belongs to (set by the kernel before a calculation).
+        /// </summary>
+        public DIN18599Building Building { get; set; }
     }
 }

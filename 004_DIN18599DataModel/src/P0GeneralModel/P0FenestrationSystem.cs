@@ -12,7 +12,12 @@ namespace DIN18599DataModel.P0GeneralModel
         public DaylightArea DaylightArea { get; set; } = new DaylightArea();
         public P2ResultsTransmissionAndSolar GetResultsForFs(string pStrObjectID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The results of the side of the window that faces the given zone.
+            if (pStrObjectID != null && pStrObjectID == ContainedIn.strAdjacentZoneID2 && pStrObjectID != ContainedIn.strAdjacentZoneID1)
+            {
+                return ResultsFs_Zone2 ?? (ResultsFs_Zone2 = new P2ResultsTransmissionAndSolar { strZoneID = ContainedIn.strAdjacentZoneID2 });
+            }
+            return ResultsFs_Zone1 ?? (ResultsFs_Zone1 = new P2ResultsTransmissionAndSolar { strZoneID = ContainedIn.strAdjacentZoneID1 });
         }
 
         public Obstruction Obstruction { get; set; } = new Obstruction();

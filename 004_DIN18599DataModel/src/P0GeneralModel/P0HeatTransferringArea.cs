@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            jz = fA_D + fA_iu + fA_iz + fA_s;
         }
 
         public float fA_D { get; set; }

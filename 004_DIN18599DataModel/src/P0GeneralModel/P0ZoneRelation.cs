@@ -28,12 +28,12 @@ namespace DIN18599DataModel.P0GeneralModel
         }
 
         public float fContribution { get; set; }
-        public float[] fEnergyUse_c { get; set; }
-        public float[] fEnergyUse_c_ac { get; set; }
-        public float[] fEnergyUse_h { get; set; }
-        public float[] fEnergyUse_h_ac { get; set; }
-        public float[] fEnergyUse_rc { get; set; }
-        public float[] fEnergyUse_vm { get; set; }
+        public float[] fEnergyUse_c { get; set; } = new float[12];
+        public float[] fEnergyUse_c_ac { get; set; } = new float[12];
+        public float[] fEnergyUse_h { get; set; } = new float[12];
+        public float[] fEnergyUse_h_ac { get; set; } = new float[12];
+        public float[] fEnergyUse_rc { get; set; } = new float[12];
+        public float[] fEnergyUse_vm { get; set; } = new float[12];
         public string strType { get; set; }
         public string strZoneID { get; set; }
     }

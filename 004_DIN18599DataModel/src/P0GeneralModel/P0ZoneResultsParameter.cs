@@ -12,7 +12,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool IsCooled { get; set; }
         public bool IsHeated { get; set; }
         public P0HeatTransferringArea A { get; set; } = new P0HeatTransferringArea();
-        public float[] A_GDF_areo { get; set; }
+        public float[] A_GDF_areo { get; set; } = new float[12];
         public AutomationClassForZone AutomationClassForZone { get; set; } = new AutomationClassForZone();
         public bool HasDHWDemand { get; set; }
         public bool IsConsideredForCalculationUncooledZones { get; set; }
@@ -26,7 +26,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public ResultsEnEV09MeanUandA MeanUValue { get; set; } = new ResultsEnEV09MeanUandA();
         public P0MonthlyValue Q_el { get; set; } = new P0MonthlyValue();
         public StatusOfCalculation StatusOfCalculation { get; set; } = new StatusOfCalculation();
-        public float[] a_we { get; set; }
+        public float[] a_we { get; set; } = new float[12];
         public bool bIsNonResidentialZone { get; set; }
         public bool bMechanicalVentilationSwitchedOffWhileNonOperatingTimes { get; set; }
         public bool bPartialHeatingForSingleZoneBuildingsIsUsed { get; set; }

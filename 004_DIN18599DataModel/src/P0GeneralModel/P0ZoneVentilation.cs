@@ -23,7 +23,7 @@ namespace DIN18599DataModel.P0GeneralModel
 
         public bool bCalculateSupplyAirTemperturesWithSimplifiedApporachFromP2 { get; set; }
         public bool bHasAirTransferDevice { get; set; }
-        public float[] c_v_GDF { get; set; }
+        public float[] c_v_GDF { get; set; } = new float[12];
         public short enSensorClassDemandControlledVentilation { get; set; }
         public short enumAirTightness { get; set; }
         public short enumLocatedInBuilding { get; set; }

@@ -13,6 +13,6 @@ namespace DIN18599DataModel.P1Navigator
         public P0MonthlyValue Heating { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Lighting { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Steam { get; set; } = new P0MonthlyValue();
-        public float[] chp { get; set; }
+        public float[] chp { get; set; } = new float[12];
     }
 }

@@ -45,6 +45,6 @@ namespace DIN18599DataModel.P1Navigator
         }
 
         public P0MonthlyValue Q_h_r { get; set; } = new P0MonthlyValue();
-        public float[] Q_x { get; set; }
+        public float[] Q_x { get; set; } = new float[12];
     }
 }

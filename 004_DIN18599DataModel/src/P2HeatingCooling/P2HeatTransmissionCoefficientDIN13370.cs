@@ -7,9 +7,9 @@ namespace DIN18599DataModel.P2HeatingCooling
     [Serializable]
     public class P2HeatTransmissionCoefficientDIN13370
     {
-        public float[] Phi_m_cooling { get; set; }
-        public float[] Phi_m_heating { get; set; }
-        public float[] Phi_m_heating_we { get; set; }
+        public float[] Phi_m_cooling { get; set; } = new float[12];
+        public float[] Phi_m_heating { get; set; } = new float[12];
+        public float[] Phi_m_heating_we { get; set; } = new float[12];
         public float fL_s { get; set; }
         public float fPhi_G_jul { get; set; }
         public float fPhi_G_sept { get; set; }

@@ -10,7 +10,8 @@ namespace DIN18599DataModel.P2HeatingCooling
     {
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            Q_I_source_h.AddUp();
+            jz = Q_I_source_h.fValue + fQ_I_source_L + fQ_I_source_fac + fQ_I_source_goods + fQ_I_source_p;
         }
 
         public Q_I_source_h Q_I_source_h { get; set; } = new Q_I_source_h();

@@ -11,7 +11,13 @@ namespace DIN18599DataModel.P2HeatingCooling
         public P2ResultsInternalSinks Q_I_sink { get; set; } = new P2ResultsInternalSinks();
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // All heat sinks of the month: internal, solar (radiation to the sky), transmission,
+            // ventilation, and the sink of the temperature-dependent storage.
+            Q_I_sink.AddUp();
+            Q_S.AddUp();
+            Q_T.AddUp();
+            Q_V.AddUp();
+            jz = Q_I_sink.fValue + Q_S.fValue + Q_T.fValue + Q_V.fValue + fdelta_Q_C_sink;
         }
 
         public Q_S Q_S { get; set; } = new Q_S();

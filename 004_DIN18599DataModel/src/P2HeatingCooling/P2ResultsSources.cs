@@ -11,7 +11,12 @@ namespace DIN18599DataModel.P2HeatingCooling
         public P2ResultsInternalSources Q_I_source { get; set; } = new P2ResultsInternalSources();
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // All heat sources of the month: internal, solar, transmission and ventilation.
+            Q_I_source.AddUp();
+            Q_S.AddUp();
+            Q_T.AddUp();
+            Q_V.AddUp();
+            jz = Q_I_source.fValue + Q_S.fValue + Q_T.fValue + Q_V.fValue;
         }
 
         public Q_S Q_S { get; set; } = new Q_S();

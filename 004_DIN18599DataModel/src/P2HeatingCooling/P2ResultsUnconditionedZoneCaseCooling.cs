@@ -9,13 +9,13 @@ namespace DIN18599DataModel.P2HeatingCooling
     [Serializable]
     public class P2ResultsUnconditionedZoneCaseCooling
     {
-        public float[] H_V_ue { get; set; }
+        public float[] H_V_ue { get; set; } = new float[12];
         public float fH_T_iu { get; set; }
         public float fH_T_ue { get; set; }
         public float fH_T_us { get; set; }
         public float fH_V_iu { get; set; }
         public float fLs { get; set; }
-        public float[] n_ue { get; set; }
+        public float[] n_ue { get; set; } = new float[12];
         public P2TemperatureUnheatedZone[] theta_u_c { get; set; } = Utilities.NewArray<P2TemperatureUnheatedZone>(P0MonthlyValue.NoOfMonths);
         public P2TemperatureUnheatedZone theta_u_c_Max_CoolingPower_July { get; set; } = new P2TemperatureUnheatedZone();
         public P2TemperatureUnheatedZone theta_u_c_Max_CoolingPower_September { get; set; } = new P2TemperatureUnheatedZone();

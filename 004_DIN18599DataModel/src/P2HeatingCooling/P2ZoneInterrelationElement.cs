@@ -9,7 +9,8 @@ namespace DIN18599DataModel.P2HeatingCooling
     {
         public float GetExhaustAirVolumeFlowForZone(string pStrZoneID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Air leaving the zone into the other zone (m³/h).
+            return pStrZoneID == strID1 ? fVdot_1to2 : (pStrZoneID == strID2 ? fVdot_2to1 : 0);
         }
 
         public string GetOtherZoneID(string pStrObjectID)
@@ -19,7 +20,8 @@ namespace DIN18599DataModel.P2HeatingCooling
 
         public float GetSupplyAirVolumeFlowForZone(string pStrZoneID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Air coming into the zone from the other zone (m³/h).
+            return pStrZoneID == strID2 ? fVdot_1to2 : (pStrZoneID == strID1 ? fVdot_2to1 : 0);
         }
 
         public bool bConsiderForCooling { get; set; }
@@ -28,5 +30,11 @@ namespace DIN18599DataModel.P2HeatingCooling
         public float fTemperatureDifference_SetPointTemperatures_Heating { get; set; }
         public string strID1 { get; set; }
         public string strID2 { get; set; }
+
+        /// <summary>
+        /// Air flowing from zone 1 into zone 2 and from zone 2 into zone 1 (m³/h).
+        /// </summary>
+        public float fVdot_1to2 { get; set; }
+        public float fVdot_2to1 { get; set; }
     }
 }

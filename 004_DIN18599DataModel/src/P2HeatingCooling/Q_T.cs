@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P2HeatingCooling
     {
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            jz = fQ_T_WB + fQ_T_e + fQ_T_s + fQ_T_u + fQ_T_z;
         }
 
         public float fQ_T_WB { get; set; }

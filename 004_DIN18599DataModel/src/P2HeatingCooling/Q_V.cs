@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P2HeatingCooling
     {
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            jz = fQ_V_inf + fQ_V_mech + fQ_V_win + fQ_V_z;
         }
 
         public float fQ_V_inf { get; set; }

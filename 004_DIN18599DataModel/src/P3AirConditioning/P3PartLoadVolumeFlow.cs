@@ -14,7 +14,7 @@ namespace DIN18599DataModel.P3AirConditioning
         public P0MonthlyValue Vdot_ZUL_we { get; set; } = new P0MonthlyValue();
         public float fVdot_ABL_j { get; set; }
         public float fVdot_ZUL_j { get; set; }
-        public float[] t_v_mech_j_m_nutz { get; set; }
-        public float[] t_v_mech_j_m_we { get; set; }
+        public float[] t_v_mech_j_m_nutz { get; set; } = new float[12];
+        public float[] t_v_mech_j_m_we { get; set; } = new float[12];
     }
 }

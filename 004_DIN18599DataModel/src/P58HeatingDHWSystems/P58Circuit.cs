@@ -10,13 +10,23 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public void DeleteEmission(string pSDHWDelete)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            for (int i = Emissions.Count - 1; i >= 0; i--)
+            {
+                if (Emissions[i].strObjectID == pSDHWDelete)
+                {
+                    Emissions.RemoveAt(i);
+                }
+            }
         }
 
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P8DHWDistribution NewDistribution(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // A distribution of the circuit: of hot water in a hot-water circuit, else of heat.
+            P8DHWDistribution theNew = new P8DHWDistribution { strObjectID = pValue1, strName = pValue2 };
+            theNew.enTypeOfDistribution = this is P8DHWCircuit ? DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW.DHW : DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW.HEATING;
+            Distributions.Add(theNew);
+            return theNew;
         }
 
         public P58OperatingData OperatingData { get; set; }

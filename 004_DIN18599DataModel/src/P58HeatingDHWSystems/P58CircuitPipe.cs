@@ -15,17 +15,22 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             public const short Riser = 2;
         }
 
+        /// <summary>
+        /// Insulation of a pipe, with the codes the pipe tables read: 0 to 2 insulated (better
+        /// than, as, worse than the standard), 3 uninsulated, 4 to 6 laid in an outer wall (by the
+        /// building's length), 7 and 8 with mineral insulation.
+        /// </summary>
         public static class PipeInsulation
         {
             public const short Excellent = 0;
-            public const short ExternalWall10m15m = 1;
-            public const short ExternalWall15m20m = 2;
-            public const short ExternalWall20m = 3;
-            public const short MineralInsulationIndependent = 4;
-            public const short MineralInsulationPoorIndependent = 5;
-            public const short Reduced = 6;
-            public const short Standard = 7;
-            public const short Uninsulated = 8;
+            public const short Standard = 1;
+            public const short Reduced = 2;
+            public const short Uninsulated = 3;
+            public const short ExternalWall10m15m = 4;
+            public const short ExternalWall15m20m = 5;
+            public const short ExternalWall20m = 6;
+            public const short MineralInsulationIndependent = 7;
+            public const short MineralInsulationPoorIndependent = 8;
         }
 
         public static class PipeType

@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58CircuitPipeComponent : P0BaseClass
     {
-        public P0AmbientTemperature AmbientTemperature { get; set; } = new P0AmbientTemperature();
+        public P0AmbientTemperature AmbientTemperature { get; set; } = new P0AmbientZone();
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P58CircuitPipe Pipe { get; set; }
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();

@@ -29,13 +29,13 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fP_hydr { get; set; }
         public float fRatioVdot_Z { get; set; }
         public float fVdot_A { get; set; }
-        public float[] fW_Z_d_hydr { get; set; }
+        public float[] fW_Z_d_hydr { get; set; } = new float[12];
         public float fdeltap { get; set; }
         public float fdeltap_App { get; set; }
         public float fdeltap_FBH { get; set; }
         public float fdeltap_RVTH { get; set; }
         public float fdeltap_WE { get; set; }
-        public float[] fe_Z_d_aux { get; set; }
+        public float[] fe_Z_d_aux { get; set; } = new float[12];
         public float ff_Abgl { get; set; }
         public float ff_P_A { get; set; }
         public float ff_Sch { get; set; }

@@ -11,12 +11,17 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public P58CircuitPipeComponent NewPipe(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // A pipe section of the distribution; its type by strPipeID.
+            P58CircuitPipeComponent theNew = new P58CircuitPipeComponent { strObjectID = pValue1, strName = pValue2 };
+            Pipes.Add(theNew);
+            return theNew;
         }
 
         public P58CircuitPumpComponent NewPump(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58CircuitPumpComponent theNew = new P58CircuitPumpComponent { strObjectID = pValue1, strName = pValue2 };
+            Pumps.Add(theNew);
+            return theNew;
         }
 
         public IBPArrayList<P58CircuitPipeComponent> Pipes { get; set; } = new IBPArrayList<P58CircuitPipeComponent>();

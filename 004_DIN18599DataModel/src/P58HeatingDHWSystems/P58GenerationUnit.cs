@@ -14,7 +14,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P58HeatGeneratorBoilerComponent NewGeneratorBoiler(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // A boiler of the unit; its type by strGeneratorID.
+            P58HeatGeneratorBoilerComponent theNew = new P58HeatGeneratorBoilerComponent { strObjectID = pValue1, strName = pValue2 };
+            Generators.Add(theNew);
+            return theNew;
         }
 
         public P58OperatingData OperatingData { get; set; }

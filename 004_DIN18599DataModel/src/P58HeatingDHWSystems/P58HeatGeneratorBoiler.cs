@@ -7,10 +7,14 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorBoiler : P58HeatGenerator
     {
+        /// <summary>
+        /// The boiler types by efficiency class, with the codes of P58Enums.HeatGeneratorBoilerType.
+        /// </summary>
         public static class BoilerType
         {
-            public const short Condensing_Boiler = 0;
-            public const short Low_Temperature_Boilers = 1;
+            public const short Constant_Temperature_Boilers = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.ConstantTemperatureBoiler;
+            public const short Low_Temperature_Boilers = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.LowTemperatureBoiler;
+            public const short Condensing_Boiler = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.Condensing;
         }
 
         public bool bElectricBoilerControl { get; set; }

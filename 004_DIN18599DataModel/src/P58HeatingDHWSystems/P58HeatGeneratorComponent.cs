@@ -12,11 +12,17 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Yearly sums of the generator's monthly results.
+            ResultsEnergy.AddUp();
+            ResultsEnergyDHW.AddUp();
+            fQ_outg_g.AddUp();
+            fQ_outg_h_g.AddUp();
+            fQ_outg_w_g.AddUp();
+            Kappa_Multigenerator.AddUp();
         }
 
-        public P0AmbientTemperature AmbientTemperature { get; set; }
-        public float[] FC { get; set; }
+        public P0AmbientTemperature AmbientTemperature { get; set; } = new P0AmbientZone();
+        public float[] FC { get; set; } = new float[12];
         public P58HeatGenerator Generator { get; set; }
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P0MonthlyValue Kappa_Multigenerator { get; set; } = new P0MonthlyValue();
@@ -41,19 +47,19 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public P0MonthlyValue fGeneratorFractionDHW { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fGeneratorFractionHeating { get; set; } = new P0MonthlyValue();
         public float fP_aux_P0 { get; set; }
-        public float[] fQ_h_f { get; set; }
+        public float[] fQ_h_f { get; set; } = new float[12];
         public P0MonthlyValue fQ_outg_g { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_outg_h_g { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_outg_w_g { get; set; } = new P0MonthlyValue();
-        public float[] fQ_w_f { get; set; }
-        public float[] fQ_w_g_100 { get; set; }
-        public float[] fQ_w_g_aux { get; set; }
+        public float[] fQ_w_f { get; set; } = new float[12];
+        public float[] fQ_w_g_100 { get; set; } = new float[12];
+        public float[] fQ_w_g_aux { get; set; } = new float[12];
         public float fQdot_N { get; set; }
         public P0MonthlyValue fSPF_h { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fSPF_w { get; set; } = new P0MonthlyValue();
         public float fWaterContent { get; set; }
-        public float[] f_Pint { get; set; }
-        public float[] fbeta_h { get; set; }
+        public float[] f_Pint { get; set; } = new float[12];
+        public float[] fbeta_h { get; set; } = new float[12];
         public float ff_HsHi { get; set; }
         public float ftheta_RA { get; set; }
         public float ftheta_VA { get; set; }

@@ -8,6 +8,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorHallHeatingComponent : P58HeatGeneratorComponent
     {
+        public P58HeatGeneratorHallHeatingComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.HallDecentral;
+        }
+
         public P0MonthlyValue Eta_h_gen { get; set; } = new P0MonthlyValue();
     }
 }

@@ -8,6 +8,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorHeatPumpComponent : P58HeatGeneratorComponent
     {
+        public P58HeatGeneratorHeatPumpComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.HeatPump;
+        }
+
         public P0AmbientTemperature AirSourceTemperature { get; set; } = new P0AmbientTemperature();
         public bool bAirSourceIsOutsideTemperature { get; set; }
         public bool bBivalentOperationDHW { get; set; }
@@ -38,35 +43,35 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public P0MonthlyValue fQ_h_f_1 { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_h_f_bu { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_h_g { get; set; } = new P0MonthlyValue();
-        public float[] fQ_h_g_WP { get; set; }
+        public float[] fQ_h_g_WP { get; set; } = new float[12];
         public P0MonthlyValue fQ_h_g_aux { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_h_in { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_h_outg_bu { get; set; } = new P0MonthlyValue();
-        public float[] fQ_h_s { get; set; }
+        public float[] fQ_h_s { get; set; } = new float[12];
         public P0MonthlyValue fQ_outg_h_WP { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_outg_w_WP { get; set; } = new P0MonthlyValue();
-        public float[] fQ_w_f_1 { get; set; }
-        public float[] fQ_w_f_bu { get; set; }
-        public float[] fQ_w_f_bu_t { get; set; }
+        public float[] fQ_w_f_1 { get; set; } = new float[12];
+        public float[] fQ_w_f_bu { get; set; } = new float[12];
+        public float[] fQ_w_f_bu_t { get; set; } = new float[12];
         public P0MonthlyValue fQ_w_g { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_w_in { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_w_outg_bu { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fThetaSource { get; set; } = new P0MonthlyValue();
         public float fW_gen_aux_sec { get; set; }
-        public float[] f_LG { get; set; }
+        public float[] f_LG { get; set; } = new float[12];
         public float fbeta_h_hp_a { get; set; }
-        public float[] fdeltatheta_B { get; set; }
+        public float[] fdeltatheta_B { get; set; } = new float[12];
         public P0MonthlyValue feta_WUET { get; set; } = new P0MonthlyValue();
-        public float[] ff_deltatheta { get; set; }
+        public float[] ff_deltatheta { get; set; } = new float[12];
         public float fk_rd_g { get; set; }
         public P0MonthlyValue fn_hours_theta_bp { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fn_hours_theta_ltc { get; set; } = new P0MonthlyValue();
-        public float[] fp_bu_h { get; set; }
-        public float[] fp_bu_w { get; set; }
-        public float[] fp_h_combi { get; set; }
-        public float[] ft_ON_h_aux { get; set; }
-        public float[] ft_ON_w_aux { get; set; }
-        public float[] ftheta_Fortluft { get; set; }
+        public float[] fp_bu_h { get; set; } = new float[12];
+        public float[] fp_bu_w { get; set; } = new float[12];
+        public float[] fp_h_combi { get; set; } = new float[12];
+        public float[] ft_ON_h_aux { get; set; } = new float[12];
+        public float[] ft_ON_w_aux { get; set; } = new float[12];
+        public float[] ftheta_Fortluft { get; set; } = new float[12];
         public float ftheta_HG { get; set; }
         public float ftheta_VL_max_hp { get; set; }
         public float ftheta_bp { get; set; }

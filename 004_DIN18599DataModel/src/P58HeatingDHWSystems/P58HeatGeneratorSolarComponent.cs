@@ -8,12 +8,17 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorSolarComponent : P58HeatGeneratorComponent
     {
+        public P58HeatGeneratorSolarComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.Solar;
+        }
+
         public P0MonthlyValue ExternalDataFromSimulation_Aux_DHW { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue ExternalDataFromSimulation_Aux_Heating { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue ExternalDataFromSimulation_DHW { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue ExternalDataFromSimulation_Heating { get; set; } = new P0MonthlyValue();
         public P58StorageComponent LinkedStorageDHW { get; set; }
-        public float[] Theta_K_diff { get; set; }
+        public float[] Theta_K_diff { get; set; } = new float[12];
         public bool bA_c_Standard { get; set; }
         public bool bOrientation_Standard { get; set; }
         public bool bQ_sys_ExternalData { get; set; }
@@ -52,7 +57,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ff_slr { get; set; }
         public float fmaxqquer_sol_d { get; set; }
         public float fslr { get; set; }
-        public float[] ft_P_sol { get; set; }
+        public float[] ft_P_sol { get; set; } = new float[12];
         public float ftheta_h { get; set; }
         public P0MonthlyValue qquer_sol_mth { get; set; } = new P0MonthlyValue();
         public string strLinkedStorageDHWID { get; set; }

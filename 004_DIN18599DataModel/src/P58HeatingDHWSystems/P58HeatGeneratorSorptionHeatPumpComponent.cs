@@ -8,6 +8,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorSorptionHeatPumpComponent : P58HeatGeneratorComponent
     {
+        public P58HeatGeneratorSorptionHeatPumpComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.SorptionGasHeatPump;
+        }
+
         public P0MonthlyValue Qh_aux { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Qh_f { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue Qw_aux { get; set; } = new P0MonthlyValue();

@@ -7,6 +7,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58ResultsComponent
     {
-        public float[] fQ_x_aux { get; set; }
+        public float[] fQ_x_aux { get; set; } = new float[12];
     }
 }

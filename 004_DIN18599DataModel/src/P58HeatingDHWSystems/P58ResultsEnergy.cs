@@ -19,13 +19,23 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float s { get; set; }
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Yearly sums of the component's monthly losses, auxiliary energy, recoverable losses and
+            // produced energy.
+            fQ_x.AddUp();
+            fQ_x_aux.AddUp();
+            fQ_I_x.AddUp();
+            fQ_x_prod.AddUp();
         }
 
-        public P58ResultsEnergyAnnual Annual { get; set; } = new P58ResultsEnergyAnnual();
+        public P58ResultsEnergyAnnual Annual { get; set; }
         public void Reset()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            b = ce = d = f_Bonus_CHP = f_in = f_prod = g = outg = s = 0;
+            fQ_x.Reset();
+            fQ_x_aux.Reset();
+            fQ_I_x.Reset();
+            fQ_x_prod.Reset();
+            Annual = null;
         }
 
         public P0MonthlyValue fQ_I_x { get; set; } = new P0MonthlyValue();

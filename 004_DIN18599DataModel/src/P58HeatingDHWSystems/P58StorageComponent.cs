@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58StorageComponent : P0BaseClass
     {
-        public P0AmbientTemperature AmbientTemperature { get; set; } = new P0AmbientTemperature();
+        public P0AmbientTemperature AmbientTemperature { get; set; } = new P0AmbientZone();
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P58ResultsEnergy ResultsEnergy { get; set; } = new P58ResultsEnergy();
         public P58Storage Storage { get; set; }
@@ -33,8 +33,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ff_N { get; set; }
         public float ff_Verbindung { get; set; }
         public float fq_B_s { get; set; }
-        public float[] ft_P { get; set; }
-        public float[] ftheta_h_s { get; set; }
+        public float[] ft_P { get; set; } = new float[12];
+        public float[] ftheta_h_s { get; set; } = new float[12];
         public float ftheta_k { get; set; }
         public float ftheta_w_m { get; set; }
         public short sn_s { get; set; }

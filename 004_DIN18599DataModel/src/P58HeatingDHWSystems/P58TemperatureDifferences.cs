@@ -10,12 +10,19 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public override void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Temperature variation of the emission (K): the sum of its parts; a part given by its two
+            // components takes their mean (stratification, embedding) or sum (control, intermittence).
+            float lStr = str != 0 ? str : (str_1 + str_2) / 2f;
+            float lCtr = ctr != 0 ? ctr : ctr_1 + ctr_2;
+            float lEmb = emb != 0 ? emb : (emb_1 + emb_2) / 2f;
+            float lIm = im != 0 ? im : im_emt + im_ctr;
+            fValue = lStr + lCtr + lEmb + rad + lIm + hydr + roomaut;
         }
 
         public override void Reset()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ctr = ctr_1 = ctr_2 = emb = emb_1 = emb_2 = eta = hydr = im = im_ctr = im_emt = rad = roomaut = str = str_1 = str_2 = 0;
+            fValue = 0;
         }
 
         public float ctr { get; set; }
@@ -32,7 +39,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float rad { get; set; }
         public float roomaut { get; set; }
         public float str { get; set; }
-        public string str_1 { get; set; }
-        public string str_2 { get; set; }
+        public float str_1 { get; set; }
+        public float str_2 { get; set; }
     }
 }

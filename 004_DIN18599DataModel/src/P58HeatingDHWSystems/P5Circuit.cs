@@ -8,6 +8,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5Circuit : P58Circuit
     {
+        public P5Circuit()
+        {
+            OperatingData = new P5OperatingData();
+        }
+
         public float ftheta_VA { get; set; }
     }
 }

@@ -9,10 +9,12 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public P58HeatGeneratorComponent NewGeneratorHallDecentral(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58HeatGeneratorHallHeatingComponent theNew = new P58HeatGeneratorHallHeatingComponent { strObjectID = pValue1, strName = pValue2 };
+            Generators.Add(theNew);
+            return theNew;
         }
 
-        public float[] fQdot_d_in { get; set; }
+        public float[] fQdot_d_in { get; set; } = new float[12];
 
         public P5HeatGenerationUnit()
         {

@@ -7,6 +7,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5HeatGeneratorBiomassManuallyComponent : P58HeatGeneratorComponent
     {
+        public P5HeatGeneratorBiomassManuallyComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.BiomassManually;
+        }
+
         public bool bGeometry_Standard { get; set; }
         public bool bQ_N_GZ_Standard { get; set; }
         public bool bQ_aux_GZ_Standard { get; set; }
@@ -21,10 +26,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fQdot_N_min { get; set; }
         public float fV_HK { get; set; }
         public float fV_S_HK { get; set; }
-        public float[] ff_Q_GZ { get; set; }
-        public float[] ff_Qdot { get; set; }
-        public float[] ff_ce { get; set; }
+        public float[] ff_Q_GZ { get; set; } = new float[12];
+        public float[] ff_Qdot { get; set; } = new float[12];
+        public float[] ff_ce { get; set; } = new float[12];
         public float ff_el_Betrieb { get; set; }
-        public float[] fx_Z { get; set; }
+        public float[] fx_Z { get; set; } = new float[12];
     }
 }

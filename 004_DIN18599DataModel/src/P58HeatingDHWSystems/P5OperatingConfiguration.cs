@@ -24,8 +24,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bCombinedHeatingDHW { get; set; }
         public bool bConnectedToDHWStation { get; set; }
         public short enStationConfiguration { get; set; }
-        public float[] ftheta_h_ac_RL { get; set; }
-        public float[] ftheta_h_ac_VL { get; set; }
+        public float[] ftheta_h_ac_RL { get; set; } = new float[12];
+        public float[] ftheta_h_ac_VL { get; set; } = new float[12];
         public float ftheta_r_Nutz { get; set; }
         public float ftheta_r_Nutz_RL { get; set; }
     }

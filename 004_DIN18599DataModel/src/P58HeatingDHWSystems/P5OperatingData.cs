@@ -9,9 +9,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5OperatingData : P58OperatingData, P5OperatingDataMonth
     {
-        public IBPArrayList ZoneRelationHeatAirRV { get; set; }
+        public IBPArrayList ZoneRelationHeatAirRV { get; set; } = new IBPArrayList();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatForDHW { get; set; } = new IBPArrayList<P0ZoneRelation>();
-        public IBPArrayList ZoneRelationHeatWater { get; set; }
+        public IBPArrayList ZoneRelationHeatWater { get; set; } = new IBPArrayList();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList<P0ZoneRelation>();
@@ -39,11 +39,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ftheta_HK_A { get; set; }
         public float ftheta_NA_Grenz { get; set; }
         public float ftheta_WA_Grenz { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatAirRV { get; set; }
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatAirRV { get; set; } = new IBPArrayList<P0CircuitRelation>();
         public float ftheta_i { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWater { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForAC { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForChiller { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForRV { get; set; }
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWater { get; set; } = new IBPArrayList<P0CircuitRelation>();
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForAC { get; set; } = new IBPArrayList<P0CircuitRelation>();
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForChiller { get; set; } = new IBPArrayList<P0CircuitRelation>();
+        public IBPArrayList<P0CircuitRelation> CircuitRelationHeatWaterForRV { get; set; } = new IBPArrayList<P0CircuitRelation>();
     }
 }

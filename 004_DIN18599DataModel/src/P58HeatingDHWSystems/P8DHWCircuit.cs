@@ -7,9 +7,16 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWCircuit : P58Circuit
     {
+        public P8DHWCircuit()
+        {
+            OperatingData = new P8OperatingData();
+        }
+
         public P8DHWEmissionComponent NewEmissionDHW(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P8DHWEmissionComponent theNew = new P8DHWEmissionComponent { strObjectID = pValue1, strName = pValue2, strParentID = strObjectID, fContribution = 1f };
+            Emissions.Add(theNew);
+            return theNew;
         }
 
     }

@@ -8,6 +8,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWGeneratorGasFlowHeaterComponent : P58HeatGeneratorComponent
     {
+        public P8DHWGeneratorGasFlowHeaterComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.Gas;
+        }
+
         public IBPArrayList Q_w_zuend { get; set; } = new IBPArrayList();
     }
 }

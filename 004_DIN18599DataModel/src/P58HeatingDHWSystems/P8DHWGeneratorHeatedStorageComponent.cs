@@ -7,6 +7,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWGeneratorHeatedStorageComponent : P58HeatGeneratorComponent
     {
+        public P8DHWGeneratorHeatedStorageComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.HeatedStorage;
+        }
+
         public string strLinkedStorageID { get; set; }
         public string strParentUnitID { get; set; }
     }

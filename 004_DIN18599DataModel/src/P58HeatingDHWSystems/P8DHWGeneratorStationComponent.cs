@@ -8,6 +8,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P8DHWGeneratorStationComponent : P58HeatGeneratorComponent
     {
+        public P8DHWGeneratorStationComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.DHWStation;
+        }
+
         public int[] Kappa { get; set; }
         public P5HeatWaterCircuit LinkedHeatingCircuit { get; set; }
         public P5HeatGenerationUnit LinkedHeatingUnit { get; set; }

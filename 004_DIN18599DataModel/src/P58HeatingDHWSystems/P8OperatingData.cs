@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public float Q_h_outg_d { get; set; }
         public float Q_w_outg_d { get; set; }
-        public IBPArrayList ZoneRelationDHW { get; set; }
+        public IBPArrayList ZoneRelationDHW { get; set; } = new IBPArrayList();
         public bool bCHP { get; set; }
         public bool bHeatPumpRV { get; set; }
         public short enCirculation { get; set; }
@@ -21,7 +21,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fn_Sp { get; set; }
         public float ftheta_w_m { get; set; }
         public float fz { get; set; }
-        public IBPArrayList<P0CircuitRelation> CircuitRelationDHW { get; set; }
+        public IBPArrayList<P0CircuitRelation> CircuitRelationDHW { get; set; } = new IBPArrayList<P0CircuitRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatForDHW { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWater { get; set; } = new IBPArrayList<P0ZoneRelation>();
         public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList<P0ZoneRelation>();

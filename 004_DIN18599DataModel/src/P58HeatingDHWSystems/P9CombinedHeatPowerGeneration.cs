@@ -8,6 +8,11 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P9CombinedHeatPowerGeneration : P58HeatGeneratorComponent
     {
+        public P9CombinedHeatPowerGeneration()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.MicroCHP;
+        }
+
         public int[] Q_f_prod_CHP { get; set; }
         public bool bAccountElectricalEnergyCHPInP1 { get; set; }
         public bool bC_Standard { get; set; }
@@ -40,16 +45,16 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fP_w_th_CHP_Pint_lower { get; set; }
         public float fP_w_th_CHP_Pint_lower_BOL { get; set; }
         public float fQ_Netz_a { get; set; }
-        public float[] fQ_f_Bonus { get; set; }
+        public float[] fQ_f_Bonus { get; set; } = new float[12];
         public float fQ_f_Bonus_a { get; set; }
         public float fQ_h_f_CHP_a { get; set; }
         public float fQ_h_f_a { get; set; }
         public P0MonthlyValue fQ_h_outg_CHP { get; set; } = new P0MonthlyValue();
         public float fQ_h_outg_CHP_a { get; set; }
-        public float[] fQ_h_outg_HP { get; set; }
+        public float[] fQ_h_outg_HP { get; set; } = new float[12];
         public float fQ_h_outg_HP_a { get; set; }
-        public float[] fQ_w_outg_CHP { get; set; }
-        public float[] fQ_w_outg_HP { get; set; }
+        public float[] fQ_w_outg_CHP { get; set; } = new float[12];
+        public float[] fQ_w_outg_HP { get; set; } = new float[12];
         public float fTheta_Grenz { get; set; }
         public float fV_PS { get; set; }
         public float fW_f_CHP { get; set; }

@@ -8,9 +8,16 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     [Serializable]
     public class P6HeatAirCircuit : P58Circuit
     {
+        public P6HeatAirCircuit()
+        {
+            OperatingData = new P5OperatingData();
+        }
+
         public P6HeatAirEmissionComponent NewEmissionHeatAir(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P6HeatAirEmissionComponent theNew = new P6HeatAirEmissionComponent { strObjectID = pValue1, strName = pValue2, strParentID = strObjectID, fContribution = 1f };
+            Emissions.Add(theNew);
+            return theNew;
         }
 
     }

@@ -13,7 +13,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public short enumAirVent { get; set; }
         public short enumControlType { get; set; }
         public float fP_C_rv { get; set; }
-        public float[] feta_rv_ce { get; set; }
+        public float[] feta_rv_ce { get; set; } = new float[12];
         public float ff_Radiant { get; set; }
         public float ff_hydr { get; set; }
         public float ff_int { get; set; }

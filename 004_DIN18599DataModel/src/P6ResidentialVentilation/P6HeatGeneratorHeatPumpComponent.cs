@@ -10,6 +10,11 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     [Serializable]
     public class P6HeatGeneratorHeatPumpComponent : P58HeatGeneratorComponent
     {
+        public P6HeatGeneratorHeatPumpComponent()
+        {
+            enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.P6HeatPump;
+        }
+
         public P6LinkedStaticEmission LinkedStaticEmission { get; set; } = new P6LinkedStaticEmission();
         public void Reset()
         {
@@ -24,18 +29,18 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public short enPriorityOfGeneration { get; set; }
         public P0MonthlyValue fQ_h_outg_remaining { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue fQ_rv_h_f_WP { get; set; } = new P0MonthlyValue();
-        public float[] fQ_rv_h_g_NH { get; set; }
-        public float[] fQ_rv_h_g_WP { get; set; }
-        public float[] fQ_rv_h_outg { get; set; }
-        public float[] fQ_rv_h_outg_NH { get; set; }
-        public float[] fQ_rv_h_outg_WUET { get; set; }
-        public float[] fQ_rv_h_outg_max { get; set; }
-        public float[] fQ_rv_h_reg { get; set; }
+        public float[] fQ_rv_h_g_NH { get; set; } = new float[12];
+        public float[] fQ_rv_h_g_WP { get; set; } = new float[12];
+        public float[] fQ_rv_h_outg { get; set; } = new float[12];
+        public float[] fQ_rv_h_outg_NH { get; set; } = new float[12];
+        public float[] fQ_rv_h_outg_WUET { get; set; } = new float[12];
+        public float[] fQ_rv_h_outg_max { get; set; } = new float[12];
+        public float[] fQ_rv_h_reg { get; set; } = new float[12];
         public P0MonthlyValue fQ_rv_w_f_WP { get; set; } = new P0MonthlyValue();
-        public float[] fQ_rv_w_g_WP { get; set; }
-        public float[] fQ_rv_w_outg { get; set; }
-        public float[] fQ_rv_w_outg_max { get; set; }
-        public float[] fQ_rv_w_reg { get; set; }
+        public float[] fQ_rv_w_g_WP { get; set; } = new float[12];
+        public float[] fQ_rv_w_outg { get; set; } = new float[12];
+        public float[] fQ_rv_w_outg_max { get; set; } = new float[12];
+        public float[] fQ_rv_w_reg { get; set; } = new float[12];
         public P0MonthlyValue fQ_w_outg_remaining { get; set; } = new P0MonthlyValue();
         public float fRatioVolumeFlow { get; set; }
         public float ff_T { get; set; }
@@ -44,10 +49,10 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public P0MonthlyValue ff_ce_WP_mth { get; set; } = new P0MonthlyValue();
         public float ff_theta { get; set; }
         public float fsigma_e_add { get; set; }
-        public float[] ft_on_h { get; set; }
-        public float[] ft_on_h_max { get; set; }
-        public float[] ft_on_w { get; set; }
-        public float[] ft_on_w_max { get; set; }
+        public float[] ft_on_h { get; set; } = new float[12];
+        public float[] ft_on_h_max { get; set; } = new float[12];
+        public float[] ft_on_w { get; set; } = new float[12];
+        public float[] ft_on_w_max { get; set; } = new float[12];
         public float ftheta_sigma_add { get; set; }
     }
 }

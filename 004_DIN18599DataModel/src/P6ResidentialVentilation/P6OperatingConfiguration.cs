@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     {
         public bool bElectricalPreheating { get; set; }
         public bool bReheating { get; set; }
-        public float[] ftheta_L_m_Abluft { get; set; }
+        public float[] ftheta_L_m_Abluft { get; set; } = new float[12];
         public P0MonthlyValue ftheta_L_m_Zuluft { get; set; } = new P0MonthlyValue();
         public short sSystemAge { get; set; }
         public bool bHeatPumpSinkAir { get; set; }

@@ -12,7 +12,9 @@ namespace DIN18599DataModel.P7Cooling
     {
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ResultsEnergy.AddUp();
+            ResultsEnergy.AddUpMonth();
+            OperatingData.AddUpMonth();
         }
 
         public P7HeatRecovery HeatRecovery { get; set; } = new P7HeatRecovery();
@@ -20,7 +22,9 @@ namespace DIN18599DataModel.P7Cooling
         public P3ResultsACUnit P3ResultsForUnit { get; set; } = new P3ResultsACUnit();
         public void Reset()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // New results and monthly operating data for the next pass; the configuration stays.
+            ResultsEnergy.Reset();
+            OperatingData.Monthly = DIN18599DataModel.DIN18599Utilities.Utilities.NewArray<P7OperatingDataMonth>(DIN18599DataModel.P0GeneralModel.P0MonthlyValue.NoOfMonths);
         }
 
         public P7ResultsEnergyAC ResultsEnergy { get; set; } = new P7ResultsEnergyAC();
@@ -52,8 +56,8 @@ namespace DIN18599DataModel.P7Cooling
         public float feta_ZUL { get; set; }
         public float ftheta_ZUL_So_Design { get; set; }
         public float ftheta_ZUL_Wi_Design { get; set; }
-        public float[] ftheta_h_ac_RL { get; set; }
-        public float[] ftheta_h_ac_VL { get; set; }
+        public float[] ftheta_h_ac_RL { get; set; } = new float[12];
+        public float[] ftheta_h_ac_VL { get; set; } = new float[12];
         public P0MonthlyValue theta_ZUL_setpoint { get; set; } = new P0MonthlyValue();
         public float fVdot_mech_min_design { get; set; }
     }

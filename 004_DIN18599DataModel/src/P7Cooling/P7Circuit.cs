@@ -11,7 +11,9 @@ namespace DIN18599DataModel.P7Cooling
     {
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ResultsEnergy.AddUp();
+            ResultsEnergy.AddUpMonth();
+            OperatingData.AddUpMonth();
         }
 
         public P0Geometry Geometry { get; set; } = new P0Geometry();
@@ -28,7 +30,9 @@ namespace DIN18599DataModel.P7Cooling
         public P7OperatingData OperatingData { get; set; } = new P7OperatingData();
         public void Reset()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // New results and monthly operating data for the next pass; the configuration stays.
+            ResultsEnergy.Reset();
+            OperatingData.Monthly = DIN18599DataModel.DIN18599Utilities.Utilities.NewArray<P7OperatingDataMonth>(DIN18599DataModel.P0GeneralModel.P0MonthlyValue.NoOfMonths);
         }
 
         public P7ResultsEnergyCold ResultsEnergy { get; set; } = new P7ResultsEnergyCold();

@@ -12,7 +12,9 @@ namespace DIN18599DataModel.P7Cooling
     {
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ResultsEnergy.AddUp();
+            ResultsEnergy.AddUpMonth();
+            OperatingData.AddUpMonth();
         }
 
         public P0AmbientZone AmbientStorage { get; set; } = new P0AmbientZone();
@@ -36,15 +38,17 @@ namespace DIN18599DataModel.P7Cooling
         public IBPArrayList<P7CircuitPumpComponent> RecoolingCircuitPumps { get; set; } = new IBPArrayList<P7CircuitPumpComponent>();
         public void Reset()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // New results and monthly operating data for the next pass; the configuration stays.
+            ResultsEnergy.Reset();
+            OperatingData.Monthly = DIN18599DataModel.DIN18599Utilities.Utilities.NewArray<P7OperatingDataMonth>(DIN18599DataModel.P0GeneralModel.P0MonthlyValue.NoOfMonths);
         }
 
         public P7ResultsEnergyCold ResultsEnergy { get; set; } = new P7ResultsEnergyCold();
         public short enumCoolingStorageType { get; set; }
         public short enumCoolingSystem { get; set; }
-        public float[] fQ_d_aux_PRI { get; set; }
+        public float[] fQ_d_aux_PRI { get; set; } = new float[12];
         public float fQ_d_aux_PRI_a { get; set; }
-        public float[] fQ_d_aux_RKK { get; set; }
+        public float[] fQ_d_aux_RKK { get; set; } = new float[12];
         public float fQ_d_aux_RKK_a { get; set; }
         public float feta_C_s { get; set; }
         public float ftheta_RL { get; set; }

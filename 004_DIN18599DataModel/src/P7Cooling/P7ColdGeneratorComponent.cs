@@ -21,12 +21,12 @@ namespace DIN18599DataModel.P7Cooling
         public float fEER { get; set; }
         public float fEER_Bestand { get; set; }
         public float fPLV_AV { get; set; }
-        public float[] fQ_C_f_R_elektr { get; set; }
+        public float[] fQ_C_f_R_elektr { get; set; } = new float[12];
         public float fQ_C_f_R_elektr_a { get; set; }
         public P0MonthlyValue fQ_C_f_elektr { get; set; } = new P0MonthlyValue();
-        public float[] fQ_C_f_therm { get; set; }
+        public float[] fQ_C_f_therm { get; set; } = new float[12];
         public P0MonthlyValue fQ_C_outg { get; set; } = new P0MonthlyValue();
-        public float[] fQ_C_outg_therm { get; set; }
+        public float[] fQ_C_outg_therm { get; set; } = new float[12];
         public float fQdot_C_therm { get; set; }
         public float fQdot_R_outg { get; set; }
         public float fSEER { get; set; }
@@ -42,7 +42,7 @@ namespace DIN18599DataModel.P7Cooling
         public float ff_Seq_design { get; set; }
         public float ff_m_ac_f { get; set; }
         public float fq_R_elektr { get; set; }
-        public float[] ft_R_op { get; set; }
+        public float[] ft_R_op { get; set; } = new float[12];
         public float fzeta { get; set; }
         public float fzeta_AV { get; set; }
         public string strEnergySource { get; set; }

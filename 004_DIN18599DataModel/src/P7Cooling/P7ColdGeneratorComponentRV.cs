@@ -21,7 +21,7 @@ namespace DIN18599DataModel.P7Cooling
         public float fP_el_c_P0 { get; set; }
         public float fP_el_c_therm { get; set; }
         public float fP_pu_sum { get; set; }
-        public float[] f_g_cu { get; set; }
+        public float[] f_g_cu { get; set; } = new float[12];
         public float ff_c_limit { get; set; }
         public float ff_c_limit_ced { get; set; }
         public float ff_c_limit_g { get; set; }

@@ -41,7 +41,14 @@ namespace DIN18599DataModel.P7Cooling
         public float ftheta_r_nutz_RL { get; set; }
         public void AddUpMonth()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Yearly sums of the monthly cooling demands.
+            fQ_c_b = 0;
+            fQ_c_ac_b = 0;
+            foreach (P7OperatingDataMonth lMonth in Monthly)
+            {
+                fQ_c_b += lMonth.fQ_c_b;
+                fQ_c_ac_b += lMonth.fQ_c_ac_b;
+            }
         }
 
         public IBPArrayList<P0CircuitRelation> CircuitRelationAir { get; set; } = new IBPArrayList<P0CircuitRelation>();

@@ -11,7 +11,9 @@ namespace DIN18599DataModel.P7Cooling
         public P0MonthlyValue fQ_I_x { get; set; } = new P0MonthlyValue();
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fQ_I_x.AddUp();
+            fQ_x.AddUp();
+            fQ_x_aux.AddUp();
         }
 
         public P0MonthlyValue fQ_x { get; set; } = new P0MonthlyValue();

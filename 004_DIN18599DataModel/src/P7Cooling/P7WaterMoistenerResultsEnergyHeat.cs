@@ -7,6 +7,6 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7WaterMoistenerResultsEnergyHeat
     {
-        public float[] fQ_x_aux { get; set; }
+        public float[] fQ_x_aux { get; set; } = new float[12];
     }
 }

@@ -636,13 +636,21 @@ namespace DIN18599P1Calculator
         }
 
         /// <summary>
-        /// Geometry of the building and of everything that adopts it: without an entered building
+        /// Binds zones and elements to the building. Geometry of the building and of everything that adopts it: without an entered building
         /// geometry the sums of the zones (floor area, the larger storey height and number of
         /// storeys, a square plan); units, circuits and distribution components that adopt the
         /// geometry get that of the building.
         /// </summary>
         protected internal virtual void ProcessAllBuildingGeometries(DIN18599Building pBuilding)
         {
+            foreach (P0Zone lZone in pBuilding.Zones.Values)
+            {
+                lZone.Building = pBuilding;
+                foreach (P0ConstructionElement lElement in lZone.ConstructionElements.Values)
+                {
+                    lElement.Building = pBuilding;
+                }
+            }
             P0Geometry lBuilding = pBuilding.BuildingGeometry;
             float lA_NGF = 0;
             float lh_G = 0;

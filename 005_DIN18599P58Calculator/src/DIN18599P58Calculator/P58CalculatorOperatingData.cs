@@ -329,6 +329,7 @@ namespace DIN18599P58Calculator
                         switch (((P58HeatGeneratorBoiler)this_Gen.Generator).enumBoilerType)
                         {
                             case (short)DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.LowTemperatureBoiler:
+                            case (short)DIN18599Enumerations.P58Enums.BoilerType.AtmosphericGasBoiler:
                             case (short)DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.PowerHeat:
                             case (short)DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.HeavyOil:
                                 // For these boiler types, the blender setting decides between the

@@ -28,6 +28,24 @@ namespace DIN18599P58Calculator
         /// </summary>
         protected internal virtual void CheckConsistency(DIN18599Building pBuilding)
         {
+            // The links of hot-water units to heating generators are counted anew.
+            foreach (P5HeatGenerationUnit lUnit in pBuilding.UnitHeating.Values)
+            {
+                foreach (P58HeatGeneratorComponent lGenerator in lUnit.Generators)
+                {
+                    lGenerator.iReferenceCount = 0;
+                }
+            }
+            foreach (P8DHWGenerationUnit lUnit in pBuilding.UnitDHW.Values)
+            {
+                foreach (P58HeatGeneratorComponent lGenerator in lUnit.Generators)
+                {
+                    if (lGenerator is P8DHWGeneratorLinkedToHeating)
+                    {
+                        LinkToHeatingGenerator((P8DHWGeneratorLinkedToHeating)lGenerator, lUnit, pBuilding);
+                    }
+                }
+            }
             foreach (P5HeatGenerationUnit lUnit in pBuilding.UnitHeating.Values)
             {
                 CheckConsistencyGenerationUnit(lUnit, pBuilding);
@@ -232,27 +250,9 @@ namespace DIN18599P58Calculator
         protected internal virtual void CheckConsistencyGeneratorDHW(P58HeatGeneratorComponent pGen, P8DHWGenerationUnit pUnit, DIN18599Building pBuilding)
         {
             CheckConsistencyGenerator(pGen, pBuilding, true);
-            if (pGen is P8DHWGeneratorLinkedToHeating)
+            if (pGen is P8DHWGeneratorLinkedToHeating && ((P8DHWGeneratorLinkedToHeating)pGen).LinkedGenerator == null)
             {
-                P8DHWGeneratorLinkedToHeating lLinked = (P8DHWGeneratorLinkedToHeating)pGen;
-                lLinked.LinkedGenerator = null;
-                foreach (P5HeatGenerationUnit lHeatingUnit in pBuilding.UnitHeating.Values)
-                {
-                    foreach (P58HeatGeneratorComponent lHeatingGenerator in lHeatingUnit.Generators)
-                    {
-                        if (lHeatingGenerator.strObjectID == lLinked.strLinkedGeneratorID)
-                        {
-                            lLinked.LinkedGenerator = lHeatingGenerator;
-                            lLinked.LinkedUnit = lHeatingUnit;
-                            lHeatingGenerator.LinkedDHWUnit = pUnit;
-                            lHeatingGenerator.strLinkedDHWUnitID = pUnit.strObjectID;
-                        }
-                    }
-                }
-                if (lLinked.LinkedGenerator == null)
-                {
-                    Error(pBuilding, pGen.strObjectID, pGen.strName, "P58_DataModel_Error_0003", "Der verknüpfte Heizungserzeuger " + lLinked.strLinkedGeneratorID + " ist nicht vorhanden.");
-                }
+                Error(pBuilding, pGen.strObjectID, pGen.strName, "P58_DataModel_Error_0003", "Der verknüpfte Heizungserzeuger " + ((P8DHWGeneratorLinkedToHeating)pGen).strLinkedGeneratorID + " ist nicht vorhanden.");
             }
             if (pGen is P8DHWGeneratorStationComponent)
             {
@@ -276,6 +276,46 @@ namespace DIN18599P58Calculator
                 if (!string.IsNullOrEmpty(lHeated.strLinkedStorageID) && pUnit.GetStorage(lHeated.strLinkedStorageID) == null)
                 {
                     Error(pBuilding, pGen.strObjectID, pGen.strName, "P58_DataModel_Error_0004", "Der verknüpfte Speicher " + lHeated.strLinkedStorageID + " ist nicht vorhanden.");
+                }
+            }
+        }
+
+        /// <summary>
+        /// A hot-water generator that draws its heat from a generator of a heating unit: bound to
+        /// that generator (which then serves the hot-water unit too, a boiler as combined boiler)
+        /// and to its type.
+        /// </summary>
+        protected internal virtual void LinkToHeatingGenerator(P8DHWGeneratorLinkedToHeating pLinked, P8DHWGenerationUnit pUnit, DIN18599Building pBuilding)
+        {
+            pLinked.LinkedGenerator = null;
+            pLinked.LinkedUnit = null;
+            foreach (P5HeatGenerationUnit lHeatingUnit in pBuilding.UnitHeating.Values)
+            {
+                foreach (P58HeatGeneratorComponent lHeatingGenerator in lHeatingUnit.Generators)
+                {
+                    if (lHeatingGenerator.strObjectID != pLinked.strLinkedGeneratorID)
+                    {
+                        continue;
+                    }
+                    pLinked.LinkedGenerator = lHeatingGenerator;
+                    pLinked.LinkedUnit = lHeatingUnit;
+                    lHeatingGenerator.iReferenceCount++;
+                    lHeatingGenerator.LinkedDHWUnit = pUnit;
+                    lHeatingGenerator.strLinkedDHWUnitID = pUnit.strObjectID;
+                    if (lHeatingGenerator is P58HeatGeneratorBoilerComponent)
+                    {
+                        ((P58HeatGeneratorBoilerComponent)lHeatingGenerator).strLinkedUnitDHWID = pUnit.strObjectID;
+                        ((P58HeatGeneratorBoilerComponent)lHeatingGenerator).strLinkedGeneratorDHWID = pLinked.strObjectID;
+                    }
+                    if (!string.IsNullOrEmpty(lHeatingGenerator.strGeneratorID))
+                    {
+                        pLinked.strGeneratorID = lHeatingGenerator.strGeneratorID;
+                    }
+                    pLinked.Generator = lHeatingGenerator.Generator ?? pBuilding.HeatGenerators[lHeatingGenerator.strGeneratorID ?? ""];
+                    if (string.IsNullOrEmpty(pLinked.strEnergySource))
+                    {
+                        pLinked.strEnergySource = lHeatingGenerator.strEnergySource;
+                    }
                 }
             }
         }

@@ -1,0 +1,476 @@
+using System;
+using System.Collections.Generic;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P58HeatingDHWSystems;
+
+namespace Example
+{
+    /// <summary>
+    /// Builds a DIN18599Building through the data model from a building file: user profiles,
+    /// zones, envelope elements with their windows, and the heating and hot-water systems. It
+    /// does not depend on a kernel; the caller passes an empty building made by its kernel.
+    /// </summary>
+    public class BuildingBuilder
+    {
+        private readonly BuildingFile m_File;
+        private readonly DIN18599Building m_Building;
+        private readonly Dictionary<string, P0Zone> m_Zones = new Dictionary<string, P0Zone>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, (P0ConstructionElement Element, P0Zone Zone)> m_Elements = new Dictionary<string, (P0ConstructionElement, P0Zone)>(StringComparer.OrdinalIgnoreCase);
+        private P58HeatGeneratorComponent m_HeatingGenerator;
+
+        public BuildingBuilder(BuildingFile pFile, DIN18599Building pBuilding)
+        {
+            m_File = pFile;
+            m_Building = pBuilding;
+        }
+
+        /// <summary>
+        /// Fills the building from the file and returns it.
+        /// </summary>
+        public DIN18599Building Build()
+        {
+            foreach (BuildingRecord r in m_File.OfKind("building"))
+            {
+                m_Building.strObjectID = r.Text("id", "Building");
+                m_Building.strName = r.Text("name", m_Building.strObjectID);
+            }
+            foreach (BuildingRecord r in m_File.OfKind("profile"))
+            {
+                AddProfile(r);
+            }
+            foreach (BuildingRecord r in m_File.OfKind("zone"))
+            {
+                AddZone(r);
+            }
+            foreach (BuildingRecord r in m_File.OfKind("element"))
+            {
+                AddElement(r);
+            }
+            foreach (BuildingRecord r in m_File.OfKind("window"))
+            {
+                AddWindow(r);
+            }
+            foreach (BuildingRecord r in m_File.OfKind("heating"))
+            {
+                AddHeating(r);
+            }
+            foreach (BuildingRecord r in m_File.OfKind("dhw"))
+            {
+                AddHotWater(r);
+            }
+            foreach (BuildingRecord r in m_File.Records)
+            {
+                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw")
+                {
+                    throw new FormatException($"line {r.Line}: unknown kind '{r.Kind}'");
+                }
+            }
+            return m_Building;
+        }
+
+        #region Profiles and zones
+
+        /// <summary>
+        /// A user profile of the host (DIN V 18599-10 values), stored with the building.
+        /// </summary>
+        private void AddProfile(BuildingRecord r)
+        {
+            P10UserProfile p = new P10UserProfile(r.Text("id"), r.Text("name", r.Text("id")));
+            p.bIsNonResidential = r.Text("use", "residential").ToLowerInvariant() != "residential";
+            p.fd_nutz_a = r.Number("days", 365);
+            p.ft_nutz_d = r.Number("hours", 24);
+            p.fd_op_a = p.fd_nutz_a;
+            p.ft_h_op_d = r.Number("heating_hours", 17);
+            p.ft_v_op_d = p.ft_nutz_d;
+            p.ft_day = Math.Min(p.ft_nutz_d, 16);
+            p.ft_night = p.ft_nutz_d - p.ft_day;
+            p.ftheta_i_h_setpoint = r.Number("theta_h", 20);
+            p.ftheta_i_h_min = r.Number("theta_h_min", p.ftheta_i_h_setpoint);
+            p.ftheta_i_c_setpoint = r.Number("theta_c", 25);
+            p.ftheta_i_c_max = p.ftheta_i_c_setpoint + 1;
+            p.fdelta_theta_i_NA = r.Number("setback", 4);
+            p.fq_I_p = r.Number("q_I", 45);
+            p.fq_I_fac = r.Number("q_I_fac", 0);
+            p.bUseTotalValueForInternalHeatSourcesAndDoNotCalculateLightingForResidentialUse = !p.bIsNonResidential;
+            p.fq_w_b = r.Number("q_w", 12);
+            p.fn_nutz = r.Number("n", 0.5f);
+            p.fn_nutz_demand_depending = p.fn_nutz;
+            p.fV_dot_a = r.Number("V_a", 0);
+            p.fa_TB = r.Number("a_TB", 0);
+            p.fE_m = r.Number("E_m", 0);
+            m_Building.AddUserProfile(p);
+        }
+
+        /// <summary>
+        /// A zone with its user profile (one of the file or of the kernel's database), net floor
+        /// area, net volume and storeys; heated by static heating.
+        /// </summary>
+        private void AddZone(BuildingRecord r)
+        {
+            P0Zone z = new P0Zone { strObjectID = r.Text("id"), strName = r.Text("name", r.Text("id")) };
+            z.Building = m_Building;
+            z.BoundaryCondition.strUserProfileID = r.Text("profile");
+            z.Geometry.fA_NGF = r.Number("area");
+            z.Geometry.fV_design = r.Number("volume");
+            z.Geometry.fh_G = r.Number("height", z.Geometry.fV_design / Math.Max(z.Geometry.fA_NGF, 1f));
+            z.Geometry.sn_G = (short)r.Number("storeys", 1);
+            z.Geometry.fV_e = r.Number("gross_volume", z.Geometry.fV_design / 0.76f);
+            z.Geometry.fA_Wfl = r.Number("living_area", 0);
+            z.enumConditioningByStaticSystems = r.Text("heated", "yes") == "yes" ? 1 : 0;
+            z.ZoneVentilation.enumAirTightness = (short)r.Number("airtightness", 2);
+            m_Building.Zones[z.strObjectID] = z;
+            m_Zones[z.strObjectID] = z;
+        }
+
+        private P0Zone Zone(BuildingRecord r)
+        {
+            string lID = r.Text("zone");
+            if (!m_Zones.TryGetValue(lID, out P0Zone z))
+            {
+                throw new FormatException($"line {r.Line}: no zone '{lID}'");
+            }
+            return z;
+        }
+
+        #endregion
+
+        #region Envelope
+
+        /// <summary>
+        /// An opaque element: wall, roof, ceiling or floor with its gross area (windows in it
+        /// included), U-value, orientation and what lies on the other side.
+        /// </summary>
+        private void AddElement(BuildingRecord r)
+        {
+            P0Zone z = Zone(r);
+            string lType = r.Text("type").ToLowerInvariant();
+            P0ConstructionElement ce = new P0ConstructionElement { strObjectID = r.Text("id"), strName = r.Text("name", r.Text("id")) };
+            ce.fA = r.Number("area");
+            ce.fU_design = r.Number("U");
+            ce.strAdjacentZoneID1 = z.strObjectID;
+            P2Enums.AdjacentTo lAdjacent = Adjacent(r.Text("adjacent", lType == "floor" ? "ground" : "outside"), r);
+            ce.enAdjacentTo = lAdjacent;
+            ce.enumAdjacentTo = (short)lAdjacent;
+            short lOrientation = Orientation(r.Text("orientation", lType == "wall" ? "S" : "horizontal"), r);
+            float lIncline = r.Number("incline", lType == "wall" ? 90 : (lType == "roof" && lOrientation != (short)P0Enums.Orientations.horizontal ? 45 : 0));
+            ce.enumOrientation = lOrientation;
+            ce.fIncline = lIncline;
+            ce.enumIncline = InclineCode(lIncline);
+            ce.enumTypeOfConstructionElement = (short)ConstructionType(lType, lAdjacent);
+            ce.Fx.enumConstructionElementType = ce.enumTypeOfConstructionElement;
+            if (lAdjacent == P2Enums.AdjacentTo.Ground)
+            {
+                ce.DIN13370Ground.fP = r.Number("perimeter", 4f * (float)Math.Sqrt(ce.fA));
+                ce.DIN13370Ground.fz = r.Number("depth", 0);
+                ce.DIN13370Ground.fw = r.Number("wall_thickness", 0.3f);
+            }
+            z.ConstructionElements[ce.strObjectID] = ce;
+            m_Elements[ce.strObjectID] = (ce, z);
+        }
+
+        /// <summary>
+        /// A window (or glazed door) in an element of its zone: named by in=, else the first wall
+        /// of the zone with the window's orientation.
+        /// </summary>
+        private void AddWindow(BuildingRecord r)
+        {
+            P0Zone z = Zone(r);
+            short lOrientation = Orientation(r.Text("orientation", "S"), r);
+            P0ConstructionElement lHost = null;
+            if (r.Has("in"))
+            {
+                if (!m_Elements.TryGetValue(r.Text("in"), out var lFound) || lFound.Zone != z)
+                {
+                    throw new FormatException($"line {r.Line}: no element '{r.Text("in")}' in zone {z.strObjectID}");
+                }
+                lHost = lFound.Element;
+            }
+            else
+            {
+                foreach (var lEntry in m_Elements.Values)
+                {
+                    if (lEntry.Zone == z && lEntry.Element.enumOrientation == lOrientation && lEntry.Element.fIncline > 60)
+                    {
+                        lHost = lEntry.Element;
+                        break;
+                    }
+                }
+                if (lHost == null)
+                {
+                    throw new FormatException($"line {r.Line}: zone {z.strObjectID} has no wall facing {r.Text("orientation", "S")} for the window; name one with in=");
+                }
+            }
+            P0FenestrationSystem fs = new P0FenestrationSystem { strObjectID = r.Text("id"), strName = r.Text("name", r.Text("id")) };
+            fs.fA = r.Number("area");
+            fs.fU_design = r.Number("U");
+            fs.fg_design = r.Number("g");
+            fs.ftau_d_65_SNA_design = r.Number("tau", 0.7f);
+            fs.fF_F_ue = r.Number("frame", 0.3f);
+            fs.ContainedIn.enumOrientation = lHost.enumOrientation;
+            fs.ContainedIn.enumIncline = (short)lHost.enumIncline;
+            fs.ContainedIn.strAdjacentZoneID1 = z.strObjectID;
+            lHost.FenestrationSystems.Add(fs);
+        }
+
+        private static P2Enums.AdjacentTo Adjacent(string pText, BuildingRecord r)
+        {
+            switch (pText.ToLowerInvariant())
+            {
+                case "outside": return P2Enums.AdjacentTo.Outside;
+                case "ground": return P2Enums.AdjacentTo.Ground;
+                case "unheated": return P2Enums.AdjacentTo.Unheated;
+                default: throw new FormatException($"line {r.Line}: adjacent={pText} (outside, ground or unheated)");
+            }
+        }
+
+        private static short Orientation(string pText, BuildingRecord r)
+        {
+            switch (pText.ToUpperInvariant())
+            {
+                case "HORIZONTAL": case "H": return (short)P0Enums.Orientations.horizontal;
+                case "S": return (short)P0Enums.Orientations.south;
+                case "SE": return (short)P0Enums.Orientations.south_eastern;
+                case "SW": return (short)P0Enums.Orientations.south_western;
+                case "E": return (short)P0Enums.Orientations.eastern;
+                case "W": return (short)P0Enums.Orientations.western;
+                case "NW": return (short)P0Enums.Orientations.north_western;
+                case "NE": return (short)P0Enums.Orientations.north_eastern;
+                case "N": return (short)P0Enums.Orientations.north;
+                default: throw new FormatException($"line {r.Line}: orientation={pText} (S, SE, SW, E, W, NW, NE, N or horizontal)");
+            }
+        }
+
+        /// <summary>
+        /// The incline code of the climate tables: 0, 30, 45, 60 or 90 degrees, the nearest.
+        /// </summary>
+        private static int InclineCode(float pIncline)
+        {
+            float[] lInclines = { 0, 30, 45, 60, 90 };
+            int lBest = 0;
+            for (int i = 1; i < lInclines.Length; i++)
+            {
+                if (Math.Abs(pIncline - lInclines[i]) < Math.Abs(pIncline - lInclines[lBest]))
+                {
+                    lBest = i;
+                }
+            }
+            return lBest;
+        }
+
+        private static P2Enums.ConstructionElementType ConstructionType(string pType, P2Enums.AdjacentTo pAdjacent)
+        {
+            switch (pType)
+            {
+                case "wall":
+                    return pAdjacent == P2Enums.AdjacentTo.Ground ? P2Enums.ConstructionElementType.WallToGround : P2Enums.ConstructionElementType.OuterWall;
+                case "roof":
+                    return P2Enums.ConstructionElementType.Roof;
+                case "ceiling":
+                    return P2Enums.ConstructionElementType.TopFloorCeiling;
+                case "floor":
+                    return pAdjacent == P2Enums.AdjacentTo.Ground ? P2Enums.ConstructionElementType.FloorOnGround
+                        : pAdjacent == P2Enums.AdjacentTo.Unheated ? P2Enums.ConstructionElementType.BasementCeilingToUnheatedBasement
+                        : P2Enums.ConstructionElementType.FloorToOutsideAir;
+                default:
+                    throw new FormatException($"type={pType} (wall, roof, ceiling or floor)");
+            }
+        }
+
+        #endregion
+
+        #region Heating and hot water
+
+        /// <summary>
+        /// Central heating: a boiler (condensing, low-temperature or constant-temperature) with its
+        /// energy carrier, a heating water circuit with radiators in every heated zone, and its
+        /// distribution with standard pipe lengths and a pump.
+        /// </summary>
+        private void AddHeating(BuildingRecord r)
+        {
+            string lID = r.Text("id", "Heating");
+            P5HeatGenerationUnit lUnit = m_Building.NewUnitHeating(lID, "Heizung");
+            lUnit.bAdoptGeometry = true;
+
+            P58HeatGeneratorBoiler lType = m_Building.NewHeatGeneratorBoiler(lID + "_BoilerType", "Kessel");
+            switch (r.Text("generator", "condensing-boiler").ToLowerInvariant())
+            {
+                case "condensing-boiler":
+                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.Condensing;
+                    lType.enumBoilerTypeAdditional = P58Enums.CondensingBurnerType.ModulatingGasBurner;
+                    break;
+                case "low-temperature-boiler":
+                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.LowTemperatureBoiler;
+                    break;
+                case "constant-temperature-boiler":
+                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.ConstantTemperatureBoiler;
+                    break;
+                default:
+                    throw new FormatException($"line {r.Line}: generator={r.Text("generator")} (condensing-boiler, low-temperature-boiler or constant-temperature-boiler)");
+            }
+            lType.sGeneratorAge = (short)r.Number("year", 2010);
+            lType.fQdot_N = r.Number("power", 0);
+
+            P58HeatGeneratorBoilerComponent lBoiler = lUnit.NewGeneratorBoiler(lID + "_Boiler", "Kessel");
+            lBoiler.strGeneratorID = lType.strObjectID;
+            lBoiler.strEnergySource = r.Text("carrier", "id_NaturalGas");
+            lBoiler.bQdot_N_Standard = lType.fQdot_N <= 0;
+            lBoiler.beta_k_Pn_Standard = true;
+            lBoiler.beta_k_Pint_Standard = true;
+            lBoiler.bq_B70_Standard = true;
+            lBoiler.bP_aux_Pn_Standard = true;
+            lBoiler.bP_aux_pint_Standard = true;
+            lBoiler.bP_aux_P0_Standard = true;
+            lBoiler.bbeta_k_pl_Standard = true;
+            lBoiler.ftheta_VA = r.Number("supply", 55);
+            lBoiler.ftheta_RA = r.Number("return", 45);
+            lBoiler.AmbientTemperature.enumAmbientType = Location(r.Text("location", "inside"), r);
+            m_HeatingGenerator = lBoiler;
+
+            P5HeatWaterCircuit lCircuit = m_Building.NewCircuitHeatWater(lID + "_Circuit", "Heizkreis");
+            lCircuit.bAdoptGeometry = true;
+            lCircuit.ftheta_VA = lBoiler.ftheta_VA;
+            lCircuit.ftheta_RA = lBoiler.ftheta_RA;
+            m_Building.UnitCircuitInterrelation.AddRelation(lUnit.strObjectID, lCircuit.strObjectID);
+
+            P5HeatEmissionWaterRadiator lRadiator = m_Building.NewHeatEmissionWaterRadiator(lID + "_RadiatorType", "Heizkörper");
+            lRadiator.enumEmissionType = (short)EmissionType.WaterRadiator;
+            lRadiator.enumControlType = (short)r.Number("control", 2);
+            lRadiator.enumPositionCircuit = (short)r.Number("position", 0);
+            lRadiator.bP_C_Standard = true;
+            lRadiator.bP_V_Standard = true;
+            lRadiator.bP_P_Standard = true;
+            foreach (P0Zone z in m_Zones.Values)
+            {
+                if (z.enumConditioningByStaticSystems != 1)
+                {
+                    continue;
+                }
+                P5HeatEmissionComponent lEmission = lCircuit.NewEmissionHeatWater(lID + "_Radiators_" + z.strObjectID, "Heizkörper " + z.strName);
+                lEmission.strEmissionID = lRadiator.strObjectID;
+                lEmission.LinkZone(z.strObjectID);
+            }
+
+            P5HeatDistribution lDistribution = lCircuit.NewDistribution(lID + "_Distribution", "Verteilung Heizung");
+            lDistribution.enumNetworkType = (short)r.Number("network", 0);
+            AddPipesAndPump(lDistribution, lID, r.Text("pipes", "inside"), r);
+        }
+
+        /// <summary>
+        /// Hot water: from the heating boiler with a storage (generator=heating), or by electric
+        /// water heaters (generator=electric) with their carrier; one draw-off point per zone
+        /// with hot-water demand, and a distribution (with circulation when asked for).
+        /// </summary>
+        private void AddHotWater(BuildingRecord r)
+        {
+            string lID = r.Text("id", "DHW");
+            P8DHWGenerationUnit lUnit = m_Building.NewUnitDHW(lID, "Trinkwarmwasser");
+            lUnit.bAdoptGeometry = true;
+            string lGenerator = r.Text("generator", "heating").ToLowerInvariant();
+            bool lCentral = true;
+            switch (lGenerator)
+            {
+                case "heating":
+                    if (m_HeatingGenerator == null)
+                    {
+                        throw new FormatException($"line {r.Line}: generator=heating needs a heating line before it");
+                    }
+                    P8DHWGeneratorLinkedToHeating lLinked = lUnit.NewGeneratorLinkedToHeating(lID + "_FromHeating", "Trinkwarmwasser über Heizkessel");
+                    lLinked.strLinkedGeneratorID = m_HeatingGenerator.strObjectID;
+                    lLinked.strEnergySource = m_HeatingGenerator.strEnergySource;
+                    P58Storage lStorageType = m_Building.NewHeatStorage(lID + "_StorageType", "Speicher");
+                    lStorageType.fV_s = r.Number("storage", 0);
+                    P58StorageComponent lStorage = lUnit.NewStorage(lID + "_Storage", "Speicher");
+                    lStorage.strStorageID = lStorageType.strObjectID;
+                    lStorage.bV_s_Standard = lStorageType.fV_s <= 0;
+                    lStorage.fV_s = lStorageType.fV_s;
+                    lStorage.bq_B_s_Standard = true;
+                    lStorage.bUA_sb_s_Standard = true;
+                    lStorage.bP_Pumpe_Standard = true;
+                    lStorage.bStorageGeneratorSameRoom = true;
+                    lStorage.AmbientTemperature.enumAmbientType = Location(r.Text("location", "inside"), r);
+                    break;
+                case "electric":
+                    lCentral = false;
+                    P58HeatGenerator lType = new P58HeatGenerator { strObjectID = lID + "_ElectricType", strName = "Elektro-Durchlauferhitzer" };
+                    m_Building.HeatGenerators[lType.strObjectID] = lType;
+                    P58HeatGeneratorComponent lElectric = lUnit.NewGeneratorElectric(lID + "_Electric", "Elektro-Durchlauferhitzer");
+                    lElectric.strGeneratorID = lType.strObjectID;
+                    lElectric.strEnergySource = r.Text("carrier", "id_Electrical");
+                    lElectric.AmbientTemperature.enumAmbientType = (short)TemperaturesAmbientType.tatINZ;
+                    break;
+                default:
+                    throw new FormatException($"line {r.Line}: generator={lGenerator} (heating or electric)");
+            }
+
+            P8DHWCircuit lCircuit = m_Building.NewCircuitDHW(lID + "_Circuit", "Trinkwarmwasserkreis");
+            m_Building.UnitCircuitInterrelation.AddRelation(lUnit.strObjectID, lCircuit.strObjectID);
+            P8DHWEmission lDrawOff = m_Building.NewDHWEmission(lID + "_DrawOffType", "Zapfstelle");
+            foreach (P0Zone z in m_Zones.Values)
+            {
+                P8DHWEmissionComponent lEmission = lCircuit.NewEmissionDHW(lID + "_DrawOff_" + z.strObjectID, "Zapfstellen " + z.strName);
+                lEmission.strEmissionID = lDrawOff.strObjectID;
+                lEmission.LinkZone(z.strObjectID);
+            }
+            P8DHWDistribution lDistribution = lCircuit.NewDistribution(lID + "_Distribution", "Verteilung Trinkwarmwasser");
+            lDistribution.enDistributionType = lCentral ? P58Enums.HdDistributionType.Central : P58Enums.HdDistributionType.Decentral;
+            lDistribution.enumDistributionType = (short)lDistribution.enDistributionType;
+            lDistribution.enumCirculation = lCentral && r.Text("circulation", "yes") == "yes" ? P8DHWdistributionCirculation.PermanentCirculation : P8DHWdistributionCirculation.No;
+            lDistribution.bz_Standard = true;
+            AddPipesAndPump(lDistribution, lID, r.Text("pipes", "inside"), r);
+        }
+
+        /// <summary>
+        /// The pipe sections of a distribution (horizontal distribution, risers, branches) with
+        /// standard lengths and U-values of DIN V 18599-5/-8, and a pump with standard power.
+        /// </summary>
+        private void AddPipesAndPump(P58Distribution pDistribution, string pID, string pLocation, BuildingRecord r)
+        {
+            P58CircuitPipe lPipeType = m_Building.NewHeatingCircuitPipe(pDistribution.strObjectID + "_PipeType", "Rohr");
+            lPipeType.enumPipeInsulation = P58CircuitPipe.PipeInsulation.Standard;
+            short[] lPipeTypes = { P58CircuitPipe.PipeType.Distribution_lines_and_group_lines, P58CircuitPipe.PipeType.Riser, P58CircuitPipe.PipeType.Branch };
+            string[] lNames = { "V", "S", "A" };
+            for (int i = 0; i < lPipeTypes.Length; i++)
+            {
+                P58CircuitPipeComponent lPipe = pDistribution.NewPipe(pDistribution.strObjectID + "_Pipe" + lNames[i], "Rohrabschnitt " + lNames[i]);
+                lPipe.strPipeID = lPipeType.strObjectID;
+                lPipe.enumPipeType = lPipeTypes[i];
+                lPipe.enumPositionType = P58CircuitPipe.RunningType.Internal;
+                lPipe.bL_Standard = true;
+                lPipe.bU_Standard = true;
+                lPipe.bn_decentral_Standard = true;
+                lPipe.bAdoptGeometry = true;
+                // the horizontal distribution lies where the generator is, risers and branches
+                // inside the heated envelope
+                lPipe.AmbientTemperature.enumAmbientType = i == 0 ? Location(pLocation, r) : (short)TemperaturesAmbientType.tatINZ;
+            }
+            P58CircuitPump lPumpType = m_Building.NewHeatingCircuitPump(pDistribution.strObjectID + "_PumpType", "Pumpe");
+            lPumpType.bP_Pump_Standard = true;
+            lPumpType.bdeltatheta_z_Standard = true;
+            P58CircuitPumpComponent lPump = pDistribution.NewPump(pDistribution.strObjectID + "_Pump", "Pumpe");
+            lPump.strPumpID = lPumpType.strObjectID;
+            lPump.bL_max_Standard = true;
+            lPump.bdeltap_WE_Standard = true;
+            lPump.bdeltap_App_Standard = true;
+            lPump.bf_P_A_Standard = true;
+            lPump.bAdoptGeometry = true;
+        }
+
+        /// <summary>
+        /// Where a generator, storage or pipe is: inside the heated envelope, or outside it in an
+        /// unheated space.
+        /// </summary>
+        private static short Location(string pText, BuildingRecord r)
+        {
+            switch (pText.ToLowerInvariant())
+            {
+                case "inside": return (short)TemperaturesAmbientType.tatINZ;
+                case "outside": return (short)TemperaturesAmbientType.tatFreeE;
+                default: throw new FormatException($"line {r.Line}: location={pText} (inside or outside)");
+            }
+        }
+
+        #endregion
+    }
+}

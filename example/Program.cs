@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using BeldeRen;
+using DIN18599DataModel.DIN18599EventHandling;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P1Navigator;
+
+namespace Example
+{
+    /// <summary>
+    /// A kernel the example can run: it makes the empty building and calculates it.
+    /// </summary>
+    public interface IExampleKernel
+    {
+        string Name { get; }
+        DIN18599Building NewBuilding();
+        short Calculate(DIN18599Building pBuilding);
+        EventHandling Events { get; }
+    }
+
+    /// <summary>
+    /// DIN V 18599:2007 through KernelNavigator.
+    /// </summary>
+    public class NavigatorKernel : IExampleKernel
+    {
+        private readonly KernelNavigator m_Kernel = new KernelNavigator();
+        public string Name => "DIN V 18599:2007 (KernelNavigator)";
+        public DIN18599Building NewBuilding() => m_Kernel.NewBuilding();
+        public short Calculate(DIN18599Building pBuilding) => m_Kernel.StartCalculationAccordingDINV18599(pBuilding);
+        public EventHandling Events => m_Kernel.GetEventHandling();
+    }
+
+    public static class Program
+    {
+        /// <summary>
+        /// The kernels by the name given with --kernel.
+        /// </summary>
+        private static readonly Dictionary<string, Func<IExampleKernel>> Kernels = new Dictionary<string, Func<IExampleKernel>>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "din18599-2007", () => new NavigatorKernel() },
+        };
+
+        public static int Main(string[] args)
+        {
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            string lFile = null;
+            string lKernelName = "din18599-2007";
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--kernel" && i + 1 < args.Length)
+                {
+                    lKernelName = args[++i];
+                }
+                else
+                {
+                    lFile = args[i];
+                }
+            }
+            if (lFile == null || !Kernels.ContainsKey(lKernelName))
+            {
+                Console.Error.WriteLine("usage: Example <building file> [--kernel " + string.Join("|", Kernels.Keys) + "]");
+                return 2;
+            }
+
+            IExampleKernel lKernel = Kernels[lKernelName]();
+            DIN18599Building lBuilding;
+            try
+            {
+                lBuilding = new BuildingBuilder(BuildingFile.Read(lFile), lKernel.NewBuilding()).Build();
+            }
+            catch (FormatException e)
+            {
+                Console.Error.WriteLine(lFile + ": " + e.Message);
+                return 2;
+            }
+
+            short lResult = lKernel.Calculate(lBuilding);
+            PrintEvents(lKernel.Events);
+            if (lResult < 0)
+            {
+                Console.Error.WriteLine("calculation failed (" + lResult + ")");
+                return 1;
+            }
+            ResultPrinter.Print(lBuilding, lKernel.Name, Console.Out);
+            return 0;
+        }
+
+        private static void PrintEvents(EventHandling pEvents)
+        {
+            if (pEvents == null)
+            {
+                return;
+            }
+            for (short i = 0; i < pEvents.sNumErrors + pEvents.sNumWarnings; i++)
+            {
+                DIN18599Event e = pEvents.GetEvent(i);
+                Console.Error.WriteLine((e.bIsError ? "error " : "warning ") + e.iCode + " " + e.strResourceID
+                    + (string.IsNullOrEmpty(e.strObjectID) ? "" : " [" + e.strObjectID + "]") + (string.IsNullOrEmpty(e.strDetail) ? "" : ": " + e.strDetail));
+            }
+        }
+    }
+}
