@@ -126,9 +126,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             public const short COMPRESSION_MOTOR = 0;
             public const short ELECTRICAL = 1;
-            public const short Electric = 2;
-            public const short Electrical = 3;
-            public const short GasMotor = 4;
+            // The 2018 calculators' names for the electric and the engine-driven heat pump.
+            public const short Electric = ELECTRICAL;
+            public const short Electrical = ELECTRICAL;
+            public const short GasMotor = COMPRESSION_MOTOR;
+            public const short electric = ELECTRICAL;
+            public const short gas = COMPRESSION_MOTOR;
+            public const short Elektromotor = ELECTRICAL;
+            public const short Gasmotor = COMPRESSION_MOTOR;
             public const short HEAT_HEAT_EXCHANGER = 5;
             public const short enAbsorption = 6;
             public const short enElectrical = 7;
@@ -173,17 +178,25 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             public const short AIR_LIQ_LIQ_WATER = 0;
             public const short AIR_WATER_LIQ_WATER = 1;
-            public const short Air = 2;
-            public const short AirToAir = 3;
-            public const short AirToWater = 4;
-            public const short BrineToWater = 5;
             public const short GRD_LIQ_LIQ_WATER = 6;
-            public const short Ground = 7;
-            public const short SoleWasser = 8;
             public const short WAT_LIQ_LIQ_WATER = 9;
-            public const short WasserWasser = 10;
-            public const short WaterOverGround = 11;
-            public const short WaterToWater = 12;
+            // The 2018 calculators' names for outside air to water, air to air, brine to water
+            // and water to water.
+            public const short Air = AIR_LIQ_LIQ_WATER;
+            public const short AirToAir = AIR_WATER_LIQ_WATER;
+            public const short AirToWater = AIR_LIQ_LIQ_WATER;
+            public const short BrineToWater = GRD_LIQ_LIQ_WATER;
+            public const short WaterToWater = WAT_LIQ_LIQ_WATER;
+            public const short Ground = GRD_LIQ_LIQ_WATER;
+            public const short SoleWasser = GRD_LIQ_LIQ_WATER;
+            public const short WasserWasser = WAT_LIQ_LIQ_WATER;
+            public const short WaterOverGround = WAT_LIQ_LIQ_WATER;
+            public const short AIR_AIR = AIR_WATER_LIQ_WATER;
+            public const short AIR_WATER = AIR_LIQ_LIQ_WATER;
+            public const short BRINE_WATER = GRD_LIQ_LIQ_WATER;
+            public const short WATER_WATER = WAT_LIQ_LIQ_WATER;
+            public const short Luft_Luft = AIR_WATER_LIQ_WATER;
+            public const short Luft_Wasser = AIR_LIQ_LIQ_WATER;
         }
 
         public enum HpTypeHeatDistribution
@@ -204,14 +217,19 @@ namespace DIN18599DataModel.DIN18599Enumerations
             eta_kPn_under0,
         }
 
+        /// <summary>
+        /// Boiler types (P58HeatGeneratorBoiler.enumBoilerType) named by burner and use, with the
+        /// codes of HeatGeneratorBoilerType: a gas boiler with fan burner is a low-temperature
+        /// boiler, a combined boiler (heating and instantaneous hot water) is a "Kombikessel".
+        /// </summary>
         public static class BoilerType
         {
-            public const short AtmosphericGasBoiler = 0;
-            public const short ChipBiomassBoiler = 1;
-            public const short CombinedBoiler = 2;
-            public const short CombinedBoilerCondensing = 3;
-            public const short GasCondBoiler = 4;
-            public const short NonAtmosphericGasBoiler = 5;
+            public const short NonAtmosphericGasBoiler = HeatGeneratorBoilerType.LowTemperatureBoiler;
+            public const short GasCondBoiler = HeatGeneratorBoilerType.Condensing;
+            public const short ChipBiomassBoiler = HeatGeneratorBoilerType.Biomass;
+            public const short CombinedBoiler = HeatGeneratorBoilerType.Cogener;
+            public const short CombinedBoilerCondensing = HeatGeneratorBoilerType.CondensingCogener;
+            public const short AtmosphericGasBoiler = 8;
         }
 
         public enum BoilerWarnings
@@ -269,11 +287,15 @@ namespace DIN18599DataModel.DIN18599Enumerations
             sequential,
         }
 
+        /// <summary>
+        /// Central or decentral distribution of hot water; the two spellings of each are one.
+        /// </summary>
         public enum HdDistributionType
         {
-            Decentral,
-            hddtCentral,
-            hddtDecentral,
+            hddtCentral = 0,
+            hddtDecentral = 1,
+            Central = hddtCentral,
+            Decentral = hddtDecentral,
         }
 
         public enum HdHydraulicBalanceType
@@ -302,17 +324,30 @@ namespace DIN18599DataModel.DIN18599Enumerations
             POINT_TO_POINT,
         }
 
+        /// <summary>
+        /// Kinds of generator (P58HeatGeneratorComponent.enumGenerationType), as the generation
+        /// calculator dispatches them; each component class sets its kind.
+        /// </summary>
         public static class HeatGenerator
         {
             public const short BoilerInteral = 0;
-            public const short BoilerWoodInteral = 1;
-            public const short EnvironmentalHeat = 2;
-            public const short Gas = 3;
-            public const short HeatPump = 4;
-            public const short LinkedHeatingStation = 5;
+            public const short BoilerWoodInteral = BoilerInteral;
+            public const short District = 1;
+            public const short BiomassManually = 2;
+            public const short FuelDecentral = 3;
+            public const short Electric = 4;
+            public const short HeatPump = 5;
             public const short P6HeatPump = 6;
             public const short Solar = 7;
-            public const short SorptionGasHeatPump = 8;
+            public const short ElectricDHW = 8;
+            public const short HeatedStorage = 9;
+            public const short LinkedHeatingStation = 10;
+            public const short HallDecentral = 11;
+            public const short EnvironmentalHeat = 12;
+            public const short SorptionGasHeatPump = 13;
+            public const short MicroCHP = 14;
+            public const short Gas = 15;
+            public const short DHWStation = 16;
         }
 
         public static class HeatPumpDrive
@@ -380,6 +415,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Gas_dark_heater = 1;
         }
 
+        /// <summary>
+        /// Generator kinds of the results and of the product data; the lower-case names are the
+        /// kinds of P58HeatGeneratorComponent.enumGenerationType (HeatGenerator).
+        /// </summary>
         public static class HgHeatGenerationType
         {
             public const short CHP = 0;
@@ -409,15 +448,17 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Onsite = 24;
             public const short ProductDataProductData = 25;
             public const short Solar = 26;
-            public const short combined_heat_and_power = 27;
-            public const short district_heating = 28;
-            public const short electric_direct_heating = 29;
-            public const short electric_heating = 30;
-            public const short heat_pumps_for_heat_and_water = 31;
-            public const short heat_pumps_residential_ventilation = 32;
-            public const short solar_thermic = 33;
-            public const short sorption_heat_pump_gas = 34;
-            public const short station = 35;
+            public const short combined_heat_and_power = HeatGenerator.MicroCHP;
+            public const short district_heating = HeatGenerator.District;
+            public const short electric_direct_heating = HeatGenerator.Electric;
+            public const short electric_heating = HeatGenerator.ElectricDHW;
+            public const short heat_pumps_for_heat_and_water = HeatGenerator.HeatPump;
+            public const short heat_pumps_residential_ventilation = HeatGenerator.P6HeatPump;
+            public const short solar_thermic = HeatGenerator.Solar;
+            public const short sorption_heat_pump_gas = HeatGenerator.SorptionGasHeatPump;
+            public const short station = HeatGenerator.DHWStation;
+            // A decentral heater for fuels (stove), which the 2018 check looks for.
+            public const short P5HeatGeneratorFuelDecentral = HeatGenerator.FuelDecentral;
         }
 
         public enum HgHeatPumpCombinedOperationType
@@ -562,10 +603,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum enumHeatPumpType
         {
-            AirWater,
-            BrineWater,
-            ExhaustAirWater,
-            WaterWater,
+            AirWater = HpHeatPumpType.AIR_LIQ_LIQ_WATER,
+            BrineWater = HpHeatPumpType.GRD_LIQ_LIQ_WATER,
+            ExhaustAirWater = 12,
+            WaterWater = HpHeatPumpType.WAT_LIQ_LIQ_WATER,
         }
 
 
@@ -586,6 +627,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short None = 0;
         }
 
+        /// <summary>
+        /// Boiler types (P58HeatGeneratorBoiler.enumBoilerType); the parameter tables of boilers
+        /// are indexed by these codes. Cogener is the combined boiler (Kombikessel).
+        /// </summary>
         public static class HeatGeneratorBoilerType
         {
             public const short ConstantTemperatureBoiler = 0;
