@@ -58,8 +58,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             ElectricalEnergy = In,
             Electricity = 1,
             EnergySource,
-            FuelUsingBoiler,
-            In,
+            In = 4,
+            // The energy sources whose energy is bought (the kernels' final energy) under the name
+            // the EnEV results read.
+            FuelUsingBoiler = In,
             Produced,
             ThermalEnergyHeatSource = Produced,
             enEnergyProduced = Produced,
@@ -79,8 +81,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum EnergySourceCategory
         {
-            electricity,
-            local_heat_supply,
+            // The category electricity as the database stores it for the energy sources.
+            electricity = (int)CategoryEnergySource.ElectricPower,
+            local_heat_supply = 1,
         }
 
         public static class Orientation

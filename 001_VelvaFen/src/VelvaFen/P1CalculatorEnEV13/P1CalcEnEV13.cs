@@ -47,19 +47,17 @@ namespace VelvaFen.P1CalculatorEnEV13
             {
                 if (!value.ResultsParameterZone.IsNeitherHeatedNorCooled)
                 {
-                    // The zone's thermal-bridge term starts both sums, so it counts in the
+                    // The zone's thermal-bridge term starts both zone sums, so it counts in the
                     // numerators but adds no area.
-                    num3 = value.P2Results.H_T_h.fH_T_WB;
-                    num4 = value.P2Results.H_T_h.fH_T_WB;
-                    // Area is reset for each zone, but num5 and num6 are not, so they keep growing
-                    // across zones.
+                    num5 = value.P2Results.H_T_h.fH_T_WB;
+                    num6 = value.P2Results.H_T_h.fH_T_WB;
                     num2 = 0f;
                     foreach (P0ConstructionElement value2 in value.ConstructionElements.Values)
                     {
                         p2ResultsParameterConstructionElement = value2.ResultsParameter;
                         num7 = p2ResultsParameterConstructionElement.fFx;
                         p2ResultsTransmissionAndSolar = value2.GetResultsForCe(value.strObjectID);
-                        // Elements adjacent to ground (EG) add nothing, and neither do their
+                        // Boundaries to another heated zone (EG) add nothing, and neither do their
                         // fenestration systems.
                         if (p2ResultsTransmissionAndSolar.enAdjacentToCaseHeating != P2Enums.AdjacentTo.EG)
                         {
