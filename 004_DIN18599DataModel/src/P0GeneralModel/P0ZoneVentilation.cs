@@ -12,13 +12,25 @@ namespace DIN18599DataModel.P0GeneralModel
         public MechanicalVentilationForNonResZone MechanicalVentilationForNonResZone { get; set; } = new MechanicalVentilationForNonResZone();
         public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // A domain of the zone that a residential ventilation system serves; the system's
+            // emissions name it by its ID (strLinkedRVDomain).
+            P6RVDomain theNew = new P6RVDomain { strObjectID = pValue1, strName = pValue2, ResultsParameterRVDomain = new P6RVDomainResultsParameter() };
+            DomainsForMechanicalVentilationForResidentialZones.Add(theNew);
+            return theNew;
         }
 
         public IBPArrayList<P6RVDomain> DomainsForMechanicalVentilationForResidentialZones { get; set; } = new IBPArrayList<P6RVDomain>();
         public P6RVDomain GetDomainForMechanicalVentilationForResidentialZone(string pStrLinkedRVDomain)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The domain with this ID; null if the zone has none.
+            foreach (P6RVDomain theDomain in DomainsForMechanicalVentilationForResidentialZones)
+            {
+                if (theDomain.strObjectID == pStrLinkedRVDomain)
+                {
+                    return theDomain;
+                }
+            }
+            return null;
         }
 
         public bool bCalculateSupplyAirTemperturesWithSimplifiedApporachFromP2 { get; set; }
