@@ -119,7 +119,7 @@ namespace Example
             z.Geometry.fV_e = r.Number("gross_volume", z.Geometry.fV_design / 0.76f);
             z.Geometry.fA_Wfl = r.Number("living_area", 0);
             z.enumConditioningByStaticSystems = r.Text("heated", "yes") == "yes" ? 1 : 0;
-            z.ZoneVentilation.enumAirTightness = (short)r.Number("airtightness", 2);
+            z.ZoneVentilation.enumAirTightness = (short)r.Number("airtightness", 1);
             m_Building.Zones[z.strObjectID] = z;
             m_Zones[z.strObjectID] = z;
         }
@@ -208,6 +208,11 @@ namespace Example
             fs.fg_design = r.Number("g");
             fs.ftau_d_65_SNA_design = r.Number("tau", 0.7f);
             fs.fF_F_ue = r.Number("frame", 0.3f);
+            // without solar protection the total energy transmittance is that of the glazing
+            fs.enumTypeSolarProtection = (short)P2Enums.TypeSolarProtection.noSolarProtection;
+            fs.fg_tot = fs.fg_design;
+            fs.fg_tot_Summer = fs.fg_design;
+            fs.fg_tot_Winter = fs.fg_design;
             fs.ContainedIn.enumOrientation = lHost.enumOrientation;
             fs.ContainedIn.enumIncline = (short)lHost.enumIncline;
             fs.ContainedIn.strAdjacentZoneID1 = z.strObjectID;

@@ -47,9 +47,14 @@ namespace Example
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             string lFile = null;
             string lKernelName = "din18599-2007";
+            bool lDetails = false;
             for (int i = 0; i < args.Length; i++)
             {
-                if (args[i] == "--kernel" && i + 1 < args.Length)
+                if (args[i] == "--details")
+                {
+                    lDetails = true;
+                }
+                else if (args[i] == "--kernel" && i + 1 < args.Length)
                 {
                     lKernelName = args[++i];
                 }
@@ -60,7 +65,7 @@ namespace Example
             }
             if (lFile == null || !Kernels.ContainsKey(lKernelName))
             {
-                Console.Error.WriteLine("usage: Example <building file> [--kernel " + string.Join("|", Kernels.Keys) + "]");
+                Console.Error.WriteLine("usage: Example <building file> [--details] [--kernel " + string.Join("|", Kernels.Keys) + "]");
                 return 2;
             }
 
@@ -84,6 +89,10 @@ namespace Example
                 return 1;
             }
             ResultPrinter.Print(lBuilding, lKernel.Name, Console.Out);
+            if (lDetails)
+            {
+                ResultPrinter.PrintSystems(lBuilding, Console.Out);
+            }
             return 0;
         }
 

@@ -51,6 +51,29 @@ namespace Example
             pOut.WriteLine($"  primary energy{"",-30} {pBuilding.PrimaryEnergy.Q_p.fValue,12:0.0}");
         }
 
+        /// <summary>
+        /// The heat of each heating and hot-water unit by step: demand, losses of emission,
+        /// distribution, storage and generation, and the auxiliary energy.
+        /// </summary>
+        public static void PrintSystems(DIN18599Building pBuilding, TextWriter pOut)
+        {
+            pOut.WriteLine();
+            pOut.WriteLine("systems (demand b, losses ce, d, s, g; auxiliary energy)");
+            foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit lUnit in pBuilding.UnitHeating.Values)
+            {
+                PrintUnit(lUnit.strObjectID, lUnit.ResultsEnergy.Annual.fQ_h, lUnit.ResultsEnergy.Annual.fQ_h_aux, pOut);
+            }
+            foreach (DIN18599DataModel.P58HeatingDHWSystems.P8DHWGenerationUnit lUnit in pBuilding.UnitDHW.Values)
+            {
+                PrintUnit(lUnit.strObjectID, lUnit.ResultsEnergy.Annual.fQ_w, lUnit.ResultsEnergy.Annual.fQ_w_aux, pOut);
+            }
+        }
+
+        private static void PrintUnit(string pID, DIN18599DataModel.P58HeatingDHWSystems.P58ResultsEnergy pEnergy, DIN18599DataModel.P58HeatingDHWSystems.P58ResultsAuxiliary pAux, TextWriter pOut)
+        {
+            pOut.WriteLine($"  {pID,-12} b {pEnergy.b,9:0.0}  ce {pEnergy.ce,8:0.0}  d {pEnergy.d,8:0.0}  s {pEnergy.s,8:0.0}  g {pEnergy.g,8:0.0}  aux {pAux.fValue,7:0.0}");
+        }
+
         private static void PrintNet(P1NetEnergy pNet, TextWriter pOut)
         {
             if (pNet == null)

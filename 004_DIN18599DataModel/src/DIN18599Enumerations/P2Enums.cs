@@ -8,7 +8,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
         public enum AdjacentTo
         {
             // The neighbours the calculators tell apart come first; Outside, AnotherZone, Unheated
-            // and Neither are the names the consistency check uses for them.
+            // and Neither are the names the consistency check uses for them. The calculators of
+            // part 005 name the same neighbours differently; those names share the values below.
             Ambient = 0,
             Outside = Ambient,
             InternalZone = 1,
@@ -18,9 +19,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             Ground = 3,
             Undefined = 4,
             Neither = Undefined,
-            Adjacent_ground = 5,
-            Adjacent_unheated_room = 6,
-            Adjacent_unheated_zone = 7,
+            Adjacent_ground = Ground,
+            Adjacent_unheated_room = Unheated,
+            Adjacent_unheated_zone = AnotherZone,
             Ambient_Air = 8,
             Ambient_Soil = 9,
             BoundariesToAdjacentConditionedHeatingUnits = 10,
@@ -31,21 +32,21 @@ namespace DIN18599DataModel.DIN18599Enumerations
             DifferentZone = 15,
             EG = 16,
             Exterior = 17,
-            ExternalAir = 18,
+            ExternalAir = Outside,
             HeatedZone = 19,
-            Interior_element = 20,
-            None = 21,
-            NotAdjacent = 22,
+            Interior_element = AnotherZone,
+            None = Neither,
+            NotAdjacent = Neither,
             NotSpecified = 23,
-            OUTSIDEROOM = 24,
-            Outdoor_air = 25,
+            OUTSIDEROOM = Outside,
+            Outdoor_air = Outside,
             OutsideAir = 26,
-            UNHEATEDINTZONE = 27,
+            UNHEATEDINTZONE = Unheated,
             UnheatedSpace = 28,
             VentilatedConstruction = 29,
-            adjacent_zone = 30,
+            adjacent_zone = Unheated,
             b = 31,
-            bathroom = 32,
+            bathroom = Neither,
             bordersOnGround = 33,
             bordersOnOutside = 34,
             bordersOnUnconditionedZone = 35,
@@ -53,19 +54,19 @@ namespace DIN18599DataModel.DIN18599Enumerations
             c = 37,
             d = 38,
             e = 39,
-            eAdjacentNotConditioned = 40,
-            eGround = 41,
-            eOutdoor = 42,
+            eAdjacentNotConditioned = Unheated,
+            eGround = Ground,
+            eOutdoor = Outside,
             eUnheatedNotGround = 43,
             eUpperPart = 44,
             eWindows = 45,
             f = 46,
-            grond = 47,
-            heated_room = 48,
-            n_a = 49,
-            outdoor_air = 50,
-            undefined = 51,
-            unheated_room = 52,
+            grond = Ground,
+            heated_room = AnotherZone,
+            n_a = Neither,
+            outdoor_air = Outside,
+            undefined = Neither,
+            unheated_room = Unheated,
             unknown = 53,
             unobstructedTo = 54,
         }
@@ -189,9 +190,16 @@ namespace DIN18599DataModel.DIN18599Enumerations
             operating,
         }
 
+        /// <summary>
+        /// Solar protection of a window (P0FenestrationSystem.enumTypeSolarProtection), with the
+        /// codes of eTypeSolarProtection; automatic control only for non-residential zones.
+        /// </summary>
         public enum TypeSolarProtection
         {
-            AutomaticControl,
+            noSolarProtection = 0,
+            externalSolarProtection = 1,
+            internalSolarProtection = 2,
+            AutomaticControl = 3,
         }
 
         public enum UnconditionedType
@@ -384,9 +392,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum eTypeSolarProtection
         {
-            externalSolarProtection,
-            internalSolarProtection,
-            noSolarProtection,
+            noSolarProtection = TypeSolarProtection.noSolarProtection,
+            externalSolarProtection = TypeSolarProtection.externalSolarProtection,
+            internalSolarProtection = TypeSolarProtection.internalSolarProtection,
         }
 
     }

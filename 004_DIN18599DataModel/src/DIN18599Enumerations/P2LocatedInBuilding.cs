@@ -3,9 +3,14 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
+    /// <summary>
+    /// Where a zone lies in the building (P0ZoneVentilation.enumLocatedInBuilding): a normal
+    /// storey, the default, an attic or a cellar; attics and cellars have their own air change.
+    /// </summary>
     public static class P2LocatedInBuilding
     {
-        public const short BuildingAttic = 0;
-        public const short BuildingCellar = 1;
+        public const short BuildingStorey = 0;
+        public const short BuildingAttic = 1;
+        public const short BuildingCellar = 2;
     }
 }

@@ -216,7 +216,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short ChipBiomassBoiler = HeatGeneratorBoilerType.Biomass;
             public const short CombinedBoiler = HeatGeneratorBoilerType.Cogener;
             public const short CombinedBoilerCondensing = HeatGeneratorBoilerType.CondensingCogener;
-            public const short AtmosphericGasBoiler = 8;
+            public const short AtmosphericGasBoiler = 3;
         }
 
         public enum BoilerWarnings
@@ -613,19 +613,22 @@ namespace DIN18599DataModel.DIN18599Enumerations
         }
 
         /// <summary>
-        /// Boiler types (P58HeatGeneratorBoiler.enumBoilerType); the parameter tables of boilers
-        /// are indexed by these codes. Cogener is the combined boiler (Kombikessel).
+        /// Boiler types (P58HeatGeneratorBoiler.enumBoilerType) with the codes the parameter
+        /// tables of boilers are indexed by (P58MethodParameters: condensing boilers 4 and 7,
+        /// boilers without burner variants 0 and 1, biomass 5 with its burner type as additional
+        /// type, combined boilers 6 and 7 with a fixed standby loss). Cogener is the combined
+        /// boiler (Kombikessel).
         /// </summary>
         public static class HeatGeneratorBoilerType
         {
             public const short ConstantTemperatureBoiler = 0;
-            public const short LowTemperatureBoiler = 1;
-            public const short Condensing = 2;
-            public const short Biomass = 3;
-            public const short Cogener = 4;
-            public const short CondensingCogener = 5;
-            public const short PowerHeat = 6;
-            public const short HeavyOil = 7;
+            public const short LowTemperatureBoiler = 2;
+            public const short Condensing = 4;
+            public const short Biomass = 5;
+            public const short Cogener = 6;
+            public const short CondensingCogener = 7;
+            public const short PowerHeat = 8;
+            public const short HeavyOil = 9;
         }
 
         public static class HgStationReturnTempConfiguration

@@ -9,10 +9,16 @@ namespace DIN18599DataModel.EnEV
     {
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The window-to-wall ratio f = A_W / A_AW of the sums.
+            fValue = fA_AW > 0.0001f ? fA_W / fA_AW : 0f;
         }
 
         public float fA_AW { get; set; }
         public float fA_W { get; set; }
+
+        /// <summary>
+        /// The window-to-wall ratio A_W / A_AW.
+        /// </summary>
+        public float fValue { get; set; }
     }
 }

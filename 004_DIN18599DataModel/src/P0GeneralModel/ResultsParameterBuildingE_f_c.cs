@@ -10,13 +10,25 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public void AddAnotherNumber(ExpenditureNumbers pExpenditureNumbers)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The building's expenditure factors of cooling: the mean over the cold generation units.
+            iCount++;
+            fe_ce += (pExpenditureNumbers.e_ce.fe - fe_ce) / iCount;
+            fe_d += (pExpenditureNumbers.e_d.fe - fe_d) / iCount;
+            fe_s += (pExpenditureNumbers.e_s.fe - fe_s) / iCount;
+            fe_g += (pExpenditureNumbers.e_g.fe - fe_g) / iCount;
         }
 
         public void Reset()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            iCount = 0;
+            fe_ce = fe_d = fe_s = fe_g = 0;
         }
 
+
+        public int iCount { get; set; }
+        public float fe_ce { get; set; }
+        public float fe_d { get; set; }
+        public float fe_s { get; set; }
+        public float fe_g { get; set; }
     }
 }

@@ -11,7 +11,10 @@ namespace DIN18599DataModel.P1Navigator
     {
         public void AddUp()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            Q_f.AddUp();
+            Q_f_in.AddUp();
+            Q_f_out.AddUp();
+            Q_f_prod.AddUp();
         }
 
         public P1EnergyTotalValues Q_f { get; set; } = new P1EnergyTotalValues();

@@ -287,7 +287,9 @@ namespace DIN18599P58Calculator
         protected internal virtual void CalcCircuitHeatWater(DIN18599Building pBuilding, P5Circuit pCircuit, bool pFirstIteration)
         {
             P5OperatingData lOP = (P5OperatingData)pCircuit.OperatingData;
+            // the losses of emission and distribution of the circuit per month
             P5ResultsEnergyHeat lLosses = new P5ResultsEnergyHeat();
+            float[] lDemand = new float[12];
             foreach (P5HeatEmissionComponent lEmission in pCircuit.Emissions)
             {
                 if (string.IsNullOrEmpty(lEmission.strParentID))
@@ -299,7 +301,7 @@ namespace DIN18599P58Calculator
                 m_CalculatorOperatingData.CalcOperatingData(lOP, lEmission.OperatingData, 1f);
                 for (short i = 0; i < 12; i++)
                 {
-                    lLosses.Monthly[i].fQ_h.b += lEmission.OperatingData.Monthly[i].fQ_h_b;
+                    lDemand[i] += lEmission.OperatingData.Monthly[i].fQ_h_b;
                     lLosses.Monthly[i].fQ_h.ce += lEmission.ResultsEnergy.fQ_x[i];
                     lLosses.Monthly[i].fQ_h_aux.ce_aux += lEmission.ResultsEnergy.fQ_x_aux[i];
                     pCircuit.ResultsEnergy.fQ_x_aux[i] += lEmission.ResultsEnergy.fQ_x_aux[i];
@@ -307,12 +309,8 @@ namespace DIN18599P58Calculator
                 AddUpSinksAndSourcesZone(pBuilding, lEmission, lEmission.ResultsEnergy, HeatingDHW.HEATING);
             }
 
-            // heat given to the distribution: demand and emission losses of all emitters
-            for (short i = 0; i < 12; i++)
-            {
-                lOP.Monthly[i].fQ_h_b = lLosses.Monthly[i].fQ_h.b;
-                lOP.Monthly[i].fQ_x_outg = lOP.Monthly[i].fQ_x_b + lLosses.Monthly[i].fQ_h.ce;
-            }
+            // load of the emitters, and from it the mean water temperature of the circuit
+            m_CalculatorOperatingData.CalcLoadDegreeEmission(lOP, lLosses, (short)HeatingDHW.HEATING);
             m_CalculatorOperatingData.CalcMediumTemperature(lOP, null);
             m_CalculatorDistribution.GetOptionsCircuit(pCircuit, pBuilding);
 
@@ -327,18 +325,48 @@ namespace DIN18599P58Calculator
                 }
             }
 
+            // heat the circuit takes from its generation units: demand plus emission and
+            // distribution losses (Q_h,b + Q_h,ce + Q_h,d)
+            m_CalculatorOperatingData.CalcLoadDegreeDistribution(lOP, lLosses, (short)HeatingDHW.HEATING);
             for (short i = 0; i < 12; i++)
             {
                 pCircuit.ResultsEnergy.fQ_x[i] = lLosses.Monthly[i].fQ_h.ce + lLosses.Monthly[i].fQ_h.d;
-                lOP.Monthly[i].fQ_h.b = lLosses.Monthly[i].fQ_h.b;
+                lOP.Monthly[i].fQ_h_b = lDemand[i];
+                lOP.Monthly[i].fQ_h.b = lDemand[i];
                 lOP.Monthly[i].fQ_h.ce = lLosses.Monthly[i].fQ_h.ce;
                 lOP.Monthly[i].fQ_h.d = lLosses.Monthly[i].fQ_h.d;
                 lOP.Monthly[i].fQ_h_aux.ce_aux = lLosses.Monthly[i].fQ_h_aux.ce_aux;
                 lOP.Monthly[i].fQ_h_aux.d_aux = lLosses.Monthly[i].fQ_h_aux.d_aux;
-                lOP.Monthly[i].fQ_x_outg = lOP.Monthly[i].fQ_x_b + lLosses.Monthly[i].fQ_h.ce + lLosses.Monthly[i].fQ_h.d;
             }
             pCircuit.ResultsEnergy.AddUp();
+            SetAnnual(pCircuit, lOP);
             lOP.AddUpMonth();
+        }
+
+        /// <summary>
+        /// The yearly values of a circuit by process (demand, emission and distribution losses,
+        /// auxiliary energy).
+        /// </summary>
+        protected internal static void SetAnnual(P58Circuit pCircuit, P58OperatingData pOP)
+        {
+            P58ResultsEnergyAnnual lAnnual = new P58ResultsEnergyAnnual();
+            foreach (P5Results lMonth in pOP.Monthly)
+            {
+                foreach ((P58ResultsEnergy lSum, P58ResultsEnergy lPart) in new[] { (lAnnual.fQ_h, lMonth.fQ_h), (lAnnual.fQ_rv, lMonth.fQ_rv), (lAnnual.fQ_w, lMonth.fQ_w) })
+                {
+                    lSum.b += lPart.b;
+                    lSum.ce += lPart.ce;
+                    lSum.d += lPart.d;
+                }
+                foreach ((P58ResultsAuxiliary lSum, P58ResultsAuxiliary lPart) in new[] { (lAnnual.fQ_h_aux, lMonth.fQ_h_aux), (lAnnual.fQ_rv_aux, lMonth.fQ_rv_aux), (lAnnual.fQ_w_aux, lMonth.fQ_w_aux) })
+                {
+                    lSum.ce_aux += lPart.ce_aux;
+                    lSum.d_aux += lPart.d_aux;
+                    lSum.fValue += lPart.ce_aux + lPart.d_aux;
+                }
+            }
+            lAnnual.fValue = lAnnual.fQ_h.b + lAnnual.fQ_h.ce + lAnnual.fQ_h.d + lAnnual.fQ_rv.b + lAnnual.fQ_rv.ce + lAnnual.fQ_rv.d + lAnnual.fQ_w.b + lAnnual.fQ_w.ce + lAnnual.fQ_w.d;
+            pCircuit.ResultsEnergy.Annual = lAnnual;
         }
 
         /// <summary>
@@ -415,6 +443,7 @@ namespace DIN18599P58Calculator
                     lOP.Monthly[i].fQ_w_outg = lOP.Monthly[i].fQ_w_b + lOP.Monthly[i].fQ_w.d;
                 }
                 lCircuit.ResultsEnergy.AddUp();
+                SetAnnual(lCircuit, lOP);
                 lOP.AddUpMonth();
             }
         }
@@ -452,6 +481,7 @@ namespace DIN18599P58Calculator
                     lOP.Monthly[i].fQ_rv_outg = lOP.Monthly[i].fQ_rv_b + lOP.Monthly[i].fQ_rv.ce;
                 }
                 lCircuit.ResultsEnergy.AddUp();
+                SetAnnual(lCircuit, lOP);
                 lOP.AddUpMonth();
             }
         }
