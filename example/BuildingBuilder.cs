@@ -144,12 +144,15 @@ namespace Example
         /// </summary>
         private void AddElement(BuildingRecord r)
         {
-            P0Zone z = Zone(r);
+            // zone=building: an element of the whole building, which the kernel distributes to
+            // the zones by their floor area
+            bool lOfBuilding = r.Text("zone").ToLowerInvariant() == "building";
+            P0Zone z = lOfBuilding ? null : Zone(r);
             string lType = r.Text("type").ToLowerInvariant();
             P0ConstructionElement ce = new P0ConstructionElement { strObjectID = r.Text("id"), strName = r.Text("name", r.Text("id")) };
             ce.fA = r.Number("area");
             ce.fU_design = r.Number("U");
-            ce.strAdjacentZoneID1 = z.strObjectID;
+            ce.strAdjacentZoneID1 = z != null ? z.strObjectID : "";
             P2Enums.AdjacentTo lAdjacent = Adjacent(r.Text("adjacent", lType == "floor" ? "ground" : "outside"), r);
             ce.enAdjacentTo = lAdjacent;
             ce.enumAdjacentTo = (short)lAdjacent;
@@ -166,7 +169,14 @@ namespace Example
                 ce.DIN13370Ground.fz = r.Number("depth", 0);
                 ce.DIN13370Ground.fw = r.Number("wall_thickness", 0.3f);
             }
-            z.ConstructionElements[ce.strObjectID] = ce;
+            if (lOfBuilding)
+            {
+                m_Building.SimplifiedGeometryAssigningFromBuilding.ConstructionElements[ce.strObjectID] = ce;
+            }
+            else
+            {
+                z.ConstructionElements[ce.strObjectID] = ce;
+            }
             m_Elements[ce.strObjectID] = (ce, z);
         }
 
@@ -176,14 +186,14 @@ namespace Example
         /// </summary>
         private void AddWindow(BuildingRecord r)
         {
-            P0Zone z = Zone(r);
+            P0Zone z = r.Text("zone").ToLowerInvariant() == "building" ? null : Zone(r);
             short lOrientation = Orientation(r.Text("orientation", "S"), r);
             P0ConstructionElement lHost = null;
             if (r.Has("in"))
             {
                 if (!m_Elements.TryGetValue(r.Text("in"), out var lFound) || lFound.Zone != z)
                 {
-                    throw new FormatException($"line {r.Line}: no element '{r.Text("in")}' in zone {z.strObjectID}");
+                    throw new FormatException($"line {r.Line}: no element '{r.Text("in")}' in zone {r.Text("zone")}");
                 }
                 lHost = lFound.Element;
             }
@@ -199,7 +209,7 @@ namespace Example
                 }
                 if (lHost == null)
                 {
-                    throw new FormatException($"line {r.Line}: zone {z.strObjectID} has no wall facing {r.Text("orientation", "S")} for the window; name one with in=");
+                    throw new FormatException($"line {r.Line}: zone {r.Text("zone")} has no wall facing {r.Text("orientation", "S")} for the window; name one with in=");
                 }
             }
             P0FenestrationSystem fs = new P0FenestrationSystem { strObjectID = r.Text("id"), strName = r.Text("name", r.Text("id")) };
@@ -215,7 +225,7 @@ namespace Example
             fs.fg_tot_Winter = fs.fg_design;
             fs.ContainedIn.enumOrientation = lHost.enumOrientation;
             fs.ContainedIn.enumIncline = (short)lHost.enumIncline;
-            fs.ContainedIn.strAdjacentZoneID1 = z.strObjectID;
+            fs.ContainedIn.strAdjacentZoneID1 = z != null ? z.strObjectID : "";
             lHost.FenestrationSystems.Add(fs);
         }
 

@@ -4,18 +4,25 @@ using System.Globalization;
 using BeldeRen;
 using DIN18599DataModel.DIN18599EventHandling;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P1Navigator;
 
 namespace Example
 {
     /// <summary>
-    /// A kernel the example can run: it makes the empty building and calculates it.
+    /// A kernel the example can run: it makes the empty building, distributes the elements
+    /// entered for the whole building to the zones, sets the heat transfer to the ground,
+    /// calculates the building and gives the factors of the energy sources.
     /// </summary>
     public interface IExampleKernel
     {
         string Name { get; }
         DIN18599Building NewBuilding();
+        void DistributeElementsToZones(DIN18599Building pBuilding);
+        short CalculateHeatTransferToGround(DIN18599Building pBuilding);
         short Calculate(DIN18599Building pBuilding);
+        float PrimaryEnergyFactor(DIN18599Building pBuilding, P1EnergySource pSource);
+        float CO2EmissionFactor(DIN18599Building pBuilding, P1EnergySource pSource);
         EventHandling Events { get; }
     }
 
@@ -27,7 +34,11 @@ namespace Example
         private readonly KernelNavigator m_Kernel = new KernelNavigator();
         public string Name => "DIN V 18599:2007 (KernelNavigator)";
         public DIN18599Building NewBuilding() => m_Kernel.NewBuilding();
+        public void DistributeElementsToZones(DIN18599Building pBuilding) => m_Kernel.DistributeConstructionElementsFromBuildingToZones(pBuilding);
+        public short CalculateHeatTransferToGround(DIN18599Building pBuilding) => m_Kernel.CalculateHeatTransferToGroundDIN13370(pBuilding);
         public short Calculate(DIN18599Building pBuilding) => m_Kernel.StartCalculationAccordingDINV18599(pBuilding);
+        public float PrimaryEnergyFactor(DIN18599Building pBuilding, P1EnergySource pSource) => m_Kernel.GetPrimaryEnergyFactor(pBuilding, pSource);
+        public float CO2EmissionFactor(DIN18599Building pBuilding, P1EnergySource pSource) => m_Kernel.GetCO2EmissionFactor(pBuilding, pSource);
         public EventHandling Events => m_Kernel.GetEventHandling();
     }
 
@@ -81,6 +92,11 @@ namespace Example
                 return 2;
             }
 
+            // the host's jobs before the calculation: elements entered for the whole building go
+            // to the zones by floor area, elements on the ground get their coupling to the ground
+            lKernel.DistributeElementsToZones(lBuilding);
+            lKernel.CalculateHeatTransferToGround(lBuilding);
+
             short lResult = lKernel.Calculate(lBuilding);
             PrintEvents(lKernel.Events);
             if (lResult < 0)
@@ -88,7 +104,7 @@ namespace Example
                 Console.Error.WriteLine("calculation failed (" + lResult + ")");
                 return 1;
             }
-            ResultPrinter.Print(lBuilding, lKernel.Name, Console.Out);
+            ResultPrinter.Print(lBuilding, lKernel, Console.Out);
             if (lDetails)
             {
                 ResultPrinter.PrintSystems(lBuilding, Console.Out);

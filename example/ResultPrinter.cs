@@ -10,9 +10,9 @@ namespace Example
     /// </summary>
     public static class ResultPrinter
     {
-        public static void Print(DIN18599Building pBuilding, string pKernel, TextWriter pOut)
+        public static void Print(DIN18599Building pBuilding, IExampleKernel pKernel, TextWriter pOut)
         {
-            pOut.WriteLine($"{pBuilding.strName} ({pBuilding.strObjectID}), {pKernel}");
+            pOut.WriteLine($"{pBuilding.strName} ({pBuilding.strObjectID}), {pKernel.Name}");
             pOut.WriteLine("all values in kWh per year");
             foreach (P0Zone z in pBuilding.Zones.Values)
             {
@@ -36,6 +36,18 @@ namespace Example
                 }
             }
             pOut.WriteLine();
+            pOut.WriteLine("elements on the ground (DIN EN ISO 13370)");
+            foreach (P0Zone z in pBuilding.Zones.Values)
+            {
+                foreach (P0ConstructionElement ce in z.ConstructionElements.Values)
+                {
+                    if (ce.enumAdjacentTo == (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Ground)
+                    {
+                        pOut.WriteLine($"  {ce.strObjectID,-20} A {ce.fA,7:0.0} m²  L_s {ce.HeatTransferToGroundProperty.fL_s,7:0.0} W/K");
+                    }
+                }
+            }
+            pOut.WriteLine();
             pOut.WriteLine("building");
             PrintNet(pBuilding.NetEnergy, pOut);
             float lFinal = 0;
@@ -43,7 +55,9 @@ namespace Example
             {
                 if (Math.Abs(e.Q_f.fValue) > 0.005f)
                 {
-                    pOut.WriteLine($"  final energy {e.strEnergySourceName ?? e.strEnergySourceID,-30} {e.Q_f.fValue,12:0.0}");
+                    DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource lSource = pBuilding.GetEnergySource(e.strEnergySourceID);
+                    string lFactors = lSource == null ? "" : $"   f_p {pKernel.PrimaryEnergyFactor(pBuilding, lSource):0.00}, CO2 {pKernel.CO2EmissionFactor(pBuilding, lSource):0} g/kWh";
+                    pOut.WriteLine($"  final energy {e.strEnergySourceName ?? e.strEnergySourceID,-30} {e.Q_f.fValue,12:0.0}{lFactors}");
                     lFinal += e.Q_f.fValue;
                 }
             }

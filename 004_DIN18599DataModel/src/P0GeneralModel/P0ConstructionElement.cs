@@ -92,8 +92,10 @@ namespace DIN18599DataModel.P0GeneralModel
         public string strAdjacentZoneID2 { get; set; }
 
         /// <summary>
-        /// The building the element belongs to (set by the kernel before a calculation).
+        /// The building the element belongs to (set by the kernel before a calculation); not part
+        /// of a stored or copied element.
         /// </summary>
+        [field: NonSerialized]
         public DIN18599Building Building { get; set; }
     }
 }

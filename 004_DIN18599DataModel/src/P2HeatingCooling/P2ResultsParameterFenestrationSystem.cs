@@ -1,3 +1,4 @@
+using System;
 namespace DIN18599DataModel.P2HeatingCooling
 {
 	/// <summary>
@@ -5,6 +6,7 @@ namespace DIN18599DataModel.P2HeatingCooling
 	/// </summary>
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
     [System.Runtime.InteropServices.ComVisible(true)]
+    [Serializable]
     public class P2ResultsParameterFenestrationSystem : P2ResultsParameterConstructionElement
 	{
 		private float m_fg;

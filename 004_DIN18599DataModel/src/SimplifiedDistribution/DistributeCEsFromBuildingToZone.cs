@@ -45,6 +45,7 @@ namespace DIN18599DataModel.SimplifiedDistribution
                     {
                         lFS.strObjectID = lFS.strObjectID + "_" + lZone.strObjectID;
                         lFS.fA = lFS.fA * lShare;
+                        lFS.ContainedIn.strAdjacentZoneID1 = lZone.strObjectID;
                     }
                     lZone.ConstructionElements[lCopy.strObjectID] = lCopy;
                 }
