@@ -34,20 +34,25 @@ namespace DIN18599DataModel.DIN18599Enumerations
             totalyConsumedPrimaryEnergysource,
         }
 
+        /// <summary>
+        /// Kind of an energy source (the parameter databases store these numbers): energy brought
+        /// into the building (In; the calculators call it non_renewable or enEnergyUsed) or
+        /// produced on site (Produced, productionOnSite, enEnergyProduced).
+        /// </summary>
         public enum TypeOfEnergySource
         {
-            ElectricalEnergy,
-            Electricity,
-            EnergySource,
-            FuelUsingBoiler,
-            In,
-            Produced,
-            ThermalEnergyHeatSource,
-            enEnergyProduced,
-            enEnergyUsed,
-            main,
-            non_renewable,
-            productionOnSite,
+            ElectricalEnergy = 0,
+            Electricity = 1,
+            EnergySource = 2,
+            FuelUsingBoiler = 3,
+            In = 4,
+            Produced = 5,
+            ThermalEnergyHeatSource = 6,
+            enEnergyProduced = Produced,
+            enEnergyUsed = In,
+            main = 9,
+            non_renewable = In,
+            productionOnSite = Produced,
         }
 
         public static class AirTightness

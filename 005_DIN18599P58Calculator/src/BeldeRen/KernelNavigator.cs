@@ -131,7 +131,7 @@ namespace BeldeRen
         {
             // An existing AdditionalInterfaces on the building is kept here, unlike
             // StartCalculationAccordingDINV18599, which always overwrites it.
-            if (pBuilding.AdditionalInterfaces == null)
+            if (pBuilding != null && pBuilding.AdditionalInterfaces == null)
             {
                 pBuilding.AdditionalInterfaces = theAdditionalInterfaces;
             }

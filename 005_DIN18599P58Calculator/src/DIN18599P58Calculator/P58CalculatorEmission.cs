@@ -252,7 +252,7 @@ namespace DIN18599P58Calculator
         /// Emission efficiency from the partial efficiencies: 1 / (4 - (eta_L + eta_C + eta_B));
         /// 1 when all three are 1.
         /// </summary>
-        protected internal static float Eta_h_ce(float peta_L, float peta_C, float peta_B)
+        public static float Eta_h_ce(float peta_L, float peta_C, float peta_B)
         {
             return 1f / (4f - (peta_L + peta_C + peta_B));
         }

@@ -162,7 +162,7 @@ namespace BeldeRen.DIN13370Calculator
         /// 13370, 9.1 and 9.3): characteristic dimension B' = A / (0.5 P), equivalent thickness
         /// d_t = w + lambda (R_si + R_f + R_se), where R_si + R_f + R_se is 1/U of the floor
         /// construction. Example: A 100 m², P 40 m, U 0.35 and w 0.3 give B' 5 m, d_t 6.01 m and
-        /// U' 0.21, so L_s is about 21 W/K.
+        /// (d_t not below B') U' = 2 / (0.457 B' + d_t) = 0.241, so L_s is about 24.1 W/K.
         /// </summary>
         protected internal virtual void CalculateSteadyState(P0ConstructionElement pCE, P2HeatTransmissionCoefficientDIN13370 pResult, float pU)
         {

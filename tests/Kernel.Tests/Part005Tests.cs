@@ -1,0 +1,228 @@
+using System;
+using System.IO;
+using System.Linq;
+using BeldeRen;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.DIN18599EventHandling;
+using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.P1Navigator;
+using DIN18599P58Calculator;
+using Example;
+using Xunit;
+using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
+
+namespace Kernel.Tests
+{
+    /// <summary>
+    /// The jobs of KernelNavigator (DIN V 18599:2007, part 005) and rules they rest on.
+    /// </summary>
+    public class Part005Tests
+    {
+        private static string SampleFile =>
+            Path.Combine(AppContext.BaseDirectory, "sample.building");
+
+        /// <summary>
+        /// The sample building of the example, with lines replaced.
+        /// </summary>
+        private static DIN18599Building Sample(KernelNavigator pKernel, Func<string, string> pEdit = null)
+        {
+            var lLines = File.ReadAllLines(SampleFile).Select(l => pEdit == null ? l : pEdit(l));
+            var lBuilding = new BuildingBuilder(BuildingFile.Parse(lLines), pKernel.NewBuilding()).Build();
+            pKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+            return lBuilding;
+        }
+
+        private static short Errors(KernelNavigator pKernel, int pCode)
+        {
+            EventHandling lEvents = pKernel.GetEventHandling();
+            short lCount = 0;
+            for (short i = 0; i < lEvents.sNumErrors + lEvents.sNumWarnings; i++)
+            {
+                if (lEvents.GetEvent(i).bIsError && lEvents.GetEvent(i).iCode == pCode)
+                {
+                    lCount++;
+                }
+            }
+            return lCount;
+        }
+
+        [Fact]
+        public void NewBuildingIsEmptyAndBoundToTheKernel()
+        {
+            var lKernel = new KernelNavigator();
+
+            DIN18599Building lBuilding = lKernel.NewBuilding("B1", "Haus");
+
+            Assert.Equal("B1", lBuilding.strObjectID);
+            Assert.Equal("Haus", lBuilding.strName);
+            Assert.Empty(lBuilding.Zones.Values.Cast<P0Zone>());
+            Assert.Same(lKernel.GetAdditionalInterfaces(), lBuilding.AdditionalInterfaces);
+            Assert.Same(lKernel.GetAdditionalInterfaces(), lKernel.NewBuilding().AdditionalInterfaces);
+        }
+
+        [Fact]
+        public void CalculationOfTheSampleGivesNetFinalAndPrimaryEnergy()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+
+            short lResult = lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            Assert.True(lResult >= 0);
+            Assert.Equal(0, lKernel.GetEventHandling().sNumErrors);
+            // hot water of residential use: 12 kWh/(m² a) on 150 m²
+            Assert.Equal(1800f, lBuilding.NetEnergy.Q_w_b.fValue, 0.5f);
+            Assert.True(lBuilding.NetEnergy.Q_h_b.fValue > 5000f);
+            float lGas = lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_NaturalGas"].Q_f.fValue;
+            Assert.True(lGas > lBuilding.NetEnergy.Q_h_b.fValue + lBuilding.NetEnergy.Q_w_b.fValue);
+            Assert.True(lBuilding.PrimaryEnergy.Q_p.fValue > 0);
+            // the zones add up to the building
+            float lZones = lBuilding.Zones.Values.Cast<P0Zone>().Sum(z => z.NetEnergy.Q_h_b.fValue);
+            Assert.Equal(lBuilding.NetEnergy.Q_h_b.fValue, lZones, 1f);
+        }
+
+        [Fact]
+        public void WorseUValueRaisesTheHeatingDemand()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBase = Sample(lKernel);
+            lKernel.StartCalculationAccordingDINV18599(lBase);
+            float lQ_h_base = lBase.NetEnergy.Q_h_b.fValue;
+
+            DIN18599Building lWorse = Sample(lKernel, l => l.Replace("orientation=S area=45 U=0.28", "orientation=S area=45 U=0.80"));
+            lKernel.StartCalculationAccordingDINV18599(lWorse);
+
+            Assert.True(lWorse.NetEnergy.Q_h_b.fValue > lQ_h_base + 100f);
+        }
+
+        [Fact]
+        public void MissingBuildingGivesError21AndMinusOne()
+        {
+            var lKernel = new KernelNavigator();
+
+            Assert.Equal(-1, lKernel.StartCalculationAccordingDINV18599(null));
+            Assert.Equal(1, Errors(lKernel, 21));
+            Assert.Equal(-1, lKernel.CalculateHeatTransferToGroundDIN13370(null));
+            Assert.Equal(2, Errors(lKernel, 21));
+        }
+
+        [Fact]
+        public void PrimaryEnergyAndCO2FactorsOfTheDatabaseAndOfBiogenicShares()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = lKernel.NewBuilding("B", "B");
+            P1EnergySource lGas = lKernel.GetAdditionalInterfaces().theP1MethodParameters.GetEnergySource("id_NaturalGas");
+            var lBio = new P1EnergySource("BIO", "Biogas", CategoryEnergySource.FuelBased, TypeOfEnergySource.In, 0.5f, 0.5f, 1.11f) { fCO2 = 100f };
+            var lMix = new P1EnergySource("MIX", "Erdgas/Biogas", CategoryEnergySource.FuelBased, TypeOfEnergySource.non_renewable, 1.1f, 1.1f, 1.11f, 0.25f) { fCO2 = 240f };
+            lMix.strIDofEnergySourceforBiogenicComponent = "BIO";
+            lBuilding.AddEnergySource(lBio);
+            lBuilding.AddEnergySource(lMix);
+
+            Assert.Equal(1.1f, lKernel.GetPrimaryEnergyFactor(lBuilding, lGas), 3);
+            Assert.Equal(lGas.fCO2, lKernel.GetCO2EmissionFactor(lBuilding, lGas), 3);
+            // a quarter biogenic: 0.75 * 1.1 + 0.25 * 0.5, 0.75 * 240 + 0.25 * 100
+            Assert.Equal(0.95f, lKernel.GetPrimaryEnergyFactor(lBuilding, lMix), 3);
+            Assert.Equal(205f, lKernel.GetCO2EmissionFactor(lBuilding, lMix), 3);
+            // without building the source's own factors, without source 0
+            Assert.Equal(1.1f, lKernel.GetPrimaryEnergyFactor(null, lMix), 3);
+            Assert.Equal(0f, lKernel.GetCO2EmissionFactor(lBuilding, null));
+        }
+
+        [Fact]
+        public void HeatTransferToGroundAfterEnIso13370()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = lKernel.NewBuilding("B", "B");
+            var lZone = new P0Zone { strObjectID = "Z", strName = "Z" };
+            lBuilding.Zones["Z"] = lZone;
+            var lFloor = new P0ConstructionElement { strObjectID = "F", fA = 100f, fU_design = 0.35f, enumAdjacentTo = (short)P2Enums.AdjacentTo.Ground };
+            lFloor.DIN13370Ground.fP = 40f;
+            lFloor.DIN13370Ground.fw = 0.3f;
+            lZone.ConstructionElements["F"] = lFloor;
+            lZone.ConstructionElements["W"] = new P0ConstructionElement { strObjectID = "W", fA = 50f, fU_design = 0.3f, enumAdjacentTo = (short)P2Enums.AdjacentTo.Outside };
+
+            short lCount = lKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
+
+            // B' = 100 / 20 = 5 m, d_t = 0.3 + 2 / 0.35 = 6.01 m >= B': U' = 2 / (0.457 B' + d_t)
+            Assert.Equal(1, lCount);
+            Assert.Equal(100f * 2f / (0.457f * 5f + 0.3f + 2f / 0.35f), lFloor.HeatTransferToGroundProperty.fL_s, 2);
+            Assert.Equal(0f, lZone.ConstructionElements["W"].HeatTransferToGroundProperty.fL_s);
+        }
+
+        [Fact]
+        public void ElementsOfTheBuildingAreDistributedToTheZonesByFloorArea()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = lKernel.NewBuilding("B", "B");
+            lBuilding.Zones["A"] = new P0Zone { strObjectID = "A", Geometry = new P0Geometry { fA_NGF = 60f } };
+            lBuilding.Zones["B"] = new P0Zone { strObjectID = "B", Geometry = new P0Geometry { fA_NGF = 40f } };
+            var lWall = new P0ConstructionElement { strObjectID = "AW", fA = 100f, fU_design = 0.3f };
+            lWall.FenestrationSystems.Add(new P0FenestrationSystem { strObjectID = "FE", fA = 10f });
+            lBuilding.SimplifiedGeometryAssigningFromBuilding.ConstructionElements["AW"] = lWall;
+
+            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+
+            P0ConstructionElement lA = ((P0Zone)lBuilding.Zones["A"]).ConstructionElements["AW_A"];
+            P0ConstructionElement lB = ((P0Zone)lBuilding.Zones["B"]).ConstructionElements["AW_B"];
+            Assert.Equal(60f, lA.fA, 3);
+            Assert.Equal(40f, lB.fA, 3);
+            Assert.Equal("A", lA.strAdjacentZoneID1);
+            Assert.Equal(4f, lB.FenestrationSystems[0].fA, 3);
+            Assert.Equal("B", lB.FenestrationSystems[0].ContainedIn.strAdjacentZoneID1);
+            Assert.Equal(0.3f, lB.fU_design);
+            // a second run replaces the copies
+            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+            Assert.Single(((P0Zone)lBuilding.Zones["A"]).ConstructionElements.Values.Cast<P0ConstructionElement>());
+        }
+
+        [Fact]
+        public void EmissionEfficiencyCombinesItsPartialEfficiencies()
+        {
+            // DIN V 18599-5: eta_h,ce = 1 / (4 - (eta_L + eta_C + eta_B))
+            Assert.Equal(1f / (4f - (0.93f + 0.93f + 0.95f)), P58CalculatorEmission.Eta_h_ce(0.93f, 0.93f, 0.95f), 5);
+            Assert.Equal(1f, P58CalculatorEmission.Eta_h_ce(1f, 1f, 1f), 5);
+        }
+
+        [Fact]
+        public void ExpenditureFactorIsTheRatioOfTheEnergiesAfterAndBeforeTheStep()
+        {
+            var lNumbers = new ExpenditureNumbers();
+            lNumbers.e_d.SetAndCalc(11000f, 10000f);
+            lNumbers.e_s.SetAndCalc(0f, 0f);
+
+            Assert.Equal(1.1f, lNumbers.e_d.fe, 4);
+            Assert.Equal(1f, lNumbers.e_s.fe);
+        }
+
+        [Fact]
+        public void HotWaterDemandOfResidentialUseFollowsTheOperatingDays()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            P0Zone lZone = (P0Zone)lBuilding.Zones["EG"];
+            // 12 kWh/(m² a) on 75 m² spread over 365 days: January 31 days
+            Assert.Equal(12f * 75f / 365f, lZone.ResultsParameterZone.fQ_w_b_d, 3);
+            Assert.Equal(12f * 75f / 365f * 31f, lZone.ResultsParameterZone.fQ_w_b[0], 2);
+        }
+
+        [Fact]
+        public void HeatingDemandOfTheGenerationUnitIsDemandPlusLossesOfItsCircuits()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            P5HeatGenerationUnit lUnit = (P5HeatGenerationUnit)lBuilding.UnitHeating["Heating"];
+            P58ResultsEnergy lAnnual = lUnit.ResultsEnergy.Annual.fQ_h;
+            P5HeatWaterCircuit lCircuit = (P5HeatWaterCircuit)lBuilding.CircuitHeatWater["Heating_Circuit"];
+            Assert.Equal(lBuilding.NetEnergy.Q_h_b.fValue, lAnnual.b, 1f);
+            Assert.Equal(lCircuit.ResultsEnergy.Annual.fQ_h.ce, lAnnual.ce, 1f);
+            Assert.Equal(lCircuit.ResultsEnergy.Annual.fQ_h.d, lAnnual.d, 1f);
+            Assert.True(lAnnual.ce > 0 && lAnnual.d > 0);
+        }
+    }
+}
