@@ -215,11 +215,15 @@ namespace DIN18599DataModel.DIN18599Enumerations
             UnconditionedInside,
         }
 
+        /// <summary>
+        /// Where an element's U-value comes from: the entered value (0, the default), the
+        /// construction (1) or the EnEV/GEG reference values (2, which the reference buildings set).
+        /// </summary>
         public enum UseWhichHeatTransferCoefficient
         {
-            DefaultForTypeOfConstructionElement,
-            ProofEnEV,
-            Values,
+            DefaultForTypeOfConstructionElement = 0,
+            Values = 1,
+            ProofEnEV = 2,
             // The 2018 consistency check's names for the same choices.
             UWertBaukonstruktio = Values,
             UWertDirekteingabe = DefaultForTypeOfConstructionElement,

@@ -261,16 +261,21 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Fuel_Decentral = 1;
         }
 
+        /// <summary>
+        /// The 2018 generation calculator's names for the kinds of generator in
+        /// P58HeatGeneratorComponent.enumGenerationType: the codes of HeatGenerator, which the
+        /// component classes set (a combined device is a boiler, a hot-water heat pump a heat pump).
+        /// </summary>
         public static class Generator
         {
-            public const short Boiler = 0;
-            public const short CombinedDevice = 1;
-            public const short DHWHeatpump = 2;
-            public const short DistrictHeatingStationHeating = 3;
-            public const short ExtractedEnviromentalHeat = 4;
-            public const short GreenPower = 5;
-            public const short Heatpump = 6;
-            public const short LinkedToHeating = 7;
+            public const short Boiler = HeatGenerator.BoilerInteral;
+            public const short CombinedDevice = HeatGenerator.BoilerInteral;
+            public const short DHWHeatpump = HeatGenerator.HeatPump;
+            public const short DistrictHeatingStationHeating = HeatGenerator.District;
+            public const short ExtractedEnviromentalHeat = HeatGenerator.EnvironmentalHeat;
+            public const short GreenPower = 17;
+            public const short Heatpump = HeatGenerator.HeatPump;
+            public const short LinkedToHeating = HeatGenerator.LinkedHeatingStation;
         }
 
         public enum HAmbientType

@@ -189,6 +189,11 @@ namespace DIN18599P1Calculator
             DetermineMainUse(pBuilding);
             foreach (P0Zone lZone in pBuilding.Zones.Values)
             {
+                foreach (DIN18599DataModel.P6ResidentialVentilation.P6RVDomain lRVDomain in lZone.ZoneVentilation.DomainsForMechanicalVentilationForResidentialZones)
+                {
+                    lRVDomain.ResultsParameterRVDomain = new DIN18599DataModel.P6ResidentialVentilation.P6RVDomainResultsParameter();
+                }
+                lZone.ZoneVentilation.MechanicalVentilationForNonResZone.ResultsParameterMechanicalVentilation = new DIN18599DataModel.P3AirConditioning.P3ResultsParameterMechanicalVentilationNonResidential();
                 if (lZone.BoundaryCondition.UserProfile == null)
                 {
                     if (theAdditionalInterfaces.theEvents != null)
