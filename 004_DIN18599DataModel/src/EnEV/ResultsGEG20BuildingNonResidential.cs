@@ -11,7 +11,7 @@ namespace DIN18599DataModel.EnEV
     public class ResultsGEG20BuildingNonResidential
     {
         public ResultsEnEVEnergySummary CO2_Exist { get; set; } = new ResultsEnEVEnergySummary();
-        public ResultsEnEVEnergySummary CO2_Reference { get; set; }
+        public ResultsEnEVEnergySummary CO2_Reference { get; set; } = new ResultsEnEVEnergySummary();
         public ResultsEnEVEnergySummary FinalEnergy_Exist { get; set; } = new ResultsEnEVEnergySummary();
         public ResultsEnEVEnergySummary FinalEnergy_Reference { get; set; } = new ResultsEnEVEnergySummary();
         public ResultsEnEVEnergySummary NetEnergy_Exist { get; set; } = new ResultsEnEVEnergySummary();
@@ -34,10 +34,10 @@ namespace DIN18599DataModel.EnEV
         public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htCO2ByEnergySource_Reference { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
         public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htFinalEnergyByEnergySource_Exist { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
         public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htFinalEnergyByEnergySource_Reference { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
-        public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; }
-        public ResultsEnEV09MeanUandA MeanUValueLowTemperature_WithoutHalls_OnlyForParagraph45GEG { get; set; }
-        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; }
-        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature_WithoutHalls_OnlyForParagraph45GEG { get; set; }
+        public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; } = new ResultsEnEV09MeanUandA();
+        public ResultsEnEV09MeanUandA MeanUValueLowTemperature_WithoutHalls_OnlyForParagraph45GEG { get; set; } = new ResultsEnEV09MeanUandA();
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; } = new ResultsEnEV09MeanUandA();
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature_WithoutHalls_OnlyForParagraph45GEG { get; set; } = new ResultsEnEV09MeanUandA();
         public Supplement2Result UseOfRenewableEnergies { get; set; } = new Supplement2Result();
         public bool bIsMaxMeanUValueNotExceeded { get; set; }
         public float fA { get; set; }

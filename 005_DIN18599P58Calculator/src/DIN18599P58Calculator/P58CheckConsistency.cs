@@ -64,6 +64,12 @@ namespace DIN18599P58Calculator
                 CheckConsistencyGenerationUnitDHW(lUnit, pBuilding);
                 foreach (P58HeatGeneratorComponent lGenerator in lUnit.Generators)
                 {
+                    // A solar generator of a hot-water unit serves that unit (and its storage).
+                    if (lGenerator is P58HeatGeneratorSolarComponent && string.IsNullOrEmpty(lGenerator.strLinkedDHWUnitID))
+                    {
+                        lGenerator.strLinkedDHWUnitID = lUnit.strObjectID;
+                    }
+                    CheckConsistencyGenerator(lGenerator, pBuilding, true);
                     CheckConsistencyGeneratorDHW(lGenerator, lUnit, pBuilding);
                     if (lGenerator is P9CombinedHeatPowerGeneration)
                     {
@@ -254,13 +260,12 @@ namespace DIN18599P58Calculator
         }
 
         /// <summary>
-        /// The generators of hot-water units: the common checks, then the links of the generator
+        /// The generators of hot-water units (after the common checks): the links of the generator
         /// kinds that draw their heat from elsewhere (a heating generator, a heating circuit
         /// through a station, a storage heated by the unit).
         /// </summary>
         protected internal virtual void CheckConsistencyGeneratorDHW(P58HeatGeneratorComponent pGen, P8DHWGenerationUnit pUnit, DIN18599Building pBuilding)
         {
-            CheckConsistencyGenerator(pGen, pBuilding, true);
             if (pGen is P8DHWGeneratorLinkedToHeating && ((P8DHWGeneratorLinkedToHeating)pGen).LinkedGenerator == null)
             {
                 Error(pBuilding, pGen.strObjectID, pGen.strName, "P58_DataModel_Error_0003", "Der verknüpfte Heizungserzeuger " + ((P8DHWGeneratorLinkedToHeating)pGen).strLinkedGeneratorID + " ist nicht vorhanden.");
