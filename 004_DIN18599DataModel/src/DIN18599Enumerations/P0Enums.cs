@@ -17,7 +17,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
             ColdWaterForAC,
             CoolingColdWaterForAirConditioningSupplyAndReturn,
             CoolingColdWaterSupplyAndReturn,
-            Heating,
             HeatingAndCoolingAirCirculationSystem,
             HeatingAndCoolingRVAirSystem,
             NoAC,
@@ -54,6 +53,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             HeatWaterForAC,
             HeatWaterForChiller,
             HeatWaterRV,
+            // The 2018 emission calculator's name for the emitters of heating water circuits.
+            Heating = HeatAir,
         }
 
         public enum MessageCodesError

@@ -547,9 +547,63 @@ namespace DIN18599DataModel.P0GeneralModel
         public ResultsParameterBuilding ResultsParameterBuilding { get; set; } = new ResultsParameterBuilding();
         public BuildingSettings Settings { get; set; } = new BuildingSettings();
         public SimplifiedGeometryAssigningFromBuilding SimplifiedGeometryAssigningFromBuilding { get; set; } = new SimplifiedGeometryAssigningFromBuilding();
+        /// <summary>
+        /// Takes the residential ventilation values that the calculation (the kernel's, which runs
+        /// first) has determined into the inputs of the building, so that it carries them
+        /// explicitly: the supply and exhaust air change rates of each ventilation domain, the
+        /// zone's share of heating covered by the ventilation, and the heat recovery efficiency
+        /// (annual and monthly) of the ventilation unit that supplies the zone. Zones without
+        /// domains and domains without results stay as they are.
+        /// </summary>
         public void TransferVentilationFromVersion4()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (P0Zone lZone in Zones.Values)
+            {
+                P0ZoneVentilation lVentilation = lZone.ZoneVentilation;
+                if (lVentilation.DomainsForMechanicalVentilationForResidentialZones.Count == 0)
+                {
+                    continue;
+                }
+                lVentilation.fShareHeatingByRV_design = lVentilation.fShareHeatingByRV;
+                P6RVSystemUnit lUnit = GetUnitRVOfZone(lZone.strObjectID);
+                foreach (P6RVDomain lDomain in lVentilation.DomainsForMechanicalVentilationForResidentialZones)
+                {
+                    P6RVDomainResultsParameter lResults = lDomain.ResultsParameterRVDomain;
+                    if (lResults == null)
+                    {
+                        continue;
+                    }
+                    lDomain.fn_mech_ZUL_design = lResults.fn_mech_ZUL;
+                    lDomain.fn_mech_ABL_design = lResults.fn_mech_ABL;
+                    if (lUnit != null && lResults.LinkedRVUnit != null)
+                    {
+                        lUnit.feta_WRG = lResults.LinkedRVUnit.feta_WRG;
+                        lUnit.feta_WUET_mth = (float[])lResults.LinkedRVUnit.feta_WUET_mth.fValues.Clone();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The residential ventilation unit whose air circuit has an emitter linked to the zone, or
+        /// null.
+        /// </summary>
+        private P6RVSystemUnit GetUnitRVOfZone(string pZoneID)
+        {
+            foreach (P6RVSystemUnit lUnit in UnitRV.Values)
+            {
+                foreach (P6HeatAirCircuit lCircuit in UnitCircuitInterrelation.GetAllRelatedCircuitsHeatAirRV(lUnit.strObjectID))
+                {
+                    foreach (P58EmissionComponent lEmission in lCircuit.Emissions)
+                    {
+                        if (lEmission.strIDLink == pZoneID)
+                        {
+                            return lUnit;
+                        }
+                    }
+                }
+            }
+            return null;
         }
 
         public IBPHashtable<P7ACSystemUnit> UnitAC { get; set; } = new IBPHashtable<P7ACSystemUnit>();

@@ -74,6 +74,16 @@ namespace DIN18599P58Calculator
             CalcHeatingCircuitChiller(pBuilding, pFirstIteration);
             CalcHeatingCircuitRV(pBuilding, pFirstIteration);
 
+            // The units take the demand of their circuits before storages and generators are
+            // calculated; the editions' calculators of the units rely on it.
+            foreach (P8DHWGenerationUnit lUnit in pBuilding.UnitDHW.Values)
+            {
+                CollectCircuitsOfDHWUnit(pBuilding, lUnit);
+            }
+            foreach (P5HeatGenerationUnit lUnit in pBuilding.UnitHeating.Values)
+            {
+                CollectCircuitsOfHeatingUnit(pBuilding, lUnit);
+            }
             CalcDHWGenerationUnit_StorageAndEnvironmental(pBuilding);
             CalcHeatGenerationUnit_StorageAndEnvironmental(pBuilding);
             CalcDHWGenerationUnit_Generation(pBuilding);
@@ -473,15 +483,15 @@ namespace DIN18599P58Calculator
         #region Generation units
 
         /// <summary>
-        /// The heat each heating unit has to deliver from its circuits (weighted by the share of
-        /// each circuit relation), then the losses of its storages and storage distributions.
+        /// The heat each heating unit has to deliver from its circuits (collected before, weighted
+        /// by the share of each circuit relation), then the losses of its storages and storage
+        /// distributions.
         /// </summary>
         protected internal virtual void CalcHeatGenerationUnit_StorageAndEnvironmental(DIN18599Building pBuilding)
         {
             foreach (P5HeatGenerationUnit lUnit in pBuilding.UnitHeating.Values)
             {
                 P5OperatingData lOP = lUnit.OperatingData;
-                CollectCircuitsOfHeatingUnit(pBuilding, lUnit);
                 m_CalculatorGeneration.CalculateNominalCapacity(lUnit, pBuilding);
                 m_CalculatorOperatingData.CalcLoadDegreeStorage(lOP, lUnit.ResultsEnergy);
                 for (short i = 0; i < 12; i++)
@@ -577,32 +587,41 @@ namespace DIN18599P58Calculator
         }
 
         /// <summary>
-        /// The hot water each DHW unit has to deliver from its circuits, then the losses of its
-        /// storages and of the distribution between generator and storage.
+        /// Sums the operating data and the losses of all circuits a hot-water unit supplies, each
+        /// with the share of its circuit relation.
+        /// </summary>
+        protected internal virtual void CollectCircuitsOfDHWUnit(DIN18599Building pBuilding, P8DHWGenerationUnit pUnit)
+        {
+            P8OperatingData lOP = pUnit.OperatingData;
+            foreach (P0CircuitRelation lRelation in lOP.CircuitRelationDHW ?? new IBPArrayList<P0CircuitRelation>())
+            {
+                P8DHWCircuit lCircuit = pBuilding.GetCircuitDHW(lRelation.strCircuitID);
+                if (lCircuit == null)
+                {
+                    continue;
+                }
+                P8OperatingData lCircuitOP = (P8OperatingData)lCircuit.OperatingData;
+                m_CalculatorOperatingData.CalcOperatingData(lOP, lCircuitOP, lRelation.fContribution);
+                for (short i = 0; i < 12; i++)
+                {
+                    pUnit.ResultsEnergy.Monthly[i].fQ_w.b += lCircuitOP.Monthly[i].fQ_w.b * lRelation.fContribution;
+                    pUnit.ResultsEnergy.Monthly[i].fQ_w.d += lCircuitOP.Monthly[i].fQ_w.d * lRelation.fContribution;
+                    pUnit.ResultsEnergy.Monthly[i].fQ_w_aux.d_aux += lCircuitOP.Monthly[i].fQ_w_aux.d_aux * lRelation.fContribution;
+                    lOP.Monthly[i].fQ_w_outg += lCircuitOP.Monthly[i].fQ_w_outg * lRelation.fContribution;
+                }
+            }
+            lOP.AddUpMonth();
+        }
+
+        /// <summary>
+        /// The hot water each DHW unit has to deliver from its circuits (collected before), then
+        /// the losses of its storages and of the distribution between generator and storage.
         /// </summary>
         protected internal virtual void CalcDHWGenerationUnit_StorageAndEnvironmental(DIN18599Building pBuilding)
         {
             foreach (P8DHWGenerationUnit lUnit in pBuilding.UnitDHW.Values)
             {
                 P8OperatingData lOP = lUnit.OperatingData;
-                foreach (P0CircuitRelation lRelation in lOP.CircuitRelationDHW ?? new IBPArrayList<P0CircuitRelation>())
-                {
-                    P8DHWCircuit lCircuit = pBuilding.GetCircuitDHW(lRelation.strCircuitID);
-                    if (lCircuit == null)
-                    {
-                        continue;
-                    }
-                    P8OperatingData lCircuitOP = (P8OperatingData)lCircuit.OperatingData;
-                    m_CalculatorOperatingData.CalcOperatingData(lOP, lCircuitOP, lRelation.fContribution);
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w.b += lCircuitOP.Monthly[i].fQ_w.b * lRelation.fContribution;
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w.d += lCircuitOP.Monthly[i].fQ_w.d * lRelation.fContribution;
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w_aux.d_aux += lCircuitOP.Monthly[i].fQ_w_aux.d_aux * lRelation.fContribution;
-                        lOP.Monthly[i].fQ_w_outg += lCircuitOP.Monthly[i].fQ_w_outg * lRelation.fContribution;
-                    }
-                }
-                lOP.AddUpMonth();
                 m_CalculatorGeneration.CalculateNominalCapacity(lUnit, pBuilding);
 
                 foreach (P58StorageComponent lStorage in lUnit.Storage)

@@ -11,6 +11,7 @@ namespace SyraTia.P2Calculator2018
 	{
 		public P2Calc2018(AdditionalInterfaces pAdditionalInterfaces, CalculatorsInterfaces pCalculatorsInterfaces) : base(pAdditionalInterfaces, pCalculatorsInterfaces)
 		{
+			theCalculator13370Ground = new BeldeRen.DIN13370Calculator.Calculator13370LowerCompletion2018();
 			CheckConsistency = new ConstructionElementConsistencyChecker(pAdditionalInterfaces,theCalculator13370Ground);
 			CalculatorMaximumPower = new MaximumPowerCalculator();
 			CalculatorRadiation = new FenestrationSolarGainCalculator(pAdditionalInterfaces);
