@@ -18,16 +18,17 @@ namespace GalriMex
         }
 
         /// <summary>
-        /// Fresh EnEV and GEG results for the building, the zones' consider flags and the
-        /// simplified calculation for non-residential buildings (PrepareReferenceBuilding). The GEG
-        /// results take over whether the simplified calculation applies and whether the
-        /// calculation is one for the BEG 2021.
+        /// Fresh EnEV and GEG results for the building and its zones (with the zones' A_N), the
+        /// zones' consider flags and the simplified calculation for non-residential buildings
+        /// (PrepareReferenceBuilding). The GEG results take over whether the simplified calculation
+        /// applies and whether the calculation is one for the BEG 2021.
         /// </summary>
         internal void SetNewMethodParameters(DIN18599Building pBuilding, bool pForBEG21)
         {
             foreach (P0Zone lZone in pBuilding.Zones.Values)
             {
-                lZone.ResultsEnEV13 = new ResultsEnEV09Zone();
+                // The zone's A_N after the EnEV, which the zone preparation has determined.
+                lZone.ResultsEnEV13 = new ResultsEnEV09Zone { fA_N = lZone.ResultsParameterZone.fA_N };
             }
             PrepareReferenceBuilding(pBuilding);
             pBuilding.ResultsGEG20 = new ResultsGEG20Building();
