@@ -103,7 +103,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public ResultsEnEV07 ResultsEnEV07 { get; set; }
         public ResultsEnEV09Zone ResultsEnEV09 { get; set; } = new ResultsEnEV09Zone();
         public ResultsEnEV09Zone ResultsEnEV13 { get; set; }
-        public P0ZoneResultsParameter ResultsParameterZone { get; set; }
+        public P0ZoneResultsParameter ResultsParameterZone { get; set; } = new P0ZoneResultsParameter();
         public P0ZoneVentilation ZoneVentilation { get; set; } = new P0ZoneVentilation();
         public static class _enumModeThermalBridge
         {
