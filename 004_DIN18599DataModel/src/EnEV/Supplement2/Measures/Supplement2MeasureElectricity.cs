@@ -18,7 +18,7 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
         }
 
         public P0MonthlyValue PVAngerechnet { get; set; } = new P0MonthlyValue();
-        public P0MonthlyValue PVAnrechenbar { get; set; }
+        public P0MonthlyValue PVAnrechenbar { get; set; } = new P0MonthlyValue();
         public P0MonthlyValue PVVerfuegbar { get; set; }
         public float fP_Total { get; set; }
         public float fQ_outg_PV { get; set; }

@@ -1,0 +1,322 @@
+using System;
+using System.IO;
+using System.Linq;
+using DIN18599DataModel.DIN18599EventHandling;
+using DIN18599DataModel.EnEV;
+using DIN18599DataModel.EnEV.Supplement2.Measures;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P6ResidentialVentilation;
+using Example;
+using GalriMex;
+using Xunit;
+
+namespace Kernel.Tests
+{
+    /// <summary>
+    /// The jobs of KernelGEG20 and KernelGEG23 (part 006) on the example's sample building, and
+    /// the rules they rest on: the reference building, the GEG results and the use of renewable
+    /// energies.
+    /// </summary>
+    public class Part006Tests
+    {
+        /// <summary>
+        /// The example's sample building, with lines replaced, built for pKernel.
+        /// </summary>
+        private static DIN18599Building Sample(KernelGEG20 pKernel, Func<string, string> pEdit = null)
+        {
+            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(l => pEdit == null ? l : pEdit(l));
+            DIN18599Building lBuilding = new BuildingBuilder(BuildingFile.Parse(lLines), pKernel.NewBuilding()).Build();
+            pKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+            return lBuilding;
+        }
+
+        private static short Errors(EventHandling pEvents, int pCode)
+        {
+            short lCount = 0;
+            for (short i = 0; i < pEvents.sNumErrors + pEvents.sNumWarnings; i++)
+            {
+                if (pEvents.GetEvent(i).bIsError && pEvents.GetEvent(i).iCode == pCode)
+                {
+                    lCount++;
+                }
+            }
+            return lCount;
+        }
+
+        [Fact]
+        public void CalculateForGEG20GivesTheReferenceBuildingAndTheResultsOfBoth()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+
+            DIN18599Building lReference = lKernel.CalculateForGEG20(lBuilding);
+
+            Assert.NotNull(lReference);
+            Assert.True(lReference.IsReferenceBuilding);
+            Assert.False(lBuilding.IsReferenceBuilding);
+            // the reference building has the reference systems instead of the building's own
+            Assert.NotNull(lReference.GetUnitHeating("EnEV_HeatUnit_Res"));
+            Assert.Null(lBuilding.GetUnitHeating("EnEV_HeatUnit_Res"));
+            Assert.Equal("GEG20", lBuilding.ResultsParameterBuilding.enumCalculationDoneAccordingTo);
+            ResultsGEG20Building lResults = lBuilding.ResultsGEG20;
+            Assert.True(lResults.Residential.Q_p_exist.fValue > 0);
+            Assert.Equal(lResults.Residential.Q_p_exist.fValue, lResults.fQ_p_exist, 1f);
+            Assert.True(lResults.fQ_p_ReferenceBuilding > 0);
+            // both buildings carry the other's totals
+            Assert.Equal(lReference.ResultsGEG20.Q_p_max.fValue, lResults.Q_p_max.fValue);
+            Assert.Equal(lResults.fQ_p_exist, lReference.ResultsGEG20.fQ_p_exist);
+            // A_N = 0.32 V_e for storey heights of 2.5 to 3 m: 0.32 * (280 + 280) m³
+            Assert.Equal(179.2f, lResults.Residential.fA_N, 0.01f);
+            Assert.False(lResults.bIsForBEG21);
+        }
+
+        [Fact]
+        public void TheLimitIsTheReferenceBuildingTimesTheFactorOfTheRegulation()
+        {
+            var lGEG20 = new KernelGEG20();
+            DIN18599Building lBuilding20 = Sample(lGEG20);
+            lGEG20.CalculateForGEG20(lBuilding20);
+            var lGEG23 = new KernelGEG23();
+            DIN18599Building lBuilding23 = Sample(lGEG23);
+            lGEG23.CalculateForGEG23(lBuilding23);
+            DIN18599Building lBuildingBEG = Sample(lGEG20);
+            lGEG20.CalculateForBEG21(lBuildingBEG);
+
+            ResultsGEG20Building r20 = lBuilding20.ResultsGEG20, r23 = lBuilding23.ResultsGEG20, rBEG = lBuildingBEG.ResultsGEG20;
+            Assert.Equal(0.75f * r20.fQ_p_ReferenceBuilding, r20.fQ_p_max_NewBuildings, 0.5f);
+            Assert.Equal(0.55f * r23.fQ_p_ReferenceBuilding, r23.fQ_p_max_NewBuildings, 0.5f);
+            Assert.Equal(rBEG.fQ_p_ReferenceBuilding, rBEG.fQ_p_max_NewBuildings, 0.5f);
+            // existing buildings may exceed the reference building by 40 %
+            Assert.Equal(1.4f * r20.fQ_p_ReferenceBuilding, r20.fQ_p_max_ExistingBuildings, 0.5f);
+            // the same building: the same reference building under both regulations
+            Assert.Equal(r20.fQ_p_ReferenceBuilding, r23.fQ_p_ReferenceBuilding, 1f);
+        }
+
+        [Fact]
+        public void AnExistingBuildingIsComparedWithTheRelaxedLimit()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lBuilding.InputEnEV.bIsExistingBuilding = true;
+
+            lKernel.CalculateForGEG20(lBuilding);
+
+            ResultsGEG20Building lResults = lBuilding.ResultsGEG20;
+            Assert.Equal(lResults.fQ_p_max_ExistingBuildings, lResults.Q_p_max.fValue, 1f);
+        }
+
+        [Fact]
+        public void TheResultsFollowTheInputAndARepeatedCalculationStartsAfresh()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lKernel.CalculateForGEG20(lBuilding);
+            ResultsGEG20Building lFirst = lBuilding.ResultsGEG20;
+
+            lKernel.CalculateForGEG20(lBuilding);
+
+            // new results, not added to the first ones
+            Assert.NotSame(lFirst, lBuilding.ResultsGEG20);
+            Assert.Equal(lFirst.Residential.fA_N, lBuilding.ResultsGEG20.Residential.fA_N);
+            Assert.Equal(lBuilding.ResultsGEG20.Residential.Q_p_exist.fValue, lBuilding.ResultsGEG20.fQ_p_exist, 1f);
+
+            DIN18599Building lWorse = Sample(lKernel, l => l.Replace("area=80 U=0.35", "area=80 U=1.20"));
+            lKernel.CalculateForGEG20(lWorse);
+            Assert.True(lWorse.NetEnergy.Q_h_b.fValue > lBuilding.NetEnergy.Q_h_b.fValue + 100f);
+        }
+
+        [Fact]
+        public void CalculateForGEG20AndUseOfRenewablesEvaluatesTheSubstituteMeasures()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lBuilding.InputEnEV.Supplement2.bBuildingFulfillsRequirementsForEnEVOverfulfillment = true;
+
+            DIN18599Building lReference = lKernel.CalculateForGEG20AndUseOfRenewables(lBuilding);
+
+            Assert.NotNull(lReference);
+            var lRenewables = lBuilding.ResultsGEG20.Residential.UseOfRenewableEnergies;
+            Assert.True(lRenewables.fQ_outg > 0);
+            Assert.Single(lRenewables.Measures.OfType<Supplement2MeasureEnEV>());
+            // a gas boiler alone does not fulfil the duty
+            Assert.False(lRenewables.bSupplement2Fulfilled);
+            Assert.True(lRenewables.fEG_total < 1f);
+        }
+
+        [Fact]
+        public void RenewablesWithHeatRecoveryLeaveTheBuildingsHeatRecoveryInPlace()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+            P6RVSystemUnit lUnit = lBuilding.NewUnitRV("RV", "Lüftungsgerät");
+            lUnit.bRVHeatExchanger = true;
+            lUnit.feta_WRG = 0.8f;
+            lUnit.bp_el_Vent_Standard = true;
+            lUnit.bf_z_Standard = true;
+            P6HeatAirCircuit lCircuit = lBuilding.NewCircuitHeatAirRV("RV_Circuit", "Lüftungskreis");
+            lBuilding.UnitCircuitInterrelation.AddRelation("RV", "RV_Circuit");
+            lCircuit.NewDistribution("RV_Distribution", "Verteilung");
+            P6HeatAirEmission lType = lBuilding.NewEmissionHeatAirRV("RV_EmissionType", "Übergabe");
+            foreach (P0Zone lZone in lBuilding.Zones.Values)
+            {
+                P6RVDomain lDomain = lZone.ZoneVentilation.AddDomainForMechanicalVentilationForResidentialZone("RV_" + lZone.strObjectID, "Lüftung");
+                lDomain.fn_mech_ABL_design = 0.4f;
+                lDomain.fn_mech_ZUL_design = 0.4f;
+                P6HeatAirEmissionComponent lEmission = lCircuit.NewEmissionHeatAir("RV_Emission_" + lZone.strObjectID, "Übergabe");
+                lEmission.LinkZone(lZone.strObjectID);
+                lEmission.strEmissionID = lType.strObjectID;
+                lEmission.strLinkedRVDomain = lDomain.strObjectID;
+            }
+
+            // the evaluation calculates a copy without heat recovery
+            Assert.NotNull(lKernel.CalculateForGEG20AndUseOfRenewables(lBuilding));
+
+            Assert.True(lUnit.bRVHeatExchanger);
+            Assert.Equal(0.8f, lUnit.feta_WRG);
+            Assert.True(lBuilding.ResultsGEG20.Residential.UseOfRenewableEnergies.fQ_outg > 0);
+            Assert.False(lBuilding.IsReferenceBuilding);
+        }
+
+        [Fact]
+        public void CalculateForBEG21MarksTheResultsAndGivesTheRenewableShare()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+
+            DIN18599Building lReference = lKernel.CalculateForBEG21(lBuilding);
+
+            Assert.NotNull(lReference);
+            Assert.True(lBuilding.ResultsGEG20.bIsForBEG21);
+            Assert.Equal("BEG21", lBuilding.ResultsParameterBuilding.enumCalculationDoneAccordingTo);
+            var lRenewables = lBuilding.ResultsGEG20.Residential.UseOfRenewableEnergies;
+            // for the BEG the electricity measure is always recorded; nothing is produced here
+            Supplement2MeasureElectricity lPV = lRenewables.Measures.OfType<Supplement2MeasureElectricity>().Single();
+            Assert.Equal(0f, lPV.fQ_outg_PV);
+            Assert.Equal(0f, lRenewables.fRatio_Renewable);
+        }
+
+        [Fact]
+        public void GetMaxMeanUGivesTheLimitsOfNewExistingAndBEGBuildings()
+        {
+            var lKernel = new KernelGEG20();
+
+            ResultsEnEV09MeanUandA lNew = lKernel.GetMaxMeanU(true, false, false);
+            ResultsEnEV09MeanUandA lExisting = lKernel.GetMaxMeanU(true, true, false);
+            ResultsEnEV09MeanUandA lBEG = lKernel.GetMaxMeanU(true, true, true);
+            ResultsEnEV09MeanUandA lLow = lKernel.GetMaxMeanU(false, false, false);
+
+            Assert.Equal(0.28f, lNew.OpaqueCEsToOutside.MaxMeanUValue);
+            Assert.Equal(1.5f, lNew.TransparentFenestrationSystems.MaxMeanUValue);
+            Assert.Equal(1.5f, lNew.CurtainWalls.MaxMeanUValue);
+            Assert.Equal(2.5f, lNew.Rooflights.MaxMeanUValue);
+            Assert.Equal(0.4f * 1.4f, lExisting.OpaqueCEsToOutside.MaxMeanUValue, 0.001f);
+            Assert.Equal(0.35f, lBEG.OpaqueCEsToOutside.MaxMeanUValue, 0.001f);
+            Assert.Equal(0.5f, lLow.OpaqueCEsToOutside.MaxMeanUValue, 0.001f);
+        }
+
+        [Fact]
+        public void CalculateHeatTransferCoefficientForExtensionOfBuildingCountsOnlyTheExtension()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lBuilding.GetZone("OG").InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 = true;
+
+            Assert.True(lKernel.CalculateHeatTransferCoefficientForExtensionOfBuilding(lBuilding, false));
+
+            // the extension's net floor area and gross volume only
+            Assert.Equal(75f, lBuilding.ResultsGEG20.Residential.fA_N, 0.01f);
+            Assert.Equal(280f, lBuilding.ResultsGEG20.Residential.fV_e, 0.01f);
+            Assert.Equal(0.4f, lBuilding.ResultsGEG20.NonResidential.MeanUValueNormalTemperature.OpaqueCEsToOutside.MaxMeanUValue, 0.001f);
+            Assert.True(lBuilding.PrimaryEnergy.Q_p.fValue > 0);
+        }
+
+        [Fact]
+        public void CalculateHeatTransferToGroundDIN13370SetsTheCouplingOfTheFloor()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+
+            Assert.Equal(1, lKernel.CalculateHeatTransferToGroundDIN13370(lBuilding));
+
+            P0ConstructionElement lFloor = (P0ConstructionElement)lBuilding.GetZone("EG").ConstructionElements["BO"];
+            Assert.True(lFloor.HeatTransferToGroundProperty.fL_s > 0);
+            Assert.True(lFloor.HeatTransferToGroundProperty_ReferenceBuilding.fL_s > 0);
+        }
+
+        [Fact]
+        public void DistributeConstructionElementsFromBuildingToZonesSharesByFloorArea()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = new BuildingBuilder(BuildingFile.Read(Path.Combine(AppContext.BaseDirectory, "sample.building")), lKernel.NewBuilding()).Build();
+
+            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+
+            // 45 m² of south wall on two zones of 75 m² each
+            foreach (P0Zone lZone in lBuilding.Zones.Values)
+            {
+                P0ConstructionElement lWall = (P0ConstructionElement)lZone.ConstructionElements["AW_S_" + lZone.strObjectID];
+                Assert.Equal(22.5f, lWall.fA, 0.01f);
+            }
+        }
+
+        [Fact]
+        public void NewBuildingIsBoundToTheKernel()
+        {
+            var lKernel = new KernelGEG23();
+
+            DIN18599Building lBuilding = lKernel.NewBuilding("B1", "Haus");
+
+            Assert.Equal("B1", lBuilding.strObjectID);
+            Assert.Same(lKernel.GetAdditionalInterfaces(), lBuilding.AdditionalInterfaces);
+            Assert.Same(lKernel.GetAdditionalInterfaces(), lKernel.NewBuilding().AdditionalInterfaces);
+        }
+
+        [Fact]
+        public void CalculateForGEG23GivesTheReferenceBuildingAndTheResults()
+        {
+            var lKernel = new KernelGEG23();
+            DIN18599Building lBuilding = Sample(lKernel);
+
+            DIN18599Building lReference = lKernel.CalculateForGEG23(lBuilding);
+
+            Assert.NotNull(lReference);
+            Assert.True(lReference.IsReferenceBuilding);
+            Assert.Equal("GEG23", lBuilding.ResultsParameterBuilding.enumCalculationDoneAccordingTo);
+            Assert.True(lBuilding.ResultsGEG20.fQ_p_exist > 0);
+            Assert.Equal(lReference.ResultsGEG20.Q_p_max.fValue, lBuilding.ResultsGEG20.Q_p_max.fValue);
+            // the kernel works with its own database
+            Assert.Equal(lKernel.GetMethodParameters().CurrentlySelectedDataTablesAndStructures.strDatabaseID, lBuilding.BuildingParameters.strReferencesValidFor);
+        }
+
+        [Fact]
+        public void CalculateForGEG23AndUseOfRenewablesEvaluatesTheSubstituteMeasures()
+        {
+            var lKernel = new KernelGEG23();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lBuilding.InputEnEV.Supplement2.bBuildingFulfillsRequirementsForEnEVOverfulfillment = true;
+
+            Assert.NotNull(lKernel.CalculateForGEG23AndUseOfRenewables(lBuilding));
+
+            var lRenewables = lBuilding.ResultsGEG20.Residential.UseOfRenewableEnergies;
+            Assert.True(lRenewables.fQ_outg > 0);
+            Assert.Single(lRenewables.Measures.OfType<Supplement2MeasureEnEV>());
+            Assert.False(lRenewables.bSupplement2Fulfilled);
+        }
+
+        [Fact]
+        public void MissingBuildingGivesNullFalseAndError21()
+        {
+            var lGEG20 = new KernelGEG20();
+            var lGEG23 = new KernelGEG23();
+
+            Assert.Null(lGEG20.CalculateForGEG20(null));
+            Assert.Null(lGEG20.CalculateForGEG20AndUseOfRenewables(null));
+            Assert.Null(lGEG20.CalculateForBEG21(null));
+            Assert.False(lGEG20.CalculateHeatTransferCoefficientForExtensionOfBuilding(null, false));
+            Assert.Equal(4, Errors(lGEG20.GetEventHandling(), 21));
+            Assert.Null(lGEG23.CalculateForGEG23(null));
+            Assert.Null(lGEG23.CalculateForGEG23AndUseOfRenewables(null));
+            Assert.Equal(2, Errors(lGEG23.GetEventHandling(), 21));
+        }
+    }
+}
