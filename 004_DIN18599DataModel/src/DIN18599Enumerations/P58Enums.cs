@@ -595,16 +595,21 @@ namespace DIN18599DataModel.DIN18599Enumerations
         }
 
 
+        /// <summary>
+        /// Kinds of generator by their role in a heating unit, with the codes of HeatGenerator
+        /// (P58HeatGeneratorComponent.enumGenerationType): a boiler, district heating (heat
+        /// feeder station), hand-fired biomass, heat pumps, solar, CHP, heated storage.
+        /// </summary>
         public static class HeatGenerationType
         {
-            public const short Heating = 0;
-            public const short HeatFeederStation = 1;
-            public const short HeatgeneratorBiomassManually = 2;
-            public const short HeatPump = 3;
-            public const short SolarPanel = 4;
-            public const short CHPUnit = 5;
-            public const short HotWaterStorage = 6;
-            public const short HeatPumpRV = 7;
+            public const short Heating = HeatGenerator.BoilerInteral;
+            public const short HeatFeederStation = HeatGenerator.District;
+            public const short HeatgeneratorBiomassManually = HeatGenerator.BiomassManually;
+            public const short HeatPump = HeatGenerator.HeatPump;
+            public const short SolarPanel = HeatGenerator.Solar;
+            public const short CHPUnit = HeatGenerator.MicroCHP;
+            public const short HotWaterStorage = HeatGenerator.HeatedStorage;
+            public const short HeatPumpRV = HeatGenerator.P6HeatPump;
         }
 
         public static class CircuitType

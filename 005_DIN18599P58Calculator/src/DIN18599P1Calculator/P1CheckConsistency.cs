@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BeldeRen;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
@@ -92,8 +93,8 @@ namespace DIN18599P1Calculator
         /// <summary>
         /// The energy sources the calculation falls back on: electricity (the building's choice or
         /// the grid mix), heating (natural gas), electricity fed in from PV or wind and from CHP,
-        /// and environmental heat; each is taken from the building or, when missing there, from
-        /// the database and added to the building.
+        /// and environmental heat, and those the generators name; each is taken from the building
+        /// or, when missing there, from the database and added to the building.
         /// </summary>
         protected internal virtual void GetEnergySourcesOfBuilding(DIN18599Building pBuilding)
         {
@@ -105,6 +106,21 @@ namespace DIN18599P1Calculator
             lResults.EnergySourceIDForFeedInPVOrWind = GetEnergySource(pBuilding, "id_FeedIn_PVorWind");
             lResults.EnergySourceIDForFeedInCHP = GetEnergySource(pBuilding, "id_FeedIn_MicroCHP");
             lResults.EnergySourceIDForProducedThermalHeatingEnergy = GetEnergySource(pBuilding, "id_Prod_Environmental_Heat");
+
+            // the energy sources the generators name, from the database where the building lacks them
+            foreach (P58GenerationUnit lUnit in System.Linq.Enumerable.Concat<P58GenerationUnit>(pBuilding.UnitHeating.Values.Cast<P58GenerationUnit>(), pBuilding.UnitDHW.Values.Cast<P58GenerationUnit>()))
+            {
+                foreach (P58HeatGeneratorComponent lGenerator in lUnit.Generators)
+                {
+                    foreach (string lID in new[] { lGenerator.strEnergySource, lGenerator.strEnergySourceProd })
+                    {
+                        if (!string.IsNullOrEmpty(lID))
+                        {
+                            GetEnergySource(pBuilding, lID);
+                        }
+                    }
+                }
+            }
         }
 
         /// <summary>
