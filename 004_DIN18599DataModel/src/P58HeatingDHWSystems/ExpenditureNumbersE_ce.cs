@@ -10,13 +10,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public void SetAndCalc(float pValue1, float pFQ_c_ce_g)
         {
             // Expenditure factor: the energy after the step over the energy before it (1 without energy).
-            fNumerator = pValue1;
-            fDenominator = pFQ_c_ce_g;
             fe = pFQ_c_ce_g > 0 ? pValue1 / pFQ_c_ce_g : (pValue1 > 0 ? 0 : 1);
         }
 
         public float fe { get; set; }
-        public float fNumerator { get; set; }
-        public float fDenominator { get; set; }
     }
 }

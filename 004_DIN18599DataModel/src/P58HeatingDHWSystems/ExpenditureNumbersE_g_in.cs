@@ -10,13 +10,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public void SetAndCalc(float pFQ_c_w_in, float pFQ_c_w_g)
         {
             // Expenditure factor: the energy after the step over the energy before it (1 without energy).
-            fNumerator = pFQ_c_w_in;
-            fDenominator = pFQ_c_w_g;
             fe = pFQ_c_w_g > 0 ? pFQ_c_w_in / pFQ_c_w_g : (pFQ_c_w_in > 0 ? 0 : 1);
         }
 
         public float fe { get; set; }
-        public float fNumerator { get; set; }
-        public float fDenominator { get; set; }
     }
 }

@@ -519,34 +519,11 @@ namespace DIN18599P58Calculator
                     lOP.Monthly[i].fQ_x_outg_total = lOP.Monthly[i].fQ_x_outg;
                 }
 
-                foreach (P58StorageComponent lStorage in lUnit.Storage)
+                if (lUnit.Storage.Count > 0)
                 {
                     m_CalculatorOperatingData.CalcMediumTemperature(lOP, null);
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lStorage.AmbientTemperature.ft_h[i] = lOP.Monthly[i].ft_x;
-                    }
-                    CalcAmbientTemperature(pBuilding, lStorage.AmbientTemperature, false);
-                    m_CalculatorStorage.CalculateStorage(lStorage, lOP, HeatingDHW.HEATING);
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lUnit.ResultsEnergy.Monthly[i].fQ_h.s += lStorage.ResultsEnergy.fQ_x[i];
-                        lUnit.ResultsEnergy.Monthly[i].fQ_h_aux.s_aux += lStorage.ResultsEnergy.fQ_x_aux[i];
-                        lOP.Monthly[i].fQ_x_outg += lStorage.ResultsEnergy.fQ_x[i];
-                    }
-                    AddUpSinksAndSourcesZone(pBuilding, lStorage.AmbientTemperature, lStorage.ResultsEnergy, HeatingDHW.HEATING);
                 }
-
-                foreach (P58Distribution lDistribution in lUnit.StorageDistribution)
-                {
-                    CalcDistribution(pBuilding, lDistribution, lOP, lUnit.Geometry);
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lUnit.ResultsEnergy.Monthly[i].fQ_h.d += lDistribution.ResultsEnergy.fQ_x[i];
-                        lUnit.ResultsEnergy.Monthly[i].fQ_h_aux.d_aux += lDistribution.ResultsEnergy.fQ_x_aux[i];
-                        lOP.Monthly[i].fQ_x_outg += lDistribution.ResultsEnergy.fQ_x[i];
-                    }
-                }
+                CalcStorageAndStorageDistribution(pBuilding, lUnit, HeatingDHW.HEATING, (i, q) => lOP.Monthly[i].fQ_x_outg += q);
                 for (short i = 0; i < 12; i++)
                 {
                     lOP.Monthly[i].fQ_x_outg_total = lOP.Monthly[i].fQ_x_outg + lOP.Monthly[i].fQ_w_outg;
@@ -556,6 +533,58 @@ namespace DIN18599P58Calculator
                 lUnit.ResultsEnergy.AddUp();
                 lUnit.ResultsEnergy.AddUpMonth();
             }
+        }
+
+        /// <summary>
+        /// The storages of a generation unit and the distribution between generator and storage:
+        /// their losses (those inside the envelope go to the zones) and auxiliary energy are
+        /// added to the unit's results of heating or hot water and to the heat the generators
+        /// deliver (pAddOutput, by month).
+        /// </summary>
+        protected internal virtual void CalcStorageAndStorageDistribution(DIN18599Building pBuilding, P58GenerationUnit pUnit, HeatingDHW pType, Action<int, float> pAddOutput)
+        {
+            P58OperatingData lOP = pUnit.OperatingData;
+            foreach (P58StorageComponent lStorage in pUnit.Storage)
+            {
+                for (short i = 0; i < 12; i++)
+                {
+                    lStorage.AmbientTemperature.ft_h[i] = lOP.Monthly[i].ft_x;
+                }
+                CalcAmbientTemperature(pBuilding, lStorage.AmbientTemperature, false);
+                m_CalculatorStorage.CalculateStorage(lStorage, lOP, pType);
+                for (short i = 0; i < 12; i++)
+                {
+                    UnitEnergy(pUnit, pType, i).s += lStorage.ResultsEnergy.fQ_x[i];
+                    UnitAuxiliary(pUnit, pType, i).s_aux += lStorage.ResultsEnergy.fQ_x_aux[i];
+                    pAddOutput(i, lStorage.ResultsEnergy.fQ_x[i]);
+                }
+                AddUpSinksAndSourcesZone(pBuilding, lStorage.AmbientTemperature, lStorage.ResultsEnergy, pType);
+            }
+            foreach (P58Distribution lDistribution in pUnit.StorageDistribution)
+            {
+                CalcDistribution(pBuilding, lDistribution, lOP, pUnit.Geometry);
+                for (short i = 0; i < 12; i++)
+                {
+                    UnitEnergy(pUnit, pType, i).d += lDistribution.ResultsEnergy.fQ_x[i];
+                    UnitAuxiliary(pUnit, pType, i).d_aux += lDistribution.ResultsEnergy.fQ_x_aux[i];
+                    pAddOutput(i, lDistribution.ResultsEnergy.fQ_x[i]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The month's results of heating or hot water of a generation unit.
+        /// </summary>
+        private static P58ResultsEnergy UnitEnergy(P58GenerationUnit pUnit, HeatingDHW pType, int pMonth)
+        {
+            P5Results lMonth = pUnit is P8DHWGenerationUnit ? ((P8DHWGenerationUnit)pUnit).ResultsEnergy.Monthly[pMonth] : pUnit.ResultsEnergy.Monthly[pMonth];
+            return pType == HeatingDHW.DHW ? lMonth.fQ_w : lMonth.fQ_h;
+        }
+
+        private static P58ResultsAuxiliary UnitAuxiliary(P58GenerationUnit pUnit, HeatingDHW pType, int pMonth)
+        {
+            P5Results lMonth = pUnit is P8DHWGenerationUnit ? ((P8DHWGenerationUnit)pUnit).ResultsEnergy.Monthly[pMonth] : pUnit.ResultsEnergy.Monthly[pMonth];
+            return pType == HeatingDHW.DHW ? lMonth.fQ_w_aux : lMonth.fQ_h_aux;
         }
 
         /// <summary>
@@ -635,33 +664,7 @@ namespace DIN18599P58Calculator
                 lOP.AddUpMonth();
                 m_CalculatorGeneration.CalculateNominalCapacity(lUnit, pBuilding);
 
-                foreach (P58StorageComponent lStorage in lUnit.Storage)
-                {
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lStorage.AmbientTemperature.ft_h[i] = lOP.Monthly[i].ft_x;
-                    }
-                    CalcAmbientTemperature(pBuilding, lStorage.AmbientTemperature, false);
-                    m_CalculatorStorage.CalculateStorage(lStorage, lOP, HeatingDHW.DHW);
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w.s += lStorage.ResultsEnergy.fQ_x[i];
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w_aux.s_aux += lStorage.ResultsEnergy.fQ_x_aux[i];
-                        lOP.Monthly[i].fQ_w_outg += lStorage.ResultsEnergy.fQ_x[i];
-                    }
-                    AddUpSinksAndSourcesZone(pBuilding, lStorage.AmbientTemperature, lStorage.ResultsEnergy, HeatingDHW.DHW);
-                }
-
-                foreach (P58Distribution lDistribution in lUnit.StorageDistribution)
-                {
-                    CalcDistribution(pBuilding, lDistribution, lOP, lUnit.Geometry);
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w.d += lDistribution.ResultsEnergy.fQ_x[i];
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w_aux.d_aux += lDistribution.ResultsEnergy.fQ_x_aux[i];
-                        lOP.Monthly[i].fQ_w_outg += lDistribution.ResultsEnergy.fQ_x[i];
-                    }
-                }
+                CalcStorageAndStorageDistribution(pBuilding, lUnit, HeatingDHW.DHW, (i, q) => lOP.Monthly[i].fQ_w_outg += q);
                 for (short i = 0; i < 12; i++)
                 {
                     lUnit.ResultsEnergy.Monthly[i].fQ_w.outg = lOP.Monthly[i].fQ_w_outg;
@@ -687,7 +690,7 @@ namespace DIN18599P58Calculator
                     if (lGenerator.enumGenerationType == P58Enums.HeatGenerator.Solar)
                     {
                         CalcAmbientOfGenerator(pBuilding, lGenerator, lOP);
-                        m_CalculatorGeneration.CalculateGeneratorSolar(lGenerator, lOP, HeatingDHW.DHW, pBuilding);
+                        CalcGenerator(pBuilding, lGenerator, lUnit, HeatingDHW.DHW);
                         P58HeatGeneratorSolarComponent lSolar = (P58HeatGeneratorSolarComponent)lGenerator;
                         for (short i = 0; i < 12; i++)
                         {
@@ -704,34 +707,7 @@ namespace DIN18599P58Calculator
                         continue;
                     }
                     CalcAmbientOfGenerator(pBuilding, lGenerator, lOP);
-                    if (lGenerator is P58HeatGeneratorHeatPumpComponent)
-                    {
-                        m_CalculatorGeneration.CalculateGeneratorHeatPump((P58HeatGeneratorHeatPumpComponent)lGenerator, lOP, HeatingDHW.DHW, pBuilding);
-                    }
-                    else if (lGenerator is P6HeatGeneratorHeatPumpComponent)
-                    {
-                        m_CalculatorGeneration.CalculateGeneratorHeatPump((P6HeatGeneratorHeatPumpComponent)lGenerator, lOP, HeatingDHW.DHW, pBuilding, null);
-                    }
-                    else if (lGenerator is P9CombinedHeatPowerGeneration)
-                    {
-                        m_CalculatorP9.CalculateCombinedHeatPowerGeneration((P9CombinedHeatPowerGeneration)lGenerator, lOP, pBuilding, HeatingDHW.DHW, lUnit);
-                    }
-                    else if (lGenerator is P8DHWGeneratorStationComponent)
-                    {
-                        m_CalculatorGeneration.CalculateGeneratorDHWStation((P8DHWGeneratorStationComponent)lGenerator, lOP, lUnit, pBuilding);
-                    }
-                    else
-                    {
-                        m_CalculatorGeneration.CalculateGenerator(lGenerator, lOP, HeatingDHW.DHW, pBuilding, lUnit);
-                    }
-                    lGenerator.AddUp();
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w.g += lGenerator.ResultsEnergy.fQ_x[i];
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w_aux.g_aux += lGenerator.ResultsEnergy.fQ_x_aux[i];
-                        lUnit.ResultsEnergy.Monthly[i].fQ_w.f_in += lGenerator.ResultsEnergy.fQ_x_prod[i];
-                    }
-                    AddUpSinksAndSourcesZone(pBuilding, lGenerator.AmbientTemperature, lGenerator.ResultsEnergy, HeatingDHW.DHW);
+                    CalcGenerator(pBuilding, lGenerator, lUnit, HeatingDHW.DHW);
                 }
                 lUnit.ResultsEnergy.AddUp();
                 lUnit.ResultsEnergy.AddUpMonth();
@@ -754,38 +730,53 @@ namespace DIN18599P58Calculator
                 {
                     CalcAmbientOfGenerator(pBuilding, lGenerator, lOP);
                     m_CalculatorOperatingData.CalcMediumTemperature(lOP, lGenerator);
-                    if (lGenerator.enumGenerationType == P58Enums.HeatGenerator.Solar)
-                    {
-                        m_CalculatorGeneration.CalculateGeneratorSolar(lGenerator, lOP, HeatingDHW.HEATING, pBuilding);
-                    }
-                    else if (lGenerator is P58HeatGeneratorHeatPumpComponent)
-                    {
-                        m_CalculatorGeneration.CalculateGeneratorHeatPump((P58HeatGeneratorHeatPumpComponent)lGenerator, lOP, HeatingDHW.HEATING, pBuilding);
-                    }
-                    else if (lGenerator is P6HeatGeneratorHeatPumpComponent)
-                    {
-                        m_CalculatorGeneration.CalculateGeneratorHeatPump((P6HeatGeneratorHeatPumpComponent)lGenerator, lOP, HeatingDHW.HEATING, pBuilding, lUnit);
-                    }
-                    else if (lGenerator is P9CombinedHeatPowerGeneration)
-                    {
-                        m_CalculatorP9.CalculateCombinedHeatPowerGeneration((P9CombinedHeatPowerGeneration)lGenerator, lOP, pBuilding, HeatingDHW.HEATING, lUnit);
-                    }
-                    else
-                    {
-                        m_CalculatorGeneration.CalculateGenerator(lGenerator, lOP, HeatingDHW.HEATING, pBuilding, lUnit);
-                    }
-                    lGenerator.AddUp();
-                    for (short i = 0; i < 12; i++)
-                    {
-                        lUnit.ResultsEnergy.Monthly[i].fQ_h.g += lGenerator.ResultsEnergy.fQ_x[i];
-                        lUnit.ResultsEnergy.Monthly[i].fQ_h_aux.g_aux += lGenerator.ResultsEnergy.fQ_x_aux[i];
-                        lUnit.ResultsEnergy.Monthly[i].fQ_h.f_in += lGenerator.ResultsEnergy.fQ_x_prod[i];
-                    }
-                    AddUpSinksAndSourcesZone(pBuilding, lGenerator.AmbientTemperature, lGenerator.ResultsEnergy, HeatingDHW.HEATING);
+                    CalcGenerator(pBuilding, lGenerator, lUnit, HeatingDHW.HEATING);
                 }
                 lUnit.ResultsEnergy.AddUp();
                 lUnit.ResultsEnergy.AddUpMonth();
             }
+        }
+
+        /// <summary>
+        /// One generator of a heating or hot-water unit by its kind (solar, heat pumps, CHP,
+        /// hot-water station, the others by the generation calculator), then its losses,
+        /// auxiliary and input energy added to the unit and its recoverable losses to the zones.
+        /// </summary>
+        protected internal virtual void CalcGenerator(DIN18599Building pBuilding, P58HeatGeneratorComponent pGenerator, P58GenerationUnit pUnit, HeatingDHW pType)
+        {
+            P58OperatingData lOP = pUnit.OperatingData;
+            if (pGenerator.enumGenerationType == P58Enums.HeatGenerator.Solar)
+            {
+                m_CalculatorGeneration.CalculateGeneratorSolar(pGenerator, lOP, pType, pBuilding);
+            }
+            else if (pGenerator is P58HeatGeneratorHeatPumpComponent)
+            {
+                m_CalculatorGeneration.CalculateGeneratorHeatPump((P58HeatGeneratorHeatPumpComponent)pGenerator, lOP, pType, pBuilding);
+            }
+            else if (pGenerator is P6HeatGeneratorHeatPumpComponent)
+            {
+                m_CalculatorGeneration.CalculateGeneratorHeatPump((P6HeatGeneratorHeatPumpComponent)pGenerator, lOP, pType, pBuilding, pUnit as P5HeatGenerationUnit);
+            }
+            else if (pGenerator is P9CombinedHeatPowerGeneration)
+            {
+                m_CalculatorP9.CalculateCombinedHeatPowerGeneration((P9CombinedHeatPowerGeneration)pGenerator, lOP, pBuilding, pType, pUnit);
+            }
+            else if (pGenerator is P8DHWGeneratorStationComponent && pUnit is P8DHWGenerationUnit)
+            {
+                m_CalculatorGeneration.CalculateGeneratorDHWStation((P8DHWGeneratorStationComponent)pGenerator, (P8OperatingData)lOP, (P8DHWGenerationUnit)pUnit, pBuilding);
+            }
+            else
+            {
+                m_CalculatorGeneration.CalculateGenerator(pGenerator, lOP, pType, pBuilding, pUnit);
+            }
+            pGenerator.AddUp();
+            for (short i = 0; i < 12; i++)
+            {
+                UnitEnergy(pUnit, pType, i).g += pGenerator.ResultsEnergy.fQ_x[i];
+                UnitAuxiliary(pUnit, pType, i).g_aux += pGenerator.ResultsEnergy.fQ_x_aux[i];
+                UnitEnergy(pUnit, pType, i).f_in += pGenerator.ResultsEnergy.fQ_x_prod[i];
+            }
+            AddUpSinksAndSourcesZone(pBuilding, pGenerator.AmbientTemperature, pGenerator.ResultsEnergy, pType);
         }
 
         /// <summary>
