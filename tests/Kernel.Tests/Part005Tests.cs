@@ -186,7 +186,7 @@ namespace Kernel.Tests
         }
 
         [Fact]
-        public void ExpenditureFactorIsTheRatioOfTheEnergiesAfterAndBeforeTheStep()
+        public void ExpenditureFactorIsTheEnergyTakenInOverTheEnergyDelivered()
         {
             var lNumbers = new ExpenditureNumbers();
             lNumbers.e_d.SetAndCalc(11000f, 10000f);
@@ -194,6 +194,34 @@ namespace Kernel.Tests
 
             Assert.Equal(1.1f, lNumbers.e_d.fe, 4);
             Assert.Equal(1f, lNumbers.e_s.fe);
+
+            // a lighting domain's factor is the product of its partial factors
+            var lLighting = new DIN18599DataModel.P4Lighting.ResultsParameterLightingDomainE_l();
+            lLighting.e_l_KL.fInput = 0.9f;
+            lLighting.e_l_KL.fOutput = 0.75f;
+            lLighting.e_l_KL.GetExpenditureFactor();
+            lLighting._e_l_Prae_Kon.fInput = 1f;
+            lLighting._e_l_Prae_Kon.fOutput = 1f;
+            lLighting._e_l_Prae_Kon.GetExpenditureFactor();
+            lLighting.e_l_TL_Kon.fe = 1f;
+            lLighting.e_l_K.fe = 0.5f;
+            lLighting.GetExpenditureFactor();
+            Assert.Equal(1.2f * 0.5f, lLighting.fe, 4);
+        }
+
+        [Fact]
+        public void VentilationDomainsAndHotWaterDemandsAreFoundByTheirID()
+        {
+            var lVentilation = new P0ZoneVentilation();
+            var lDomain = lVentilation.AddDomainForMechanicalVentilationForResidentialZone("RV1", "Wohnungslüftung");
+            Assert.Same(lDomain, lVentilation.GetDomainForMechanicalVentilationForResidentialZone("RV1"));
+            Assert.Null(lVentilation.GetDomainForMechanicalVentilationForResidentialZone("RV2"));
+
+            var lCondition = new DIN18599DataModel.P10BoundaryConditions.P10BoundaryCondition();
+            var lDemand = new DIN18599DataModel.P10BoundaryConditions.P10DHWDemand { strObjectID = "W1" };
+            lCondition.alDHWDemand.Add(lDemand);
+            Assert.Same(lDemand, lCondition.GetDHWDemand("W1"));
+            Assert.Null(lCondition.GetDHWDemand("W2"));
         }
 
         [Fact]

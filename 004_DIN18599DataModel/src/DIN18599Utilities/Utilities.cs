@@ -61,9 +61,14 @@ namespace DIN18599DataModel.DIN18599Utilities
         }
 
         /// <summary>
-        /// Orientation class of an azimuth in degrees from south: 0 south, 1 south-east or
-        /// south-west, 2 east or west, 3 north-east or north-west, 4 north.
+        /// Expenditure factor of a step: the energy put in over the energy delivered. Without
+        /// delivered energy it is 1 when nothing was put in either, otherwise 0.
         /// </summary>
+        public static float ExpenditureFactor(float pInput, float pOutput)
+        {
+            return pOutput > 0 ? pInput / pOutput : (pInput > 0 ? 0 : 1);
+        }
+
         /// <summary>
         /// An array of new objects, one per element (for instance per month).
         /// </summary>
@@ -77,6 +82,10 @@ namespace DIN18599DataModel.DIN18599Utilities
             return theArray;
         }
 
+        /// <summary>
+        /// Orientation class of an azimuth in degrees from south: 0 south, 1 south-east or
+        /// south-west, 2 east or west, 3 north-east or north-west, 4 north.
+        /// </summary>
         public static short GetOrientation(float pOrientation)
         {
             float fDeviation = Math.Abs(pOrientation) % 360f;

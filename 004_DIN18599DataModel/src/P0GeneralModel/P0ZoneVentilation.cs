@@ -10,15 +10,30 @@ namespace DIN18599DataModel.P0GeneralModel
     public class P0ZoneVentilation
     {
         public MechanicalVentilationForNonResZone MechanicalVentilationForNonResZone { get; set; } = new MechanicalVentilationForNonResZone();
-        public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pValue1, string pValue2)
+        /// <summary>
+        /// Adds a residential ventilation domain with the given ID and name to the zone.
+        /// </summary>
+        public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pID, string pName)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P6RVDomain theDomain = new P6RVDomain(pID, pName);
+            DomainsForMechanicalVentilationForResidentialZones.Add(theDomain);
+            return theDomain;
         }
 
         public IBPArrayList<P6RVDomain> DomainsForMechanicalVentilationForResidentialZones { get; set; } = new IBPArrayList<P6RVDomain>();
+        /// <summary>
+        /// The zone's residential ventilation domain with this ID, or null.
+        /// </summary>
         public P6RVDomain GetDomainForMechanicalVentilationForResidentialZone(string pStrLinkedRVDomain)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (P6RVDomain theDomain in DomainsForMechanicalVentilationForResidentialZones)
+            {
+                if (theDomain.strObjectID == pStrLinkedRVDomain)
+                {
+                    return theDomain;
+                }
+            }
+            return null;
         }
 
         public bool bCalculateSupplyAirTemperturesWithSimplifiedApporachFromP2 { get; set; }

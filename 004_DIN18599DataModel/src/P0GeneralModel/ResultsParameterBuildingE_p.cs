@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P0GeneralModel
 {
@@ -7,12 +8,16 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class ResultsParameterBuildingE_p
     {
+        /// <summary>
+        /// fe = fInput / fOutput (primary energy over net energy).
+        /// </summary>
         public void GetExpenditureFactor()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fe = Utilities.ExpenditureFactor(fInput, fOutput);
         }
 
         public float fInput { get; set; }
         public float fOutput { get; set; }
+        public float fe { get; set; }
     }
 }

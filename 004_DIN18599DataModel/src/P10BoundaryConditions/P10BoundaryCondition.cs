@@ -13,9 +13,19 @@ namespace DIN18599DataModel.P10BoundaryConditions
         public P10UserProfile UserProfile { get; set; }
         public bool bIsResidentialVentilationSystemIsDemandDepending { get; set; }
         public bool bUseAlternativeValueForInternalGainsDueToFacilities { get; set; }
+        /// <summary>
+        /// The zone's hot-water demand with this ID, or null.
+        /// </summary>
         public P10DHWDemand GetDHWDemand(string pStrDHWDemandID)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (P10DHWDemand theDemand in alDHWDemand)
+            {
+                if (theDemand.strObjectID == pStrDHWDemandID)
+                {
+                    return theDemand;
+                }
+            }
+            return null;
         }
 
         public IBPArrayList<P2Goods> Goods { get; set; } = new IBPArrayList<P2Goods>();

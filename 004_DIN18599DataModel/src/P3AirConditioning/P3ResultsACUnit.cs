@@ -28,9 +28,29 @@ namespace DIN18599DataModel.P3AirConditioning
         public string strSystemIDLowerBound { get; set; }
         public string strSystemIDUpperBound { get; set; }
         public IBPArrayList<P3PartLoadVolumeFlow> PartLoadCases { get; set; } = new IBPArrayList<P3PartLoadVolumeFlow>();
+        /// <summary>
+        /// Clears what the zones add into the unit on each run (monthly results of usage and
+        /// non-usage days, monthly totals, peak powers and design flows). The unit's
+        /// configuration from the consistency check (flags, part-load cases) stays.
+        /// </summary>
         public void ResetResults()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ResultsAC_nutz = Utilities.NewArray<ResultsAC_nutz>(P0MonthlyValue.NoOfMonths);
+            ResultsAC_we = Utilities.NewArray<ResultsAC_we>(P0MonthlyValue.NoOfMonths);
+            fQ_V_E_m = new P0MonthlyValue();
+            fQ_V_St_b = new P0MonthlyValue();
+            fQ_V_c_b = new P0MonthlyValue();
+            fQ_V_h_b = new P0MonthlyValue();
+            ft_C = new P0MonthlyValue();
+            ft_H = new P0MonthlyValue();
+            ft_St = new P0MonthlyValue();
+            ft_VB = new P0MonthlyValue();
+            ft_WRG = new P0MonthlyValue();
+            fQdot_St_ac_max = 0;
+            fQdot_c_ac_max = 0;
+            fQdot_h_ac_max = 0;
+            fVdot_ac_ABL = 0;
+            fVdot_ac_ZUL = 0;
         }
 
         public ResultsAC_nutz[] ResultsAC_nutz { get; set; } = Utilities.NewArray<ResultsAC_nutz>(P0MonthlyValue.NoOfMonths);

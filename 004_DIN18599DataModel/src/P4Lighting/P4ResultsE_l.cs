@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P4Lighting
 {
@@ -7,12 +8,16 @@ namespace DIN18599DataModel.P4Lighting
     [Serializable]
     public class P4ResultsE_l
     {
+        /// <summary>
+        /// fe = fInput / fOutput (lighting energy over the lighting demand of the zone).
+        /// </summary>
         public void GetExpenditureFactor()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fe = Utilities.ExpenditureFactor(fInput, fOutput);
         }
 
         public float fInput { get; set; }
         public float fOutput { get; set; }
+        public float fe { get; set; }
     }
 }

@@ -7,9 +7,20 @@ namespace DIN18599DataModel.P4Lighting
     [Serializable]
     public class ResultsParameterLightingDomain
     {
+        /// <summary>
+        /// Clears the results of the domain before it is calculated again: energies, partial
+        /// expenditure factors and the lighting parameters derived from the domain.
+        /// </summary>
         public void Reset()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            ResultEnergy = new ResultEnergy();
+            e_l = new ResultsParameterLightingDomainE_l();
+            fC_Prae_kon = 0;
+            fE_m = 0;
+            fF_KL = 0;
+            fWF = 0;
+            fk_VB = 0;
+            fk_WF = 0;
         }
 
         public ResultEnergy ResultEnergy { get; set; } = new ResultEnergy();

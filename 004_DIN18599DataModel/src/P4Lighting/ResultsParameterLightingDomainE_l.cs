@@ -7,9 +7,13 @@ namespace DIN18599DataModel.P4Lighting
     [Serializable]
     public class ResultsParameterLightingDomainE_l
     {
+        /// <summary>
+        /// The lighting domain's factor is the product of its partial factors (lighting system,
+        /// presence control, daylight control, PV); each must be set before.
+        /// </summary>
         public void GetExpenditureFactor()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fe = e_l_KL.fe * _e_l_Prae_Kon.fe * e_l_TL_Kon.fe * e_l_K.fe;
         }
 
         public ResultsParameterLightingDomainE_l_e_l_Prae_Kon _e_l_Prae_Kon { get; set; } = new ResultsParameterLightingDomainE_l_e_l_Prae_Kon();

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P4Lighting
 {
@@ -7,12 +8,16 @@ namespace DIN18599DataModel.P4Lighting
     [Serializable]
     public class ResultsParameterLightingDomainE_l_e_l_Prae_Kon
     {
+        /// <summary>
+        /// fe = fInput / fOutput (presence control).
+        /// </summary>
         public void GetExpenditureFactor()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fe = Utilities.ExpenditureFactor(fInput, fOutput);
         }
 
         public float fInput { get; set; }
         public float fOutput { get; set; }
+        public float fe { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
@@ -9,8 +10,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public void SetAndCalc(float pValue1, float pFQ_c_ce_g)
         {
-            // Expenditure factor: the energy after the step over the energy before it (1 without energy).
-            fe = pFQ_c_ce_g > 0 ? pValue1 / pFQ_c_ce_g : (pValue1 > 0 ? 0 : 1);
+            // Energy the step takes in over the energy it delivers.
+            fe = Utilities.ExpenditureFactor(pValue1, pFQ_c_ce_g);
         }
 
         public float fe { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
@@ -9,8 +10,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public void SetAndCalc(float pValue1, float pValue2)
         {
-            // Expenditure factor: the energy after the step over the energy before it (1 without energy).
-            fe = pValue2 > 0 ? pValue1 / pValue2 : (pValue1 > 0 ? 0 : 1);
+            // Energy the step takes in over the energy it delivers.
+            fe = Utilities.ExpenditureFactor(pValue1, pValue2);
         }
 
         public float fe { get; set; }

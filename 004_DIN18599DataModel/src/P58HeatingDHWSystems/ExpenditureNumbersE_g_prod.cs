@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
@@ -9,8 +10,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public void SetAndCalc(float pFQ_c_w_Prod, float pFQ_c_w_g)
         {
-            // Expenditure factor: the energy after the step over the energy before it (1 without energy).
-            fe = pFQ_c_w_g > 0 ? pFQ_c_w_Prod / pFQ_c_w_g : (pFQ_c_w_Prod > 0 ? 0 : 1);
+            // Energy the step takes in over the energy it delivers.
+            fe = Utilities.ExpenditureFactor(pFQ_c_w_Prod, pFQ_c_w_g);
         }
 
         public float fe { get; set; }

@@ -22,9 +22,17 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             throw new NotImplementedException(); // GEN-TODO
         }
 
+        /// <summary>
+        /// For emitters that supply a unit (heating coil of an AC unit, chiller, residential
+        /// ventilation): one relation whose strZoneID is the unit's ID, or null without a link.
+        /// </summary>
         public IBPArrayList GetRelatedUnit()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            if (string.IsNullOrEmpty(strIDLink))
+            {
+                return null;
+            }
+            return GetRelatedZone();
         }
 
         public float fDeltaTheta_rad_Design { get; set; }
