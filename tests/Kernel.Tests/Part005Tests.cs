@@ -98,6 +98,23 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void NonResidentialZonesWithoutAirSystemAreHeatedStatically()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel, l => l.Replace("use=residential", "use=office"));
+
+            short lResult = lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            Assert.True(lResult >= 0);
+            Assert.Equal(0, lKernel.GetEventHandling().sNumErrors);
+            P0Zone lZone = (P0Zone)lBuilding.Zones["EG"];
+            Assert.True(lZone.ResultsParameterZone.bIsNonResidentialZone);
+            Assert.True(lZone.ResultsParameterZone.IsHeatedByStaticSystem);
+            Assert.False(lZone.ResultsParameterZone.IsVentilated);
+            Assert.True(lBuilding.NetEnergy.Q_h_b.fValue > 0);
+        }
+
+        [Fact]
         public void MissingBuildingGivesError21AndMinusOne()
         {
             var lKernel = new KernelNavigator();

@@ -77,29 +77,37 @@ namespace DIN18599DataModel.DIN18599Enumerations
         /// </summary>
         public enum AirConditioning
         {
-            Undefined,
-            None,
-            NoAirConditioning,
-            no_air_conditioning,
-            noMechanicalVentilationOrAC,
-            e_AC_WithOut_Both,
-            Without,
-            AirConditioningBelowMinimumAirChangeRate,
-            OnlyHeating,
-            Heating,
-            CentralHeating,
-            OnlyCooling,
-            air_conditioning_cooling,
-            e_AC_With_Cooling_Only,
-            AirConditioningAboveMinimumAirChangeRate,
-            With,
-            CentralHeatingAndCentralCooling,
-            air_conditioning_heating_and_cooling,
-            e_AC_With_HeatingAndCooling,
-            Klimaanlage_mit_Entfeuchtung,
-            ClassSimplified,
-            ClassExtended,
-            ClassDetailed,
+            // Conditioning of a zone by an air system, in rising order (a unit keeps the highest
+            // level of its zones). The parts name each level differently; those names share the
+            // value of the level. A zone without any setting has no air system.
+            Undefined = 0,
+            None = Undefined,
+            NoAirConditioning = Undefined,
+            no_air_conditioning = Undefined,
+            noMechanicalVentilationOrAC = Undefined,
+            // mechanical ventilation without heating or cooling of the air
+            Without = 1,
+            e_AC_WithOut_Both = Without,
+            AirConditioningBelowMinimumAirChangeRate = Without,
+            // the air is heated only
+            OnlyHeating = 2,
+            Heating = OnlyHeating,
+            CentralHeating = OnlyHeating,
+            // the air is cooled only
+            OnlyCooling = 3,
+            air_conditioning_cooling = OnlyCooling,
+            e_AC_With_Cooling_Only = OnlyCooling,
+            // the air is heated and cooled
+            With = 4,
+            AirConditioningAboveMinimumAirChangeRate = With,
+            CentralHeatingAndCentralCooling = With,
+            air_conditioning_heating_and_cooling = With,
+            e_AC_With_HeatingAndCooling = With,
+            Klimaanlage_mit_Entfeuchtung = With,
+            // calculation methods of the supply air temperature (P3)
+            ClassSimplified = 5,
+            ClassExtended = 6,
+            ClassDetailed = 7,
         }
 
         public enum ConstructionElementType
