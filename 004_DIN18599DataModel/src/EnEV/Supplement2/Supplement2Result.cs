@@ -8,9 +8,38 @@ namespace DIN18599DataModel.EnEV.Supplement2
     [Serializable]
     public class Supplement2Result
     {
+        /// <summary>
+        /// Empties the result before it is determined again: no measures, nothing fulfilled,
+        /// all energies and shares 0.
+        /// </summary>
         public void Clear()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            Measures.Clear();
+            bSupplement2Fulfilled = false;
+            fEG_Bio_fest = 0;
+            fEG_Bio_gasKWK = 0;
+            fEG_Bio_oel = 0;
+            fEG_Electricity = 0;
+            fEG_EnEV = 0;
+            fEG_FK = 0;
+            fEG_KWK = 0;
+            fEG_NFW = 0;
+            fEG_Solar = 0;
+            fEG_WP = 0;
+            fEG_WRG = 0;
+            fEG_regK = 0;
+            fEG_total = 0;
+            fQ_c_ac_outg = 0;
+            fQ_c_outg = 0;
+            fQ_h_ac_outg = 0;
+            fQ_h_outg = 0;
+            fQ_m_outg = 0;
+            fQ_outg = 0;
+            fQ_outg_Renewable = 0;
+            fQ_rc_outg = 0;
+            fQ_rv_outg = 0;
+            fQ_w_outg = 0;
+            fRatio_Renewable = 0;
         }
 
         public IBPArrayList Measures { get; set; } = new IBPArrayList();
