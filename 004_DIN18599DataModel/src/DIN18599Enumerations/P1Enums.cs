@@ -19,6 +19,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             RenewableProducedOnSite,
             Strom,
             enumCategoryEnergySource_ElectricityFromGrid,
+            Solid,
+            LiquidBiomass,
+            GaseousBiomass,
+            Gas,
+            Oil,
+            FossilSolidWasteGas,
+            FossilLiquidWasteGas,
             Biogas,
             BiogasAdditional,
             Biomass_Liquid,
@@ -38,13 +45,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
             BiomassGaseous = Biogas,
             BiomassLiquid = Biomass_Liquid,
             MineralCoal = StoneCoal,
-            Solid,
-            LiquidBiomass,
-            GaseousBiomass,
-            Gas,
-            Oil,
-            FossilSolidWasteGas,
-            FossilLiquidWasteGas,
         }
 
         public enum DIN18599P1_TypeOfPEFactor
@@ -53,20 +53,25 @@ namespace DIN18599DataModel.DIN18599Enumerations
             totalyConsumedPrimaryEnergysource,
         }
 
+        /// <summary>
+        /// Kind of an energy source (the parameter databases store these numbers): energy brought
+        /// into the building (In; the calculators call it non_renewable or enEnergyUsed) or
+        /// produced on site (Produced, productionOnSite, enEnergyProduced).
+        /// </summary>
         public enum TypeOfEnergySource
         {
             ElectricalEnergy = In,
             Electricity = 1,
-            EnergySource,
-            FuelUsingBoiler,
-            In,
-            Produced,
+            EnergySource = 2,
+            FuelUsingBoiler = 3,
+            In = 4,
+            Produced = 5,
             ThermalEnergyHeatSource = Produced,
             enEnergyProduced = Produced,
             enEnergyUsed = In,
             main = 9,
-            non_renewable,
-            productionOnSite,
+            non_renewable = In,
+            productionOnSite = Produced,
         }
 
         public static class AirTightness

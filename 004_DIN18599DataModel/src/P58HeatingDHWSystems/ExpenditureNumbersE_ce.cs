@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P58HeatingDHWSystems
 {
@@ -9,8 +10,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public void SetAndCalc(float pValue1, float pFQ_c_ce_g)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // Energy the step takes in over the energy it delivers.
+            fe = Utilities.ExpenditureFactor(pValue1, pFQ_c_ce_g);
         }
 
+        public float fe { get; set; }
     }
 }
