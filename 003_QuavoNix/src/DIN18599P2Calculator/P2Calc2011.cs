@@ -16,11 +16,11 @@ namespace DIN18599P2Calculator
             // The 2011 calculators replace the base ones. The consistency checker takes
             // theCalculator13370Ground, which comes from the base class, so the base constructor
             // must run first.
-            CheckConsistency = new ConsistencyChecker(pAdditionalInterfaces, theCalculator13370Ground);
+            CheckConsistency = new P2CheckConsistency(pAdditionalInterfaces, theCalculator13370Ground);
             CalculatorMaximumPower = new MaximumPowerCalculator();
             CalculatorRadiation = new FenestrationRadiationCalculator(pAdditionalInterfaces);
-            CalculatorVentilation = new VentilationCalculator(pAdditionalInterfaces, pCalculatorsInterfaces);
-            CalculatorTemperatures = new TemperatureCalculator();
+            CalculatorVentilation = new P2CalculatorVentilation(pAdditionalInterfaces, pCalculatorsInterfaces);
+            CalculatorTemperatures = new TemperaturesCalculator();
         }
     }
 }

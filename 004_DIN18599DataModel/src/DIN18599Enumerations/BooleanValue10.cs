@@ -5,6 +5,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public enum BooleanValue10
     {
-        True,
+        True = 1,
     }
 }

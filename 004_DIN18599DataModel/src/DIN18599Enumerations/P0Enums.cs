@@ -54,6 +54,17 @@ namespace DIN18599DataModel.DIN18599Enumerations
             HeatWaterForAC,
             HeatWaterForChiller,
             HeatWaterRV,
+            // The 2011 calculators' names: heating and residential-ventilation emitters, the
+            // cooling circuits of the simplified pump calculation (the same cases as the 2018
+            // names with the same pump category), the chiller's recooling circuit and the
+            // residential-ventilation cooling circuit.
+            HeatingGenerator = HeatAir,
+            RVDevice = HeatAirRV,
+            CoolingDistribution = cirtypeHeatingPrimary,
+            CoolingDistributionRoomConditioning = cirtypeHeatingSecondary,
+            CoolingDistributionRoomConditioningHeatCoolSVorlauf = cirtypeHeatExchanger,
+            HeatRejection = RecoolingCircuitOfChiller,
+            CoolingRoomSVorlauf = HeatingAndCoolingRVAirSystem,
         }
 
         public enum MessageCodesError

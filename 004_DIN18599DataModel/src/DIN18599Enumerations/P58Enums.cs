@@ -184,6 +184,22 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short WasserWasser = 10;
             public const short WaterOverGround = 11;
             public const short WaterToWater = 12;
+
+            /// <summary>
+            /// The name of a heat pump type (the first name that has the value), or the number
+            /// when no name has it.
+            /// </summary>
+            public static string GetName(short pHeatPumpType)
+            {
+                foreach (System.Reflection.FieldInfo lField in typeof(HpHeatPumpType).GetFields())
+                {
+                    if ((short)lField.GetValue(null) == pHeatPumpType)
+                    {
+                        return lField.Name;
+                    }
+                }
+                return pHeatPumpType.ToString();
+            }
         }
 
         public enum HpTypeHeatDistribution
@@ -584,6 +600,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
         public static class CircuitType
         {
             public const short None = 0;
+        }
+
+        /// <summary>
+        /// Severity group of the heat pump calculators' error reports.
+        /// </summary>
+        public enum eCalcMessageErrorSeverity
+        {
+            Error,
         }
 
         public static class HeatGeneratorBoilerType

@@ -7,7 +7,7 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class AutomationClassForZone
     {
-        public int enumAutomationClassCooling { get; set; }
-        public int enumAutomationClassHeating { get; set; }
+        public short enumAutomationClassCooling { get; set; }
+        public short enumAutomationClassHeating { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace DIN18599DataModel.P1Navigator
 
         public P1EnergyTotalValues Q_f { get; set; } = new P1EnergyTotalValues();
         public P1EnergyIn Q_f_in { get; set; } = new P1EnergyIn();
-        public P0MonthlyValue Q_f_out { get; set; } = new P0MonthlyValue();
+        public P1EnergyOut Q_f_out { get; set; } = new P1EnergyOut();
         public P1EnergyProduced Q_f_prod { get; set; } = new P1EnergyProduced();
         public P0MonthlyValue alpha_f_in { get; set; } = new P0MonthlyValue();
         public short enCategoryOfEnergySource { get; set; }

@@ -31,7 +31,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bQdot_N_Standard { get; set; }
         public bool bWaterFlowSeparation { get; set; }
         public P58ResultsHeatPumpPerBin[] bin { get; set; }
-        public IEnumerable<P6ResultsHeatPumpPerBin> binDHW { get; set; }
+        public P58ResultsHeatPumpPerBinDHW binDHW { get; set; } = new P58ResultsHeatPumpPerBinDHW();
         public short enGenerationType { get; set; }
         public short enumFloorHeatingCharacteristic { get; set; }
         public short enumGenerationType { get; set; }

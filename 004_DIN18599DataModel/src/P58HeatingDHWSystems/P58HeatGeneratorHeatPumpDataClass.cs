@@ -8,7 +8,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P58HeatGeneratorHeatPumpDataClass
     {
-        public IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin> DataPerBin { get; set; }
+        public IBPArrayList DataPerBin { get; set; } = new IBPArrayList();
         public short enumTypeOfDataClass { get; set; }
     }
 }

@@ -360,5 +360,44 @@ namespace DIN18599P58Calculator
             });
             return lData;
         }
+    
+
+        /// <summary>
+        /// Heat output and COP of the temperature classes in use (sn_bin) at the month's
+        /// conditions from the heating performance data of the heat pump (see
+        /// InterpolateHeatPumpDataForTemperatureConditions). A heat pump with one set of
+        /// performance data runs with the same output and COP at full load, in combined
+        /// operation and in heating-only operation.
+        /// </summary>
+        protected internal virtual void InterpolateAllHeatPumpDataForTemperatureConditions(P58HeatGeneratorHeatPumpComponent pHeatPump, P58HeatGeneratorHeatPump pGenerator, P58OperatingData pOP)
+        {
+            P58ResultsHeatPumpPerBin[] lBins = new P58ResultsHeatPumpPerBin[pHeatPump.sn_bin];
+            Array.Copy(pHeatPump.bin, lBins, lBins.Length);
+            InterpolateHeatPumpDataForTemperatureConditions(pGenerator.DataPerBinHeating, lBins, pOP, pGenerator.bOutputCapacityIsRelative);
+            foreach (P58ResultsHeatPumpPerBin lBin in lBins)
+            {
+                lBin.fPhi_g_i_max = (float[])lBin.fPhi_g_i.fValues.Clone();
+                lBin.fPhi_g_i_combi = (float[])lBin.fPhi_g_i.fValues.Clone();
+                lBin.fCOP_sin_i = (float[])lBin.fCOP_i.Clone();
+                lBin.fCOP_combi_i = (float[])lBin.fCOP_i.Clone();
+            }
+        }
+
+        /// <summary>
+        /// Heat output of the heat pump at the test conditions of a month: the largest full-load
+        /// output of its temperature classes in the month.
+        /// </summary>
+        protected internal virtual float Get_fPTheta_VL_Test(P58HeatGeneratorHeatPump pGenerator, P58HeatGeneratorHeatPumpComponent pHeatPump, int pMonth)
+        {
+            float lPhi = 0;
+            for (int i = 0; i < pHeatPump.sn_bin; i++)
+            {
+                if (pHeatPump.bin[i].fPhi_g_i_max != null)
+                {
+                    lPhi = Math.Max(lPhi, pHeatPump.bin[i].fPhi_g_i_max[pMonth]);
+                }
+            }
+            return lPhi;
+        }
     }
 }

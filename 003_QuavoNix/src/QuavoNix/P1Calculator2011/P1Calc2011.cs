@@ -80,7 +80,7 @@ namespace QuavoNix.P1Calculator2011
                 foreach (var source in zone.FinalEnergy.FinalEnergyByEnergySource.Values)
                 {
                     var energySource = pBuilding.GetEnergySource(source.strEnergySourceID);
-                    if (energySource == null || energySource.enumCategory != CategoryEnergySource.RenewableON_siteProduction) continue;
+                    if (energySource == null || energySource.enCategory != CategoryEnergySource.RenewableON_siteProduction) continue;
                     // Sums what each zone draws from on-site renewable sources. This monthly
                     // amount is the upper limit of production that may be counted against demand.
                     // Sources whose ID cannot be resolved are skipped.

@@ -1,6 +1,7 @@
 using System;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.DIN18599Enumerations;
+using static DIN18599DataModel.DIN18599Enumerations.P0Enums;
 using DIN18599DataModel.DIN18599Utilities;
 using DIN18599DataModel.P0GeneralModel;
 using BeldeRen;

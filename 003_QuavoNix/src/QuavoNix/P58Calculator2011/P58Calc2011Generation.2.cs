@@ -3,12 +3,15 @@ using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.DIN18599Utilities;
 using BeldeRen;
-using BeldeRen.kernel.P2GeneralRoutine;
 
 namespace QuavoNix.P58Calculator2011
 {
     internal partial class P58Calc2011Generation : DIN18599P58Calculator.P58CalculatorGeneration
     {
+        internal P58Calc2011Generation(AdditionalInterfaces pAdditionalInterfaces) : base(pAdditionalInterfaces)
+        {
+        }
+
         protected internal override void Calculate_Boiler_DHW(P58HeatGeneratorBoilerComponent pBoiler, P8OperatingData pOP)
         {
             // fill base data

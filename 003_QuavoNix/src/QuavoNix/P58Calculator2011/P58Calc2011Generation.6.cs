@@ -295,7 +295,7 @@ namespace QuavoNix.P58Calculator2011
             {
                 // if using the standard, the data per bin are declared as Point2Ds with the point being the chilled water and 
                 // cooling water temperatures
-                theAdditionalInterfaces.theP58MethodParameters.Get_eta_Paux_SorptionHeatpump(ref pEta_Test, ref pP_h_gen_aux_Test, ref pP_h_gen_aux_P0_Test, is_DHW : false);
+                theAdditionalInterfaces.theP58MethodParameters.Get_eta_Paux_SorptionHeatpump(ref pEta_Test, ref pP_h_gen_aux_Test, ref pP_h_gen_aux_P0_Test, bIsAirSource : false);
 
                 // As here allways the relative data is used, no switch should be needed here, else:
                 // THIS SWITCH HAS TO MATCH the setting on the StandardDataSource on the DIN18599UI! Not easy to handle...
@@ -380,7 +380,7 @@ namespace QuavoNix.P58Calculator2011
                 sHeatpumpType = "ElectricDrivenHeatPump, ";
                 theAdditionalInterfaces.theP58MethodParameters.GetHeatPumpSinks(pHeatPumpType, pAirToAirType, pHeatPumpDrive, larraySinks);
                 nSinks = larraySinks.Count;
-                sHeatpumpType += ((HpHeatPumpType)pHeatPumpType).ToString();
+                sHeatpumpType += HpHeatPumpType.GetName(pHeatPumpType);
 
                 // With no sinks, the error is raised and the loops below add nothing, so an empty
                 // list is returned.

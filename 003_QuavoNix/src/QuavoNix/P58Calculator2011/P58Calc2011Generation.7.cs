@@ -2,20 +2,15 @@ using System;
 using System.Linq;
 using DIN18599DataModel;
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.DIN18599UtilityFunctionCollection;
 using DIN18599DataModel.DIN18599Utilities;
-using IBPSA.Events;
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.P4LightingFunctions;
-using DIN18599DataModel.P5LightingFunctions;
 using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
 using DIN18599DataModel.P58HeatingDHWSystems;
-using DIN18599kernelNavigator.DIN18599P58Calculator.Model;
 using DIN18599P58Calculator;
 
 namespace QuavoNix.P58Calculator2011
 {
-	class P58Calc2011Generation : DIN18599P58Calculator.P58CalculatorGeneration
+	partial class P58Calc2011Generation : DIN18599P58Calculator.P58CalculatorGeneration
 	{
 		protected internal override void Calculate_HallDecentral_heating(P58HeatGeneratorComponent pGenerator, P5OperatingData pOP)
 		{

@@ -2,6 +2,7 @@ using System;
 using DIN18599DataModel;
 using DIN18599DataModel.DIN18599MethodParameters;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
+using DIN18599DataModel.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.DIN18599Utilities;
@@ -13,7 +14,7 @@ namespace QuavoNix.P58Calculator2011
 	/// Monthly generator results for solar thermal systems and boilers. Every monthly loop runs
 	/// over 12 entries, with index 0 as the first month.
 	/// </summary>
-	internal class P58Calc2011Generation : P58CalculatorGeneration
+	internal partial class P58Calc2011Generation : P58CalculatorGeneration
 	{
 		protected internal override void Calculate_Solar_heating(P58HeatGeneratorSolarComponent pSolar, P5OperatingData pOP, DIN18599Building pBuilding)
 		{
@@ -21,7 +22,7 @@ namespace QuavoNix.P58Calculator2011
 			P8OperatingData oP = lLinkedDHWUnit.OperatingData;
 			// The DHW solar calculation runs first. The annual heating yield below adds fQ_w_s_a
 			// and subtracts fQ_w_sol_a, and this method sets neither.
-			Calculate_Solar_DHW(pSolar, oP, pBuilding, bConnectedHeating: true);
+			Calculate_Solar_DHW(pSolar, oP, pBuilding, bCombinedHeatingDHW: true);
 			P58HeatGeneratorSolar pSolarOb = (P58HeatGeneratorSolar)pSolar.Generator;
 			if (pSolar.ExternalDataFromSimulation_Heating != null)
 			{

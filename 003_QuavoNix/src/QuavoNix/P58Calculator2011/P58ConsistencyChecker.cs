@@ -164,7 +164,7 @@ namespace QuavoNix.P58Calculator2011
 
             // The indexer result is only null-checked. A null strLinkedDHWUnitID could fail inside
             // the indexer, depending on its implementation.
-            DINObject lObject = pBuilding.UnitDHW[pGen.strLinkedDHWUnitID];
+            P0BaseClass lObject = pBuilding.UnitDHW[pGen.strLinkedDHWUnitID];
             if (lObject != null && lObject is P8DHWGenerationUnit)
             {
                 // This sets a state flag on the component during a check, and the later

@@ -2,7 +2,6 @@ using BeldeRen;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.DIN18599Enumerations;
-using OrientationLib.OrientationGridEnumeration;
 
 namespace QuavoNix.P7Calculator2011
 {

@@ -1,22 +1,13 @@
 using System;
 using System.Linq;
 
-using HVACBuildingMethods;
 using BeldeRen;
-using OrientationLib;
-using OrientationLib.OrientationGridEnumeration;
-using IWUBasicMathematics;
-using DIN18599LightingCalc;
 
 using DIN18599DataModel.P0GeneralModel;
-using DIN18599DataModel.P2HydraulicCombinationsGenerator;
-using DIN18599DataModel.P3Geometry;
-using DIN18599DataModel.P4BuildingComponents;
-using DIN18599DataModel.P5Lighting;
 using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.DIN18599Enumerations;
-using DIN18599DataModel.BasicMathematics.Enumerations;
+using static DIN18599DataModel.DIN18599Enumerations.P0Enums;
 
 namespace QuavoNix.P7Calculator2011
 {
