@@ -292,9 +292,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             hddtDecentral,
         }
 
+        /// <summary>
+        /// Hydraulic balance types after the three of the 2011 tables (done, partly, not; 0 to 2).
+        /// </summary>
         public enum HdHydraulicBalanceType
         {
-            UNCONSIDERED,
+            UNCONSIDERED = 3,
         }
 
         public static class HdNetworkType
@@ -496,10 +499,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             tcManualPZ,
         }
 
+        /// <summary>
+        /// Emitter types, numbered as EmissionType (enumEmissionType of the emission data).
+        /// </summary>
         public enum P58EmissionDeviceType
         {
-            FLOOR_HEATING_SYSTEM,
-            RADIATOR,
+            FLOOR_HEATING_SYSTEM = EmissionType.WaterFloor,
+            RADIATOR = EmissionType.WaterRadiator,
         }
 
         public enum P58HallBurnerType

@@ -1,0 +1,154 @@
+using System.IO;
+using BeldeRen;
+using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.DIN18599EventHandling;
+using DIN18599DataModel.DIN18599IO;
+using DIN18599DataModel.DIN18599MethodParameters;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.P7Cooling;
+using QuavoNix.P58Calculator2011;
+using QuavoNix.P7Calculator2011;
+using Xunit;
+using static DIN18599DataModel.DIN18599Enumerations.P58Enums;
+
+namespace Kernel.Tests
+{
+    /// <summary>
+    /// The rules of the DIN V 18599:2011 calculators (part 003) that KernelEnEV13 calculates with,
+    /// on the parameter database of the 2011 edition.
+    /// </summary>
+    public class Part003Tests
+    {
+        private static AdditionalInterfaces Interfaces2011()
+        {
+            var interfaces = new AdditionalInterfaces();
+            interfaces.theEvents = new EventHandling();
+            interfaces.theIIO = new IO(interfaces);
+            interfaces.theMethodParameters = new MethodParameters(interfaces);
+            using (Stream stream = new MemoryStream(QuavoNix.Properties.Resources.DataBase2011))
+            {
+                interfaces.theMethodParameters.SetDataBaseobject(interfaces.theIIO.ReadObjectFromStream(stream, true) as DataTablesAndStructures);
+            }
+            return interfaces;
+        }
+
+        private static string[] EventCodes(EventHandling pEvents)
+        {
+            var codes = new string[pEvents.sNumErrors + pEvents.sNumWarnings];
+            for (short i = 0; i < codes.Length; i++)
+            {
+                codes[i] = pEvents.GetEvent(i).strResourceID;
+            }
+            return codes;
+        }
+
+        [Theory]
+        // heating alone: the maximum heating load times 1.5 before 2012 and 1.1 from 2012 on
+        [InlineData(2011, false, (short)0, 15f)]
+        [InlineData(2012, false, (short)0, 11f)]
+        // heating and hot water: sequential (indirect) adds the outputs, parallel (direct) takes
+        // the larger one; hot water of a combination boiler is 24 kW
+        [InlineData(2012, true, (short)generatorMultiProcessPrinciple.Indirect, 37.4f)]
+        [InlineData(2012, true, (short)generatorMultiProcessPrinciple.Direct, 26.4f)]
+        public void NominalOutputOfStandardGenerators(short pAge, bool pCombined, short pPrinciple, float pExpected)
+        {
+            var generation = new P58Calc2011Generation(Interfaces2011());
+
+            float output = generation.Standard_Qdot_N(true, 0f, HeatingDHW.HEATING, 10f, pAge, 0f, pCombined, pPrinciple, true);
+
+            Assert.Equal(pExpected, output, 3);
+            Assert.Equal(7f, generation.Standard_Qdot_N(false, 7f, HeatingDHW.HEATING, 10f, pAge, 0f, pCombined, pPrinciple, true));
+        }
+
+        [Theory]
+        // 55/45 °C: over-temperature 30 K, eta_L = (0.95 + 0.95) / 2, eta_C 0.95, eta_B 1, so
+        // eta_h,ce = 1 / 1.1; continuous operation loses 10 % of the demand, intermittent
+        // operation (f_int 0.97) 6.7 %
+        [InlineData(false, 100f)]
+        [InlineData(true, 67f)]
+        public void RadiatorEmissionLosses(bool pIntermittent, float pExpectedLoss)
+        {
+            var emission = new P58Calc2011Emission(Interfaces2011());
+            var radiator = new P5HeatEmissionWaterRadiator
+            {
+                enumEmissionType = (short)EmissionType.WaterRadiator,
+                enumPositionCircuit = 0,
+                enumControlType = 3,
+                bIntermittent = pIntermittent,
+            };
+            var component = new P5HeatEmissionComponent { strParentID = "", Emission = radiator };
+            component.OperatingData.Configuration = new P5OperatingConfiguration { ftheta_VA = 55f, ftheta_RA = 45f };
+            component.OperatingData.Monthly[0].fQ_h_b = 1000f;
+
+            emission.CalculateEmission(component, new DIN18599Building());
+
+            Assert.Equal(1f / 1.1f, radiator.feta_h_ce, 4);
+            Assert.Equal(1.3f, component.OperatingData.fn);
+            Assert.Equal(pExpectedLoss, component.ResultsEnergy.fQ_x[0], 1);
+            Assert.Equal(0f, component.ResultsEnergy.fQ_x[1]);
+        }
+
+        [Fact]
+        public void HeatingChecksOfTheEdition()
+        {
+            var interfaces = Interfaces2011();
+            var checker = new P58ConsistencyChecker(interfaces);
+            var building = new DIN18599Building();
+            var multiRoom = new P58EmissionComponent
+            {
+                strObjectID = "e1",
+                Emission = new P5HeatEmissionWaterRadiator { enumEmissionType = (short)EmissionType.WaterRadiator, enumControlType = (short)P5EmissionControlType.MULTI_ROOM_CONTROL },
+            };
+            var roomControl = new P58EmissionComponent
+            {
+                strObjectID = "e2",
+                Emission = new P5HeatEmissionWaterRadiator { enumEmissionType = (short)EmissionType.WaterRadiator, enumControlType = (short)P5EmissionControlType.ROOM_TEMPERATURE_CONTROL },
+            };
+            var floorRoomControl = new P58EmissionComponent
+            {
+                strObjectID = "e3",
+                Emission = new P5HeatEmissionWaterPanel { enumEmissionType = (short)EmissionType.WaterFloor, enumControlType = (short)P5EmissionControlType.ROOM_TEMPERATURE_CONTROL },
+            };
+
+            checker.CheckConsistencyEmission(multiRoom, building);
+            Assert.Equal(new[] { "P58_Calculator_Warning_0008" }, EventCodes(interfaces.theEvents));
+            Assert.Equal(0, interfaces.theEvents.sNumErrors);
+
+            // room temperature control is not part of the edition for radiators; for floor
+            // heating only its own room temperature control is rejected
+            checker.CheckConsistencyEmission(roomControl, building);
+            checker.CheckConsistencyEmission(floorRoomControl, building);
+            Assert.Equal(1, interfaces.theEvents.sNumErrors);
+            Assert.Equal("e2", interfaces.theEvents.GetEvent(1).strObjectID);
+
+            // hydraulic balance: done, partly and not are known to the edition, later types not
+            checker.CheckConsistencyDistribution(new P5HeatDistribution { enumHydraulicBalance = 2 }, building);
+            Assert.Equal(1, interfaces.theEvents.sNumErrors);
+            checker.CheckConsistencyDistribution(new P5HeatDistribution { enumHydraulicBalance = 3 }, building);
+            Assert.Equal(2, interfaces.theEvents.sNumErrors);
+            Assert.Equal("P58_Calculator_Error_0040", interfaces.theEvents.GetEvent(2).strResourceID);
+        }
+
+        [Fact]
+        public void ColdGeneratorChecksOfTheEdition()
+        {
+            var interfaces = Interfaces2011();
+            var checker = new ColdGeneratorConsistencyChecker(interfaces);
+            var building = new DIN18599Building();
+            var unit = building.NewUnitCooling("u1", "Kälte");
+            building.NewColdGenerator("g", "Kompressionskältemaschine");
+            building.NewColdGenerator("g_R1234ze", "Kompressionskältemaschine R1234ze").enumRefrigerantMedium = (short)enumCompressionChillerRefrigerantMedium.R1234ze;
+            unit.Generators.Add(new P7ColdGeneratorComponent { strObjectID = "plain", strGeneratorID = "g" });
+            unit.Generators.Add(new P7ColdGeneratorComponentCompressionChiller { strObjectID = "free", strGeneratorID = "g", enumFreeCooling = (short)BooleanValue10.True });
+            unit.Generators.Add(new P7ColdGeneratorComponentCompressionChiller { strObjectID = "refrigerant", strName = "KKM", strGeneratorID = "g_R1234ze" });
+            unit.Generators.Add(new P7ColdGeneratorComponentCompressionChiller { strObjectID = "supported", strGeneratorID = "g" });
+
+            checker.CheckConsistency(building);
+
+            // the plain generator type, free cooling and a refrigerant without 2011 values
+            Assert.Equal(new[] { "P7_Calculator_Error_0003", "P7_Calculator_Error_0004", "P7_Calculator_Error_0004" }, EventCodes(interfaces.theEvents));
+            Assert.EndsWith("RefrigerantMedium", interfaces.theEvents.GetEvent(2).strDetail);
+        }
+    }
+}
