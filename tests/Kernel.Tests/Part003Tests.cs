@@ -7,6 +7,7 @@ using DIN18599DataModel.DIN18599MethodParameters;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P7Cooling;
+using QuavoNix.P1Calculator2011;
 using QuavoNix.P58Calculator2011;
 using QuavoNix.P7Calculator2011;
 using Xunit;
@@ -149,6 +150,58 @@ namespace Kernel.Tests
             // the plain generator type, free cooling and a refrigerant without 2011 values
             Assert.Equal(new[] { "P7_Calculator_Error_0003", "P7_Calculator_Error_0004", "P7_Calculator_Error_0004" }, EventCodes(interfaces.theEvents));
             Assert.EndsWith("RefrigerantMedium", interfaces.theEvents.GetEvent(2).strDetail);
+        }
+        [Fact]
+        public void SimplifiedPumpEnergyOfCoolingCircuits()
+        {
+            var circuits = new CoolingCircuitCalculator(Interfaces2011());
+            var op = new P7OperatingData { fQdot_c_x_max = 20f, fQdot_R_outg = 10f, ff_Nutz = 1450f, fQ_c_b = 1000f };
+            op.Monthly[6].fQ_c_b = 300f;
+            var recooling = new P7CircuitPumpComponent { enCircuitType = P0Enums.CircuitType.HeatRejection, enumCalculationModePump = 1 };
+            var passiveCeiling = new P7CircuitPumpComponent { enCircuitType = P0Enums.CircuitType.CoolingDistribution, enumCalculationModePump = 1 };
+            op.Configuration.enumCoolingSystem = (short)CoolingSystem.Passive_Chilled_Ceiling;
+
+            // the heat rejection pump is sized on the heat to reject and runs in the months of
+            // cooling demand: 10 kW x fZ 1 x 1450 h / 1450 x 300 / 1000
+            circuits.CalculatePump(recooling, op, new DIN18599Building(), false, "EnEV13");
+            // a passive chilled ceiling needs no distribution pump energy
+            circuits.CalculatePump(passiveCeiling, op, new DIN18599Building(), false, "EnEV13");
+
+            Assert.Equal(10f, recooling.fQdot_Z);
+            Assert.Equal(3f, recooling.fQ_Z_d_aux[6], 4);
+            Assert.Equal(0f, recooling.fQ_Z_d_aux[0]);
+            Assert.Equal(20f, passiveCeiling.fQdot_Z);
+            Assert.Equal(0f, passiveCeiling.fQ_Z_d_aux[6]);
+        }
+
+        [Fact]
+        public void AutomationClassOfTheBuildingIsTheLowestOfItsConditionedZones()
+        {
+            var interfaces = Interfaces2011();
+            var calculator = new P1Calc2011(interfaces, new CalculatorsInterfaces());
+            var building = new DIN18599Building();
+            var heated = new[] { (short)3, (short)2 };
+            for (int i = 0; i < 3; i++)
+            {
+                var zone = new P0Zone { strObjectID = "z" + i };
+                zone.ResultsParameterZone = new P0ZoneResultsParameter { IsHeated = i < 2, IsCooled = i == 2 };
+                zone.AutomationClassForZone.enumAutomationClassHeating = i < 2 ? heated[i] : (short)1;
+                zone.AutomationClassForZone.enumAutomationClassCooling = (short)(i + 1);
+                building.Zones.Add(zone.strObjectID, zone);
+            }
+
+            calculator.DetermineAutomationClass(building);
+
+            // heating: the lower of 3 and 2 (the cooled zone's class 1 does not count); cooling:
+            // only the cooled zone
+            Assert.Equal(2, building.ResultsParameterBuilding.AutomationClassForBuilding.enumAutomationClassHeating);
+            Assert.Equal(3, building.ResultsParameterBuilding.AutomationClassForBuilding.enumAutomationClassCooling);
+            Assert.Equal(2, building.Zones["z1"].ResultsParameterZone.AutomationClassForZone.enumAutomationClassHeating);
+
+            // without conditioned zones the building keeps class 4
+            building.Zones.Clear();
+            calculator.DetermineAutomationClass(building);
+            Assert.Equal(4, building.ResultsParameterBuilding.AutomationClassForBuilding.enumAutomationClassHeating);
         }
     }
 }

@@ -7,12 +7,17 @@ namespace DIN18599DataModel.P0GeneralModel
     [Serializable]
     public class ResultsParameterBuildingE_p
     {
+        /// <summary>
+        /// The expenditure factor fe: input over output (120 in over 100 out gives 1.2); 0
+        /// without output.
+        /// </summary>
         public void GetExpenditureFactor()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            fe = fOutput > 0 ? fInput / fOutput : 0;
         }
 
         public float fInput { get; set; }
         public float fOutput { get; set; }
+        public float fe { get; set; }
     }
 }

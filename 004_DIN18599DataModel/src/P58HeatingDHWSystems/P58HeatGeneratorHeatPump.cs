@@ -12,19 +12,43 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public IBPArrayList<P58HeatGeneratorHeatPumpDataClass> DataPerBin { get; set; } = new IBPArrayList<P58HeatGeneratorHeatPumpDataClass>();
         public IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin> DataPerBinDHW { get; set; } = new IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin>();
         public IBPArrayList DataPerBinHeating { get; set; }
+        /// <summary>
+        /// Removes the performance data classes of the given type.
+        /// </summary>
         public void DeleteDataPerBin(short pDataClassDHW_WP)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            for (int i = DataPerBin.Count - 1; i >= 0; i--)
+            {
+                if (DataPerBin[i].enumTypeOfDataClass == pDataClassDHW_WP)
+                {
+                    DataPerBin.RemoveAt(i);
+                }
+            }
         }
 
+        /// <summary>
+        /// The performance data class of the given type, or null.
+        /// </summary>
         public P58HeatGeneratorHeatPumpDataClass GetDataClassPerBin(short pValue1)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (P58HeatGeneratorHeatPumpDataClass lClass in DataPerBin)
+            {
+                if (lClass.enumTypeOfDataClass == pValue1)
+                {
+                    return lClass;
+                }
+            }
+            return null;
         }
 
+        /// <summary>
+        /// The performance data (points per temperature class) of the data class of the given
+        /// type, or null.
+        /// </summary>
         public IBPArrayList GetDataPerBin(int pValue1)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58HeatGeneratorHeatPumpDataClass lClass = GetDataClassPerBin((short)pValue1);
+            return lClass == null ? null : lClass.DataPerBin;
         }
 
         public bool bDataPerBin_Standard { get; set; }

@@ -27,22 +27,22 @@ namespace DIN18599DataModel.P7Cooling
         public float fL_max { get; set; }
         public float fP_Pump { get; set; }
         public float fP_d_hydr { get; set; }
-        public float[] fQ_Z_d_aux { get; set; }
+        public float[] fQ_Z_d_aux { get; set; } = new float[12];
         public float fQdot_Z { get; set; }
         public float fRatioVdot_Z { get; set; }
         public float fVdot_Z { get; set; }
-        public float[] fW_d_hydr { get; set; }
+        public float[] fW_d_hydr { get; set; } = new float[12];
         public float fb { get; set; }
-        public float[] fbeta_d { get; set; }
+        public float[] fbeta_d { get; set; } = new float[12];
         public float fdeltap_Z { get; set; }
         public float fdeltatheta_Z_cl { get; set; }
-        public float[] fe_d { get; set; }
+        public float[] fe_d { get; set; } = new float[12];
         public float ff_Abgl { get; set; }
         public float ff_Adap { get; set; }
         public float ff_Nutz { get; set; }
         public float ff_e { get; set; }
         public float ff_z { get; set; }
-        public float[] ft_d { get; set; }
+        public float[] ft_d { get; set; } = new float[12];
         public string strPumpID { get; set; }
     }
 }
