@@ -53,22 +53,27 @@ namespace DIN18599DataModel.DIN18599Enumerations
             totalyConsumedPrimaryEnergysource,
         }
 
+        /// <summary>
+        /// Kind of an energy source (the parameter databases store these numbers): energy brought
+        /// into the building (In; the calculators call it non_renewable or enEnergyUsed) or
+        /// produced on site (Produced, productionOnSite, enEnergyProduced).
+        /// </summary>
         public enum TypeOfEnergySource
         {
             ElectricalEnergy = In,
             Electricity = 1,
-            EnergySource,
-            In = 4,
+            EnergySource = 2,
             // The energy sources whose energy is bought (the kernels' final energy) under the name
             // the EnEV results read.
             FuelUsingBoiler = In,
-            Produced,
+            In = 4,
+            Produced = 5,
             ThermalEnergyHeatSource = Produced,
             enEnergyProduced = Produced,
             enEnergyUsed = In,
             main = 9,
-            non_renewable,
-            productionOnSite,
+            non_renewable = In,
+            productionOnSite = Produced,
         }
 
         public static class AirTightness
