@@ -17,7 +17,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
             ColdWaterForAC,
             CoolingColdWaterForAirConditioningSupplyAndReturn,
             CoolingColdWaterSupplyAndReturn,
-            Heating,
             HeatingAndCoolingAirCirculationSystem,
             HeatingAndCoolingRVAirSystem,
             NoAC,
@@ -65,6 +64,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             CoolingDistributionRoomConditioningHeatCoolSVorlauf = cirtypeHeatExchanger,
             HeatRejection = RecoolingCircuitOfChiller,
             CoolingRoomSVorlauf = HeatingAndCoolingRVAirSystem,
+            // The 2018 emission calculator's name for the emitters of heating water circuits.
+            Heating = HeatAir,
         }
 
         public enum MessageCodesError

@@ -476,6 +476,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short solar_thermic = HeatGenerator.Solar;
             public const short sorption_heat_pump_gas = HeatGenerator.SorptionGasHeatPump;
             public const short station = HeatGenerator.DHWStation;
+            // A decentral heater for fuels (stove), which the 2018 check looks for.
+            public const short P5HeatGeneratorFuelDecentral = HeatGenerator.FuelDecentral;
         }
 
         public enum HgHeatPumpCombinedOperationType
