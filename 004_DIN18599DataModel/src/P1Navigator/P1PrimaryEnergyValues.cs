@@ -18,11 +18,6 @@ namespace DIN18599DataModel.P1Navigator
         }
 
         public P0MonthlyValue CoolingWithoutAux { get; set; } = new P0MonthlyValue();
-        public void ImportAndAddP0MonthlyValueWithFactor(P1EnergyIn pQ_f_in, float pFConversionFactor)
-        {
-            throw new NotImplementedException(); // GEN-TODO
-        }
-
         public void ImportAndAddP0MonthlyValueWithFactor(P0MonthlyValue pQ_f_in, float pFConversionFactor)
         {
             // Adds final (or delivered) energy times the primary energy factor: the total, and by service
