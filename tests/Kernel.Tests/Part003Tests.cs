@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using BeldeRen;
 using DIN18599DataModel.DIN18599Enumerations;
@@ -7,6 +8,12 @@ using DIN18599DataModel.DIN18599MethodParameters;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P7Cooling;
+using DIN18599DataModel.SimplifiedDistribution;
+using DIN13370ForSOLRETEC18599Kernel;
+using DIN18599P2Calculator;
+using Example;
+using QuavoNix.P3Calculator2011;
+using QuavoNix.P4Calculator2011;
 using QuavoNix.P1Calculator2011;
 using QuavoNix.P58Calculator2011;
 using QuavoNix.P7Calculator2011;
@@ -42,6 +49,51 @@ namespace Kernel.Tests
                 codes[i] = pEvents.GetEvent(i).strResourceID;
             }
             return codes;
+        }
+
+        /// <summary>
+        /// The example's sample building (gas condensing boiler, radiators, hot water from the
+        /// boiler) calculated by the 2011 calculators, wired as KernelEnEV13 wires them.
+        /// </summary>
+        [Fact]
+        public void The2011CalculatorsCalculateTheSampleBuilding()
+        {
+            AdditionalInterfaces interfaces = Interfaces2011();
+            interfaces.theDistributionOfCEsFromBuildingToZone = new DistributeCEsFromBuildingToZone();
+            var calculators = new CalculatorsInterfaces();
+            calculators.CalculatorP1 = new P1Calc2011(interfaces, calculators);
+            calculators.CalculatorP2 = new P2Calc2011(interfaces, calculators);
+            calculators.CalculatorP3 = new P3Calc2011(interfaces);
+            calculators.CalculatorP4 = new P4Calc2011(interfaces);
+            calculators.CalculatorP58 = new P58Calc2011(interfaces);
+            calculators.CalculatorP7 = new P7Calc2011(interfaces);
+            calculators.CalculatorP9 = calculators.CalculatorP58.m_CalculatorP9;
+            new DIN13370ForKernel().AdviseMethodParameters(interfaces, calculators);
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Read(Path.Combine(AppContext.BaseDirectory, "sample.building")), new DIN18599Building(interfaces)).Build();
+            interfaces.theDistributionOfCEsFromBuildingToZone.Distribute(building);
+
+            short result = new P1NavigatorCalulationControl(interfaces, calculators).RunTheFullCalculation(building, false, "DINV18599", false);
+
+            Assert.True(result >= 0);
+            Assert.Equal(0, interfaces.theEvents.sNumErrors);
+            Assert.True(building.NetEnergy.Q_h_b.fValue > 5000f);
+            float gas = building.FinalEnergy.FinalEnergyByEnergySource["id_NaturalGas"].Q_f.fValue;
+            Assert.True(gas > building.NetEnergy.Q_h_b.fValue + building.NetEnergy.Q_w_b.fValue);
+            // the radiators have the emission efficiency of the 2011 edition: eta_L the mean of
+            // the over-temperature (55/45 °C: 30 K) and position values, eta_B 1
+            int radiators = 0;
+            foreach (P5HeatWaterCircuit circuit in building.CircuitHeatWater.Values)
+            {
+                foreach (P58EmissionComponent emission in circuit.Emissions)
+                {
+                    var radiator = (P5HeatEmissionWaterRadiator)emission.Emission;
+                    Assert.Equal(1f / (4f - (radiator.feta_L + radiator.feta_C + 1f)), radiator.feta_h_ce, 5);
+                    Assert.Equal((0.95f + interfaces.theP58MethodParameters.Get_eta_L2_Radiator(radiator.enumPositionCircuit)) / 2f, radiator.feta_L, 5);
+                    Assert.True(emission.ResultsEnergy.fQ_x[0] > 0f);
+                    radiators++;
+                }
+            }
+            Assert.True(radiators > 0);
         }
 
         [Theory]
