@@ -63,7 +63,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             ElectricalEnergy = In,
             Electricity = 1,
             EnergySource = 2,
-            FuelUsingBoiler = 3,
+            // The energy sources whose energy is bought (the kernels' final energy) under the name
+            // the EnEV results read.
+            FuelUsingBoiler = In,
             In = 4,
             Produced = 5,
             ThermalEnergyHeatSource = Produced,
@@ -84,8 +86,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum EnergySourceCategory
         {
-            electricity,
-            local_heat_supply,
+            // The category electricity as the database stores it for the energy sources.
+            electricity = (int)CategoryEnergySource.ElectricPower,
+            local_heat_supply = 1,
         }
 
         public static class Orientation

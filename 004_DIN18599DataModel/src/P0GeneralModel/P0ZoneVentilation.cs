@@ -15,7 +15,7 @@ namespace DIN18599DataModel.P0GeneralModel
         /// </summary>
         public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pID, string pName)
         {
-            P6RVDomain theDomain = new P6RVDomain(pID, pName);
+            P6RVDomain theDomain = new P6RVDomain(pID, pName) { ResultsParameterRVDomain = new P6RVDomainResultsParameter() };
             DomainsForMechanicalVentilationForResidentialZones.Add(theDomain);
             return theDomain;
         }

@@ -12,19 +12,43 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public IBPArrayList<P58HeatGeneratorHeatPumpDataClass> DataPerBin { get; set; } = new IBPArrayList<P58HeatGeneratorHeatPumpDataClass>();
         public IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin> DataPerBinDHW { get; set; } = new IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin>();
         public IBPArrayList DataPerBinHeating { get; set; }
+        /// <summary>
+        /// Removes the performance data classes of the given type.
+        /// </summary>
         public void DeleteDataPerBin(short pDataClassDHW_WP)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            for (int i = DataPerBin.Count - 1; i >= 0; i--)
+            {
+                if (DataPerBin[i].enumTypeOfDataClass == pDataClassDHW_WP)
+                {
+                    DataPerBin.RemoveAt(i);
+                }
+            }
         }
 
+        /// <summary>
+        /// The performance data class of the given type, or null.
+        /// </summary>
         public P58HeatGeneratorHeatPumpDataClass GetDataClassPerBin(short pValue1)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (P58HeatGeneratorHeatPumpDataClass lClass in DataPerBin)
+            {
+                if (lClass.enumTypeOfDataClass == pValue1)
+                {
+                    return lClass;
+                }
+            }
+            return null;
         }
 
+        /// <summary>
+        /// The performance data (points per temperature class) of the data class of the given
+        /// type, or null.
+        /// </summary>
         public IBPArrayList GetDataPerBin(int pValue1)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P58HeatGeneratorHeatPumpDataClass lClass = GetDataClassPerBin((short)pValue1);
+            return lClass == null ? null : lClass.DataPerBin;
         }
 
         public bool bDataPerBin_Standard { get; set; }
@@ -45,7 +69,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public short enumHeatPumpType { get; set; }
         public float fPhi_prim_aux { get; set; }
         public float fPhi_sek_aux { get; set; }
-        public float fQ_rd_mot_g { get; set; }
+        public P0MonthlyValue fQ_rd_mot_g { get; set; } = new P0MonthlyValue();
         public float fVdot_prim { get; set; }
         public float fVdot_sek { get; set; }
         public float fdeltap_prim { get; set; }

@@ -4,22 +4,17 @@ using DIN18599DataModel.P0GeneralModel;
 
 using DIN18599DataModel.P2HeatingCooling;
 
-using TRaumInnoCalculator;
 
-using DIN18599DataModel.Helpers;
 
 using DIN18599DataModel.DIN18599Enumerations;
+using static DIN18599DataModel.DIN18599Enumerations.P2Enums;
 
 
 using DIN18599P2Calculator;
 
-using DIN18599MessageParameter.P0P1GeneralModel;
 
 
 using BeldeRen.DIN13370Calculator;
-using BeldeRen.MessageController;
-using BeldeRen.SocketConnection;
-using BeldeRen.FileManagement;
 
 namespace SyraTia.P2Calculator2018
 {
@@ -1271,10 +1266,10 @@ namespace SyraTia.P2Calculator2018
                                                                                                       pBuilding.InputEnEV.bIsBuildingWithExtensionAccordingEnEVArticle9Chapter5 == true
                                                                                                       && pZone.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 == true,
                                                                                                       pZone.ResultsParameterZone.IsZoneHigherThan4mAndHasDecentralHallHeating,
-                                                                                                      ref fU_min,
-                                                                                                      ref fg_Winter,
-                                                                                                      ref ftau_Winter,
-                                                                                                      ref fU_max);
+                                                                                                      out fU_min,
+                                                                                                      out fg_Winter,
+                                                                                                      out ftau_Winter,
+                                                                                                      out fU_max);
             pResFS.fU_Ref = fU_min;
             pResFS.fU_Max = fU_max;
             pResFS.ftau_D_65_SNA_Ref = ftau_Winter;
@@ -1570,10 +1565,10 @@ namespace SyraTia.P2Calculator2018
                                                                                           pBuilding.InputEnEV.bIsBuildingWithExtensionAccordingEnEVArticle9Chapter5 == true
                                                                                           && pZone.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 == true,
                                                                                           pZone.ResultsParameterZone.IsZoneHigherThan4mAndHasDecentralHallHeating,
-                                                                                          ref fU_min,
-                                                                                          ref fg_Winter,
-                                                                                          ref ftau_Winter,
-                                                                                          ref fU_max);
+                                                                                          out fU_min,
+                                                                                          out fg_Winter,
+                                                                                          out ftau_Winter,
+                                                                                          out fU_max);
             pResFS.fU_Ref = fU_min;
             pResFS.fU_Max = fU_max;
             pResFS.ftau_D_65_SNA_Ref = ftau_Winter;
@@ -1690,10 +1685,10 @@ namespace SyraTia.P2Calculator2018
                                                                                           pBuilding.InputEnEV.bIsBuildingWithExtensionAccordingEnEVArticle9Chapter5 == true
                                                                                           && pZone.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 == true,
                                                                                           pZone.ResultsParameterZone.IsZoneHigherThan4mAndHasDecentralHallHeating,
-                                                                                          ref fU_min,
-                                                                                          ref fg_Winter,
-                                                                                          ref ftau_Winter,
-                                                                                          ref fU_max);
+                                                                                          out fU_min,
+                                                                                          out fg_Winter,
+                                                                                          out ftau_Winter,
+                                                                                          out fU_max);
             pResFS.fU = pResFS.fU_Ref = fU_min;
             pResFS.fU_Max = fU_max;
             pResFS.fg = fg_Winter;
