@@ -19,6 +19,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             RenewableProducedOnSite,
             Strom,
             enumCategoryEnergySource_ElectricityFromGrid,
+            Solid,
+            LiquidBiomass,
+            GaseousBiomass,
+            Gas,
+            Oil,
+            FossilSolidWasteGas,
+            FossilLiquidWasteGas,
             Biogas,
             BiogasAdditional,
             Biomass_Liquid,
@@ -38,13 +45,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
             BiomassGaseous = Biogas,
             BiomassLiquid = Biomass_Liquid,
             MineralCoal = StoneCoal,
-            Solid,
-            LiquidBiomass,
-            GaseousBiomass,
-            Gas,
-            Oil,
-            FossilSolidWasteGas,
-            FossilLiquidWasteGas,
         }
 
         public enum DIN18599P1_TypeOfPEFactor

@@ -197,6 +197,22 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short WATER_WATER = WAT_LIQ_LIQ_WATER;
             public const short Luft_Luft = AIR_WATER_LIQ_WATER;
             public const short Luft_Wasser = AIR_LIQ_LIQ_WATER;
+
+            /// <summary>
+            /// The name of a heat pump type (the first name that has the value), or the number
+            /// when no name has it.
+            /// </summary>
+            public static string GetName(short pHeatPumpType)
+            {
+                foreach (System.Reflection.FieldInfo lField in typeof(HpHeatPumpType).GetFields())
+                {
+                    if ((short)lField.GetValue(null) == pHeatPumpType)
+                    {
+                        return lField.Name;
+                    }
+                }
+                return pHeatPumpType.ToString();
+            }
         }
 
         public enum HpTypeHeatDistribution
@@ -303,9 +319,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             Decentral = hddtDecentral,
         }
 
+        /// <summary>
+        /// Hydraulic balance types after the three of the 2011 tables (done, partly, not; 0 to 2).
+        /// </summary>
         public enum HdHydraulicBalanceType
         {
-            UNCONSIDERED,
+            UNCONSIDERED = 3,
         }
 
         public static class HdNetworkType
@@ -526,10 +545,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             tcManualPZ,
         }
 
+        /// <summary>
+        /// Emitter types, numbered as EmissionType (enumEmissionType of the emission data).
+        /// </summary>
         public enum P58EmissionDeviceType
         {
-            FLOOR_HEATING_SYSTEM,
-            RADIATOR,
+            FLOOR_HEATING_SYSTEM = EmissionType.WaterFloor,
+            RADIATOR = EmissionType.WaterRadiator,
         }
 
         public enum P58HallBurnerType
@@ -615,21 +637,34 @@ namespace DIN18599DataModel.DIN18599Enumerations
         }
 
 
+        /// <summary>
+        /// Kinds of generator by their role in a heating unit, with the codes of HeatGenerator
+        /// (P58HeatGeneratorComponent.enumGenerationType): a boiler, district heating (heat
+        /// feeder station), hand-fired biomass, heat pumps, solar, CHP, heated storage.
+        /// </summary>
         public static class HeatGenerationType
         {
-            public const short Heating = 0;
-            public const short HeatFeederStation = 1;
-            public const short HeatgeneratorBiomassManually = 2;
-            public const short HeatPump = 3;
-            public const short SolarPanel = 4;
-            public const short CHPUnit = 5;
-            public const short HotWaterStorage = 6;
-            public const short HeatPumpRV = 7;
+            public const short Heating = HeatGenerator.BoilerInteral;
+            public const short HeatFeederStation = HeatGenerator.District;
+            public const short HeatgeneratorBiomassManually = HeatGenerator.BiomassManually;
+            public const short HeatPump = HeatGenerator.HeatPump;
+            public const short SolarPanel = HeatGenerator.Solar;
+            public const short CHPUnit = HeatGenerator.MicroCHP;
+            public const short HotWaterStorage = HeatGenerator.HeatedStorage;
+            public const short HeatPumpRV = HeatGenerator.P6HeatPump;
         }
 
         public static class CircuitType
         {
             public const short None = 0;
+        }
+
+        /// <summary>
+        /// Severity group of the heat pump calculators' error reports.
+        /// </summary>
+        public enum eCalcMessageErrorSeverity
+        {
+            Error,
         }
 
         /// <summary>
