@@ -694,6 +694,7 @@ namespace VelvaFen
             this.SetSolarGeneratorDefaults(hsGT);
             P58HeatGeneratorSolarComponent hsG = DHWUnit.NewGeneratorSolar("EnEV_DHWUnit_GeneratorSolar" + sAddRNB, "EnEV Referenzanlage - Erzeugungseinheit Trinkwarmwasser zentral Erzeuger solar");
             hsG.strGeneratorID = hsGT.strObjectID;
+            hsG.Generator = hsGT;
             this.SetSolarComponentDefaults(hsG, sV, nonResidential);
 
             // The solar generator feeds the central storage created just above.

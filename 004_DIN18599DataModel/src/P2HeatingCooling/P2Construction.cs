@@ -1099,7 +1099,7 @@ namespace DIN18599DataModel.P2HeatingCooling
             System.Runtime.Serialization.StreamingContext in_context)
             : base(in_info,in_context)
         {
-            int iVersion = in_info.GetInt32("m_SerVersionP3ACConfiguration");
+            int iVersion = in_info.GetInt32("m_SerVersionP2HeatTransferCoefficientVentilationInfiltration");
 
             m_fn_inf = in_info.GetSingle("m_fn_inf");
             m_ff_V_mech = in_info.GetSingle("m_ff_V_mech");
