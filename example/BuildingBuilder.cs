@@ -149,6 +149,7 @@ namespace Example
             P0ConstructionElement ce = new P0ConstructionElement { strObjectID = r.Text("id"), strName = r.Text("name", r.Text("id")) };
             ce.fA = r.Number("area");
             ce.fU_design = r.Number("U");
+            ce.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
             ce.strAdjacentZoneID1 = z.strObjectID;
             P2Enums.AdjacentTo lAdjacent = Adjacent(r.Text("adjacent", lType == "floor" ? "ground" : "outside"), r);
             ce.enAdjacentTo = lAdjacent;
@@ -205,6 +206,7 @@ namespace Example
             P0FenestrationSystem fs = new P0FenestrationSystem { strObjectID = r.Text("id"), strName = r.Text("name", r.Text("id")) };
             fs.fA = r.Number("area");
             fs.fU_design = r.Number("U");
+            fs.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
             fs.fg_design = r.Number("g");
             fs.ftau_d_65_SNA_design = r.Number("tau", 0.7f);
             fs.fF_F_ue = r.Number("frame", 0.3f);
@@ -398,7 +400,7 @@ namespace Example
                     P58HeatGeneratorComponent lElectric = lUnit.NewGeneratorElectric(lID + "_Electric", "Elektro-Durchlauferhitzer");
                     lElectric.strGeneratorID = lType.strObjectID;
                     lElectric.strEnergySource = r.Text("carrier", "id_Electrical");
-                    lElectric.AmbientTemperature.enumAmbientType = (short)TemperaturesAmbientType.tatINZ;
+                    lElectric.AmbientTemperature.enumAmbientType = (short)TemperaturesAmbientType.tatFreeE;
                     break;
                 default:
                     throw new FormatException($"line {r.Line}: generator={lGenerator} (heating or electric)");
@@ -443,7 +445,7 @@ namespace Example
                 lPipe.bAdoptGeometry = true;
                 // the horizontal distribution lies where the generator is, risers and branches
                 // inside the heated envelope
-                lPipe.AmbientTemperature.enumAmbientType = i == 0 ? Location(pLocation, r) : (short)TemperaturesAmbientType.tatINZ;
+                lPipe.AmbientTemperature.enumAmbientType = i == 0 ? Location(pLocation, r) : (short)TemperaturesAmbientType.tatFreeE;
             }
             P58CircuitPump lPumpType = m_Building.NewHeatingCircuitPump(pDistribution.strObjectID + "_PumpType", "Pumpe");
             lPumpType.bP_Pump_Standard = true;
@@ -465,8 +467,8 @@ namespace Example
         {
             switch (pText.ToLowerInvariant())
             {
-                case "inside": return (short)TemperaturesAmbientType.tatINZ;
-                case "outside": return (short)TemperaturesAmbientType.tatFreeE;
+                case "inside": return (short)TemperaturesAmbientType.tatFreeE;
+                case "outside": return (short)TemperaturesAmbientType.tatINZ;
                 default: throw new FormatException($"line {r.Line}: location={pText} (inside or outside)");
             }
         }

@@ -5,6 +5,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public enum HeatingDHWPipeInsulation
     {
-        hdiStandard,
+        hdiStandard = DIN18599DataModel.P58HeatingDHWSystems.P58CircuitPipe.PipeInsulation.Standard,
     }
 }

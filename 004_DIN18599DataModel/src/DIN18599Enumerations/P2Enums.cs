@@ -209,9 +209,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum UseWhichHeatTransferCoefficient
         {
-            DefaultForTypeOfConstructionElement,
-            ProofEnEV,
-            Values,
+            // Numbered as the reference building sets them: 2 takes the reference values of EnEV.
+            Values = 0,
+            DefaultForTypeOfConstructionElement = 1,
+            ProofEnEV = 2,
             // The 2018 consistency check's names for the same choices.
             UWertBaukonstruktio = Values,
             UWertDirekteingabe = DefaultForTypeOfConstructionElement,

@@ -268,7 +268,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum DHWStorageType
         {
-            dwdSolar,
+            // The bivalent solar storage (solar and auxiliary part) of P8Enums.DHWStorageType.
+            dwdSolar = P8Enums.DHWStorageType.DHW_PLUS_AUX,
         }
 
         public static class GenerationType
@@ -295,8 +296,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
             Terrain,
         }
 
-        public static short HGBtadAthmospheric { get; set; }
-        public static short HGBtexHeatingOil { get; set; }
+        // The boiler of the EnEV reference building: a condensing boiler with an oil burner.
+        public const short HGBtadAthmospheric = CondensingBurnerType.ModulatingOilBurner;
+        public const short HGBtexHeatingOil = HeatGeneratorBoilerType.Condensing;
         public enum HcgwMultiProcessPrinciple
         {
             parallel,
@@ -535,7 +537,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum P58ControlType
         {
-            tcManualPZ,
+            // Row of the radiator control table (m_Part5_eta_C_Radiator): P controller of 1 K.
+            tcManualPZ = 3,
         }
 
         /// <summary>
@@ -589,8 +592,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum P58PositionCircuitEmission
         {
-            HeatingEmission,
-            RadiatorInFacade,
+            // Rows of the radiator position table (m_Part5_eta_L2_Radiator): 0 at an outer wall.
+            HeatingEmission = 0,
+            RadiatorInFacade = 0,
         }
 
         public enum P5EmissionControlType

@@ -52,7 +52,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             TransmissionHeatRecovery,
             VariableMassFlow,
             VariableMassFlowReheat,
-            WRG0,
+            // Ventilation without heat recovery of the reference building: a central exhaust system.
+            WRG0 = ExhaustVentilationSystem,
         }
 
         public enum ChillerRV

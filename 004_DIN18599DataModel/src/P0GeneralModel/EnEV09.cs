@@ -10,11 +10,13 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public enum ConstructionElementsType
         {
-            None,
-            ExteriorWallLightA,
-            ExteriorWallLightB,
-            RoofLightA,
-            RoofLightB,
+            // The glazed walls and roofs among the element types, which keep their own U-value in
+            // the reference building (the EnEV results read them as 6 to 8).
+            None = 0,
+            ExteriorWallLightA = 6,
+            ExteriorWallLightB = 7,
+            RoofLightA = 8,
+            RoofLightB = 9,
         }
 
         public enum FenestrationsSystemsType

@@ -7,8 +7,9 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public enum P8DHWCirculation
         {
-            dhc1CirculationWithHotWaterLine,
-            dhc3NoCirculation,
+            // The codes of P8DHWdistributionCirculation.
+            dhc1CirculationWithHotWaterLine = DIN18599Enumerations.P8DHWdistributionCirculation.PermanentCirculation,
+            dhc3NoCirculation = DIN18599Enumerations.P8DHWdistributionCirculation.No,
         }
 
         public enum P8DHWDistributionSystem
