@@ -35,6 +35,7 @@ namespace Example
             {
                 m_Building.strObjectID = r.Text("id", "Building");
                 m_Building.strName = r.Text("name", m_Building.strObjectID);
+                AddRegulationInput(r);
             }
             foreach (BuildingRecord r in m_File.OfKind("profile"))
             {
@@ -60,15 +61,53 @@ namespace Example
             {
                 AddHotWater(r);
             }
+            foreach (BuildingRecord r in m_File.OfKind("renewables"))
+            {
+                AddRenewablesInput(r);
+            }
             foreach (BuildingRecord r in m_File.Records)
             {
-                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw")
+                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "renewables")
                 {
                     throw new FormatException($"line {r.Line}: unknown kind '{r.Kind}'");
                 }
             }
             return m_Building;
         }
+
+        #region Regulations (EnEV, GEG)
+
+        /// <summary>
+        /// What the regulations ask of the host: whether the building exists already, and the
+        /// outer dimensions of the building, from which the reference building's systems take
+        /// their standard pipe lengths.
+        /// </summary>
+        private void AddRegulationInput(BuildingRecord r)
+        {
+            m_Building.InputEnEV.bIsExistingBuilding = r.Text("existing", "no") == "yes";
+            foreach (P0Geometry g in new[] { m_Building.InputEnEV.GeometryHeatSupply, m_Building.InputEnEV.GeometryHeatSupplyResidential, m_Building.InputEnEV.GeometryDHWSupply, m_Building.InputEnEV.GeometryDHWSupplyResidential })
+            {
+                g.fL = r.Number("length", 0);
+                g.fB = r.Number("width", 0);
+                g.fh_G = r.Number("storey_height", 0);
+                g.sn_G = (short)r.Number("storeys", 0);
+            }
+        }
+
+        /// <summary>
+        /// The host's statements for the use of renewable energies: the envelope undercuts the
+        /// requirements (substitute measure), heat pumps meet the requirements, boilers are the
+        /// best available technique.
+        /// </summary>
+        private void AddRenewablesInput(BuildingRecord r)
+        {
+            var lInput = m_Building.InputEnEV.Supplement2;
+            lInput.bBuildingFulfillsRequirementsForEnEVOverfulfillment = r.Text("envelope", "no") == "yes";
+            lInput.bHeatPumpFulfillsRequirements = r.Text("heatpump", "no") == "yes";
+            lInput.bBoilerIsBestAvailableTech = r.Text("boiler", "no") == "yes";
+        }
+
+        #endregion
 
         #region Profiles and zones
 
@@ -120,6 +159,7 @@ namespace Example
             z.Geometry.fA_Wfl = r.Number("living_area", 0);
             z.enumConditioningByStaticSystems = r.Text("heated", "yes") == "yes" ? 1 : 0;
             z.ZoneVentilation.enumAirTightness = (short)r.Number("airtightness", 1);
+            z.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 = r.Text("extension", "no") == "yes";
             m_Building.Zones[z.strObjectID] = z;
             m_Zones[z.strObjectID] = z;
         }

@@ -50,6 +50,12 @@ namespace Example
         private static readonly Dictionary<string, Func<IExampleKernel>> Kernels = new Dictionary<string, Func<IExampleKernel>>(StringComparer.OrdinalIgnoreCase)
         {
             { "din18599-2007", () => new NavigatorKernel() },
+            { "geg20", () => new GEGKernel("GEG 2020 (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20(b), false) },
+            { "geg20-renewables", () => new GEGKernel("GEG 2020 with renewable energies (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20AndUseOfRenewables(b), true) },
+            { "beg21", () => new GEGKernel("BEG 2021 (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForBEG21(b), true) },
+            { "geg20-extension", () => new GEGKernel("GEG 2020 extension of the building (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateHeatTransferCoefficientForExtensionOfBuilding(b, false) ? b : null, false) },
+            { "geg23", () => new GEGKernel("GEG 2023 (KernelGEG23)", new GalriMex.KernelGEG23(), (k, b) => ((GalriMex.KernelGEG23)k).CalculateForGEG23(b), false) },
+            { "geg23-renewables", () => new GEGKernel("GEG 2023 with renewable energies (KernelGEG23)", new GalriMex.KernelGEG23(), (k, b) => ((GalriMex.KernelGEG23)k).CalculateForGEG23AndUseOfRenewables(b), true) },
         };
 
         public static int Main(string[] args)
@@ -105,6 +111,7 @@ namespace Example
                 return 1;
             }
             ResultPrinter.Print(lBuilding, lKernel, Console.Out);
+            (lKernel as GEGKernel)?.PrintResults(lBuilding, Console.Out);
             if (lDetails)
             {
                 ResultPrinter.PrintSystems(lBuilding, Console.Out);

@@ -10,11 +10,14 @@ namespace DIN18599DataModel.EnEV.Supplement2.Measures
     {
         public Supplement2MeasureElectricity()
         {
+            // Electricity from renewable energies has to cover 15 % of the heat and cold demand.
+            fPA = 0.15f;
         }
 
         public Supplement2MeasureElectricity(bool pIsExistingPublicBuilding)
             : base(pIsExistingPublicBuilding)
         {
+            fPA = 0.15f;
         }
 
         public P0MonthlyValue PVAngerechnet { get; set; } = new P0MonthlyValue();
