@@ -5,7 +5,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public static class EmEmissionType
     {
-        public const short FloorHeating = 0;
-        public const short Hall = 1;
+        // The 2018 consistency check's names of the emitter types (EmissionType).
+        public const short FloorHeating = (short)EmissionType.WaterFloor;
+        public const short Hall = (short)EmissionType.HeatingHall;
     }
 }

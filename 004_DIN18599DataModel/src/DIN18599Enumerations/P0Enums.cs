@@ -21,7 +21,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
             HeatingAndCoolingRVAirSystem,
             NoAC,
             PrimaryCircuitOfChiller,
-            RVSystem,
             RecoolingCircuitOfChiller,
             TABL,
             TABWS,
@@ -53,8 +52,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             HeatWaterForAC,
             HeatWaterForChiller,
             HeatWaterRV,
-            // The 2018 emission calculator's name for the emitters of heating water circuits.
+            // The 2018 emission calculator's names for the emitters of heating water circuits and
+            // of residential ventilation.
             Heating = HeatAir,
+            RVSystem = HeatAirRV,
         }
 
         public enum MessageCodesError

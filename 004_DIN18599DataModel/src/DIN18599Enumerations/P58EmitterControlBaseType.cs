@@ -5,7 +5,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public enum P58EmitterControlBaseType
     {
-        OutdoorTempCompensated_6,
-        RoomTempControlLocalController_2,
+        OutdoorTempCompensated_6 = 6,
+        RoomTempControlLocalController_2 = 2,
     }
 }

@@ -514,7 +514,7 @@ namespace DIN18599DataModel.P0GeneralModel
 
         public P6RVSystemUnit NewUnitRV(string pID, string pName)
         {
-            P6RVSystemUnit theNew = new P6RVSystemUnit { strObjectID = pID, strName = pName };
+            P6RVSystemUnit theNew = new P6RVSystemUnit { strObjectID = pID, strName = pName, Building = this };
             UnitRV[pID] = theNew;
             return theNew;
         }

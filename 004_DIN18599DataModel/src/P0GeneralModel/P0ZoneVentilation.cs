@@ -10,15 +10,30 @@ namespace DIN18599DataModel.P0GeneralModel
     public class P0ZoneVentilation
     {
         public MechanicalVentilationForNonResZone MechanicalVentilationForNonResZone { get; set; } = new MechanicalVentilationForNonResZone();
+        /// <summary>
+        /// A new residential ventilation domain of the zone with this ID and name.
+        /// </summary>
         public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P6RVDomain theNew = new P6RVDomain { strObjectID = pValue1, strName = pValue2 };
+            DomainsForMechanicalVentilationForResidentialZones.Add(theNew);
+            return theNew;
         }
 
         public IBPArrayList<P6RVDomain> DomainsForMechanicalVentilationForResidentialZones { get; set; } = new IBPArrayList<P6RVDomain>();
+        /// <summary>
+        /// The residential ventilation domain of the zone with this ID, or null.
+        /// </summary>
         public P6RVDomain GetDomainForMechanicalVentilationForResidentialZone(string pStrLinkedRVDomain)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            foreach (P6RVDomain theDomain in DomainsForMechanicalVentilationForResidentialZones)
+            {
+                if (theDomain.strObjectID == pStrLinkedRVDomain)
+                {
+                    return theDomain;
+                }
+            }
+            return null;
         }
 
         public bool bCalculateSupplyAirTemperturesWithSimplifiedApporachFromP2 { get; set; }

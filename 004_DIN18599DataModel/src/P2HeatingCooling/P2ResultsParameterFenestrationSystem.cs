@@ -5,6 +5,7 @@ namespace DIN18599DataModel.P2HeatingCooling
 	/// </summary>
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
     [System.Runtime.InteropServices.ComVisible(true)]
+    [System.Serializable]
     public class P2ResultsParameterFenestrationSystem : P2ResultsParameterConstructionElement
 	{
 		private float m_fg;

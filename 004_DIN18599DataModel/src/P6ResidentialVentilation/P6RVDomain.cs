@@ -1,12 +1,13 @@
 using System;
 using System.Runtime.InteropServices;
 using DIN18599DataModel.DIN18599Enumerations;
+using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.P6ResidentialVentilation
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P6RVDomain
+    public class P6RVDomain : P0BaseClass
     {
         public P6RVDomainResultsParameter ResultsParameterRVDomain { get; set; }
         public P6Enums.RVSystem enRVSystem { get; set; }

@@ -189,6 +189,12 @@ namespace DIN18599P1Calculator
             DetermineMainUse(pBuilding);
             foreach (P0Zone lZone in pBuilding.Zones.Values)
             {
+                // fresh results of the ventilation of the zone, as for the EnEV
+                foreach (DIN18599DataModel.P6ResidentialVentilation.P6RVDomain lDomain in lZone.ZoneVentilation.DomainsForMechanicalVentilationForResidentialZones)
+                {
+                    lDomain.ResultsParameterRVDomain = new DIN18599DataModel.P6ResidentialVentilation.P6RVDomainResultsParameter();
+                }
+                lZone.ZoneVentilation.MechanicalVentilationForNonResZone.ResultsParameterMechanicalVentilation = new DIN18599DataModel.P3AirConditioning.P3ResultsParameterMechanicalVentilationNonResidential();
                 if (lZone.BoundaryCondition.UserProfile == null)
                 {
                     if (theAdditionalInterfaces.theEvents != null)
