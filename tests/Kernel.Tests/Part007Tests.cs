@@ -217,5 +217,65 @@ namespace Kernel.Tests
         }
 
         #endregion
+
+        #region 2018 rules
+
+        [Fact]
+        public void ConstructionElementCheck_AnInternalElementWithoutItsNeighbourZoneCountsAsExterior()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = House(k, 0.28f);
+            P0ConstructionElement lWall = AddElement(b.GetZone("Z1"), "IW", 20, 0.5f, P0Enums.Orientations.eastern, 90, P2Enums.AdjacentTo.AnotherZone);
+            lWall.strAdjacentZoneID2 = "Z9";
+
+            k.CalculateForDIN18599Ver2018(b);
+
+            Assert.True(HasEvent(k.GetEventHandling(), "P2_Calculator_Warning_0024", P2Enums.DIN18599EventSeverity.PRIOR_WARNING));
+            Assert.Equal(P2Enums.AdjacentTo.Outside, lWall.GetResultsForCe("Z1").enAdjacentToCaseHeating);
+            Assert.True(lWall.ResultsParameter.bHasSolarGains);
+        }
+
+        [Fact]
+        public void ConstructionElementCheck_TheFxTypeDecidesTheHeatExchangeCase()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = House(k, 0.28f);
+            P0Zone z = b.GetZone("Z1");
+            P0ConstructionElement lToNeighbour = AddElement(z, "AW_NB", 20, 0.5f, P0Enums.Orientations.eastern, 90, P2Enums.AdjacentTo.Outside);
+            lToNeighbour.Fx.bCalculateCaseHeatingWithFx = true;
+            lToNeighbour.Fx.enumConstructionElementType = (short)enumBBEnum.WandzuNebengebaeude;
+            P0ConstructionElement lCellarWall = AddElement(z, "KW", 20, 0.5f, P0Enums.Orientations.western, 90, P2Enums.AdjacentTo.Ground);
+            lCellarWall.Fx.bCalculateCaseHeatingWithFx = true;
+            lCellarWall.Fx.enumConstructionElementType = (short)enumBBEnum.KellerwandGegenErdreich;
+
+            k.CalculateForDIN18599Ver2018(b);
+
+            // a wall to an annex borders an unconditioned space that the sun reaches
+            Assert.Equal(P2Enums.AdjacentTo.Unconditioned, lToNeighbour.GetResultsForCe("Z1").enAdjacentToCaseHeating);
+            Assert.True(lToNeighbour.ResultsParameter.bHasSolarGains);
+            // a cellar wall on the ground is calculated with U and A, not with the ground coupling
+            Assert.Equal(P2Enums.AdjacentTo.Ground, lCellarWall.GetResultsForCe("Z1").enAdjacentToCaseHeating);
+            Assert.False(lCellarWall.GetResultsForCe("Z1").bUseValueOfDIN13370);
+        }
+
+        [Fact]
+        public void Ventilation_DesignAirTightnessOfASmallBuildingNeedsTheEnteredN50()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = House(k, 0.28f);
+            P0Zone z = b.GetZone("Z1");
+            z.ZoneVentilation.enumAirTightness = P2EnumAirTightness.Design;
+            z.ZoneVentilation.fn_50_design = 1.5f;
+            k.CalculateForDIN18599Ver2018(b);
+            Assert.Equal(1.5f, z.ResultsParameterZone.fn_50);
+            Assert.False(HasEvent(k.GetEventHandling(), "P2_Calculator_Error_0010", 25));
+
+            DIN18599Building lWithout = House(k, 0.28f);
+            lWithout.GetZone("Z1").ZoneVentilation.enumAirTightness = P2EnumAirTightness.Design;
+            k.CalculateForDIN18599Ver2018(lWithout);
+            Assert.True(HasEvent(k.GetEventHandling(), "P2_Calculator_Error_0010", 25));
+        }
+
+        #endregion
     }
 }
