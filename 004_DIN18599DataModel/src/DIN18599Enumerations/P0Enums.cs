@@ -52,8 +52,18 @@ namespace DIN18599DataModel.DIN18599Enumerations
             HeatWaterForAC,
             HeatWaterForChiller,
             HeatWaterRV,
-            // The 2018 emission calculator's names for the emitters of heating water circuits and
-            // of residential ventilation.
+            // The 2011 calculators' names: heating and residential-ventilation emitters, the
+            // cooling circuits of the simplified pump calculation (the same cases as the 2018
+            // names with the same pump category), the chiller's recooling circuit and the
+            // residential-ventilation cooling circuit.
+            HeatingGenerator = HeatAir,
+            RVDevice = HeatAirRV,
+            CoolingDistribution = cirtypeHeatingPrimary,
+            CoolingDistributionRoomConditioning = cirtypeHeatingSecondary,
+            CoolingDistributionRoomConditioningHeatCoolSVorlauf = cirtypeHeatExchanger,
+            HeatRejection = RecoolingCircuitOfChiller,
+            CoolingRoomSVorlauf = HeatingAndCoolingRVAirSystem,
+            // The 2018 emission calculator's name for the emitters of heating water circuits.
             Heating = HeatAir,
             RVSystem = HeatAirRV,
         }

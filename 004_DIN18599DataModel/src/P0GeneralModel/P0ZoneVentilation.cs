@@ -11,18 +11,18 @@ namespace DIN18599DataModel.P0GeneralModel
     {
         public MechanicalVentilationForNonResZone MechanicalVentilationForNonResZone { get; set; } = new MechanicalVentilationForNonResZone();
         /// <summary>
-        /// A new residential ventilation domain of the zone with this ID and name.
+        /// Adds a residential ventilation domain with the given ID and name to the zone.
         /// </summary>
-        public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pValue1, string pValue2)
+        public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pID, string pName)
         {
-            P6RVDomain theNew = new P6RVDomain { strObjectID = pValue1, strName = pValue2 };
-            DomainsForMechanicalVentilationForResidentialZones.Add(theNew);
-            return theNew;
+            P6RVDomain theDomain = new P6RVDomain(pID, pName) { ResultsParameterRVDomain = new P6RVDomainResultsParameter() };
+            DomainsForMechanicalVentilationForResidentialZones.Add(theDomain);
+            return theDomain;
         }
 
         public IBPArrayList<P6RVDomain> DomainsForMechanicalVentilationForResidentialZones { get; set; } = new IBPArrayList<P6RVDomain>();
         /// <summary>
-        /// The residential ventilation domain of the zone with this ID, or null.
+        /// The zone's residential ventilation domain with this ID, or null.
         /// </summary>
         public P6RVDomain GetDomainForMechanicalVentilationForResidentialZone(string pStrLinkedRVDomain)
         {
