@@ -245,7 +245,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short ChipBiomassBoiler = HeatGeneratorBoilerType.Biomass;
             public const short CombinedBoiler = HeatGeneratorBoilerType.Cogener;
             public const short CombinedBoilerCondensing = HeatGeneratorBoilerType.CondensingCogener;
-            public const short AtmosphericGasBoiler = 8;
+            public const short AtmosphericGasBoiler = 3;
         }
 
         public enum BoilerWarnings
@@ -478,6 +478,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short solar_thermic = HeatGenerator.Solar;
             public const short sorption_heat_pump_gas = HeatGenerator.SorptionGasHeatPump;
             public const short station = HeatGenerator.DHWStation;
+            // A decentral heater for fuels (stove), which the 2018 check looks for.
+            public const short P5HeatGeneratorFuelDecentral = HeatGenerator.FuelDecentral;
         }
 
         public enum HgHeatPumpCombinedOperationType
@@ -634,16 +636,21 @@ namespace DIN18599DataModel.DIN18599Enumerations
         }
 
 
+        /// <summary>
+        /// Kinds of generator by their role in a heating unit, with the codes of HeatGenerator
+        /// (P58HeatGeneratorComponent.enumGenerationType): a boiler, district heating (heat
+        /// feeder station), hand-fired biomass, heat pumps, solar, CHP, heated storage.
+        /// </summary>
         public static class HeatGenerationType
         {
-            public const short Heating = 0;
-            public const short HeatFeederStation = 1;
-            public const short HeatgeneratorBiomassManually = 2;
-            public const short HeatPump = 3;
-            public const short SolarPanel = 4;
-            public const short CHPUnit = 5;
-            public const short HotWaterStorage = 6;
-            public const short HeatPumpRV = 7;
+            public const short Heating = HeatGenerator.BoilerInteral;
+            public const short HeatFeederStation = HeatGenerator.District;
+            public const short HeatgeneratorBiomassManually = HeatGenerator.BiomassManually;
+            public const short HeatPump = HeatGenerator.HeatPump;
+            public const short SolarPanel = HeatGenerator.Solar;
+            public const short CHPUnit = HeatGenerator.MicroCHP;
+            public const short HotWaterStorage = HeatGenerator.HeatedStorage;
+            public const short HeatPumpRV = HeatGenerator.P6HeatPump;
         }
 
         public static class CircuitType
@@ -660,19 +667,22 @@ namespace DIN18599DataModel.DIN18599Enumerations
         }
 
         /// <summary>
-        /// Boiler types (P58HeatGeneratorBoiler.enumBoilerType); the parameter tables of boilers
-        /// are indexed by these codes. Cogener is the combined boiler (Kombikessel).
+        /// Boiler types (P58HeatGeneratorBoiler.enumBoilerType) with the codes the parameter
+        /// tables of boilers are indexed by (P58MethodParameters: condensing boilers 4 and 7,
+        /// boilers without burner variants 0 and 1, biomass 5 with its burner type as additional
+        /// type, combined boilers 6 and 7 with a fixed standby loss). Cogener is the combined
+        /// boiler (Kombikessel).
         /// </summary>
         public static class HeatGeneratorBoilerType
         {
             public const short ConstantTemperatureBoiler = 0;
-            public const short LowTemperatureBoiler = 1;
-            public const short Condensing = 2;
-            public const short Biomass = 3;
-            public const short Cogener = 4;
-            public const short CondensingCogener = 5;
-            public const short PowerHeat = 6;
-            public const short HeavyOil = 7;
+            public const short LowTemperatureBoiler = 2;
+            public const short Condensing = 4;
+            public const short Biomass = 5;
+            public const short Cogener = 6;
+            public const short CondensingCogener = 7;
+            public const short PowerHeat = 8;
+            public const short HeavyOil = 9;
         }
 
         public static class HgStationReturnTempConfiguration

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DIN18599DataModel.DIN18599Utilities;
 
 namespace DIN18599DataModel.P0GeneralModel
 {
@@ -8,12 +9,11 @@ namespace DIN18599DataModel.P0GeneralModel
     public class P0ZoneResultsParameterE_f
     {
         /// <summary>
-        /// The expenditure factor fe: input over output (120 in over 100 out gives 1.2); 0
-        /// without output.
+        /// fe = fInput / fOutput (final energy over net energy).
         /// </summary>
         public void GetExpenditureFactor()
         {
-            fe = fOutput > 0 ? fInput / fOutput : 0;
+            fe = Utilities.ExpenditureFactor(fInput, fOutput);
         }
 
         public float fInput { get; set; }

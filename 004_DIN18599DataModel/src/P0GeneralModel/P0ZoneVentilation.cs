@@ -10,19 +10,22 @@ namespace DIN18599DataModel.P0GeneralModel
     public class P0ZoneVentilation
     {
         public MechanicalVentilationForNonResZone MechanicalVentilationForNonResZone { get; set; } = new MechanicalVentilationForNonResZone();
-        public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pValue1, string pValue2)
+        /// <summary>
+        /// Adds a residential ventilation domain with the given ID and name to the zone.
+        /// </summary>
+        public P6RVDomain AddDomainForMechanicalVentilationForResidentialZone(string pID, string pName)
         {
-            // A domain of the zone that a residential ventilation system serves; the system's
-            // emissions name it by its ID (strLinkedRVDomain).
-            P6RVDomain theNew = new P6RVDomain { strObjectID = pValue1, strName = pValue2, ResultsParameterRVDomain = new P6RVDomainResultsParameter() };
-            DomainsForMechanicalVentilationForResidentialZones.Add(theNew);
-            return theNew;
+            P6RVDomain theDomain = new P6RVDomain(pID, pName) { ResultsParameterRVDomain = new P6RVDomainResultsParameter() };
+            DomainsForMechanicalVentilationForResidentialZones.Add(theDomain);
+            return theDomain;
         }
 
         public IBPArrayList<P6RVDomain> DomainsForMechanicalVentilationForResidentialZones { get; set; } = new IBPArrayList<P6RVDomain>();
+        /// <summary>
+        /// The zone's residential ventilation domain with this ID, or null.
+        /// </summary>
         public P6RVDomain GetDomainForMechanicalVentilationForResidentialZone(string pStrLinkedRVDomain)
         {
-            // The domain with this ID; null if the zone has none.
             foreach (P6RVDomain theDomain in DomainsForMechanicalVentilationForResidentialZones)
             {
                 if (theDomain.strObjectID == pStrLinkedRVDomain)

@@ -13,6 +13,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.Gas;
         }
 
-        public IBPArrayList Q_w_zuend { get; set; } = new IBPArrayList();
+        public P0MonthlyValue Q_w_zuend { get; set; } = new P0MonthlyValue();
     }
 }

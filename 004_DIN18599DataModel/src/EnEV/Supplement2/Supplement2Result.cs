@@ -8,15 +8,38 @@ namespace DIN18599DataModel.EnEV.Supplement2
     [Serializable]
     public class Supplement2Result
     {
+        /// <summary>
+        /// Empties the result before it is determined again: no measures, nothing fulfilled,
+        /// all energies and shares 0.
+        /// </summary>
         public void Clear()
         {
-            // Back to an empty result: no measures, every sum and share 0, not fulfilled.
             Measures.Clear();
             bSupplement2Fulfilled = false;
-            fEG_Bio_fest = fEG_Bio_gasKWK = fEG_Bio_oel = fEG_Electricity = fEG_EnEV = fEG_FK = fEG_KWK = fEG_NFW = 0;
-            fEG_Solar = fEG_WP = fEG_WRG = fEG_regK = fEG_total = 0;
-            fQ_c_ac_outg = fQ_c_outg = fQ_h_ac_outg = fQ_h_outg = fQ_m_outg = fQ_outg = fQ_outg_Renewable = 0;
-            fQ_rc_outg = fQ_rv_outg = fQ_w_outg = fRatio_Renewable = 0;
+            fEG_Bio_fest = 0;
+            fEG_Bio_gasKWK = 0;
+            fEG_Bio_oel = 0;
+            fEG_Electricity = 0;
+            fEG_EnEV = 0;
+            fEG_FK = 0;
+            fEG_KWK = 0;
+            fEG_NFW = 0;
+            fEG_Solar = 0;
+            fEG_WP = 0;
+            fEG_WRG = 0;
+            fEG_regK = 0;
+            fEG_total = 0;
+            fQ_c_ac_outg = 0;
+            fQ_c_outg = 0;
+            fQ_h_ac_outg = 0;
+            fQ_h_outg = 0;
+            fQ_m_outg = 0;
+            fQ_outg = 0;
+            fQ_outg_Renewable = 0;
+            fQ_rc_outg = 0;
+            fQ_rv_outg = 0;
+            fQ_w_outg = 0;
+            fRatio_Renewable = 0;
         }
 
         public IBPArrayList<DIN18599DataModel.EnEV.Supplement2.Measures.Supplement2Measure> Measures { get; set; } = new IBPArrayList<DIN18599DataModel.EnEV.Supplement2.Measures.Supplement2Measure>();
