@@ -83,7 +83,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public short enumOptionalOrientationOfFenestrationSystemsForCalculationAccordingPart4 { get; set; }
         public short enumOrientation { get; set; }
         public short enumTypeOfConstructionElement { get; set; }
-        public int enumUseWhichHeatTransferCoefficient { get; set; }
+        public int enumUseWhichHeatTransferCoefficient { get; set; } = (int)P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
         public float fA { get; set; }
         public float fIncline { get; set; }
         public float fSubtractionAreaForEnEV09_CEsToGround_MoreThan5m { get; set; }

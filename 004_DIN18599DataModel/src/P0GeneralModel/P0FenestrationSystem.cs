@@ -34,7 +34,7 @@ namespace DIN18599DataModel.P0GeneralModel
         public short enumTypeSolarProtection { get; set; }
         public short enumTypeSolarProtection_Summer { get; set; }
         public short enumTypeSolarProtection_Winter { get; set; }
-        public short enumUseWhichHeatTransferCoefficient { get; set; }
+        public short enumUseWhichHeatTransferCoefficient { get; set; } = (short)DIN18599DataModel.DIN18599Enumerations.P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
         public float fA { get; set; }
         public float fF_F_ue { get; set; }
         public float fF_V { get; set; }
