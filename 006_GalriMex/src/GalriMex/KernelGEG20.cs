@@ -281,14 +281,14 @@ namespace GalriMex
                 ReferenceBuildingSetup.UpdateZoneAirConditioning(Building);
                 // jetzt muss ich noch die Zonen einlesen, da sonst die Fenster-SF keinen Bezug zur Nutzungsdauer der Buderlemente in den Räumen haben.
                 theCalculatorsInterfaces.CalculatorP1.CheckConsistency.PrepareCalculationZonesAndGetValuesFromUserProfiles(Building);
-                // The parameters are copied twice. The copy here comes after the zones are read
-                // in. The copy after the consistency and AC-link checks carries over values those
-                // checks may have reset or recreated. Reordering these steps can change the
+                // The extension zones are marked twice. The marking here comes after the zones are
+                // read in. The marking after the consistency and AC-link checks carries over flags
+                // those checks may have reset or recreated. Reordering these steps can change the
                 // reference results.
                 ReferenceBuildingSetup.MarkExtensionZones(pOriginalBuilding, Building);
                 theCalculatorsInterfaces.CalculatorP1.CheckConsistency.CheckConsistencyAndCheckRelations(Building);
                 theCalculatorsInterfaces.CalculatorP3.P3Consistency.CheckLinksToACSystemUnit(Building);
-                // This second copy must stay after CheckConsistencyAndCheckRelations and
+                // This second marking must stay after CheckConsistencyAndCheckRelations and
                 // CheckLinksToACSystemUnit, and before the system configuration is set.
                 ReferenceBuildingSetup.MarkExtensionZones(pOriginalBuilding, Building);
                 ReferenceBuildingSetup.BuildReferenceLighting(pOriginalBuilding, Building, pWithOverrulingForKfW);
