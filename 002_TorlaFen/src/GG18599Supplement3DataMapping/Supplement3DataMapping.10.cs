@@ -201,16 +201,15 @@ namespace GG18599Supplement3DataMapping
                         case DIN18599DataModel.DIN18599Enumerations.P1Enums.TypeOfEnergySource.ElectricalEnergy:
                             bIsElectricity=true;
                             if(objCurrSource.enCategory==DIN18599DataModel.DIN18599Enumerations.P1Enums.CategoryEnergySource.AdditionalEnergySource) {
-                                // Each matching carrier creates fresh containers here. When
-                                // several carriers land in the same slot, only the values of the
-                                // last one processed remain.
-                                objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed=new GG18599Supplement3DataModel.EnergyResult();
-                                objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                                objBuilding.EnergyResults.CO2.ElectricalEnergyNeed=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                // The first carrier of a slot creates its containers; each
+                                // carrier adds its entry and its values to the slot's totals.
+                                objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed??=new GG18599Supplement3DataModel.EnergyResult();
+                                objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                objBuilding.EnergyResults.CO2.ElectricalEnergyNeed??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                                objFinalData=objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed.Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                                objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                                objCO2Data=objBuilding.EnergyResults.CO2.ElectricalEnergyNeed.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                objFinalData=objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed.Absolute??=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                                objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                objCO2Data=objBuilding.EnergyResults.CO2.ElectricalEnergyNeed.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
                                 if(objFinalData == null)
                                     continue;
@@ -218,36 +217,36 @@ namespace GG18599Supplement3DataMapping
                                 // slots. The need slot uses the plain helper and the "in" slot
                                 // uses the export variant. Final energy is passed with factor 1;
                                 // primary and CO2 values use the factors read from the source.
-                                GG18599Supplement3DataModel.EnergyResultsWithShares rfinal=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                                GG18599Supplement3DataModel.EnergyResultsWithShares rfinal=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
 
-                                objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn=new GG18599Supplement3DataModel.EnergyResult();
-                                objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyIn=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                                objBuilding.EnergyResults.CO2.ElectricalEnergyIn=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn??=new GG18599Supplement3DataModel.EnergyResult();
+                                objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyIn??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                objBuilding.EnergyResults.CO2.ElectricalEnergyIn??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                                objFinalData=objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn.Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                                objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyIn.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                                objCO2Data=objBuilding.EnergyResults.CO2.ElectricalEnergyIn.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                objFinalData=objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyIn.Absolute??=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                                objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyIn.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                objCO2Data=objBuilding.EnergyResults.CO2.ElectricalEnergyIn.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
                                 if(objFinalData == null)
                                     continue;
-                                GG18599Supplement3DataModel.EnergyResultsWithShares rdefault=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                                GG18599Supplement3DataModel.EnergyResultsWithShares rdefault=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
 
                                 continue;
                             } else {
-                                objBuilding.EnergyResults.FinalEnergy.OtherEnergySources=new GG18599Supplement3DataModel.EnergyResult();
-                                objBuilding.EnergyResults.PrimaryEnergy.OtherEnergySources=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                                objBuilding.EnergyResults.CO2.OtherEnergySources=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                objBuilding.EnergyResults.FinalEnergy.OtherEnergySources??=new GG18599Supplement3DataModel.EnergyResult();
+                                objBuilding.EnergyResults.PrimaryEnergy.OtherEnergySources??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                objBuilding.EnergyResults.CO2.OtherEnergySources??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                                objFinalData=objBuilding.EnergyResults.FinalEnergy.OtherEnergySources.Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                                objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.OtherEnergySources.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                                objCO2Data=objBuilding.EnergyResults.CO2.OtherEnergySources.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                objFinalData=objBuilding.EnergyResults.FinalEnergy.OtherEnergySources.Absolute??=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                                objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.OtherEnergySources.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                objCO2Data=objBuilding.EnergyResults.CO2.OtherEnergySources.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
                                 if(objFinalData == null)
                                     continue;
-                                GG18599Supplement3DataModel.EnergyResultsWithShares rfinalother=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                                GG18599Supplement3DataModel.EnergyResultsWithShares rfinalother=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsWithShares(objFinalData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                                SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValuesIn_To_EnergyResultsConversion(objPrimaryData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
 
                                 continue;
                             }
@@ -263,30 +262,30 @@ namespace GG18599Supplement3DataMapping
                     // "Electrical" is written as produced electricity, and all others as produced
                     // and used thermal energy.
                     if(objCurrSource.strObjectID.Contains(@"Electrical")) {
-                        objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyProduced=new GG18599Supplement3DataModel.EnergyResult();
-                        objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                        objBuilding.EnergyResults.CO2.ElectricalEnergyProduced=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                        objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyProduced??=new GG18599Supplement3DataModel.EnergyResult();
+                        objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                        objBuilding.EnergyResults.CO2.ElectricalEnergyProduced??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                        objFinalData=objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyProduced.Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                        objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                        objCO2Data=objBuilding.EnergyResults.CO2.ElectricalEnergyProduced.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                        objFinalData=objBuilding.EnergyResults.FinalEnergy.ElectricalEnergyEnergyProduced.Absolute??=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                        objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                        objCO2Data=objBuilding.EnergyResults.CO2.ElectricalEnergyProduced.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
                         if(objFinalData != null) {
-                            GG18599Supplement3DataModel.EnergyResultsWithShares rproduced=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares_ProductionAndFeedInOnly(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                            SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion_ProductionAndFeedInOnly(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                            GG18599Supplement3DataModel.EnergyResultsWithShares rproduced=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares_ProductionAndFeedInOnly(objFinalData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                            SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion_ProductionAndFeedInOnly(objPrimaryData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
                         }
                     } else {
-                        objBuilding.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies=new GG18599Supplement3DataModel.EnergyResult();
-                        objBuilding.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                        objBuilding.EnergyResults.CO2.ProducedAndUsedThermalEnergies=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                        objBuilding.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies??=new GG18599Supplement3DataModel.EnergyResult();
+                        objBuilding.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                        objBuilding.EnergyResults.CO2.ProducedAndUsedThermalEnergies??=new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                        objFinalData=objBuilding.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies.Absolute=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                        objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                        objCO2Data=objBuilding.EnergyResults.CO2.ProducedAndUsedThermalEnergies.Absolute=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                        objFinalData=objBuilding.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies.Absolute??=new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                        objPrimaryData=objBuilding.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                        objCO2Data=objBuilding.EnergyResults.CO2.ProducedAndUsedThermalEnergies.Absolute??=new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
                         if(objFinalData != null) {
-                            GG18599Supplement3DataModel.EnergyResultsWithShares rthermal=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares_ProductionAndFeedInOnly(objFinalData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
-                            SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion_ProductionAndFeedInOnly(objPrimaryData.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
+                            GG18599Supplement3DataModel.EnergyResultsWithShares rthermal=SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsWithShares_ProductionAndFeedInOnly(objFinalData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(),objFinalData,objFinalEnergyValues,1F);
+                            SOLRETEC18599supplement3HelperMethods.Map_P1FinalEnergyValues_To_EnergyResultsConversion_ProductionAndFeedInOnly(objPrimaryData.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objPrimaryData,objCO2Data.ByEnergyCarrier??=new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),objCO2Data,objFinalEnergyValues,fConversionFactorFinalToPrimary,fConversionFactorFinalToCO2);
                         }
                     }
                 }

@@ -892,42 +892,42 @@ namespace GG18599Supplement3DataMapping
                         {
                             case DIN18599Enums.P1Enums.TypeOfEnergySource.enEnergyUsed:
                                 // Grid electricity goes into the electrical-need block and every
-                                // other used source into the other-sources block. Each match
-                                // replaces the block, so with several sources in the same category
-                                // only the last one stays.
+                                // other used source into the other-sources block. The block is
+                                // created by the first source of its category; each source adds
+                                // its own carrier entry and its values to the block's totals.
                                 if (energySource.enCategory == DIN18599Enums.P1Enums.CategoryEnergySource.enumCategoryEnergySource_ElectricityFromGrid)
                                 {
-                                    zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed = new GG18599Supplement3DataModel.EnergyResult();
-                                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                                    zone.EnergyResults.CO2.ElectricalEnergyNeed = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                    zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed ??= new GG18599Supplement3DataModel.EnergyResult();
+                                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                    zone.EnergyResults.CO2.ElectricalEnergyNeed ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                                    sum = zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed.Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                                    sumConv = zone.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                                    sumCO2 = zone.EnergyResults.CO2.ElectricalEnergyNeed.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                    sum = zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyNeed.Absolute ??= new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                                    sumConv = zone.EnergyResults.PrimaryEnergy.ElectricalEnergyNeed.Absolute ??= new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                    sumCO2 = zone.EnergyResults.CO2.ElectricalEnergyNeed.Absolute ??= new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
-                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
-                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier =
+                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier ??= new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
+                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier ??=
                                          new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                          sumConv,
-                                         sumCO2.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
+                                         sumCO2.ByEnergyCarrier ??= new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                          sumCO2,
                                          finalEnergy, fPf, fPfCO2);
                                 }
                                 else
                                 {
-                                    zone.EnergyResults.FinalEnergy.OtherEnergySources = new GG18599Supplement3DataModel.EnergyResult();
-                                    zone.EnergyResults.PrimaryEnergy.OtherEnergySources = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                                    zone.EnergyResults.CO2.OtherEnergySources = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                    zone.EnergyResults.FinalEnergy.OtherEnergySources ??= new GG18599Supplement3DataModel.EnergyResult();
+                                    zone.EnergyResults.PrimaryEnergy.OtherEnergySources ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                    zone.EnergyResults.CO2.OtherEnergySources ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                                    sum = zone.EnergyResults.FinalEnergy.OtherEnergySources.Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                                    sumConv = zone.EnergyResults.PrimaryEnergy.OtherEnergySources.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                                    sumCO2 = zone.EnergyResults.CO2.OtherEnergySources.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                    sum = zone.EnergyResults.FinalEnergy.OtherEnergySources.Absolute ??= new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                                    sumConv = zone.EnergyResults.PrimaryEnergy.OtherEnergySources.Absolute ??= new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                    sumCO2 = zone.EnergyResults.CO2.OtherEnergySources.Absolute ??= new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
-                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
-                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier =
+                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier ??= new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
+                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier ??=
                                          new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                          sumConv,
-                                         sumCO2.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
+                                         sumCO2.ByEnergyCarrier ??= new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                          sumCO2,
                                          finalEnergy, fPf, fPfCO2);
 
@@ -939,37 +939,37 @@ namespace GG18599Supplement3DataMapping
                                 // and used thermal energy.
                                 if (energySource.strObjectID.Contains("Electrical"))
                                 {
-                                    zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyProduced = new GG18599Supplement3DataModel.EnergyResult();
-                                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                                    zone.EnergyResults.CO2.ElectricalEnergyProduced = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                    zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyProduced ??= new GG18599Supplement3DataModel.EnergyResult();
+                                    zone.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                    zone.EnergyResults.CO2.ElectricalEnergyProduced ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                                    sum = zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyProduced.Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                                    sumConv = zone.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                                    sumCO2 = zone.EnergyResults.CO2.ElectricalEnergyProduced.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                    sum = zone.EnergyResults.FinalEnergy.ElectricalEnergyEnergyProduced.Absolute ??= new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                                    sumConv = zone.EnergyResults.PrimaryEnergy.ElectricalEnergyProduced.Absolute ??= new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                    sumCO2 = zone.EnergyResults.CO2.ElectricalEnergyProduced.Absolute ??= new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
-                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
-                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier =
+                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier ??= new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
+                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier ??=
                                         new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                         sumConv,
-                                        sumCO2.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
+                                        sumCO2.ByEnergyCarrier ??= new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                         sumCO2,
                                         finalEnergy, fPf, fPfCO2);
                                 }
                                 else
                                 {
-                                    zone.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies = new GG18599Supplement3DataModel.EnergyResult();
-                                    zone.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
-                                    zone.EnergyResults.CO2.ProducedAndUsedThermalEnergies = new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                    zone.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies ??= new GG18599Supplement3DataModel.EnergyResult();
+                                    zone.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
+                                    zone.EnergyResults.CO2.ProducedAndUsedThermalEnergies ??= new GG18599Supplement3DataModel.EnergyResultAbsoluteOrRelatedToAreaConversion();
 
-                                    sum = zone.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies.Absolute = new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
-                                    sumConv = zone.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
-                                    sumCO2 = zone.EnergyResults.CO2.ProducedAndUsedThermalEnergies.Absolute = new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                    sum = zone.EnergyResults.FinalEnergy.ProducedAndUsedThermalEnergies.Absolute ??= new GG18599Supplement3DataModel.EnergyResultsWithSharesAndListOfEnergyCarriers();
+                                    sumConv = zone.EnergyResults.PrimaryEnergy.ProducedAndUsedThermalEnergies.Absolute ??= new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
+                                    sumCO2 = zone.EnergyResults.CO2.ProducedAndUsedThermalEnergies.Absolute ??= new GG18599Supplement3DataModel.EnergyResultConversionSharesAndListOfEnergyCarriers();
 
-                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
-                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier =
+                                    energyResult = SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsWithShares(sum.ByEnergyCarrier ??= new List<GG18599Supplement3DataModel.EnergyResultsWithShares>(), sum, finalEnergy, 1f);
+                                    SOLRETEC18599supplement3HelperMethods.Map_P1EnergybySource_EnergyOut_To_EnergyResultsConversion(sumConv.ByEnergyCarrier ??=
                                         new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                         sumConv,
-                                        sumCO2.ByEnergyCarrier = new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
+                                        sumCO2.ByEnergyCarrier ??= new List<GG18599Supplement3DataModel.EnergyResultsConversion>(),
                                         sumCO2,
                                         finalEnergy, fPf, fPfCO2);
                                 }

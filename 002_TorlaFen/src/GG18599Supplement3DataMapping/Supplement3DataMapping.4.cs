@@ -515,9 +515,8 @@ namespace GG18599Supplement3DataMapping
 
 
                     cDHWSystem.ListGeneration.Add(currentDesignation);
-                    // Registers the report object under the model ID for later lookups. A
-                    // duplicate ID makes Dictionary.Add throw, for example when a linked heating
-                    // generator is also added by the loop below.
+                    // Registers the report object under the model ID for later lookups. The loop
+                    // below skips a heating generator registered here through its link.
                     ow.Add(baseGen.strObjectID, currentDesignation);
                 }
                 // storage
@@ -576,8 +575,9 @@ namespace GG18599Supplement3DataMapping
                     foreach (P58HeatGeneratorComponent currentHeatingGenerator in currentHeatingUnit.Generators)
                     {
                         // Heating generators whose linked DHW unit ID matches this unit are added
-                        // as extra DHW generators under the next section.
-                        if (currentHeatingGenerator.strLinkedDHWUnitID == currentGenerationUnit.strObjectID)
+                        // as extra DHW generators under the next section, unless the unit already
+                        // names them through a linked generator.
+                        if (currentHeatingGenerator.strLinkedDHWUnitID == currentGenerationUnit.strObjectID && !ow.ContainsKey(currentHeatingGenerator.strObjectID))
                         {
                             Generation currentDesignation = this.GetGenerationUnit(generatorCounter++, sectionCounter, currentGenerationUnit, currentHeatingGenerator, null);
 

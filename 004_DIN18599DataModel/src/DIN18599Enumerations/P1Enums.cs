@@ -7,8 +7,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
     {
         public enum CategoryEnergySource
         {
-            AdditionalEnergySource,
-            ElectricPower,
+            // Electricity from the grid: the supplement-3 mapping's names of the database's ElectricPower.
+            AdditionalEnergySource = ElectricPower,
+            ElectricPower = 1,
             ElectricPowerForCooling,
             Environmental,
             FuelBased,
@@ -18,8 +19,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             RenewableON_siteProduction,
             RenewableProducedOnSite,
             Strom,
-            enumCategoryEnergySource_ElectricityFromGrid,
-            Solid,
+            enumCategoryEnergySource_ElectricityFromGrid = ElectricPower,
+            Solid = 12,
             LiquidBiomass,
             GaseousBiomass,
             Gas,
@@ -88,7 +89,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             // The category electricity as the database stores it for the energy sources.
             electricity = (int)CategoryEnergySource.ElectricPower,
-            local_heat_supply = 1,
+            // Local or district heat supply (alpha_f_in weighted delivered energy), not electricity.
+            local_heat_supply = (int)CategoryEnergySource.DistrictHeating,
         }
 
         public static class Orientation

@@ -435,38 +435,39 @@ namespace DIN18599DataModel.DIN18599Enumerations
         }
 
         /// <summary>
-        /// Generator kinds of the results and of the product data; the lower-case names are the
-        /// kinds of P58HeatGeneratorComponent.enumGenerationType (HeatGenerator).
+        /// Generator kinds of the results and of the product data under the names of the callers;
+        /// every name of a kind of P58HeatGeneratorComponent.enumGenerationType has that kind's
+        /// code (HeatGenerator), the kinds without one have codes past HeatGenerator's.
         /// </summary>
         public static class HgHeatGenerationType
         {
-            public const short CHP = 0;
-            public const short Custom = 1;
-            public const short Electric = 2;
-            public const short FuelCell = 3;
-            public const short HG_BOILER = 4;
-            public const short HG_DHG = 5;
-            public const short HG_DHG_PUFFER = 6;
-            public const short HG_HP_INDOOR_AIR = 7;
-            public const short HG_LINKED_TO_HEATING = 8;
-            public const short HG_OWN = 9;
-            public const short HG_PV_ELECTRICAL = 10;
-            public const short HG_SONNE_THERMISCH = 11;
-            public const short HP_ABS_GAS_ZWEISTUFIG = 12;
-            public const short HP_AIR_WATER = 13;
-            public const short HP_STIRLING_ERDGAS = 14;
-            public const short HallHeating = 15;
-            public const short HeatPumpAir = 16;
+            public const short CHP = HeatGenerator.MicroCHP;
+            public const short Custom = 27;
+            public const short Electric = HeatGenerator.Electric;
+            public const short FuelCell = 28;
+            public const short HG_BOILER = HeatGenerator.BoilerInteral;
+            public const short HG_DHG = HeatGenerator.District;
+            public const short HG_DHG_PUFFER = HeatGenerator.DHWStation;
+            public const short HG_HP_INDOOR_AIR = HeatGenerator.P6HeatPump;
+            public const short HG_LINKED_TO_HEATING = HeatGenerator.LinkedHeatingStation;
+            public const short HG_OWN = HeatGenerator.FuelDecentral;
+            public const short HG_PV_ELECTRICAL = HeatGenerator.ElectricDHW;
+            public const short HG_SONNE_THERMISCH = HeatGenerator.Solar;
+            public const short HP_ABS_GAS_ZWEISTUFIG = HeatGenerator.SorptionGasHeatPump;
+            public const short HP_AIR_WATER = HeatGenerator.HeatPump;
+            public const short HP_STIRLING_ERDGAS = HeatGenerator.MicroCHP;
+            public const short HallHeating = HeatGenerator.HallDecentral;
+            public const short HeatPumpAir = HeatGenerator.HeatPump;
             public const short HeatPumpCalibration = 17;
-            public const short HeatPumpExhaust = 18;
-            public const short HeatPumpSorption = 19;
-            public const short HeatPumpWater = 20;
-            public const short HeatTransferStation = 21;
-            public const short HeaterBoiler = 22;
-            public const short HeaterBoilerBioth = 23;
+            public const short HeatPumpExhaust = HeatGenerator.P6HeatPump;
+            public const short HeatPumpSorption = HeatGenerator.SorptionGasHeatPump;
+            public const short HeatPumpWater = HeatGenerator.HeatPump;
+            public const short HeatTransferStation = HeatGenerator.District;
+            public const short HeaterBoiler = HeatGenerator.BiomassManually;
+            public const short HeaterBoilerBioth = HeatGenerator.BoilerInteral;
             public const short Onsite = 24;
             public const short ProductDataProductData = 25;
-            public const short Solar = 26;
+            public const short Solar = HeatGenerator.Solar;
             public const short combined_heat_and_power = HeatGenerator.MicroCHP;
             public const short district_heating = HeatGenerator.District;
             public const short electric_direct_heating = HeatGenerator.Electric;

@@ -38,7 +38,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public bool bWaterFlowSeparation { get; set; }
         public P58ResultsHeatPumpPerBin[] bin { get; set; }
         public P58ResultsHeatPumpPerBinDHW binDHW { get; set; } = new P58ResultsHeatPumpPerBinDHW();
-        public short enGenerationType { get; set; }
+        // The kind of generator under the name the readers use (enumGenerationType, HeatGenerator).
+        public short enGenerationType { get => enumGenerationType; set => enumGenerationType = value; }
         public short enumFloorHeatingCharacteristic { get; set; }
         public short enumGenerationType { get; set; }
         public short enumMultiProcessPrinciple { get; set; }
