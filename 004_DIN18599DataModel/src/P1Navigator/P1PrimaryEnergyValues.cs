@@ -21,7 +21,7 @@ namespace DIN18599DataModel.P1Navigator
         public void ImportAndAddP0MonthlyValueWithFactor(P0MonthlyValue pQ_f_in, float pFConversionFactor)
         {
             // Adds final (or delivered) energy times the primary energy factor: the total, and by service
-            // where the values have services.
+            // where the values have services (delivered energy also by use, auxiliary energy included).
             for (int i = 0; i < NoOfMonths; i++)
             {
                 this[i] += pQ_f_in[i] * pFConversionFactor;
@@ -50,6 +50,11 @@ namespace DIN18599DataModel.P1Navigator
                 {
                     HeatingWithoutAux[i] += lQ_f_in.HeatingWithoutAux[i] * pFConversionFactor;
                     DHWWithoutAux[i] += lQ_f_in.DHWWithoutAux[i] * pFConversionFactor;
+                    Heating[i] += lQ_f_in.Heating[i] * pFConversionFactor;
+                    DHW[i] += lQ_f_in.DHW[i] * pFConversionFactor;
+                    Cooling[i] += lQ_f_in.Cooling[i] * pFConversionFactor;
+                    Lighting[i] += lQ_f_in.Lighting[i] * pFConversionFactor;
+                    Ventilation[i] += lQ_f_in.Ventilation[i] * pFConversionFactor;
                     CoolingWithoutAux[i] += (lQ_f_in.Cooling[i] - lQ_f_in.W_f_in.Cooling[i]) * pFConversionFactor;
                     W.DHW[i] += lQ_f_in.W_f_in.DHW[i] * pFConversionFactor;
                     W.Heating[i] += lQ_f_in.W_f_in.Heating[i] * pFConversionFactor;

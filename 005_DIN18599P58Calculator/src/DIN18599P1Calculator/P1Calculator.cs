@@ -264,6 +264,7 @@ namespace DIN18599P1Calculator
                         // additionally weighted with the monthly alpha_f_in factors.
                         ValuesByEnergySource.Q_f_in.MultiplyWithMonthlyFactor(ValuesByEnergySource.alpha_f_in.fValues);
                     }
+                    ValuesByEnergySource.Q_f_in.AddUp();
 
                     EnergyIn.AddEnergy(ValuesByEnergySource.Q_f_in);
                 }

@@ -791,15 +791,21 @@ namespace DIN18599P1Calculator
         }
 
         /// <summary>
-        /// Net floor area and net volume of the thermally conditioned zones of the building.
+        /// Net floor area and net volume of the thermally conditioned zones of the building, and of
+        /// all its zones.
         /// </summary>
         protected internal virtual void SumUpBuildingGeometry(DIN18599Building pBuilding)
         {
             AreaVolume_OnlyThermallyConditioned lSum = pBuilding.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned;
+            AreaVolume_OnlyThermallyConditioned lTotal = pBuilding.BuildingAreaAndVolume.AreaVolume_total;
             lSum.fA_NGF = 0;
             lSum.fV = 0;
+            lTotal.fA_NGF = 0;
+            lTotal.fV = 0;
             foreach (P0Zone lZone in pBuilding.Zones.Values)
             {
+                lTotal.fA_NGF += lZone.ResultsParameterZone.fA_NGF;
+                lTotal.fV += lZone.ResultsParameterZone.fV;
                 if (lZone.ResultsParameterZone.IsNeitherHeatedNorCooled)
                 {
                     continue;
