@@ -59,11 +59,16 @@ namespace Example
             string lFile = null;
             string lKernelName = "din18599-2007";
             bool lDetails = false;
+            bool lSupplement3 = false;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--details")
                 {
                     lDetails = true;
+                }
+                else if (args[i] == "--supplement3")
+                {
+                    lSupplement3 = true;
                 }
                 else if (args[i] == "--kernel" && i + 1 < args.Length)
                 {
@@ -76,7 +81,7 @@ namespace Example
             }
             if (lFile == null || !Kernels.ContainsKey(lKernelName))
             {
-                Console.Error.WriteLine("usage: Example <building file> [--details] [--kernel " + string.Join("|", Kernels.Keys) + "]");
+                Console.Error.WriteLine("usage: Example <building file> [--details] [--supplement3] [--kernel " + string.Join("|", Kernels.Keys) + "]");
                 return 2;
             }
 
@@ -108,6 +113,10 @@ namespace Example
             if (lDetails)
             {
                 ResultPrinter.PrintSystems(lBuilding, Console.Out);
+            }
+            if (lSupplement3)
+            {
+                Supplement3Printer.Print(lBuilding, Console.Out);
             }
             return 0;
         }
