@@ -1,6 +1,12 @@
+using System;
+using System.IO;
+using System.Linq;
+using BeldeRen;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P1Navigator;
+using DIN18599DataModel.P58HeatingDHWSystems;
+using Example;
 using GG18599Supplement3DataMapping;
 using GG18599Supplement3DataModel;
 using TorlaFen;
@@ -69,6 +75,79 @@ namespace Kernel.Tests
             Assert.Equal(15000f, gasOfBuilding.HeatingTotal);
             EnergyResultsWithShares gasOfZone = Assert.Single(zone.EnergyResults.FinalEnergy.OtherEnergySources.Absolute.ByEnergyCarrier);
             Assert.Equal(15000f, gasOfZone.HeatingTotal);
+        }
+
+        /// <summary>
+        /// The example's sample building (gas boiler for heating and, with its storage, for hot
+        /// water) calculated by KernelNavigator.
+        /// </summary>
+        private static DIN18599Building CalculatedSample()
+        {
+            var kernel = new KernelNavigator();
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building"))), kernel.NewBuilding()).Build();
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
+            return building;
+        }
+
+        [Fact]
+        public void CalculatedSampleIsMappedAsItWasCalculated()
+        {
+            DIN18599Building building = CalculatedSample();
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            // the boiler the host made is read as a boiler (not as the generator kind 0 of another naming)
+            BuildingCharacteristics characteristics = project.Building.Characteristics;
+            Assert.True(characteristics.HasHeatGenerationBoilerGasOrOil);
+            Assert.True(characteristics.HasDHWGenerationBoilerGasOrOil);
+            Assert.False(characteristics.HasHeatGenerationCHP);
+            Assert.Null(project.Building.ElectricalSystem);
+            // the kernel links the boiler and the hot-water unit from both sides: the boiler is the
+            // hot-water unit's one generator
+            P58HeatGeneratorComponent boiler = building.UnitHeating.Values.Cast<P5HeatGenerationUnit>().Single().Generators.Cast<P58HeatGeneratorComponent>().Single();
+            Assert.Equal(building.UnitDHW.Values.Cast<P8DHWGenerationUnit>().Single().strObjectID, boiler.strLinkedDHWUnitID);
+            Assert.Equal(boiler.strObjectID, Assert.Single(project.Building.DHWSystem.ListGeneration).ObjectID);
+            Assert.Equal(150f, project.Building.Geometry.NetFloorAreaTotal, 0.01f);
+            // gas in the block of the other carriers, grid electricity in the electrical one, each with
+            // its final and delivered energy
+            float gas = building.FinalEnergy.FinalEnergyByEnergySource["id_NaturalGas"].Q_f.fValue;
+            float electricity = building.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue;
+            EnergyResultFinalEnergy finalEnergy = project.Building.EnergyResults.FinalEnergy;
+            Assert.Equal("id_NaturalGas", Assert.Single(finalEnergy.OtherEnergySources.Absolute.ByEnergyCarrier).ReferenceID);
+            Assert.Equal(gas, finalEnergy.OtherEnergySources.Absolute.Total, 0.5f);
+            Assert.Equal("id_Electrical", Assert.Single(finalEnergy.ElectricalEnergyEnergyNeed.Absolute.ByEnergyCarrier).ReferenceID);
+            Assert.True(electricity > 0f);
+            Assert.Equal(electricity, finalEnergy.ElectricalEnergyEnergyNeed.Absolute.Total, 0.5f);
+            Assert.Equal(electricity, finalEnergy.ElectricalEnergyEnergyIn.Absolute.Total, 0.5f);
+            // primary energy by use adds up to the building's primary energy
+            EnergyResultsWithShares primary = project.Building.EnergyResults.PrimaryEnergy.FinalEnergyWithoutEnvironmentalIncludingAux.Absolute;
+            Assert.Equal(building.PrimaryEnergy.Q_p.fValue, primary.Total, 1f);
+            Assert.Equal(primary.Total, primary.HeatingTotal + primary.DHW, 1f);
+        }
+
+        [Fact]
+        public void EveryCarrierOfOneCategoryIsKept()
+        {
+            DIN18599Building building = CalculatedBuilding();
+            building.NewEnergySource("OIL", "Heizöl", CategoryEnergySource.FuelBased, TypeOfEnergySource.In, 1.1f, 1.1f, 1.06f);
+            P0Zone zone = building.Zones.Values.Cast<P0Zone>().Single();
+            var oilOfZone = new P1EnergySummary { strEnergySourceID = "OIL", strEnergySourceName = "Heizöl", enTypeOfEnergySource = TypeOfEnergySource.In, fValue = 5000f };
+            oilOfZone.Heating.fValue = 5000f;
+            zone.FinalEnergy.FinalEnergyByEnergySource.Add("OIL", oilOfZone);
+            var oil = new P1FinalEnergyValues { strEnergySourceID = "OIL", strEnergySourceName = "Heizöl", enTypeOfEnergySource = TypeOfEnergySource.In };
+            oil.Q_f.fValue = oil.Q_f.Heating.fValue = oil.Q_f_in.fValue = oil.Q_f_in.Heating.fValue = 5000f;
+            building.FinalEnergy.FinalEnergyByEnergySource.Add("OIL", oil);
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            EnergyResultsWithSharesAndListOfEnergyCarriers ofBuilding = project.Building.EnergyResults.FinalEnergy.OtherEnergySources.Absolute;
+            Assert.Equal(new[] { "GAS", "OIL" }, ofBuilding.ByEnergyCarrier.Select(c => c.ReferenceID));
+            Assert.Equal(20000f, ofBuilding.HeatingTotal);
+            EnergyResultsWithSharesAndListOfEnergyCarriers ofZone = project.Building.Zones[0].EnergyResults.FinalEnergy.OtherEnergySources.Absolute;
+            Assert.Equal(new[] { "GAS", "OIL" }, ofZone.ByEnergyCarrier.Select(c => c.ReferenceID));
+            Assert.Equal(20000f, ofZone.HeatingTotal);
         }
 
         [Fact]
