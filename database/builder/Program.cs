@@ -58,6 +58,7 @@ namespace DatabaseBuilder
     ///   include FILE                      reads another file (its tables can be overridden later)
     ///   value NAME "text" | number [plain]  a single string or float
     ///   table NAME TYPE[d1,d2,..] [plain] values...   or  ... fill values (repeated to fill the table)
+    ///   (among the values, "repeat N values... end" stands for the values between, N times)
     ///   source ID "name" CATEGORY TYPE f_p_total f_p_notRenewable f_HS_HI CO2   (an energy source)
     /// TYPE is float, int, bool, ArrayList (elements in braces), s2DPoint, s20DPoint, s21DPoint
     /// (two numbers fx fy per element), s23DPoint(n) (fx and n values) or s22DPoint(n) (fx and n
@@ -232,6 +233,20 @@ namespace DatabaseBuilder
             }
             while (AtValue())
             {
+                if (m_Tokens[m_Pos] == "repeat")
+                {
+                    // repeat N values... end: the values between, N times
+                    m_Pos++;
+                    int times = (int)Number(Next());
+                    var group = new List<object>();
+                    while (Next() is string token && token != "end")
+                    {
+                        m_Pos--;
+                        group.Add(ReadElement(element, inner));
+                    }
+                    for (int i = 0; i < times; i++) elements.AddRange(group);
+                    continue;
+                }
                 elements.Add(ReadElement(element, inner));
             }
             if (fill)
