@@ -6,6 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using DIN18599DataModel.DIN18599MethodParameters;
+using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.DIN18599Utilities;
 using DIN18599DataModel.P0GeneralModel;
@@ -60,6 +61,8 @@ namespace DatabaseBuilder
     ///   table NAME TYPE[d1,d2,..] [plain] values...   or  ... fill values (repeated to fill the table)
     ///   (among the values, "repeat N values... end" stands for the values between, N times)
     ///   source ID "name" CATEGORY TYPE f_p_total f_p_notRenewable f_HS_HI CO2   (an energy source)
+    ///   profile ID "name" residential|nonresidential [plain] KEY=VALUE...   (a standard user
+    ///   profile of DIN V 18599-10; the keys are those of ReadProfile, missing ones are 0)
     /// TYPE is float, int, bool, ArrayList (elements in braces), s2DPoint, s20DPoint, s21DPoint
     /// (two numbers fx fy per element), s23DPoint(n) (fx and n values) or s22DPoint(n) (fx and n
     /// pairs). "plain" marks values that are not the standard's but let the formulas run.
@@ -74,8 +77,9 @@ namespace DatabaseBuilder
         public readonly HashSet<string> Tables = new HashSet<string>();
         public int PlainTables;
         private readonly HashSet<string> m_Plain = new HashSet<string>();
+        private readonly Dictionary<string, Dictionary<string, string>> m_ProfileKeys = new Dictionary<string, Dictionary<string, string>>();
 
-        private static readonly HashSet<string> Keywords = new HashSet<string> { "id", "include", "table", "source", "value" };
+        private static readonly HashSet<string> Keywords = new HashSet<string> { "id", "include", "table", "source", "value", "profile" };
 
         public TableReader(DataTablesAndStructures pData, string pFolder)
         {
@@ -101,6 +105,7 @@ namespace DatabaseBuilder
                     case "table": ReadTable(); break;
                     case "source": ReadSource(); break;
                     case "value": ReadValue(); break;
+                    case "profile": ReadProfile(); break;
                     default: throw Error($"unknown statement '{keyword}'");
                 }
             }
@@ -179,6 +184,82 @@ namespace DatabaseBuilder
             if (m_Data.m_P1_EnergySources == null) m_Data.m_P1_EnergySources = new IBPHashtable();
             m_Data.m_P1_EnergySources[id] = source;
             Tables.Add("m_P1_EnergySources");
+        }
+
+        /// <summary>
+        /// A standard user profile through the constructor of P10UserProfile that takes all its
+        /// standard data. Keys: begin, end, t_nutz_d (usage hours a day), d_nutz_a (usage days a
+        /// year), t_day, t_night (usage hours a year by day and by night), v_begin, v_end,
+        /// t_v_op_d, d_op_a (ventilation and cooling operation), h_begin, h_end, t_h_op_d (heating
+        /// operation), theta_h, theta_c (set points), theta_h_min, theta_c_max, theta_c_max_alt,
+        /// dtheta_NA (set-back), humidification (code), V_a_people, V_a_area, V_a_area_alt,
+        /// V_mech_min, V_mech_max, V_mech_min_air, V_mech_max_air, V_a (minimum outside air,
+        /// m³/(h m²)), E_m, E_m_alt (lx), h_Ne, k_A, C_A, k, F_t, occupancy_low, _medium, _high
+        /// (q_I_p,q_I_fac,m² per person), hours_people, hours_fac, F_v, k_2, P7_table, q_I_p,
+        /// q_I_fac, q_I_fac_alt (Wh/(m² d)), a_TB, q_w_b (kWh/(m² a)), n_nutz,
+        /// n_nutz_demand, n_mech, n_mech_demand (1/h), total_gains (1: one value for all internal
+        /// gains of residential use, lighting not calculated); like=ID takes the keys of a profile
+        /// given before, the keys after it override them.
+        /// </summary>
+        private void ReadProfile()
+        {
+            string id = Next();
+            string name = Unquote(Next());
+            string use = Next();
+            if (use != "residential" && use != "nonresidential") throw Error($"profile {id}: '{use}' is neither residential nor nonresidential");
+            if (AtValue() && m_Tokens[m_Pos] == "plain")
+            {
+                m_Pos++;
+                m_Plain.Add("m_Part10_UserProfiles");
+            }
+            var values = new Dictionary<string, string>();
+            while (AtValue())
+            {
+                string token = Next();
+                int eq = token.IndexOf('=');
+                if (eq <= 0) throw Error($"profile {id}: '{token}' is no KEY=VALUE");
+                string key = token.Substring(0, eq), value = token.Substring(eq + 1);
+                if (key == "like")
+                {
+                    // the keys of a profile given before; the keys that follow override them
+                    if (!m_ProfileKeys.TryGetValue(value, out var like)) throw Error($"profile {id}: like={value} is no profile given before");
+                    foreach (var kv in like) values[kv.Key] = kv.Value;
+                    continue;
+                }
+                values[key] = value;
+            }
+            m_ProfileKeys[id] = values;
+            var used = new HashSet<string>();
+            float F(string pKey)
+            {
+                used.Add(pKey);
+                return values.TryGetValue(pKey, out string v) ? Number(v) : 0f;
+            }
+            P10PeopleDensityAndInternalGains Occupancy(string pKey)
+            {
+                used.Add(pKey);
+                if (!values.TryGetValue(pKey, out string v)) return new P10PeopleDensityAndInternalGains();
+                string[] parts = v.Split(',');
+                if (parts.Length != 3) throw Error($"profile {id}: {pKey} needs q_I_p,q_I_fac,area per person");
+                return new P10PeopleDensityAndInternalGains(pKey, Number(parts[0]), Number(parts[1]), Number(parts[2]));
+            }
+            var profile = new P10UserProfile(id, name,
+                F("begin"), F("end"), F("t_nutz_d"), F("d_nutz_a"), F("t_day"), F("t_night"),
+                F("v_begin"), F("v_end"), F("t_v_op_d"), F("d_op_a"), F("h_begin"), F("h_end"), F("t_h_op_d"),
+                F("theta_h"), F("theta_c"), F("theta_h_min"), F("theta_c_max"), F("dtheta_NA"), (short)F("humidification"),
+                F("V_a_people"), F("V_a_area"), F("V_a_area_alt"), F("V_mech_min"), F("V_mech_max"), F("V_mech_min_air"), F("V_mech_max_air"),
+                F("E_m"), F("E_m_alt"), F("h_Ne"), F("k_A"), F("C_A"), F("k"), F("F_t"),
+                Occupancy("occupancy_low"), Occupancy("occupancy_medium"), Occupancy("occupancy_high"),
+                F("hours_people"), F("hours_fac"), F("F_v"), F("k_2"), (short)F("P7_table"),
+                F("V_a"), F("q_I_p"), F("q_I_fac"), F("theta_c_max_alt"), F("q_I_fac_alt"),
+                use == "nonresidential", F("a_TB"), F("q_w_b"), F("n_nutz"), F("n_nutz_demand"), F("n_mech"), F("n_mech_demand"),
+                F("total_gains") != 0);
+            foreach (string key in values.Keys)
+            {
+                if (!used.Contains(key)) throw Error($"profile {id}: unknown key '{key}'");
+            }
+            m_Data.m_Part10_UserProfiles[id] = profile;
+            Tables.Add("m_Part10_UserProfiles");
         }
 
         private void ReadValue()
