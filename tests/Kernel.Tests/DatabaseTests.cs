@@ -1,9 +1,16 @@
+using System;
 using System.IO;
+using System.Linq;
 using BeldeRen;
+using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599IO;
 using DIN18599DataModel.DIN18599EventHandling;
 using DIN18599DataModel.DIN18599MethodParameters;
+using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
+using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P10BoundaryConditions;
+using DIN18599DataModel.P58HeatingDHWSystems;
+using Example;
 using Xunit;
 
 namespace Kernel.Tests
@@ -119,6 +126,78 @@ namespace Kernel.Tests
             Assert.Equal(0, interfaces.theEvents.sNumErrors);
             Assert.Null(interfaces.theP3MethodParameters.GetDefaultConfigurationByID("b", "u", "Unit", "v_0_1_2_9", false));
             Assert.Equal(1, interfaces.theEvents.sNumErrors);
+        }
+
+        [Theory]
+        [InlineData("DataBase2007")]
+        [InlineData("DataBase2011")]
+        [InlineData("2018")]
+        [InlineData("_2003")]
+        [InlineData("GEG23ParameterDateBase")]
+        public void StandardUserProfilesAreLookedUpByIDAsWriteProtectedCopies(string pResource)
+        {
+            P10MethodParameters parameters = Load(Resource(pResource)).theP10MethodParameters;
+
+            P10UserProfile residential = parameters.GetStandardUserProfile("w01_ResidentialBuilding_EFH");
+            Assert.True(residential.bIsStandardProfile);
+            Assert.False(residential.bIsNonResidential);
+            Assert.Equal(45f, residential.fq_I_p);
+            Assert.Equal(12f, residential.fq_w_b);
+            // A standard profile takes no changes, and each lookup is a copy of its own.
+            residential.fq_I_p = 10f;
+            Assert.Equal(45f, residential.fq_I_p);
+            Assert.NotSame(residential, parameters.GetStandardUserProfile("w01_ResidentialBuilding_EFH"));
+
+            P10UserProfile office = parameters.GetStandardUserProfile(new P10StandardUserProfileIDs().u01_Single_Office);
+            Assert.True(office.bIsNonResidential);
+            Assert.Equal(500f, office.fE_m);
+            Assert.Null(parameters.GetStandardUserProfile("u99_Unknown"));
+
+            // Every standard ID the code names is held (the old ID of the hall for fine work is
+            // replaced before the lookup), so the references of a building can be brought to them.
+            foreach (string id in typeof(UserProfileName).GetFields().Select(f => (string)f.GetValue(null)).Append("w02_ResidentialBuilding_MFH"))
+            {
+                if (id != "u22_2_CommercialAndIndustrialHall_FineWork")
+                {
+                    Assert.True(parameters.GetStandardUserProfile(id)?.bIsStandardProfile == true, pResource + ": " + id);
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(P2Enums.ConstructionElementType.OuterWall, 4f, 0.28f, 1f)]
+        [InlineData(P2Enums.ConstructionElementType.TopFloorCeiling, 4f, 0.2f, 0.8f)]
+        [InlineData(P2Enums.ConstructionElementType.FloorOnGround, 4f, 0.35f, 0.6f)]
+        [InlineData(P2Enums.ConstructionElementType.FloorOnGround, 12f, 2f, 0.25f)]
+        [InlineData(P2Enums.ConstructionElementType.BasementCeilingToUnheatedBasement, 7f, 0.35f, 0.65f)]
+        public void TemperatureCorrectionFactorsByElementTypeDimensionAndResistance(P2Enums.ConstructionElementType pType, float pB, float pU, float pFx)
+        {
+            AdditionalInterfaces interfaces = Load(QuavoNix.Properties.Resources.DataBase2011);
+
+            Assert.Equal(pFx, interfaces.theP2MethodParameters.GetFx(null, null, (short)pType, pB, pU, "Z1"));
+        }
+
+        [Fact]
+        public void SampleWithTheStandardResidentialProfileLosesAFewPerCentInTheCondensingBoiler()
+        {
+            var kernel = new KernelNavigator();
+            var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building"))
+                .Select(l => l.Replace("profile=Residential_EFH", "profile=w01_ResidentialBuilding_EFH"));
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+
+            Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
+
+            foreach (P0Zone zone in building.Zones.Values)
+            {
+                Assert.True(zone.BoundaryCondition.UserProfile.bIsStandardProfile);
+            }
+            // Heat the boiler gives to the distribution against its losses (on the gross calorific
+            // value): a condensing boiler of the sample's temperatures loses some 5 to 12 per cent.
+            P58ResultsEnergy heating = building.UnitHeating.Values.Cast<P5HeatGenerationUnit>().Single().ResultsEnergy.Annual.fQ_h;
+            float outgoing = heating.b + heating.ce + heating.d + heating.s;
+            Assert.InRange(heating.g / outgoing, 0.05f, 0.12f);
         }
     }
 }
