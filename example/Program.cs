@@ -42,6 +42,23 @@ namespace Example
         public EventHandling Events => m_Kernel.GetEventHandling();
     }
 
+    /// <summary>
+    /// DIN V 18599:2018 through KernelNavigator2018.
+    /// </summary>
+    public class Navigator2018Kernel : IExampleKernel
+    {
+        private readonly KernelNavigator2018 m_Kernel = new KernelNavigator2018();
+        public string Name => "DIN V 18599:2018 (KernelNavigator2018)";
+        public KernelNavigator2018 Kernel => m_Kernel;
+        public DIN18599Building NewBuilding() => m_Kernel.NewBuilding();
+        public void DistributeElementsToZones(DIN18599Building pBuilding) => m_Kernel.DistributeConstructionElementsFromBuildingToZones(pBuilding);
+        public short CalculateHeatTransferToGround(DIN18599Building pBuilding) => m_Kernel.CalculateHeatTransferToGroundDIN13370(pBuilding);
+        public short Calculate(DIN18599Building pBuilding) => m_Kernel.CalculateForDIN18599Ver2018(pBuilding);
+        public float PrimaryEnergyFactor(DIN18599Building pBuilding, P1EnergySource pSource) => m_Kernel.GetPrimaryEnergyFactor(pBuilding, pSource);
+        public float CO2EmissionFactor(DIN18599Building pBuilding, P1EnergySource pSource) => m_Kernel.GetCO2EmissionFactor(pBuilding, pSource);
+        public EventHandling Events => m_Kernel.GetEventHandling();
+    }
+
     public static class Program
     {
         /// <summary>
@@ -50,6 +67,7 @@ namespace Example
         private static readonly Dictionary<string, Func<IExampleKernel>> Kernels = new Dictionary<string, Func<IExampleKernel>>(StringComparer.OrdinalIgnoreCase)
         {
             { "din18599-2007", () => new NavigatorKernel() },
+            { "din18599-2018", () => new Navigator2018Kernel() },
         };
 
         public static int Main(string[] args)

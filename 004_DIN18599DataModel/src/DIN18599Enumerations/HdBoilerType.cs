@@ -3,14 +3,18 @@ using System.Runtime.InteropServices;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
+    /// <summary>
+    /// The 2018 operating-data calculator's names of the boiler types (P58HeatGeneratorBoiler.enumBoilerType),
+    /// with the values of P58Enums.HeatGeneratorBoilerType.
+    /// </summary>
     public enum HdBoilerType
     {
-        BiomassBoiler,
-        CombinationBoiler,
-        CondensingBoiler,
-        ConventionalGasBoiler,
-        ConventionalOilBoiler,
-        SteelCastIron,
-        TwoStageCombinationBoiler,
+        BiomassBoiler = P58Enums.HeatGeneratorBoilerType.Biomass,
+        CombinationBoiler = P58Enums.HeatGeneratorBoilerType.Cogener,
+        CondensingBoiler = P58Enums.HeatGeneratorBoilerType.Condensing,
+        ConventionalGasBoiler = P58Enums.BoilerType.AtmosphericGasBoiler,
+        ConventionalOilBoiler = P58Enums.HeatGeneratorBoilerType.HeavyOil,
+        SteelCastIron = P58Enums.HeatGeneratorBoilerType.PowerHeat,
+        TwoStageCombinationBoiler = P58Enums.HeatGeneratorBoilerType.CondensingCogener,
     }
 }

@@ -5,6 +5,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
 {
     public enum P58_enumBoilerType
     {
-        Biomassekessel,
+        Biomassekessel = DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.Biomass,
     }
 }

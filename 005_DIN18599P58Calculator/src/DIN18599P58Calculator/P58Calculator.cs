@@ -639,6 +639,7 @@ namespace DIN18599P58Calculator
                     lEnergy.d += lSource.fQ_h.d * lShare;
                     lAux.ce_aux += lSource.fQ_h_aux.ce_aux * lShare;
                     lAux.d_aux += lSource.fQ_h_aux.d_aux * lShare;
+                    lEnergy.outg += lSource.fQ_x_outg * lShare;
                     lOP.Monthly[i].fQ_x_outg += lSource.fQ_x_outg * lShare;
                 }
             }
