@@ -4,13 +4,15 @@ using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.P6ResidentialVentilation;
 
 namespace Example
 {
     /// <summary>
     /// Builds a DIN18599Building through the data model from a building file: user profiles,
-    /// zones, envelope elements with their windows, and the heating and hot-water systems. It
-    /// does not depend on a kernel; the caller passes an empty building made by its kernel.
+    /// zones, envelope elements with their windows, the heating and hot-water systems and the
+    /// residential ventilation. It does not depend on a kernel; the caller passes an empty
+    /// building made by its kernel.
     /// </summary>
     public class BuildingBuilder
     {
@@ -60,9 +62,13 @@ namespace Example
             {
                 AddHotWater(r);
             }
+            foreach (BuildingRecord r in m_File.OfKind("ventilation"))
+            {
+                AddVentilation(r);
+            }
             foreach (BuildingRecord r in m_File.Records)
             {
-                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw")
+                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "ventilation")
                 {
                     throw new FormatException($"line {r.Line}: unknown kind '{r.Kind}'");
                 }
@@ -434,6 +440,34 @@ namespace Example
             lDistribution.enumCirculation = lCentral && r.Text("circulation", "yes") == "yes" ? P8DHWdistributionCirculation.PermanentCirculation : P8DHWdistributionCirculation.No;
             lDistribution.bz_Standard = true;
             AddPipesAndPump(lDistribution, lID, r.Text("pipes", "inside"), r);
+        }
+
+        /// <summary>
+        /// Residential ventilation (DIN V 18599-6): a ventilation unit, with or without heat
+        /// recovery (eta, 0 = the standard value of the calculation), whose air circuit supplies
+        /// every zone, and in every zone a ventilation domain with its supply and exhaust air
+        /// change rates.
+        /// </summary>
+        private void AddVentilation(BuildingRecord r)
+        {
+            string lID = r.Text("id", "Ventilation");
+            P6RVSystemUnit lUnit = m_Building.NewUnitRV(lID, "Lüftungsgerät");
+            lUnit.bRVHeatExchanger = r.Text("heat_recovery", "yes") == "yes";
+            lUnit.feta_WRG = r.Number("eta", 0);
+            lUnit.sSystemAge = (short)r.Number("year", 2010);
+            P6HeatAirCircuit lCircuit = m_Building.NewCircuitHeatAirRV(lID + "_Circuit", "Luftkreis");
+            m_Building.UnitCircuitInterrelation.AddRelation(lUnit.strObjectID, lCircuit.strObjectID);
+            P6HeatAirEmission lInlet = m_Building.NewEmissionHeatAirRV(lID + "_InletType", "Zuluftauslass");
+            foreach (P0Zone z in m_Zones.Values)
+            {
+                P6RVDomain lDomain = z.ZoneVentilation.AddDomainForMechanicalVentilationForResidentialZone(lID + "_Domain_" + z.strObjectID, "Lüftungsbereich " + z.strName);
+                lDomain.fn_mech_ZUL_design = r.Number("n_supply", 0.4f);
+                lDomain.fn_mech_ABL_design = r.Number("n_exhaust", 0.4f);
+                P6HeatAirEmissionComponent lEmission = lCircuit.NewEmissionHeatAir(lID + "_Inlet_" + z.strObjectID, "Zuluft " + z.strName);
+                lEmission.strEmissionID = lInlet.strObjectID;
+                lEmission.strLinkedRVDomain = lDomain.strObjectID;
+                lEmission.LinkZone(z.strObjectID);
+            }
         }
 
         /// <summary>

@@ -77,11 +77,16 @@ namespace Example
             string lFile = null;
             string lKernelName = "din18599-2007";
             bool lDetails = false;
+            bool lTransferVentilation = false;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--details")
                 {
                     lDetails = true;
+                }
+                else if (args[i] == "--transfer-ventilation")
+                {
+                    lTransferVentilation = true;
                 }
                 else if (args[i] == "--kernel" && i + 1 < args.Length)
                 {
@@ -92,13 +97,12 @@ namespace Example
                     lFile = args[i];
                 }
             }
-            if (lFile == null || !Kernels.ContainsKey(lKernelName))
+            IExampleKernel lKernel = lFile == null || !Kernels.ContainsKey(lKernelName) ? null : Kernels[lKernelName]();
+            if (lKernel == null || (lTransferVentilation && !(lKernel is Navigator2018Kernel)))
             {
-                Console.Error.WriteLine("usage: Example <building file> [--details] [--kernel " + string.Join("|", Kernels.Keys) + "]");
+                Console.Error.WriteLine("usage: Example <building file> [--details] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation (din18599-2018)]");
                 return 2;
             }
-
-            IExampleKernel lKernel = Kernels[lKernelName]();
             DIN18599Building lBuilding;
             try
             {
@@ -115,17 +119,25 @@ namespace Example
             lKernel.DistributeElementsToZones(lBuilding);
             lKernel.CalculateHeatTransferToGround(lBuilding);
 
-            short lResult = lKernel.Calculate(lBuilding);
+            // the 2018 kernel's transfer calculates the building and then takes the calculated
+            // ventilation values into the building's inputs
+            short lResult = lTransferVentilation
+                ? (short)(((Navigator2018Kernel)lKernel).Kernel.TransferVentilationFromVersion4(lBuilding) ? 0 : -1)
+                : lKernel.Calculate(lBuilding);
             PrintEvents(lKernel.Events);
             if (lResult < 0)
             {
-                Console.Error.WriteLine("calculation failed (" + lResult + ")");
+                Console.Error.WriteLine((lTransferVentilation ? "transfer of the ventilation failed" : "calculation failed") + " (" + lResult + ")");
                 return 1;
             }
             ResultPrinter.Print(lBuilding, lKernel, Console.Out);
             if (lDetails)
             {
                 ResultPrinter.PrintSystems(lBuilding, Console.Out);
+            }
+            if (lTransferVentilation)
+            {
+                ResultPrinter.PrintVentilation(lBuilding, Console.Out);
             }
             return 0;
         }

@@ -83,6 +83,28 @@ namespace Example
             }
         }
 
+        /// <summary>
+        /// The residential ventilation as the building's inputs hold it: air change rates of each
+        /// domain, the zone's share of heating by the ventilation and the heat recovery of the
+        /// ventilation units.
+        /// </summary>
+        public static void PrintVentilation(DIN18599Building pBuilding, TextWriter pOut)
+        {
+            pOut.WriteLine();
+            pOut.WriteLine("residential ventilation (inputs)");
+            foreach (P0Zone z in pBuilding.Zones.Values)
+            {
+                foreach (DIN18599DataModel.P6ResidentialVentilation.P6RVDomain lDomain in z.ZoneVentilation.DomainsForMechanicalVentilationForResidentialZones)
+                {
+                    pOut.WriteLine($"  zone {z.strObjectID,-8} {lDomain.strObjectID,-20} n supply {lDomain.fn_mech_ZUL_design,5:0.00} 1/h  n exhaust {lDomain.fn_mech_ABL_design,5:0.00} 1/h  share of heating {z.ZoneVentilation.fShareHeatingByRV_design,5:0.00}");
+                }
+            }
+            foreach (DIN18599DataModel.P6ResidentialVentilation.P6RVSystemUnit lUnit in pBuilding.UnitRV.Values)
+            {
+                pOut.WriteLine($"  unit {lUnit.strObjectID,-12} eta_WRG {lUnit.feta_WRG,5:0.00}  eta_WUET January {lUnit.feta_WUET_mth[0],5:0.00}");
+            }
+        }
+
         private static void PrintUnit(string pID, DIN18599DataModel.P58HeatingDHWSystems.P58ResultsEnergy pEnergy, DIN18599DataModel.P58HeatingDHWSystems.P58ResultsAuxiliary pAux, TextWriter pOut)
         {
             pOut.WriteLine($"  {pID,-12} b {pEnergy.b,9:0.0}  ce {pEnergy.ce,8:0.0}  d {pEnergy.d,8:0.0}  s {pEnergy.s,8:0.0}  g {pEnergy.g,8:0.0}  aux {pAux.fValue,7:0.0}");
