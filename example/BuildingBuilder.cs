@@ -445,8 +445,8 @@ namespace Example
         /// <summary>
         /// Residential ventilation (DIN V 18599-6): a ventilation unit, with or without heat
         /// recovery (eta, 0 = the standard value of the calculation), whose air circuit supplies
-        /// every zone, and in every zone a ventilation domain with its supply and exhaust air
-        /// change rates.
+        /// every zone, and in every zone a ventilation domain of the system (supply and exhaust,
+        /// exhaust or supply air) with its supply and exhaust air change rates.
         /// </summary>
         private void AddVentilation(BuildingRecord r)
         {
@@ -455,12 +455,26 @@ namespace Example
             lUnit.bRVHeatExchanger = r.Text("heat_recovery", "yes") == "yes";
             lUnit.feta_WRG = r.Number("eta", 0);
             lUnit.sSystemAge = (short)r.Number("year", 2010);
+            lUnit.bCalculateAuxiliaryEnergyFans = true;
+            lUnit.bf_z_Standard = true;
+            lUnit.bp_el_Vent_Standard = true;
+            lUnit.btheta_L_m_Zuluft_Standard = true;
+            lUnit.btheta_L_m_Abluft_Standard = true;
             P6HeatAirCircuit lCircuit = m_Building.NewCircuitHeatAirRV(lID + "_Circuit", "Luftkreis");
             m_Building.UnitCircuitInterrelation.AddRelation(lUnit.strObjectID, lCircuit.strObjectID);
             P6HeatAirEmission lInlet = m_Building.NewEmissionHeatAirRV(lID + "_InletType", "Zuluftauslass");
+            P6Enums.RVSystem lSystem;
+            switch (r.Text("system", "supply-exhaust").ToLowerInvariant())
+            {
+                case "supply-exhaust": lSystem = P6Enums.RVSystem.Combination_SupplyExhaust; break;
+                case "exhaust": lSystem = P6Enums.RVSystem.ExhaustAir; break;
+                case "supply": lSystem = P6Enums.RVSystem.SupplyAir; break;
+                default: throw new FormatException($"line {r.Line}: system={r.Text("system")} (supply-exhaust, exhaust or supply)");
+            }
             foreach (P0Zone z in m_Zones.Values)
             {
                 P6RVDomain lDomain = z.ZoneVentilation.AddDomainForMechanicalVentilationForResidentialZone(lID + "_Domain_" + z.strObjectID, "Lüftungsbereich " + z.strName);
+                lDomain.enRVSystem = lSystem;
                 lDomain.fn_mech_ZUL_design = r.Number("n_supply", 0.4f);
                 lDomain.fn_mech_ABL_design = r.Number("n_exhaust", 0.4f);
                 P6HeatAirEmissionComponent lEmission = lCircuit.NewEmissionHeatAir(lID + "_Inlet_" + z.strObjectID, "Zuluft " + z.strName);
