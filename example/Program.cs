@@ -78,6 +78,7 @@ namespace Example
             string lKernelName = "din18599-2007";
             bool lDetails = false;
             bool lTransferVentilation = false;
+            short lIterations = 0;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--details")
@@ -87,6 +88,10 @@ namespace Example
                 else if (args[i] == "--transfer-ventilation")
                 {
                     lTransferVentilation = true;
+                }
+                else if (args[i] == "--iterations" && i + 1 < args.Length && short.TryParse(args[i + 1], out lIterations))
+                {
+                    i++;
                 }
                 else if (args[i] == "--kernel" && i + 1 < args.Length)
                 {
@@ -98,10 +103,14 @@ namespace Example
                 }
             }
             IExampleKernel lKernel = lFile == null || !Kernels.ContainsKey(lKernelName) ? null : Kernels[lKernelName]();
-            if (lKernel == null || (lTransferVentilation && !(lKernel is Navigator2018Kernel)))
+            if (lKernel == null || ((lTransferVentilation || lIterations > 0) && !(lKernel is Navigator2018Kernel)))
             {
-                Console.Error.WriteLine("usage: Example <building file> [--details] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation (din18599-2018)]");
+                Console.Error.WriteLine("usage: Example <building file> [--details] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation] [--iterations N] (the last two: din18599-2018)");
                 return 2;
+            }
+            if (lIterations > 0)
+            {
+                ((Navigator2018Kernel)lKernel).Kernel.SetMaxNumberIterations(lIterations);
             }
             DIN18599Building lBuilding;
             try
