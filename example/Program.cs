@@ -79,6 +79,7 @@ namespace Example
             bool lDetails = false;
             bool lTransferVentilation = false;
             short lIterations = 0;
+            bool lSupplement3 = false;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--details")
@@ -93,6 +94,10 @@ namespace Example
                 {
                     i++;
                 }
+                else if (args[i] == "--supplement3")
+                {
+                    lSupplement3 = true;
+                }
                 else if (args[i] == "--kernel" && i + 1 < args.Length)
                 {
                     lKernelName = args[++i];
@@ -105,7 +110,7 @@ namespace Example
             IExampleKernel lKernel = lFile == null || !Kernels.ContainsKey(lKernelName) ? null : Kernels[lKernelName]();
             if (lKernel == null || ((lTransferVentilation || lIterations > 0) && !(lKernel is Navigator2018Kernel)))
             {
-                Console.Error.WriteLine("usage: Example <building file> [--details] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation] [--iterations N] (the last two: din18599-2018)");
+                Console.Error.WriteLine("usage: Example <building file> [--details] [--supplement3] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation] [--iterations N] (the last two: din18599-2018)");
                 return 2;
             }
             if (lIterations > 0)
@@ -147,6 +152,10 @@ namespace Example
             if (lTransferVentilation)
             {
                 ResultPrinter.PrintVentilation(lBuilding, Console.Out);
+            }
+            if (lSupplement3)
+            {
+                Supplement3Printer.Print(lBuilding, Console.Out);
             }
             return 0;
         }
