@@ -42,6 +42,23 @@ namespace Example
         public EventHandling Events => m_Kernel.GetEventHandling();
     }
 
+    /// <summary>
+    /// DIN V 18599:2018 through KernelNavigator2018.
+    /// </summary>
+    public class Navigator2018Kernel : IExampleKernel
+    {
+        private readonly KernelNavigator2018 m_Kernel = new KernelNavigator2018();
+        public string Name => "DIN V 18599:2018 (KernelNavigator2018)";
+        public KernelNavigator2018 Kernel => m_Kernel;
+        public DIN18599Building NewBuilding() => m_Kernel.NewBuilding();
+        public void DistributeElementsToZones(DIN18599Building pBuilding) => m_Kernel.DistributeConstructionElementsFromBuildingToZones(pBuilding);
+        public short CalculateHeatTransferToGround(DIN18599Building pBuilding) => m_Kernel.CalculateHeatTransferToGroundDIN13370(pBuilding);
+        public short Calculate(DIN18599Building pBuilding) => m_Kernel.CalculateForDIN18599Ver2018(pBuilding);
+        public float PrimaryEnergyFactor(DIN18599Building pBuilding, P1EnergySource pSource) => m_Kernel.GetPrimaryEnergyFactor(pBuilding, pSource);
+        public float CO2EmissionFactor(DIN18599Building pBuilding, P1EnergySource pSource) => m_Kernel.GetCO2EmissionFactor(pBuilding, pSource);
+        public EventHandling Events => m_Kernel.GetEventHandling();
+    }
+
     public static class Program
     {
         /// <summary>
@@ -50,6 +67,7 @@ namespace Example
         private static readonly Dictionary<string, Func<IExampleKernel>> Kernels = new Dictionary<string, Func<IExampleKernel>>(StringComparer.OrdinalIgnoreCase)
         {
             { "din18599-2007", () => new NavigatorKernel() },
+            { "din18599-2018", () => new Navigator2018Kernel() },
             { "geg20", () => new GEGKernel("GEG 2020 (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20(b), false) },
             { "geg20-renewables", () => new GEGKernel("GEG 2020 with renewable energies (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20AndUseOfRenewables(b), true) },
             { "beg21", () => new GEGKernel("BEG 2021 (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForBEG21(b), true) },
@@ -65,12 +83,22 @@ namespace Example
             string lFile = null;
             string lKernelName = "din18599-2007";
             bool lDetails = false;
+            bool lTransferVentilation = false;
+            short lIterations = 0;
             bool lSupplement3 = false;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--details")
                 {
                     lDetails = true;
+                }
+                else if (args[i] == "--transfer-ventilation")
+                {
+                    lTransferVentilation = true;
+                }
+                else if (args[i] == "--iterations" && i + 1 < args.Length && short.TryParse(args[i + 1], out lIterations))
+                {
+                    i++;
                 }
                 else if (args[i] == "--supplement3")
                 {
@@ -85,13 +113,16 @@ namespace Example
                     lFile = args[i];
                 }
             }
-            if (lFile == null || !Kernels.ContainsKey(lKernelName))
+            IExampleKernel lKernel = lFile == null || !Kernels.ContainsKey(lKernelName) ? null : Kernels[lKernelName]();
+            if (lKernel == null || ((lTransferVentilation || lIterations > 0) && !(lKernel is Navigator2018Kernel)))
             {
-                Console.Error.WriteLine("usage: Example <building file> [--details] [--supplement3] [--kernel " + string.Join("|", Kernels.Keys) + "]");
+                Console.Error.WriteLine("usage: Example <building file> [--details] [--supplement3] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation] [--iterations N] (the last two: din18599-2018)");
                 return 2;
             }
-
-            IExampleKernel lKernel = Kernels[lKernelName]();
+            if (lIterations > 0)
+            {
+                ((Navigator2018Kernel)lKernel).Kernel.SetMaxNumberIterations(lIterations);
+            }
             DIN18599Building lBuilding;
             try
             {
@@ -108,11 +139,15 @@ namespace Example
             lKernel.DistributeElementsToZones(lBuilding);
             lKernel.CalculateHeatTransferToGround(lBuilding);
 
-            short lResult = lKernel.Calculate(lBuilding);
+            // the 2018 kernel's transfer calculates the building and then takes the calculated
+            // ventilation values into the building's inputs
+            short lResult = lTransferVentilation
+                ? (short)(((Navigator2018Kernel)lKernel).Kernel.TransferVentilationFromVersion4(lBuilding) ? 0 : -1)
+                : lKernel.Calculate(lBuilding);
             PrintEvents(lKernel.Events);
             if (lResult < 0)
             {
-                Console.Error.WriteLine("calculation failed (" + lResult + ")");
+                Console.Error.WriteLine((lTransferVentilation ? "transfer of the ventilation failed" : "calculation failed") + " (" + lResult + ")");
                 return 1;
             }
             ResultPrinter.Print(lBuilding, lKernel, Console.Out);
@@ -120,6 +155,10 @@ namespace Example
             if (lDetails)
             {
                 ResultPrinter.PrintSystems(lBuilding, Console.Out);
+            }
+            if (lTransferVentilation)
+            {
+                ResultPrinter.PrintVentilation(lBuilding, Console.Out);
             }
             if (lSupplement3)
             {
