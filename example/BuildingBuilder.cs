@@ -60,9 +60,13 @@ namespace Example
             {
                 AddHotWater(r);
             }
+            foreach (BuildingRecord r in m_File.OfKind("enev"))
+            {
+                AddEnEV(r);
+            }
             foreach (BuildingRecord r in m_File.Records)
             {
-                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw")
+                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "enev")
                 {
                     throw new FormatException($"line {r.Line}: unknown kind '{r.Kind}'");
                 }
@@ -164,6 +168,7 @@ namespace Example
             ce.enumIncline = InclineCode(lIncline);
             ce.enumTypeOfConstructionElement = (short)ConstructionType(lType, lAdjacent);
             ce.Fx.enumConstructionElementType = ce.enumTypeOfConstructionElement;
+            ce.enumEnEV09ConstructionElementType = (short)r.Number("enev_type", EnEVType(lType, lAdjacent));
             if (lAdjacent == P2Enums.AdjacentTo.Ground)
             {
                 ce.DIN13370Ground.fP = r.Number("perimeter", 4f * (float)Math.Sqrt(ce.fA));
@@ -218,6 +223,8 @@ namespace Example
             fs.fU_design = r.Number("U");
             fs.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
             fs.fg_design = r.Number("g");
+            // the EnEV type of the window (its row of the reference values): 6 a window
+            fs.enumEnEV09FenestrationSystemType = (short)r.Number("enev_type", 6);
             fs.ftau_d_65_SNA_design = r.Number("tau", 0.7f);
             fs.fF_F_ue = r.Number("frame", 0.3f);
             // without solar protection the total energy transmittance is that of the glazing
@@ -276,6 +283,20 @@ namespace Example
             return lBest;
         }
 
+        /// <summary>
+        /// The EnEV type of an element, the row of the reference values of EnEV Anlage 1 Tab. 1:
+        /// 1 outer wall or floor to the outside, 2 element to the ground or to unheated rooms,
+        /// 3 roof or top floor ceiling.
+        /// </summary>
+        private static int EnEVType(string pType, P2Enums.AdjacentTo pAdjacent)
+        {
+            if (pType == "roof" || pType == "ceiling")
+            {
+                return 3;
+            }
+            return pAdjacent == P2Enums.AdjacentTo.Outside ? 1 : 2;
+        }
+
         private static P2Enums.ConstructionElementType ConstructionType(string pType, P2Enums.AdjacentTo pAdjacent)
         {
             switch (pType)
@@ -293,6 +314,49 @@ namespace Example
                 default:
                     throw new FormatException($"type={pType} (wall, roof, ceiling or floor)");
             }
+        }
+
+        #endregion
+
+        #region EnEV
+
+        /// <summary>
+        /// What the EnEV kernel needs beyond the calculation: the kind of residential building,
+        /// new or existing, the electricity, the supply area of the reference heating and hot
+        /// water (length and width; height, storeys and area from the zones) and the substitute
+        /// measures of supplement 2 the owner declares.
+        /// </summary>
+        private void AddEnEV(BuildingRecord r)
+        {
+            string lType = r.Text("type", "detached").ToLowerInvariant();
+            switch (lType)
+            {
+                case "detached": m_Building.InputEnEV.enumResidentialBuildingType = 0; break;
+                case "terraced": m_Building.InputEnEV.enumResidentialBuildingType = 1; break;
+                case "apartments": m_Building.InputEnEV.enumResidentialBuildingType = 2; break;
+                default: throw new FormatException($"line {r.Line}: type={lType} (detached, terraced or apartments)");
+            }
+            m_Building.InputEnEV.bIsExistingBuilding = r.Text("existing", "no") == "yes";
+            m_Building.BuildingParameters.strEnergySourceIDForElectricalEnergy = r.Text("electricity", "id_Electrical");
+            float lArea = 0, lHeight = 0;
+            short lStoreys = 0;
+            foreach (P0Zone z in m_Zones.Values)
+            {
+                lArea += z.Geometry.fA_NGF;
+                lHeight = Math.Max(lHeight, z.Geometry.fh_G);
+                lStoreys += z.Geometry.sn_G;
+            }
+            foreach (P0Geometry g in new[] { m_Building.InputEnEV.GeometryHeatSupplyResidential, m_Building.InputEnEV.GeometryDHWSupplyResidential,
+                m_Building.InputEnEV.GeometryHeatSupply, m_Building.InputEnEV.GeometryDHWSupply })
+            {
+                g.fL = r.Number("supply_length");
+                g.fB = r.Number("supply_width");
+                g.fh_G = lHeight;
+                g.sn_G = lStoreys;
+                g.fA_NGF = lArea;
+            }
+            m_Building.InputEnEV.Supplement2.bBuildingFulfillsRequirementsForEnEVOverfulfillment = r.Text("s2_enev", "no") == "yes";
+            m_Building.InputEnEV.Supplement2.bSolarKeymark = r.Text("s2_solar", "no") == "yes";
         }
 
         #endregion

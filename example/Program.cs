@@ -50,6 +50,12 @@ namespace Example
         private static readonly Dictionary<string, Func<IExampleKernel>> Kernels = new Dictionary<string, Func<IExampleKernel>>(StringComparer.OrdinalIgnoreCase)
         {
             { "din18599-2007", () => new NavigatorKernel() },
+            { "enev13", () => new EnEVKernel(false, false, false) },
+            { "enev16", () => new EnEVKernel(true, false, false) },
+            { "kfw13", () => new EnEVKernel(false, true, false) },
+            { "kfw16", () => new EnEVKernel(true, true, false) },
+            { "enev13-supplement2", () => new EnEVKernel(false, false, true) },
+            { "enev16-supplement2", () => new EnEVKernel(true, false, true) },
         };
 
         public static int Main(string[] args)
@@ -105,6 +111,7 @@ namespace Example
                 return 1;
             }
             ResultPrinter.Print(lBuilding, lKernel, Console.Out);
+            (lKernel as EnEVKernel)?.PrintResults(lBuilding, Console.Out);
             if (lDetails)
             {
                 ResultPrinter.PrintSystems(lBuilding, Console.Out);

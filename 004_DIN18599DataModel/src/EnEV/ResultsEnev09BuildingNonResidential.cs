@@ -26,9 +26,9 @@ namespace DIN18599DataModel.EnEV
         public float fV_e { get; set; }
         public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htFinalEnergyByEnergySource_Exist { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
         public IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy> htFinalEnergyByEnergySource_Reference { get; set; } = new IBPHashtable<ResultsEnEVEnergySummaryFinalEnergy>();
-        public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; }
-        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; }
-        public ResultsEnEV09MeanUandA MeanUValueNormalTemperatureNotTightened { get; set; }
+        public ResultsEnEV09MeanUandA MeanUValueLowTemperature { get; set; } = new ResultsEnEV09MeanUandA();
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperature { get; set; } = new ResultsEnEV09MeanUandA();
+        public ResultsEnEV09MeanUandA MeanUValueNormalTemperatureNotTightened { get; set; } = new ResultsEnEV09MeanUandA();
         public Supplement2Result Supplement2 { get; set; } = new Supplement2Result();
         public bool bIsMaxMeanUValueNotExceeded { get; set; }
         public float fA { get; set; }

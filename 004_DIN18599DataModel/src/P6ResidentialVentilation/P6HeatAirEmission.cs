@@ -7,16 +7,12 @@ namespace DIN18599DataModel.P6ResidentialVentilation
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P6HeatAirEmission : P58Emission
+    public class P6HeatAirEmission : P5EmissionData
     {
         public bool bCalculateAuxiliaryEnergy { get; set; }
         public short enumAirVent { get; set; }
-        public short enumControlType { get; set; }
         public float fP_C_rv { get; set; }
         public float[] feta_rv_ce { get; set; } = new float[12];
-        public float ff_Radiant { get; set; }
-        public float ff_hydr { get; set; }
-        public float ff_int { get; set; }
         public short sNumControls { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace DIN18599DataModel.P6ResidentialVentilation
     public class P6RVSystemUnit : P0BaseClass
     {
         public DIN18599Building Building { get; set; }
-        public P5OperatingData OperatingData { get; set; }
+        public P5OperatingData OperatingData { get; set; } = new P5OperatingData();
         public P5ResultsEnergyHeat ResultsEnergy { get; set; } = new P5ResultsEnergyHeat();
         public bool bCalculateAuxiliaryEnergyControl { get; set; }
         public bool bCalculateAuxiliaryEnergyFans { get; set; }

@@ -87,6 +87,11 @@ namespace DIN18599P58Calculator
         /// </summary>
         protected internal virtual void CheckConsistencyP6(DIN18599Building pBuilding, bool pForEnEV)
         {
+            // the ventilation units find their circuits and zones through the building
+            foreach (P6RVSystemUnit lRVUnit in pBuilding.UnitRV.Values)
+            {
+                lRVUnit.Building = pBuilding;
+            }
             foreach (P0Zone lZone in pBuilding.Zones.Values)
             {
                 if (lZone.ZoneVentilation.DomainsForMechanicalVentilationForResidentialZones.Count == 0)
@@ -224,6 +229,12 @@ namespace DIN18599P58Calculator
                 Warning(pBuilding, pGen.strObjectID, pGen.strName, "P58_DataModel_Warning_0004", "Die verknüpfte Trinkwarmwasser-Erzeugungseinheit " + lDHWUnitID + " ist nicht vorhanden.");
             }
 
+            // an energy source the building lacks comes from the database, as in the P1 check (the
+            // reference building gets its generators after that check)
+            if (!string.IsNullOrEmpty(pGen.strEnergySource) && pBuilding.GetEnergySource(pGen.strEnergySource) == null && theAdditionalInterfaces.theP1MethodParameters.GetEnergySource(pGen.strEnergySource) != null)
+            {
+                pBuilding.AddEnergySource(theAdditionalInterfaces.theP1MethodParameters.GetEnergySource(pGen.strEnergySource));
+            }
             if (!string.IsNullOrEmpty(pGen.strEnergySource) && pBuilding.GetEnergySource(pGen.strEnergySource) == null)
             {
                 Error(pBuilding, pGen.strObjectID, pGen.strName, "P58_DataModel_Error_0014", "Der Energieträger " + pGen.strEnergySource + " ist nicht vorhanden.");

@@ -134,9 +134,14 @@ namespace BeldeRen.DIN13370Calculator
                     float lU_Ref = lCE.fU_design;
                     if (pWithReferenceValues && pBuilding.AdditionalInterfaces != null && pBuilding.AdditionalInterfaces.theEnEV09MethodParameters != null)
                     {
+                        // Before a calculation the zone has no results yet; its user profile then
+                        // tells the use and the heating set-point.
+                        DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions.P10UserProfile lProfile = lZone.BoundaryCondition.UserProfile ?? pBuilding.GetUserProfile(lZone.BoundaryCondition.strUserProfileID);
+                        bool lNonResidential = lZone.ResultsParameterZone != null ? lZone.ResultsParameterZone.bIsNonResidentialZone : lProfile != null && lProfile.bIsNonResidential;
+                        bool lAbove19 = lZone.ResultsParameterZone != null ? !lZone.ResultsParameterZone.btheta_i_h_setpointIsBelow19 : lProfile == null || lProfile.ftheta_i_h_setpoint >= 19f;
                         float lU, lU_Max;
                         if (!pBuilding.AdditionalInterfaces.theEnEV09MethodParameters.GetRefValueForCe(lCE.enumEnEV09ConstructionElementType,
-                            lZone.ResultsParameterZone.bIsNonResidentialZone, !lZone.ResultsParameterZone.btheta_i_h_setpointIsBelow19,
+                            lNonResidential, lAbove19,
                             false, false, false, false, false, out lU, out lU_Max) && lU > 0)
                         {
                             lU_Ref = lU;
