@@ -252,7 +252,7 @@ using DIN18599P2Calculator;
 		{
 			// Only fills a missing binding and leaves an existing one in place, unlike
 			// UpdateDataBaseAndReferences, which always overwrites it.
-			if (pBuilding.AdditionalInterfaces == null)
+			if (pBuilding != null && pBuilding.AdditionalInterfaces == null)
 			{
 				pBuilding.AdditionalInterfaces = this.additionalInterfaces;
 			}

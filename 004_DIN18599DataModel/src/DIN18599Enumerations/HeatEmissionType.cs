@@ -5,6 +5,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public enum HeatEmissionType
     {
-        hetAir,
+        // the air heating of EmissionType
+        hetAir = EmissionType.AirHeating,
     }
 }

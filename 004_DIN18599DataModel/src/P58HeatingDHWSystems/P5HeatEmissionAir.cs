@@ -8,6 +8,14 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5HeatEmissionAir : P5HeatEmissionAuxiliary
     {
+        /// <summary>
+        /// Air heating, of the emission type that the calculators read.
+        /// </summary>
+        public P5HeatEmissionAir()
+        {
+            enumEmissionType = (short)DIN18599DataModel.DIN18599Enumerations.EmissionType.AirHeating;
+        }
+
         public short enumControlVariable { get; set; }
         public short enumHeaterType { get; set; }
         public short enumPerformance { get; set; }

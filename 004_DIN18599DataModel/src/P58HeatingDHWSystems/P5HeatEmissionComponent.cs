@@ -17,9 +17,13 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             enCircuitType = DIN18599DataModel.DIN18599Enumerations.P0Enums.CircuitType.HeatAir;
         }
 
+        /// <summary>
+        /// A copy of the emitter with its zone link and share; it shares the emission type and
+        /// results with the original.
+        /// </summary>
         public P5HeatEmissionComponent CloneThis()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            return (P5HeatEmissionComponent)CloneLeaf();
         }
 
         /// <summary>

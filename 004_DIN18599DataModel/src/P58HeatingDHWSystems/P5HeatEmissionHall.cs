@@ -7,6 +7,14 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     [Serializable]
     public class P5HeatEmissionHall : P5EmissionData
     {
+        /// <summary>
+        /// Heating of a hall, of the emission type that the calculators read.
+        /// </summary>
+        public P5HeatEmissionHall()
+        {
+            enumEmissionType = (short)DIN18599DataModel.DIN18599Enumerations.EmissionType.HeatingHall;
+        }
+
         public bool bCertifiedProduct { get; set; }
         public bool bHeatingDirect { get; set; }
         public short enumBlowOffTemperature { get; set; }
