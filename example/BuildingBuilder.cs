@@ -124,8 +124,26 @@ namespace Example
             z.Geometry.fA_Wfl = r.Number("living_area", 0);
             z.enumConditioningByStaticSystems = r.Text("heated", "yes") == "yes" ? 1 : 0;
             z.ZoneVentilation.enumAirTightness = (short)r.Number("airtightness", 1);
+            z.enumModeThermalBridge = ThermalBridges(r.Number("thermal_bridges", 0.1f), r);
             m_Building.Zones[z.strObjectID] = z;
             m_Zones[z.strObjectID] = z;
+        }
+
+        /// <summary>
+        /// The flat thermal-bridge surcharge of a zone, ΔU_WB in W/(m²K): 0, 0.03, 0.05, 0.10 or
+        /// 0.15.
+        /// </summary>
+        private static short ThermalBridges(float pDeltaU, BuildingRecord r)
+        {
+            switch ((int)Math.Round(pDeltaU * 100))
+            {
+                case 0: return (short)P2Enums.ModeThermalBridge.NegligedThermalBridges;
+                case 3: return (short)P2Enums.ModeThermalBridge.DIN4507RingmethodePassivhaus;
+                case 5: return (short)P2Enums.ModeThermalBridge.EnEVStandardDetails;
+                case 10: return (short)P2Enums.ModeThermalBridge.NegligedThermalBridgesPlus10perV2009;
+                case 15: return (short)P2Enums.ModeThermalBridge.NegligedThermalBridgesPlus15perV2009;
+                default: throw new FormatException($"line {r.Line}: thermal_bridges={pDeltaU} (0, 0.03, 0.05, 0.10 or 0.15)");
+            }
         }
 
         private P0Zone Zone(BuildingRecord r)
@@ -157,6 +175,7 @@ namespace Example
             ce.fA = r.Number("area");
             ce.fU_design = r.Number("U");
             ce.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
+            ce.enumModeThermalBridge = (short)P2Enums.ModeThermalBridge.Inherited;
             ce.strAdjacentZoneID1 = z != null ? z.strObjectID : "";
             P2Enums.AdjacentTo lAdjacent = Adjacent(r.Text("adjacent", lType == "floor" ? "ground" : "outside"), r);
             ce.enAdjacentTo = lAdjacent;
@@ -222,6 +241,7 @@ namespace Example
             fs.fA = r.Number("area");
             fs.fU_design = r.Number("U");
             fs.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
+            fs.enumModeThermalBridge = (short)P2Enums.ModeThermalBridge.Inherited;
             fs.fg_design = r.Number("g");
             // the EnEV type of the window (its row of the reference values): 6 a window
             fs.enumEnEV09FenestrationSystemType = (short)r.Number("enev_type", 6);

@@ -354,14 +354,16 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum ModeThermalBridge
         {
-            DIN4507RingmethodePassivhaus,
-            EnEVStandardDetails,
-            Inherited,
-            NegligedThermalBridges,
-            NegligedThermalBridgesPlus10perV2009,
-            NegligedThermalBridgesPlus15perV2009,
-            ON6946Method,
-            SelectLinearThermalBridgeDetails,
+            // The zones' codes (as the certificates read them: 0 none, 0.10, 0.15, 0.05, 0.03 W/(m²K),
+            // calculated); an element with 6 takes its zone's, as the reference building sets it.
+            NegligedThermalBridges = 0,
+            NegligedThermalBridgesPlus10perV2009 = 1,
+            NegligedThermalBridgesPlus15perV2009 = 2,
+            EnEVStandardDetails = 3,
+            DIN4507RingmethodePassivhaus = 4,
+            ON6946Method = 5,
+            Inherited = 6,
+            SelectLinearThermalBridgeDetails = 7,
         }
 
         public enum OperationModePumps
