@@ -35,7 +35,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             E4,
             ExhaustAir,
             ExhaustAir_Base,
-            ExhaustVentilationSystem,
+            // the central exhaust system under the name of the ventilation parameters
+            ExhaustVentilationSystem = ExhaustAir,
             Exhaust_Air,
             ExtractAir,
             MECHB,
@@ -53,7 +54,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
             VariableMassFlow,
             VariableMassFlowReheat,
             // Ventilation without heat recovery of the reference building: a central exhaust system.
-            WRG0 = ExhaustVentilationSystem,
+            WRG0 = ExhaustAir,
         }
 
         public enum ChillerRV

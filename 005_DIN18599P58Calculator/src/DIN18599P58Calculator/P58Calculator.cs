@@ -504,6 +504,15 @@ namespace DIN18599P58Calculator
         {
             foreach (P6RVSystemUnit lUnit in pBuilding.UnitRV.Values)
             {
+                // the unit takes the air volumes and times of the circuits it supplies
+                foreach (P0CircuitRelation lRelation in lUnit.OperatingData.CircuitRelationHeatAirRV ?? new IBPArrayList<P0CircuitRelation>())
+                {
+                    P6HeatAirCircuit lCircuit = pBuilding.GetCircuitHeatAirRV(lRelation.strCircuitID);
+                    if (lCircuit != null)
+                    {
+                        m_CalculatorOperatingData.CalcOperatingData(lUnit.OperatingData, (P5OperatingData)lCircuit.OperatingData, lRelation.fContribution);
+                    }
+                }
                 m_CalculatorGeneration.CalculateRVSystem(lUnit, pBuilding);
             }
         }
