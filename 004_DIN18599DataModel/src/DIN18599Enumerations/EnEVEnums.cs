@@ -24,18 +24,21 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum EnEV09FenestrationSystemType
         {
-            FensterTypen,
-            NormalizedrOpakeSpecialRules,
-            SonderverglasungTypen,
-            decentralWindowVentilationHavingZero7Window,
-            decentralWindowVentilationHavingZero7WindowOldSanitation,
-            iclPassivhaus,
-            none,
-            normalWindow,
-            normalizedrOpake,
-            volumeFlowControlledMechanical_or_expectedInfiltration,
-            windowVentilationHavingZero7_window,
-            windowVentilationHavingZero7_window_oldSanitation,
+            // The numbers the other parts use for the field: 0 no type, 6 a window (its row of
+            // the EnEV reference values), 10 opaque and 11 special glazing, which the results do
+            // not count as windows; the other names get numbers of their own.
+            none = 0,
+            normalWindow = 6,
+            normalizedrOpake = 10,
+            SonderverglasungTypen = 11,
+            iclPassivhaus = 12,
+            windowVentilationHavingZero7_window = 13,
+            windowVentilationHavingZero7_window_oldSanitation = 14,
+            decentralWindowVentilationHavingZero7Window = 15,
+            decentralWindowVentilationHavingZero7WindowOldSanitation = 16,
+            volumeFlowControlledMechanical_or_expectedInfiltration = 17,
+            FensterTypen = 18,
+            NormalizedrOpakeSpecialRules = 19,
         }
 
     }

@@ -35,7 +35,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             E4,
             ExhaustAir,
             ExhaustAir_Base,
-            ExhaustVentilationSystem,
+            // the central exhaust system under the name of the ventilation parameters
+            ExhaustVentilationSystem = ExhaustAir,
             Exhaust_Air,
             ExtractAir,
             MECHB,
@@ -52,7 +53,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             TransmissionHeatRecovery,
             VariableMassFlow,
             VariableMassFlowReheat,
-            WRG0,
+            // Ventilation without heat recovery of the reference building: a central exhaust system.
+            WRG0 = ExhaustAir,
         }
 
         public enum ChillerRV
