@@ -43,6 +43,7 @@ namespace Kernel.Tests
         private static P0ConstructionElement AddElement(P0Zone z, string pID, float pA, P0Enums.Orientations pOrientation, P2Enums.AdjacentTo pAdjacent)
         {
             P0ConstructionElement ce = new P0ConstructionElement { strObjectID = pID, strName = pID, fA = pA, fU_design = 0.5f };
+            ce.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.UWertDirekteingabe;
             ce.strAdjacentZoneID1 = z.strObjectID;
             ce.enumAdjacentTo = (short)pAdjacent;
             ce.enumOrientation = (short)pOrientation;
