@@ -255,6 +255,10 @@ namespace Kernel.Tests
             // a cellar wall on the ground is calculated with U and A, not with the ground coupling
             Assert.Equal(P2Enums.AdjacentTo.Ground, lCellarWall.GetResultsForCe("EG").enAdjacentToCaseHeating);
             Assert.False(lCellarWall.GetResultsForCe("EG").bUseValueOfDIN13370);
+            // the database reads the same types: a wall to unheated rooms 0.5, the wall of a heated
+            // basement 0.6 (R above 1 m²K/W)
+            Assert.Equal(0.5f, lToNeighbour.ResultsParameter.fFx);
+            Assert.Equal(0.6f, lCellarWall.ResultsParameter.fFx);
         }
 
         [Fact]

@@ -1,37 +1,37 @@
 using System;
-using DIN18599DataModel.P0GeneralModel;
 
 namespace DIN18599DataModel.DIN18599Enumerations
 {
     /// <summary>
     /// The 2018 consistency check's names for the element types of the temperature correction
-    /// factor Fx. Each stands for the Fx.ConstructionElementsType that the base check treats the
-    /// same way; the two types the base check does not know follow after them.
+    /// factor Fx (Fx.enumConstructionElementType). A name that P2Enums.ConstructionElementType
+    /// holds under the same meaning has its value; the others follow the types of
+    /// P2Enums.ConstructionElementType from 70, each with a row of its own in the Fx table.
     /// </summary>
     public enum enumBBEnum
     {
-        Innenwand = (int)Fx.ConstructionElementsType.InternalCeiling,
-        Innenfenster = (int)Fx.ConstructionElementsType.Wall,
-        Innentuer = (int)Fx.ConstructionElementsType.Roof,
-        niedrigereBBwegenUnterbauungOderNiedrigererUnbeheitzerZone = (int)Fx.ConstructionElementsType.FloorGarage,
-        NeuGegennachbarsBBaufHoeheAndereZone = (int)Fx.ConstructionElementsType.FloorSpace,
-        ObenKeinPunktmehrhoeherAlsUnteresEndedesFensters = (int)Fx.ConstructionElementsType.ExteriorWallSpace,
-        UntebKeinPunktmehrtieferAlsDOberkannteDesFensters = (int)Fx.ConstructionElementsType.Floor30cmEarth,
-        AussenormalGegennachbarsBBaufHoeheAndereZone = (int)Fx.ConstructionElementsType.FloorGarageToOutside,
-        Boden = (int)Fx.ConstructionElementsType.ExteriorWall,
-        WandzuNebengebaeude = (int)Fx.ConstructionElementsType.ExteriorDoor,
-        GegenErdreich = (int)Fx.ConstructionElementsType.Ceiling1mRockWool,
-        AussenwandmitGekapseltemMassiv = (int)Fx.ConstructionElementsType.CeilingRoofUpstairs,
-        InnenwandmitGekapseltemMassiv = (int)Fx.ConstructionElementsType.OuterCeiling,
-        KellerwandGegenErdreich = (int)Fx.ConstructionElementsType.BasementCeilingInfrequentlyHeated,
-        BodenplatteGegenErdreich = (int)Fx.ConstructionElementsType.UnheatedAtticRoof,
-        KellerbodenGegenErdreich = (int)Fx.ConstructionElementsType.UnheatedAtticCeiling,
-        benachbarteZonungBBzu = (int)Fx.ConstructionElementsType.BasementWallInfrequentlyHeated,
-        BodenplatteMitRanddaemmung = (int)Fx.ConstructionElementsType.BasementFloorInfrequentlyHeated,
-        BodenplatteOhneRanddaemmung = (int)Fx.ConstructionElementsType.BasementFloor,
-        AufgestaenderterBoden = (int)Fx.ConstructionElementsType.BasementWall,
-        ObererBereigHoeheObererBerich = (int)Fx.ConstructionElementsType.BasementWallAdjacentToCorridor,
-        KellerdeckeGegenErdreich = (int)Fx.ConstructionElementsType.Wall + 1,
-        UntererBereichHoeheUnteresEndedesFensters = (int)Fx.ConstructionElementsType.Wall + 2,
+        Innenwand = 70,
+        Innenfenster,
+        Innentuer,
+        niedrigereBBwegenUnterbauungOderNiedrigererUnbeheitzerZone,
+        NeuGegennachbarsBBaufHoeheAndereZone,
+        ObenKeinPunktmehrhoeherAlsUnteresEndedesFensters,
+        UntebKeinPunktmehrtieferAlsDOberkannteDesFensters,
+        AussenormalGegennachbarsBBaufHoeheAndereZone,
+        Boden,
+        WandzuNebengebaeude = (int)P2Enums.ConstructionElementType.Außenwand_gegenUnbeheiztesAngrenzendesGebäude,
+        GegenErdreich = 79,
+        AussenwandmitGekapseltemMassiv = (int)P2Enums.ConstructionElementType.AussenwandmitGekapseltemMassiv,
+        InnenwandmitGekapseltemMassiv = 80,
+        KellerwandGegenErdreich = (int)P2Enums.ConstructionElementType.kellerwandGegenErdreich,
+        BodenplatteGegenErdreich = 81,
+        KellerbodenGegenErdreich = (int)P2Enums.ConstructionElementType.BasementFloorToGround,
+        benachbarteZonungBBzu = 82,
+        BodenplatteMitRanddaemmung = (int)P2Enums.ConstructionElementType.FloorOnGroundWithEdgeInsulation,
+        BodenplatteOhneRanddaemmung = (int)P2Enums.ConstructionElementType.FloorOnGround,
+        AufgestaenderterBoden = (int)P2Enums.ConstructionElementType.FloorOverCrawlSpace,
+        ObererBereigHoeheObererBerich = 83,
+        KellerdeckeGegenErdreich,
+        UntererBereichHoeheUnteresEndedesFensters,
     }
 }
