@@ -261,6 +261,32 @@ namespace Kernel.Tests
             Assert.Equal(0.6f, lCellarWall.ResultsParameter.fFx);
         }
 
+        [Theory]
+        [InlineData("residential", 1.1f, 1.1f)]
+        [InlineData("office", 1.1f, 1.3f)]
+        public void FenestrationCheck_WithEnEVValuesTheTypeDecidesBetweenOwnAndReferenceU(string pUse, float pCurtainWall, float pWindow)
+        {
+            // the south window entered as a curtain wall (1), the others as windows (6); every
+            // window takes its U-value as EnEV has it, its own being 1.1
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = Sample(k, l => l.Replace("use=residential", "use=" + pUse).Replace("id=FE_S", "id=FE_S enev_type=1"));
+            k.DistributeConstructionElementsFromBuildingToZones(b);
+            var lWindows = b.Zones.Values.SelectMany(z => z.ConstructionElements.Values).SelectMany(ce => ce.FenestrationSystems).ToList();
+            foreach (P0FenestrationSystem fs in lWindows)
+            {
+                fs.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.AutomatischYNachEnEV;
+                fs.Window = new P0Window { fU = 1.1f };
+            }
+
+            Assert.True(k.CalculateForDIN18599Ver2018(b) >= 0);
+
+            // curtain walls keep their own U; windows too in residential zones, the reference U
+            // in the others
+            Assert.All(lWindows.Where(fs => fs.enumEnEV09FenestrationSystemType == 1), fs => Assert.Equal(pCurtainWall, fs.ResultsParameter.fU));
+            Assert.All(lWindows.Where(fs => fs.enumEnEV09FenestrationSystemType == 6), fs => Assert.Equal(pWindow, fs.ResultsParameter.fU));
+            Assert.Equal(2, lWindows.Select(fs => fs.enumEnEV09FenestrationSystemType).Distinct().Count());
+        }
+
         [Fact]
         public void Ventilation_DesignAirTightnessOfASmallBuildingNeedsTheEnteredN50()
         {
