@@ -93,10 +93,14 @@ namespace Kernel.Tests
         }
 
         [Fact]
-        public void CalculateForDIN18599Ver2018_WithoutBuilding_ReturnsMinusOneAndRaisesError21()
+        public void CalculationAndGround_WithoutBuilding_ReturnMinusOneAndRaiseError21()
         {
             KernelNavigator2018 k = new KernelNavigator2018();
             Assert.Equal(-1, k.CalculateForDIN18599Ver2018(null));
+            Assert.True(HasEvent(k.GetEventHandling(), "P1_Navigator_Error_0001", 21));
+
+            k = new KernelNavigator2018();
+            Assert.Equal(-1, k.CalculateHeatTransferToGroundDIN13370(null));
             Assert.True(HasEvent(k.GetEventHandling(), "P1_Navigator_Error_0001", 21));
         }
 

@@ -121,7 +121,7 @@ namespace BeldeRen
         {
             // An existing link is kept, unlike UpdateDataBaseAndReferences, which always
             // overwrites it.
-            if (pBuilding.AdditionalInterfaces == null)
+            if (pBuilding != null && pBuilding.AdditionalInterfaces == null)
                 pBuilding.AdditionalInterfaces = additionalInterfaces;
 
             return theBeldeRenDIN13370.CalculateHeatTransferToGroundDIN13370(pBuilding, false);
