@@ -222,6 +222,24 @@ namespace Kernel.Tests
             Assert.Equal(lExpected, lRadiators.ResultsEnergy.fQ_x[0], 1);
         }
 
+        [Theory]
+        [InlineData(1990, 0.020f)]
+        [InlineData(2010, 0.015f)]
+        public void Generation_StandbyAuxiliaryPowerOfAnOldCondensingBoilerIs20W(int pYear, float pP_aux_P0)
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = Sample(k, l => l.Replace("carrier=id_NaturalGas", "carrier=id_NaturalGas year=" + pYear));
+            foreach (P58HeatGeneratorBoiler lType in b.HeatGenerators.Values.OfType<P58HeatGeneratorBoiler>())
+            {
+                lType.bElectricBoilerControl = true;
+            }
+            k.DistributeConstructionElementsFromBuildingToZones(b);
+            Assert.True(k.CalculateForDIN18599Ver2018(b) >= 0);
+
+            P58HeatGeneratorBoilerComponent lBoiler = b.UnitHeating.Values.SelectMany(u => u.Generators).OfType<P58HeatGeneratorBoilerComponent>().Single();
+            Assert.Equal(pP_aux_P0, lBoiler.fP_aux_P0, 4);
+        }
+
         [Fact]
         public void ConstructionElementCheck_AnInternalElementWithoutItsNeighbourZoneCountsAsExterior()
         {

@@ -57,8 +57,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             CONSTANT_TEMPERATURE,
             ChangeOver,
             CogenerationChp,
-            Condensing,
-            CondensingBoiler,
+            // the boiler code of P58HeatGeneratorBoiler.enumBoilerType, as the 2018 auxiliary
+            // power reads it
+            Condensing = HeatGeneratorBoilerType.Condensing,
+            CondensingBoiler = 14,
             Condensing_boiler,
             Condensing_boiler_with_oxygen_boost,
             Electrical,
