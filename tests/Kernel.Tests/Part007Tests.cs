@@ -240,6 +240,16 @@ namespace Kernel.Tests
             Assert.Equal(pP_aux_P0, lBoiler.fP_aux_P0, 4);
         }
 
+        [Theory]
+        [InlineData("constant-temperature-boiler", 60f, 90f)]
+        [InlineData("condensing-boiler", 20f, 40f)]
+        public void Generation_AConstantTemperatureBoilerKeepsItsCircuitAtTheBoilerTemperature(string pGenerator, float pMin, float pMax)
+        {
+            DIN18599Building b = CalculatedSample(new KernelNavigator2018(), l => l.Replace("generator=condensing-boiler", "generator=" + pGenerator));
+            P5OperatingData lOP = (P5OperatingData)b.CircuitHeatWater.Values.Cast<P5HeatWaterCircuit>().Single().OperatingData;
+            Assert.InRange(lOP.Monthly[0].ftheta_HK, pMin, pMax);
+        }
+
         [Fact]
         public void ConstructionElementCheck_AnInternalElementWithoutItsNeighbourZoneCountsAsExterior()
         {

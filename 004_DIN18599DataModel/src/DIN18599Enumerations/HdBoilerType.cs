@@ -14,7 +14,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
         CondensingBoiler = P58Enums.HeatGeneratorBoilerType.Condensing,
         ConventionalGasBoiler = P58Enums.BoilerType.AtmosphericGasBoiler,
         ConventionalOilBoiler = P58Enums.HeatGeneratorBoilerType.HeavyOil,
-        SteelCastIron = P58Enums.HeatGeneratorBoilerType.PowerHeat,
+        SteelCastIron = P58Enums.HeatGeneratorBoilerType.ConstantTemperatureBoiler,
         TwoStageCombinationBoiler = P58Enums.HeatGeneratorBoilerType.CondensingCogener,
     }
 }
