@@ -405,9 +405,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short LowerCompletion = 0;
             public const short UpperCompletion = 1;
             public const short Wall = 2;
-            public const short external_wall = 3;
-            public const short external_wall_curtain_wall_or_glass_facade = 4;
-            public const short roof = 5;
+            // The element types of Fx (ConstructionElementType) that count in full toward
+            // unheated rooms, as the EnEV and GEG results read them: 2, 3 and 23.
+            public const short external_wall = (short)ConstructionElementType.oTypeWallAgainstUnheatedOrNotExistingParts;
+            public const short external_wall_curtain_wall_or_glass_facade = (short)ConstructionElementType.oTypeWallTowardsNeighbouringProperty;
+            public const short roof = (short)ConstructionElementType.oTypeWallToRoomBehindAccessibleRoofSpace;
         }
 
         public enum eTypeShadingByBuildings
