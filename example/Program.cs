@@ -42,6 +42,23 @@ namespace Example
         public EventHandling Events => m_Kernel.GetEventHandling();
     }
 
+    /// <summary>
+    /// DIN V 18599:2018 through KernelNavigator2018.
+    /// </summary>
+    public class Navigator2018Kernel : IExampleKernel
+    {
+        private readonly KernelNavigator2018 m_Kernel = new KernelNavigator2018();
+        public string Name => "DIN V 18599:2018 (KernelNavigator2018)";
+        public KernelNavigator2018 Kernel => m_Kernel;
+        public DIN18599Building NewBuilding() => m_Kernel.NewBuilding();
+        public void DistributeElementsToZones(DIN18599Building pBuilding) => m_Kernel.DistributeConstructionElementsFromBuildingToZones(pBuilding);
+        public short CalculateHeatTransferToGround(DIN18599Building pBuilding) => m_Kernel.CalculateHeatTransferToGroundDIN13370(pBuilding);
+        public short Calculate(DIN18599Building pBuilding) => m_Kernel.CalculateForDIN18599Ver2018(pBuilding);
+        public float PrimaryEnergyFactor(DIN18599Building pBuilding, P1EnergySource pSource) => m_Kernel.GetPrimaryEnergyFactor(pBuilding, pSource);
+        public float CO2EmissionFactor(DIN18599Building pBuilding, P1EnergySource pSource) => m_Kernel.GetCO2EmissionFactor(pBuilding, pSource);
+        public EventHandling Events => m_Kernel.GetEventHandling();
+    }
+
     public static class Program
     {
         /// <summary>
@@ -56,6 +73,7 @@ namespace Example
             { "kfw16", () => new EnEVKernel(true, true, false) },
             { "enev13-supplement2", () => new EnEVKernel(false, false, true) },
             { "enev16-supplement2", () => new EnEVKernel(true, false, true) },
+            { "din18599-2018", () => new Navigator2018Kernel() },
         };
 
         public static int Main(string[] args)
@@ -65,12 +83,22 @@ namespace Example
             string lFile = null;
             string lKernelName = "din18599-2007";
             bool lDetails = false;
+            bool lTransferVentilation = false;
+            short lIterations = 0;
             bool lSupplement3 = false;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--details")
                 {
                     lDetails = true;
+                }
+                else if (args[i] == "--transfer-ventilation")
+                {
+                    lTransferVentilation = true;
+                }
+                else if (args[i] == "--iterations" && i + 1 < args.Length && short.TryParse(args[i + 1], out lIterations))
+                {
+                    i++;
                 }
                 else if (args[i] == "--supplement3")
                 {
@@ -85,13 +113,16 @@ namespace Example
                     lFile = args[i];
                 }
             }
-            if (lFile == null || !Kernels.ContainsKey(lKernelName))
+            IExampleKernel lKernel = lFile == null || !Kernels.ContainsKey(lKernelName) ? null : Kernels[lKernelName]();
+            if (lKernel == null || ((lTransferVentilation || lIterations > 0) && !(lKernel is Navigator2018Kernel)))
             {
-                Console.Error.WriteLine("usage: Example <building file> [--details] [--supplement3] [--kernel " + string.Join("|", Kernels.Keys) + "]");
+                Console.Error.WriteLine("usage: Example <building file> [--details] [--supplement3] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation] [--iterations N] (the last two: din18599-2018)");
                 return 2;
             }
-
-            IExampleKernel lKernel = Kernels[lKernelName]();
+            if (lIterations > 0)
+            {
+                ((Navigator2018Kernel)lKernel).Kernel.SetMaxNumberIterations(lIterations);
+            }
             DIN18599Building lBuilding;
             try
             {
@@ -108,11 +139,15 @@ namespace Example
             lKernel.DistributeElementsToZones(lBuilding);
             lKernel.CalculateHeatTransferToGround(lBuilding);
 
-            short lResult = lKernel.Calculate(lBuilding);
+            // the 2018 kernel's transfer calculates the building and then takes the calculated
+            // ventilation values into the building's inputs
+            short lResult = lTransferVentilation
+                ? (short)(((Navigator2018Kernel)lKernel).Kernel.TransferVentilationFromVersion4(lBuilding) ? 0 : -1)
+                : lKernel.Calculate(lBuilding);
             PrintEvents(lKernel.Events);
             if (lResult < 0)
             {
-                Console.Error.WriteLine("calculation failed (" + lResult + ")");
+                Console.Error.WriteLine((lTransferVentilation ? "transfer of the ventilation failed" : "calculation failed") + " (" + lResult + ")");
                 return 1;
             }
             ResultPrinter.Print(lBuilding, lKernel, Console.Out);
@@ -120,6 +155,10 @@ namespace Example
             if (lDetails)
             {
                 ResultPrinter.PrintSystems(lBuilding, Console.Out);
+            }
+            if (lTransferVentilation)
+            {
+                ResultPrinter.PrintVentilation(lBuilding, Console.Out);
             }
             if (lSupplement3)
             {
