@@ -37,7 +37,6 @@ namespace Example
             {
                 m_Building.strObjectID = r.Text("id", "Building");
                 m_Building.strName = r.Text("name", m_Building.strObjectID);
-                AddRegulationInput(r);
             }
             foreach (BuildingRecord r in m_File.OfKind("profile"))
             {
@@ -63,57 +62,23 @@ namespace Example
             {
                 AddHotWater(r);
             }
+            foreach (BuildingRecord r in m_File.OfKind("enev"))
+            {
+                AddEnEV(r);
+            }
             foreach (BuildingRecord r in m_File.OfKind("ventilation"))
             {
                 AddVentilation(r);
             }
-            foreach (BuildingRecord r in m_File.OfKind("renewables"))
-            {
-                AddRenewablesInput(r);
-            }
             foreach (BuildingRecord r in m_File.Records)
             {
-                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "ventilation" && r.Kind != "renewables")
+                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "enev" && r.Kind != "ventilation")
                 {
                     throw new FormatException($"line {r.Line}: unknown kind '{r.Kind}'");
                 }
             }
             return m_Building;
         }
-
-        #region Regulations (EnEV, GEG)
-
-        /// <summary>
-        /// What the regulations ask of the host: whether the building exists already, and the
-        /// outer dimensions of the building, from which the reference building's systems take
-        /// their standard pipe lengths.
-        /// </summary>
-        private void AddRegulationInput(BuildingRecord r)
-        {
-            m_Building.InputEnEV.bIsExistingBuilding = r.Text("existing", "no") == "yes";
-            foreach (P0Geometry g in new[] { m_Building.InputEnEV.GeometryHeatSupply, m_Building.InputEnEV.GeometryHeatSupplyResidential, m_Building.InputEnEV.GeometryDHWSupply, m_Building.InputEnEV.GeometryDHWSupplyResidential })
-            {
-                g.fL = r.Number("length", 0);
-                g.fB = r.Number("width", 0);
-                g.fh_G = r.Number("storey_height", 0);
-                g.sn_G = (short)r.Number("storeys", 0);
-            }
-        }
-
-        /// <summary>
-        /// The host's statements for the use of renewable energies: the envelope undercuts the
-        /// requirements (substitute measure), heat pumps meet the requirements, boilers are the
-        /// best available technique.
-        /// </summary>
-        private void AddRenewablesInput(BuildingRecord r)
-        {
-            var lInput = m_Building.InputEnEV.Supplement2;
-            lInput.bBuildingFulfillsRequirementsForEnEVOverfulfillment = r.Text("envelope", "no") == "yes";
-            lInput.bHeatPumpFulfillsRequirements = r.Text("heatpump", "no") == "yes";
-            lInput.bBoilerIsBestAvailableTech = r.Text("boiler", "no") == "yes";
-        }
-
-        #endregion
 
         #region Profiles and zones
 
@@ -165,9 +130,27 @@ namespace Example
             z.Geometry.fA_Wfl = r.Number("living_area", 0);
             z.enumConditioningByStaticSystems = r.Text("heated", "yes") == "yes" ? 1 : 0;
             z.ZoneVentilation.enumAirTightness = (short)r.Number("airtightness", 1);
+            z.enumModeThermalBridge = ThermalBridges(r.Number("thermal_bridges", 0.1f), r);
             z.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 = r.Text("extension", "no") == "yes";
             m_Building.Zones[z.strObjectID] = z;
             m_Zones[z.strObjectID] = z;
+        }
+
+        /// <summary>
+        /// The flat thermal-bridge surcharge of a zone, ΔU_WB in W/(m²K): 0, 0.03, 0.05, 0.10 or
+        /// 0.15.
+        /// </summary>
+        private static short ThermalBridges(float pDeltaU, BuildingRecord r)
+        {
+            switch ((int)Math.Round(pDeltaU * 100))
+            {
+                case 0: return (short)P2Enums.ModeThermalBridge.NegligedThermalBridges;
+                case 3: return (short)P2Enums.ModeThermalBridge.DIN4507RingmethodePassivhaus;
+                case 5: return (short)P2Enums.ModeThermalBridge.EnEVStandardDetails;
+                case 10: return (short)P2Enums.ModeThermalBridge.NegligedThermalBridgesPlus10perV2009;
+                case 15: return (short)P2Enums.ModeThermalBridge.NegligedThermalBridgesPlus15perV2009;
+                default: throw new FormatException($"line {r.Line}: thermal_bridges={pDeltaU} (0, 0.03, 0.05, 0.10 or 0.15)");
+            }
         }
 
         private P0Zone Zone(BuildingRecord r)
@@ -199,6 +182,7 @@ namespace Example
             ce.fA = r.Number("area");
             ce.fU_design = r.Number("U");
             ce.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
+            ce.enumModeThermalBridge = (short)P2Enums.ModeThermalBridge.Inherited;
             ce.strAdjacentZoneID1 = z != null ? z.strObjectID : "";
             P2Enums.AdjacentTo lAdjacent = Adjacent(r.Text("adjacent", lType == "floor" ? "ground" : "outside"), r);
             ce.enAdjacentTo = lAdjacent;
@@ -210,6 +194,7 @@ namespace Example
             ce.enumIncline = InclineCode(lIncline);
             ce.enumTypeOfConstructionElement = (short)ConstructionType(lType, lAdjacent);
             ce.Fx.enumConstructionElementType = ce.enumTypeOfConstructionElement;
+            ce.enumEnEV09ConstructionElementType = (short)r.Number("enev_type", EnEVType(lType, lAdjacent));
             if (lAdjacent == P2Enums.AdjacentTo.Ground)
             {
                 ce.DIN13370Ground.fP = r.Number("perimeter", 4f * (float)Math.Sqrt(ce.fA));
@@ -263,7 +248,10 @@ namespace Example
             fs.fA = r.Number("area");
             fs.fU_design = r.Number("U");
             fs.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.DefaultForTypeOfConstructionElement;
+            fs.enumModeThermalBridge = (short)P2Enums.ModeThermalBridge.Inherited;
             fs.fg_design = r.Number("g");
+            // the EnEV type of the window (its row of the reference values): 6 a window
+            fs.enumEnEV09FenestrationSystemType = (short)r.Number("enev_type", 6);
             fs.ftau_d_65_SNA_design = r.Number("tau", 0.7f);
             fs.fF_F_ue = r.Number("frame", 0.3f);
             // without solar protection the total energy transmittance is that of the glazing
@@ -322,6 +310,20 @@ namespace Example
             return lBest;
         }
 
+        /// <summary>
+        /// The EnEV type of an element, the row of the reference values of EnEV Anlage 1 Tab. 1:
+        /// 1 outer wall or floor to the outside, 2 element to the ground or to unheated rooms,
+        /// 3 roof or top floor ceiling.
+        /// </summary>
+        private static int EnEVType(string pType, P2Enums.AdjacentTo pAdjacent)
+        {
+            if (pType == "roof" || pType == "ceiling")
+            {
+                return 3;
+            }
+            return pAdjacent == P2Enums.AdjacentTo.Outside ? 1 : 2;
+        }
+
         private static P2Enums.ConstructionElementType ConstructionType(string pType, P2Enums.AdjacentTo pAdjacent)
         {
             switch (pType)
@@ -339,6 +341,51 @@ namespace Example
                 default:
                     throw new FormatException($"type={pType} (wall, roof, ceiling or floor)");
             }
+        }
+
+        #endregion
+
+        #region EnEV
+
+        /// <summary>
+        /// What the EnEV kernel needs beyond the calculation: the kind of residential building,
+        /// new or existing, the electricity, the supply area of the reference heating and hot
+        /// water (length and width; height, storeys and area from the zones) and the substitute
+        /// measures of supplement 2 the owner declares.
+        /// </summary>
+        private void AddEnEV(BuildingRecord r)
+        {
+            string lType = r.Text("type", "detached").ToLowerInvariant();
+            switch (lType)
+            {
+                case "detached": m_Building.InputEnEV.enumResidentialBuildingType = 0; break;
+                case "terraced": m_Building.InputEnEV.enumResidentialBuildingType = 1; break;
+                case "apartments": m_Building.InputEnEV.enumResidentialBuildingType = 2; break;
+                default: throw new FormatException($"line {r.Line}: type={lType} (detached, terraced or apartments)");
+            }
+            m_Building.InputEnEV.bIsExistingBuilding = r.Text("existing", "no") == "yes";
+            m_Building.BuildingParameters.strEnergySourceIDForElectricalEnergy = r.Text("electricity", "id_Electrical");
+            float lArea = 0, lHeight = 0;
+            short lStoreys = 0;
+            foreach (P0Zone z in m_Zones.Values)
+            {
+                lArea += z.Geometry.fA_NGF;
+                lHeight = Math.Max(lHeight, z.Geometry.fh_G);
+                lStoreys += z.Geometry.sn_G;
+            }
+            foreach (P0Geometry g in new[] { m_Building.InputEnEV.GeometryHeatSupplyResidential, m_Building.InputEnEV.GeometryDHWSupplyResidential,
+                m_Building.InputEnEV.GeometryHeatSupply, m_Building.InputEnEV.GeometryDHWSupply })
+            {
+                g.fL = r.Number("supply_length");
+                g.fB = r.Number("supply_width");
+                g.fh_G = lHeight;
+                g.sn_G = lStoreys;
+                g.fA_NGF = lArea;
+            }
+            m_Building.InputEnEV.Supplement2.bBuildingFulfillsRequirementsForEnEVOverfulfillment = r.Text("s2_enev", "no") == "yes";
+            m_Building.InputEnEV.Supplement2.bSolarKeymark = r.Text("s2_solar", "no") == "yes";
+            m_Building.InputEnEV.Supplement2.bHeatPumpFulfillsRequirements = r.Text("s2_heatpump", "no") == "yes";
+            m_Building.InputEnEV.Supplement2.bBoilerIsBestAvailableTech = r.Text("s2_boiler", "no") == "yes";
         }
 
         #endregion

@@ -67,6 +67,12 @@ namespace Example
         private static readonly Dictionary<string, Func<IExampleKernel>> Kernels = new Dictionary<string, Func<IExampleKernel>>(StringComparer.OrdinalIgnoreCase)
         {
             { "din18599-2007", () => new NavigatorKernel() },
+            { "enev13", () => new EnEVKernel(false, false, false) },
+            { "enev16", () => new EnEVKernel(true, false, false) },
+            { "kfw13", () => new EnEVKernel(false, true, false) },
+            { "kfw16", () => new EnEVKernel(true, true, false) },
+            { "enev13-supplement2", () => new EnEVKernel(false, false, true) },
+            { "enev16-supplement2", () => new EnEVKernel(true, false, true) },
             { "din18599-2018", () => new Navigator2018Kernel() },
             { "geg20", () => new GEGKernel("GEG 2020 (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20(b), false) },
             { "geg20-renewables", () => new GEGKernel("GEG 2020 with renewable energies (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20AndUseOfRenewables(b), true) },
@@ -151,6 +157,7 @@ namespace Example
                 return 1;
             }
             ResultPrinter.Print(lBuilding, lKernel, Console.Out);
+            (lKernel as EnEVKernel)?.PrintResults(lBuilding, Console.Out);
             (lKernel as GEGKernel)?.PrintResults(lBuilding, Console.Out);
             if (lDetails)
             {

@@ -43,6 +43,7 @@ namespace Kernel.Tests
         private static P0ConstructionElement AddElement(P0Zone z, string pID, float pA, P0Enums.Orientations pOrientation, P2Enums.AdjacentTo pAdjacent)
         {
             P0ConstructionElement ce = new P0ConstructionElement { strObjectID = pID, strName = pID, fA = pA, fU_design = 0.5f };
+            ce.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.UWertDirekteingabe;
             ce.strAdjacentZoneID1 = z.strObjectID;
             ce.enumAdjacentTo = (short)pAdjacent;
             ce.enumOrientation = (short)pOrientation;
@@ -92,10 +93,14 @@ namespace Kernel.Tests
         }
 
         [Fact]
-        public void CalculateForDIN18599Ver2018_WithoutBuilding_ReturnsMinusOneAndRaisesError21()
+        public void CalculationAndGround_WithoutBuilding_ReturnMinusOneAndRaiseError21()
         {
             KernelNavigator2018 k = new KernelNavigator2018();
             Assert.Equal(-1, k.CalculateForDIN18599Ver2018(null));
+            Assert.True(HasEvent(k.GetEventHandling(), "P1_Navigator_Error_0001", 21));
+
+            k = new KernelNavigator2018();
+            Assert.Equal(-1, k.CalculateHeatTransferToGroundDIN13370(null));
             Assert.True(HasEvent(k.GetEventHandling(), "P1_Navigator_Error_0001", 21));
         }
 
@@ -217,6 +222,34 @@ namespace Kernel.Tests
             Assert.Equal(lExpected, lRadiators.ResultsEnergy.fQ_x[0], 1);
         }
 
+        [Theory]
+        [InlineData(1990, 0.020f)]
+        [InlineData(2010, 0.015f)]
+        public void Generation_StandbyAuxiliaryPowerOfAnOldCondensingBoilerIs20W(int pYear, float pP_aux_P0)
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = Sample(k, l => l.Replace("carrier=id_NaturalGas", "carrier=id_NaturalGas year=" + pYear));
+            foreach (P58HeatGeneratorBoiler lType in b.HeatGenerators.Values.OfType<P58HeatGeneratorBoiler>())
+            {
+                lType.bElectricBoilerControl = true;
+            }
+            k.DistributeConstructionElementsFromBuildingToZones(b);
+            Assert.True(k.CalculateForDIN18599Ver2018(b) >= 0);
+
+            P58HeatGeneratorBoilerComponent lBoiler = b.UnitHeating.Values.SelectMany(u => u.Generators).OfType<P58HeatGeneratorBoilerComponent>().Single();
+            Assert.Equal(pP_aux_P0, lBoiler.fP_aux_P0, 4);
+        }
+
+        [Theory]
+        [InlineData("constant-temperature-boiler", 60f, 90f)]
+        [InlineData("condensing-boiler", 20f, 40f)]
+        public void Generation_AConstantTemperatureBoilerKeepsItsCircuitAtTheBoilerTemperature(string pGenerator, float pMin, float pMax)
+        {
+            DIN18599Building b = CalculatedSample(new KernelNavigator2018(), l => l.Replace("generator=condensing-boiler", "generator=" + pGenerator));
+            P5OperatingData lOP = (P5OperatingData)b.CircuitHeatWater.Values.Cast<P5HeatWaterCircuit>().Single().OperatingData;
+            Assert.InRange(lOP.Monthly[0].ftheta_HK, pMin, pMax);
+        }
+
         [Fact]
         public void ConstructionElementCheck_AnInternalElementWithoutItsNeighbourZoneCountsAsExterior()
         {
@@ -254,6 +287,36 @@ namespace Kernel.Tests
             // a cellar wall on the ground is calculated with U and A, not with the ground coupling
             Assert.Equal(P2Enums.AdjacentTo.Ground, lCellarWall.GetResultsForCe("EG").enAdjacentToCaseHeating);
             Assert.False(lCellarWall.GetResultsForCe("EG").bUseValueOfDIN13370);
+            // the database reads the same types: a wall to unheated rooms 0.5, the wall of a heated
+            // basement 0.6 (R above 1 m²K/W)
+            Assert.Equal(0.5f, lToNeighbour.ResultsParameter.fFx);
+            Assert.Equal(0.6f, lCellarWall.ResultsParameter.fFx);
+        }
+
+        [Theory]
+        [InlineData("residential", 1.1f, 1.1f)]
+        [InlineData("office", 1.1f, 1.3f)]
+        public void FenestrationCheck_WithEnEVValuesTheTypeDecidesBetweenOwnAndReferenceU(string pUse, float pCurtainWall, float pWindow)
+        {
+            // the south window entered as a curtain wall (1), the others as windows (6); every
+            // window takes its U-value as EnEV has it, its own being 1.1
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = Sample(k, l => l.Replace("use=residential", "use=" + pUse).Replace("id=FE_S", "id=FE_S enev_type=1"));
+            k.DistributeConstructionElementsFromBuildingToZones(b);
+            var lWindows = b.Zones.Values.SelectMany(z => z.ConstructionElements.Values).SelectMany(ce => ce.FenestrationSystems).ToList();
+            foreach (P0FenestrationSystem fs in lWindows)
+            {
+                fs.enumUseWhichHeatTransferCoefficient = (short)P2Enums.UseWhichHeatTransferCoefficient.AutomatischYNachEnEV;
+                fs.Window = new P0Window { fU = 1.1f };
+            }
+
+            Assert.True(k.CalculateForDIN18599Ver2018(b) >= 0);
+
+            // curtain walls keep their own U; windows too in residential zones, the reference U
+            // in the others
+            Assert.All(lWindows.Where(fs => fs.enumEnEV09FenestrationSystemType == 1), fs => Assert.Equal(pCurtainWall, fs.ResultsParameter.fU));
+            Assert.All(lWindows.Where(fs => fs.enumEnEV09FenestrationSystemType == 6), fs => Assert.Equal(pWindow, fs.ResultsParameter.fU));
+            Assert.Equal(2, lWindows.Select(fs => fs.enumEnEV09FenestrationSystemType).Distinct().Count());
         }
 
         [Fact]

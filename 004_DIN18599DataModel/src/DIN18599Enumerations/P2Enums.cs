@@ -120,7 +120,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum ConstructionElementType
         {
-            AussenwandmitGekapseltemMassiv,
+            // The element type of Fx (Fx.enumConstructionElementType), the rows of the Fx table:
+            // the oType values carry the numbers the calculators read (0 wall above ground,
+            // 1 window, 2, 3 and 23 walls, 5 to 7 sloped roofs, 21 horizontal roof); the other
+            // types follow from 24.
+            AussenwandmitGekapseltemMassiv = 24,
             Außenwand_gegenBeheiztenBereichImUnbeheizten,
             Außenwand_gegenUnbeheiztesAngrenzendesGebäude,
             Außenwand_gegenUngekühltesAngrenzendesGebäude,
@@ -165,30 +169,30 @@ namespace DIN18599DataModel.DIN18599Enumerations
             WallToUnheatedSunspace,
             WindowWall,
             kellerwandGegenErdreich,
-            oTypeCeilingAbove2ndHeatedUseArea,
-            oTypeCeilingAboveHeatedLivingSpace,
-            oTypeCeilingAboveHeatedNonLivingSpace,
-            oTypeCeilingAboveHeatedNonLivingSpaceFlat,
-            oTypeCeilingToHeatedAttic,
-            oTypeFloorAboveNonEnclosedArea,
-            oTypeFloorTowards2ndHeatedUseArea,
-            oTypeFloorTowardsOuterAir,
-            oTypeFloorTowardsUnconditionedZone,
-            oTypeRoofFlatUnheated,
-            oTypeRoofFlatUnheatedAbove2ndHeatedUseArea,
-            oTypeRoofHorizontal,
-            oTypeRoofSlopedLargeSlopeToEast,
-            oTypeRoofSlopedLargeSlopeToWestToSouth,
-            oTypeRoofSlopedLowSlope,
-            oTypeRoofWithNonAccessibleRoofSpace,
-            oTypeRoofWithNonAccessibleRoofSpaceAbove2ndHeatedUseArea,
-            oTypeRoofWithNonAccessibleRoofSpaceFlat,
-            oTypeRoofWithNonAccessibleRoofSpaceFlatAbove2ndHeatedUseArea,
-            oTypeWallAboveGround,
-            oTypeWallAgainstUnheatedOrNotExistingParts,
-            oTypeWallToRoomBehindAccessibleRoofSpace,
-            oTypeWallTowardsNeighbouringProperty,
-            oTypeWindow,
+            oTypeCeilingAbove2ndHeatedUseArea = 20,
+            oTypeCeilingAboveHeatedLivingSpace = 14,
+            oTypeCeilingAboveHeatedNonLivingSpace = 15,
+            oTypeCeilingAboveHeatedNonLivingSpaceFlat = 16,
+            oTypeCeilingToHeatedAttic = 17,
+            oTypeFloorAboveNonEnclosedArea = 19,
+            oTypeFloorTowards2ndHeatedUseArea = 22,
+            oTypeFloorTowardsOuterAir = 18,
+            oTypeFloorTowardsUnconditionedZone = 4,
+            oTypeRoofFlatUnheated = 8,
+            oTypeRoofFlatUnheatedAbove2ndHeatedUseArea = 9,
+            oTypeRoofHorizontal = 21,
+            oTypeRoofSlopedLargeSlopeToEast = 6,
+            oTypeRoofSlopedLargeSlopeToWestToSouth = 7,
+            oTypeRoofSlopedLowSlope = 5,
+            oTypeRoofWithNonAccessibleRoofSpace = 10,
+            oTypeRoofWithNonAccessibleRoofSpaceAbove2ndHeatedUseArea = 12,
+            oTypeRoofWithNonAccessibleRoofSpaceFlat = 11,
+            oTypeRoofWithNonAccessibleRoofSpaceFlatAbove2ndHeatedUseArea = 13,
+            oTypeWallAboveGround = 0,
+            oTypeWallAgainstUnheatedOrNotExistingParts = 3,
+            oTypeWallToRoomBehindAccessibleRoofSpace = 23,
+            oTypeWallTowardsNeighbouringProperty = 2,
+            oTypeWindow = 1,
         }
 
         public static class DIN18599EventSeverity
@@ -354,14 +358,16 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum ModeThermalBridge
         {
-            DIN4507RingmethodePassivhaus,
-            EnEVStandardDetails,
-            Inherited,
-            NegligedThermalBridges,
-            NegligedThermalBridgesPlus10perV2009,
-            NegligedThermalBridgesPlus15perV2009,
-            ON6946Method,
-            SelectLinearThermalBridgeDetails,
+            // The zones' codes (as the certificates read them: 0 none, 0.10, 0.15, 0.05, 0.03 W/(m²K),
+            // calculated); an element with 6 takes its zone's, as the reference building sets it.
+            NegligedThermalBridges = 0,
+            NegligedThermalBridgesPlus10perV2009 = 1,
+            NegligedThermalBridgesPlus15perV2009 = 2,
+            EnEVStandardDetails = 3,
+            DIN4507RingmethodePassivhaus = 4,
+            ON6946Method = 5,
+            Inherited = 6,
+            SelectLinearThermalBridgeDetails = 7,
         }
 
         public enum OperationModePumps
@@ -399,9 +405,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short LowerCompletion = 0;
             public const short UpperCompletion = 1;
             public const short Wall = 2;
-            public const short external_wall = 3;
-            public const short external_wall_curtain_wall_or_glass_facade = 4;
-            public const short roof = 5;
+            // The element types of Fx (ConstructionElementType) that count in full toward
+            // unheated rooms, as the EnEV and GEG results read them: 2, 3 and 23.
+            public const short external_wall = (short)ConstructionElementType.oTypeWallAgainstUnheatedOrNotExistingParts;
+            public const short external_wall_curtain_wall_or_glass_facade = (short)ConstructionElementType.oTypeWallTowardsNeighbouringProperty;
+            public const short roof = (short)ConstructionElementType.oTypeWallToRoomBehindAccessibleRoofSpace;
         }
 
         public enum eTypeShadingByBuildings

@@ -93,6 +93,7 @@ namespace DIN18599P58Calculator
         /// </summary>
         protected internal virtual void CheckConsistencyP6(DIN18599Building pBuilding, bool pForEnEV)
         {
+            // the ventilation units find their circuits and zones through the building
             foreach (P6RVSystemUnit lRVUnit in pBuilding.UnitRV.Values)
             {
                 lRVUnit.Building = pBuilding;
@@ -234,10 +235,9 @@ namespace DIN18599P58Calculator
                 Warning(pBuilding, pGen.strObjectID, pGen.strName, "P58_DataModel_Warning_0004", "Die verknüpfte Trinkwarmwasser-Erzeugungseinheit " + lDHWUnitID + " ist nicht vorhanden.");
             }
 
-            // An energy source the building lacks is taken from the database (the reference
-            // buildings name the standard energy sources by ID), as P1 does for its defaults.
-            if (!string.IsNullOrEmpty(pGen.strEnergySource) && pBuilding.GetEnergySource(pGen.strEnergySource) == null
-                && theAdditionalInterfaces.theP1MethodParameters.GetEnergySource(pGen.strEnergySource) != null)
+            // an energy source the building lacks comes from the database, as in the P1 check (the
+            // reference building gets its generators after that check)
+            if (!string.IsNullOrEmpty(pGen.strEnergySource) && pBuilding.GetEnergySource(pGen.strEnergySource) == null && theAdditionalInterfaces.theP1MethodParameters.GetEnergySource(pGen.strEnergySource) != null)
             {
                 pBuilding.AddEnergySource(theAdditionalInterfaces.theP1MethodParameters.GetEnergySource(pGen.strEnergySource));
             }
