@@ -45,6 +45,8 @@ namespace DIN18599P58Calculator
                     // reads it later to size the DHW circulation flow. CalculateDistribution has
                     // to run before CalculatePump for DHW, or that value is missing.
                     distributiondhw.fdeltatheta_z = theAdditionalInterfaces.theP58MethodParameters.Get_deltatheta_z();
+                    // the pipes add their design heat flow to it; each pass starts from zero
+                    distributiondhw.fQdot_w_d = 0;
                     // z has to be set before the on and off hours below, because both are derived
                     // from it.
                     distributiondhw.fz = Standard_z(distributiondhw.bz_Standard, distributiondhw.fz, operatingdatadhw.ft_nutz_d, operatingdatadhw.bIsNonResidential, pGeometry, HasMFH(distributiondhw, operatingdatadhw));
