@@ -254,6 +254,8 @@ namespace Example
             fs.enumEnEV09FenestrationSystemType = (short)r.Number("enev_type", 6);
             fs.ftau_d_65_SNA_design = r.Number("tau", 0.7f);
             fs.fF_F_ue = r.Number("frame", 0.3f);
+            // the window as a product (its glazing data), which the reference building's windows read
+            fs.Window = new P0Window(fs.strObjectID, fs.strName) { fU = fs.fU_design, fg_perpendicular = fs.fg_design, ftau_D65_SNA = fs.ftau_d_65_SNA_design, fF_F = 1f - fs.fF_F_ue };
             // without solar protection the total energy transmittance is that of the glazing
             fs.enumTypeSolarProtection = (short)P2Enums.TypeSolarProtection.noSolarProtection;
             fs.fg_tot = fs.fg_design;
@@ -503,8 +505,7 @@ namespace Example
                     break;
                 case "electric":
                     lCentral = false;
-                    P58HeatGenerator lType = new P58HeatGenerator { strObjectID = lID + "_ElectricType", strName = "Elektro-Durchlauferhitzer" };
-                    m_Building.HeatGenerators[lType.strObjectID] = lType;
+                    P8DHWGeneratorElectric lType = m_Building.NewDHWGeneratorElectric(lID + "_ElectricType", "Elektro-Durchlauferhitzer");
                     P58HeatGeneratorComponent lElectric = lUnit.NewGeneratorElectric(lID + "_Electric", "Elektro-Durchlauferhitzer");
                     lElectric.strGeneratorID = lType.strObjectID;
                     lElectric.strEnergySource = r.Text("carrier", "id_Electrical");
