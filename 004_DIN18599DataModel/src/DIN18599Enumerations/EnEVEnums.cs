@@ -7,19 +7,23 @@ namespace DIN18599DataModel.DIN18599Enumerations
     {
         public enum EnEV09ConstructionElementType
         {
-            AussenwandPassive,
-            NormalFensterDachflaechenfenster,
-            OpakeFassadenbauteile,
-            OpakeFassadenbauteilePassive,
-            OpakeTuerenANGEGLEICHTBAUANsEaltePassivNurTuren,
-            OpaqueDoor,
-            RK_ShutterBoxes,
-            RK_TA_PF_DoorsAndShutterBoxes,
-            TA_Doors,
-            VerglasteFlaechenPassive,
-            b,
-            e,
-            none,
+            // The typed view of P0ConstructionElement.enumEnEV09ConstructionElementType: 0 no type,
+            // and the rows of the EnEV reference values whose values the 2018 check gives these
+            // names (b 1, the outer wall; e 2, to the ground or unheated rooms; AussenwandPassive
+            // 3, the roof); the other names have no row and numbers of their own.
+            AussenwandPassive = 3,
+            NormalFensterDachflaechenfenster = 20,
+            OpakeFassadenbauteile = 21,
+            OpakeFassadenbauteilePassive = 22,
+            OpakeTuerenANGEGLEICHTBAUANsEaltePassivNurTuren = 23,
+            OpaqueDoor = 24,
+            RK_ShutterBoxes = 25,
+            RK_TA_PF_DoorsAndShutterBoxes = 26,
+            TA_Doors = 27,
+            VerglasteFlaechenPassive = 28,
+            b = 1,
+            e = 2,
+            none = 0,
         }
 
         public enum EnEV09FenestrationSystemType
