@@ -276,13 +276,16 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short DefaultAs180_10 = 2;
             public const short DefaultAs180_15 = 3;
             public const short DefaultAs180_soundinsulation = 4;
-            public const short P0_DataModel_Data_0715 = 5;
-            public const short P0_DataModel_Data_0716 = 6;
-            public const short P0_DataModel_Data_0717 = 7;
-            public const short P0_DataModel_Data_0718 = 8;
-            public const short P0_DataModel_Data_0719 = 9;
-            public const short P0_DataModel_Data_0720 = 10;
-            public const short P0_DataModel_Data_0722 = 11;
+            // The 2018 check's names for the zone's thermal-bridge codes (P0Zone.enumModeThermalBridge,
+            // ModeThermalBridge): none, 0.10, 0.15, 0.05, 0.03 W/(m²K), calculated ΔU_WB, H_T,WB
+            // of the linear details; 0462 (also 0.10) has no code of its own.
+            public const short P0_DataModel_Data_0715 = (short)ModeThermalBridge.NegligedThermalBridges;
+            public const short P0_DataModel_Data_0716 = (short)ModeThermalBridge.NegligedThermalBridgesPlus10perV2009;
+            public const short P0_DataModel_Data_0717 = (short)ModeThermalBridge.NegligedThermalBridgesPlus15perV2009;
+            public const short P0_DataModel_Data_0718 = (short)ModeThermalBridge.EnEVStandardDetails;
+            public const short P0_DataModel_Data_0719 = (short)ModeThermalBridge.ON6946Method;
+            public const short P0_DataModel_Data_0720 = (short)ModeThermalBridge.SelectLinearThermalBridgeDetails;
+            public const short P0_DataModel_Data_0722 = (short)ModeThermalBridge.DIN4507RingmethodePassivhaus;
             public const short P2_DataModel_Data_0462 = 12;
             public const short enumConsiderationOfThermalBridges_FreeDefinition = 13;
             public const short enumConsiderationOfThermalBridges_OptimizedThermalBridgesWithProof = 14;

@@ -1826,7 +1826,7 @@ namespace SyraTia.P2Calculator2018
             float aWBH = 0f;
             bool CalculateTheConcreteValue = true;
 
-            switch (pZone.enModeThermalBridge)
+            switch (pZone.enumModeThermalBridge)
             {
                 case P2Enums.ConsiderationOfThermalBridges.P0_DataModel_Data_0715:
                     pZone.ResultsParameterZone.fDelta_U_WB = 0.0f;
