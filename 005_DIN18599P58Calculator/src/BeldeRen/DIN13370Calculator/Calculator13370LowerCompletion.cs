@@ -65,7 +65,8 @@ namespace BeldeRen.DIN13370Calculator
             m_ftheta_e_mean = lSum / 12f;
             m_ftheta_e_amplitude = (lMax - lMin) / 2f;
 
-            CalculateSteadyStateForAllElements(pBuilding, false);
+            // a reference building's elements on the ground couple with their reference U-values
+            CalculateSteadyStateForAllElements(pBuilding, pBuilding.IsReferenceBuilding);
         }
 
         /// <summary>
