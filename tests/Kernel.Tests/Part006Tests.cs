@@ -68,6 +68,36 @@ namespace Kernel.Tests
             // A_N = 0.32 V_e for storey heights of 2.5 to 3 m: 0.32 * (280 + 280) m³
             Assert.Equal(179.2f, lResults.Residential.fA_N, 0.01f);
             Assert.False(lResults.bIsForBEG21);
+            // the reference systems run without errors (the bivalent solar storage gets its
+            // standard volumes, the windows their glazing)
+            Assert.Equal(0, lKernel.GetEventHandling().sNumErrors);
+        }
+
+        [Fact]
+        public void TheReferenceEnvelopeTakesTheReferenceValuesOfItsEnEVTypesAndThermalBridges()
+        {
+            var lKernel = new KernelGEG20();
+            // walls, floor and roof worse than the reference values
+            DIN18599Building lBuilding = Sample(lKernel, l => l.Replace("U=0.28", "U=0.50").Replace("U=0.35", "U=0.60").Replace("U=0.20", "U=0.40"));
+
+            DIN18599Building lReference = lKernel.CalculateForGEG20(lBuilding);
+
+            // EnEV types 1 (outer wall), 2 (to the ground) and 3 (roof) take 0.28, 0.35 and 0.20
+            P0Zone lEG = lReference.GetZone("EG"), lOG = lReference.GetZone("OG");
+            Assert.Equal(0.28f, ((P0ConstructionElement)lEG.ConstructionElements["AW_S_EG"]).ResultsParameter.fU, 0.001f);
+            Assert.Equal(0.35f, ((P0ConstructionElement)lEG.ConstructionElements["BO"]).ResultsParameter.fU, 0.001f);
+            Assert.Equal(0.20f, ((P0ConstructionElement)lOG.ConstructionElements["DA"]).ResultsParameter.fU, 0.001f);
+            Assert.Equal(0.50f, ((P0ConstructionElement)lBuilding.GetZone("EG").ConstructionElements["AW_S_EG"]).ResultsParameter.fU, 0.001f);
+            // the floor couples to the ground by the reference U-value, the building's by its own
+            P0ConstructionElement lFloor = (P0ConstructionElement)lEG.ConstructionElements["BO"];
+            Assert.True(lFloor.HeatTransferToGroundProperty_ReferenceBuilding.fL_s < 0.8f * ((P0ConstructionElement)lBuilding.GetZone("EG").ConstructionElements["BO"]).HeatTransferToGroundProperty.fL_s);
+            // thermal bridges: the building's zones 0.10, the reference building's 0.05 W/(m²K)
+            // on the same area
+            float lA_WB = lEG.ResultsParameterZone.fA_for_WBCalculation;
+            Assert.True(lA_WB > 0);
+            Assert.Equal(0.05f * lA_WB, lEG.P2Results.H_T_h.fH_T_WB, 0.01f);
+            Assert.Equal(0.10f * lBuilding.GetZone("EG").ResultsParameterZone.fA_for_WBCalculation, lBuilding.GetZone("EG").P2Results.H_T_h.fH_T_WB, 0.01f);
+            Assert.True(lBuilding.ResultsGEG20.Residential.fH_T_exist > lBuilding.ResultsGEG20.Residential.fH_T_max + 0.1f);
         }
 
         [Fact]
@@ -112,35 +142,48 @@ namespace Kernel.Tests
             DIN18599Building lBuilding = Sample(lKernel);
             lKernel.CalculateForGEG20(lBuilding);
             ResultsGEG20Building lFirst = lBuilding.ResultsGEG20;
+            float lQ_p = lFirst.fQ_p_exist, lQ_p_Ref = lFirst.fQ_p_ReferenceBuilding, lH_T = lFirst.Residential.fH_T_exist;
 
             lKernel.CalculateForGEG20(lBuilding);
 
-            // new results, not added to the first ones
+            // new results, equal to the first ones (nothing carried over, e.g. the hot-water
+            // circulation's auxiliary energy)
             Assert.NotSame(lFirst, lBuilding.ResultsGEG20);
-            Assert.Equal(lFirst.Residential.fA_N, lBuilding.ResultsGEG20.Residential.fA_N);
-            Assert.Equal(lBuilding.ResultsGEG20.Residential.Q_p_exist.fValue, lBuilding.ResultsGEG20.fQ_p_exist, 1f);
+            Assert.Equal(lQ_p, lBuilding.ResultsGEG20.fQ_p_exist, 0.01f);
+            Assert.Equal(lQ_p_Ref, lBuilding.ResultsGEG20.fQ_p_ReferenceBuilding, 0.01f);
+            Assert.Equal(lH_T, lBuilding.ResultsGEG20.Residential.fH_T_exist, 0.0001f);
 
-            DIN18599Building lWorse = Sample(lKernel, l => l.Replace("area=80 U=0.35", "area=80 U=1.20"));
+            // worse walls and higher thermal bridges raise the demand and H_T' of the building,
+            // not those of its reference building
+            DIN18599Building lWorse = Sample(lKernel, l => l.Replace("U=0.28", "U=0.60").Replace("gross_volume=280", "gross_volume=280 thermal_bridges=0.15"));
             lKernel.CalculateForGEG20(lWorse);
             Assert.True(lWorse.NetEnergy.Q_h_b.fValue > lBuilding.NetEnergy.Q_h_b.fValue + 100f);
+            Assert.True(lWorse.ResultsGEG20.Residential.fH_T_exist > lH_T + 0.1f);
+            Assert.Equal(lQ_p_Ref, lWorse.ResultsGEG20.fQ_p_ReferenceBuilding, 1f);
         }
 
         [Fact]
         public void CalculateForGEG20AndUseOfRenewablesEvaluatesTheSubstituteMeasures()
         {
+            // the sample declares the envelope measure (s2_enev=yes); its H_T' lies above the
+            // reference building's, a better envelope undercuts it by more than 15 %
             var lKernel = new KernelGEG20();
             DIN18599Building lBuilding = Sample(lKernel);
-            lBuilding.InputEnEV.Supplement2.bBuildingFulfillsRequirementsForEnEVOverfulfillment = true;
+            DIN18599Building lBetter = Sample(lKernel, l => l.Replace("U=0.28", "U=0.15").Replace("U=1.3 ", "U=0.8 ").Replace("U=0.20", "U=0.12").Replace("U=0.35", "U=0.20").Replace("gross_volume=280", "gross_volume=280 thermal_bridges=0.03"));
 
             DIN18599Building lReference = lKernel.CalculateForGEG20AndUseOfRenewables(lBuilding);
+            Assert.NotNull(lKernel.CalculateForGEG20AndUseOfRenewables(lBetter));
 
             Assert.NotNull(lReference);
             var lRenewables = lBuilding.ResultsGEG20.Residential.UseOfRenewableEnergies;
             Assert.True(lRenewables.fQ_outg > 0);
             Assert.Single(lRenewables.Measures.OfType<Supplement2MeasureEnEV>());
-            // a gas boiler alone does not fulfil the duty
             Assert.False(lRenewables.bSupplement2Fulfilled);
-            Assert.True(lRenewables.fEG_total < 1f);
+            Assert.Equal(0f, lRenewables.fEG_total);
+            var lBetterRenewables = lBetter.ResultsGEG20.Residential.UseOfRenewableEnergies;
+            Assert.True(lBetter.ResultsGEG20.Residential.fH_T_exist < 0.85f * lBetter.ResultsGEG20.Residential.fH_T_max);
+            Assert.True(lBetterRenewables.bSupplement2Fulfilled);
+            Assert.True(lBetterRenewables.fEG_total >= 1f);
         }
 
         [Fact]
@@ -193,6 +236,27 @@ namespace Kernel.Tests
             Supplement2MeasureElectricity lPV = lRenewables.Measures.OfType<Supplement2MeasureElectricity>().Single();
             Assert.Equal(0f, lPV.fQ_outg_PV);
             Assert.Equal(0f, lRenewables.fRatio_Renewable);
+        }
+
+        [Fact]
+        public void ANonResidentialBuildingGetsItsMeanUValuesAgainstTheirLimits()
+        {
+            // the sample as an office with electric hot water
+            var lKernel = new KernelGEG23();
+            DIN18599Building lBuilding = Sample(lKernel, l => l.Replace("profile=Residential_EFH", "profile=u01_Single_Office").Replace("dhw generator=heating storage=200 circulation=yes", "dhw generator=electric"));
+
+            Assert.NotNull(lKernel.CalculateForGEG23(lBuilding));
+
+            ResultsGEG20BuildingNonResidential n = lBuilding.ResultsGEG20.NonResidential;
+            Assert.Equal(150f, n.fA_NGF, 0.01f);
+            Assert.True(lBuilding.ResultsGEG20.fQ_p_exist > 0);
+            // every window to the outside air counts in full: U 1.3
+            Assert.Equal(1.3f, n.MeanUValueNormalTemperature.TransparentFenestrationSystems.MeanUValue, 0.001f);
+            Assert.Equal(1.5f, n.MeanUValueNormalTemperature.TransparentFenestrationSystems.MaxMeanUValue, 0.001f);
+            // walls and roof at Fx 1, the floor on the ground at 0.5: below the walls' 0.28
+            float lOpaque = n.MeanUValueNormalTemperature.OpaqueCEsToOutside.MeanUValue;
+            Assert.InRange(lOpaque, 0.2f, 0.28f);
+            Assert.True(n.bIsMaxMeanUValueNotExceeded);
         }
 
         [Fact]
