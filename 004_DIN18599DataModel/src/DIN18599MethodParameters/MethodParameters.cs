@@ -63,12 +63,13 @@ namespace DIN18599DataModel.DIN18599MethodParameters
         }
 
         /// <summary>
-        /// Brings the building's copies of database entries (energy sources) to the values of the
-        /// selected database.
+        /// Brings the building's copies of database entries (energy sources, standard user
+        /// profiles) to the values of the selected database.
         /// </summary>
         public void UpdateDataModelAfterChangeInDataBaseEdition(DIN18599Building pBuilding)
         {
             theAdditionalInterfaces.theP1MethodParameters.UpdateReferencesEnergySources(pBuilding);
+            theAdditionalInterfaces.theP10MethodParameters.UpdateReferencesUserProfiles(pBuilding);
         }
 
         /// <summary>

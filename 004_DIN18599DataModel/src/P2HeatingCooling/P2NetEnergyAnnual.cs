@@ -45,5 +45,17 @@ namespace DIN18599DataModel.P2HeatingCooling
         {
             get { return Q_b_mth[pMonth]; }
         }
+
+        /// <summary>
+        /// The yearly net energy: the sum of the months' balances.
+        /// </summary>
+        public override void AddUp()
+        {
+            jz = 0;
+            foreach (P2NetEnergyPerMonth lMonth in Q_b_mth)
+            {
+                jz += lMonth.fValue;
+            }
+        }
     }
 }

@@ -26,7 +26,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fQ_x_outg { get; set; }
         public float fQdot_x_max { get; set; }
         public float fV { get; set; }
-        public float f_rv_part { get; set; }
+        public float f_rv_part { get; set; } = 1f;
         public float fd_nutz_a { get; set; }
         public float fd_x_op_a { get; set; }
         public float fdeltatheta_A { get; set; }

@@ -514,6 +514,14 @@ namespace DIN18599P58Calculator
                     }
                 }
                 m_CalculatorGeneration.CalculateRVSystem(lUnit, pBuilding);
+                // fans, control and electric preheating are the unit's auxiliary energy, which P1
+                // gives to the zones of its air circuits
+                for (short i = 0; i < 12; i++)
+                {
+                    lUnit.ResultsEnergy.Monthly[i].fQ_rv_aux.g_aux = lUnit.fQ_Vent_aux[i] + lUnit.fQ_Reg_aux[i] + lUnit.fQ_Vorw_aux[i];
+                }
+                lUnit.ResultsEnergy.AddUp();
+                lUnit.ResultsEnergy.AddUpMonth();
             }
         }
 

@@ -111,7 +111,7 @@ namespace DIN18599P58Calculator
                     pBoiler.fQ_w_g_100[sm] = (pBoiler.ff_HsHi - pBoiler.feta_k_Pn) / pBoiler.feta_k_Pn * pOP.Monthly[sm].fQ_w_outg / pOP.Monthly[sm].fd_nutz;
 
                     //[A.3.5.2.7]
-                    pBoiler.ResultsEnergy.fQ_x[sm] = pBoiler.fQ_w_g_100[sm] * pBoiler.ft_w_100[sm] / 24 * pOP.Monthly[sm].fd_nutz + pBoiler.fQ_B_w[sm] * (float)Math.Max(0, pOP.Monthly[sm].fd_nutz - pOP.Monthly[sm].fd_h_rB);
+                    pBoiler.ResultsEnergy.fQ_x[sm] = pBoiler.fQ_w_g_100[sm] * pOP.Monthly[sm].fd_nutz + pBoiler.fQ_B_w[sm] * (float)Math.Max(0, pOP.Monthly[sm].fd_nutz - pOP.Monthly[sm].fd_h_rB);
 
                     //[A.3.5.2.6]
                     pBoiler.fQ_outg_g[sm] = pOP.Monthly[sm].fQ_w_outg;

@@ -87,7 +87,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
         /// Brings the building's standard user profiles to those of the selected database. The
         /// editions before DIN V 18599:2018 keep the building's own profiles.
         /// </summary>
-        protected virtual void UpdateReferencesUserProfiles(DIN18599Building pBuilding)
+        protected internal virtual void UpdateReferencesUserProfiles(DIN18599Building pBuilding)
         {
         }
 

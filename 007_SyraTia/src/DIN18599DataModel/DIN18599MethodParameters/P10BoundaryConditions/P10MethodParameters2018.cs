@@ -21,7 +21,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
         /// during ImportDataManager()
         /// </summary>
         /// <param name="pBuilding"></param>
-        protected override void UpdateReferencesUserProfiles(DIN18599DataModel.P0GeneralModel.DIN18599Building pBuilding)
+        protected internal override void UpdateReferencesUserProfiles(DIN18599DataModel.P0GeneralModel.DIN18599Building pBuilding)
         {
             // Remaps standard profiles to their current IDs after import while keeping each
             // profile's reference count.
