@@ -314,7 +314,7 @@ namespace DIN18599P58Calculator
                     case (short)DIN18599Enumerations.P58Enums.HeatGenerationType.Heating:
                     
                     // Heating falls through to HeatFeederStation, so both share the boiler-type
-                    // handling below. Both cast the generator to a boiler component.
+                    // handling below; a station (no boiler) has no boiler type.
                     case (short)DIN18599Enumerations.P58Enums.HeatGenerationType.HeatFeederStation:
 
                         if (this_Gen.enumGenerationType == (short)DIN18599Enumerations.P58Enums.HeatGenerationType.Heating)
@@ -326,7 +326,7 @@ namespace DIN18599P58Calculator
                         }
                         Count++;
 
-                        switch (((P58HeatGeneratorBoiler)this_Gen.Generator).enumBoilerType)
+                        switch ((this_Gen.Generator as P58HeatGeneratorBoiler)?.enumBoilerType)
                         {
                             case (short)DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.LowTemperatureBoiler:
                             case (short)DIN18599Enumerations.P58Enums.BoilerType.AtmosphericGasBoiler:
