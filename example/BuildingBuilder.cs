@@ -162,7 +162,8 @@ namespace Example
 
         /// <summary>
         /// An opaque element: wall, roof, ceiling or floor with its gross area (windows in it
-        /// included), U-value, orientation and what lies on the other side.
+        /// included), U-value, orientation and what lies on the other side. The kernel takes an
+        /// element's area as opaque: each window added to it takes its area off (AddWindow).
         /// </summary>
         private void AddElement(BuildingRecord r)
         {
@@ -256,6 +257,12 @@ namespace Example
             fs.ContainedIn.enumIncline = (short)lHost.enumIncline;
             fs.ContainedIn.strAdjacentZoneID1 = z != null ? z.strObjectID : "";
             lHost.FenestrationSystems.Add(fs);
+            // the element's opaque area (the kernel adds its windows to it)
+            lHost.fA -= fs.fA;
+            if (lHost.fA < 0)
+            {
+                throw new FormatException($"line {r.Line}: the windows of '{lHost.strObjectID}' are larger than its area");
+            }
         }
 
         private static P2Enums.AdjacentTo Adjacent(string pText, BuildingRecord r)
@@ -385,8 +392,8 @@ namespace Example
 
         /// <summary>
         /// Central heating: a boiler (condensing, low-temperature or constant-temperature) with its
-        /// energy carrier, a heating water circuit with radiators in every heated zone, and its
-        /// distribution with standard pipe lengths and a pump.
+        /// energy carrier or an electric heat pump, a heating water circuit with radiators in every
+        /// heated zone, and its distribution with standard pipe lengths and a pump.
         /// </summary>
         private void AddHeating(BuildingRecord r)
         {
@@ -394,45 +401,17 @@ namespace Example
             P5HeatGenerationUnit lUnit = m_Building.NewUnitHeating(lID, "Heizung");
             lUnit.bAdoptGeometry = true;
 
-            P58HeatGeneratorBoiler lType = m_Building.NewHeatGeneratorBoiler(lID + "_BoilerType", "Kessel");
-            switch (r.Text("generator", "condensing-boiler").ToLowerInvariant())
-            {
-                case "condensing-boiler":
-                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.Condensing;
-                    lType.enumBoilerTypeAdditional = P58Enums.CondensingBurnerType.ModulatingGasBurner;
-                    break;
-                case "low-temperature-boiler":
-                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.LowTemperatureBoiler;
-                    break;
-                case "constant-temperature-boiler":
-                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.ConstantTemperatureBoiler;
-                    break;
-                default:
-                    throw new FormatException($"line {r.Line}: generator={r.Text("generator")} (condensing-boiler, low-temperature-boiler or constant-temperature-boiler)");
-            }
-            lType.sGeneratorAge = (short)r.Number("year", 2010);
-            lType.fQdot_N = r.Number("power", 0);
-
-            P58HeatGeneratorBoilerComponent lBoiler = lUnit.NewGeneratorBoiler(lID + "_Boiler", "Kessel");
-            lBoiler.strGeneratorID = lType.strObjectID;
-            lBoiler.strEnergySource = r.Text("carrier", "id_NaturalGas");
-            lBoiler.bQdot_N_Standard = lType.fQdot_N <= 0;
-            lBoiler.beta_k_Pn_Standard = true;
-            lBoiler.beta_k_Pint_Standard = true;
-            lBoiler.bq_B70_Standard = true;
-            lBoiler.bP_aux_Pn_Standard = true;
-            lBoiler.bP_aux_pint_Standard = true;
-            lBoiler.bP_aux_P0_Standard = true;
-            lBoiler.bbeta_k_pl_Standard = true;
-            lBoiler.ftheta_VA = r.Number("supply", 55);
-            lBoiler.ftheta_RA = r.Number("return", 45);
-            lBoiler.AmbientTemperature.enumAmbientType = Location(r.Text("location", "inside"), r);
-            m_HeatingGenerator = lBoiler;
+            string lKind = r.Text("generator", "condensing-boiler").ToLowerInvariant();
+            P58HeatGeneratorComponent lGenerator = lKind == "heat-pump" ? AddHeatPump(lUnit, lID, r) : AddBoiler(lUnit, lID, lKind, r);
+            lGenerator.ftheta_VA = r.Number("supply", lKind == "heat-pump" ? 35 : 55);
+            lGenerator.ftheta_RA = r.Number("return", lKind == "heat-pump" ? 28 : 45);
+            lGenerator.AmbientTemperature.enumAmbientType = Location(r.Text("location", "inside"), r);
+            m_HeatingGenerator = lGenerator;
 
             P5HeatWaterCircuit lCircuit = m_Building.NewCircuitHeatWater(lID + "_Circuit", "Heizkreis");
             lCircuit.bAdoptGeometry = true;
-            lCircuit.ftheta_VA = lBoiler.ftheta_VA;
-            lCircuit.ftheta_RA = lBoiler.ftheta_RA;
+            lCircuit.ftheta_VA = lGenerator.ftheta_VA;
+            lCircuit.ftheta_RA = lGenerator.ftheta_RA;
             m_Building.UnitCircuitInterrelation.AddRelation(lUnit.strObjectID, lCircuit.strObjectID);
 
             P5HeatEmissionWaterRadiator lRadiator = m_Building.NewHeatEmissionWaterRadiator(lID + "_RadiatorType", "Heizkörper");
@@ -456,6 +435,85 @@ namespace Example
             P5HeatDistribution lDistribution = lCircuit.NewDistribution(lID + "_Distribution", "Verteilung Heizung");
             lDistribution.enumNetworkType = (short)r.Number("network", 0);
             AddPipesAndPump(lDistribution, lID, r.Text("pipes", "inside"), r);
+        }
+
+        /// <summary>
+        /// A boiler (condensing, low-temperature or constant-temperature) with its energy carrier
+        /// and standard values.
+        /// </summary>
+        private P58HeatGeneratorComponent AddBoiler(P5HeatGenerationUnit pUnit, string pID, string pKind, BuildingRecord r)
+        {
+            P58HeatGeneratorBoiler lType = m_Building.NewHeatGeneratorBoiler(pID + "_BoilerType", "Kessel");
+            switch (pKind)
+            {
+                case "condensing-boiler":
+                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.Condensing;
+                    lType.enumBoilerTypeAdditional = P58Enums.CondensingBurnerType.ModulatingGasBurner;
+                    break;
+                case "low-temperature-boiler":
+                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.LowTemperatureBoiler;
+                    break;
+                case "constant-temperature-boiler":
+                    lType.enumBoilerType = P58Enums.HeatGeneratorBoilerType.ConstantTemperatureBoiler;
+                    break;
+                default:
+                    throw new FormatException($"line {r.Line}: generator={r.Text("generator")} (condensing-boiler, low-temperature-boiler, constant-temperature-boiler or heat-pump)");
+            }
+            lType.sGeneratorAge = (short)r.Number("year", 2010);
+            lType.fQdot_N = r.Number("power", 0);
+
+            P58HeatGeneratorBoilerComponent lBoiler = pUnit.NewGeneratorBoiler(pID + "_Boiler", "Kessel");
+            lBoiler.strGeneratorID = lType.strObjectID;
+            lBoiler.strEnergySource = r.Text("carrier", "id_NaturalGas");
+            lBoiler.bQdot_N_Standard = lType.fQdot_N <= 0;
+            lBoiler.beta_k_Pn_Standard = true;
+            lBoiler.beta_k_Pint_Standard = true;
+            lBoiler.bq_B70_Standard = true;
+            lBoiler.bP_aux_Pn_Standard = true;
+            lBoiler.bP_aux_pint_Standard = true;
+            lBoiler.bP_aux_P0_Standard = true;
+            lBoiler.bbeta_k_pl_Standard = true;
+            return lBoiler;
+        }
+
+        /// <summary>
+        /// An electric heat pump with the standard performance data of its heat source (outside
+        /// air, brine or ground water), its output relative to the nominal output (standard
+        /// sizing from the heating load), the inside temperature and the heating limit of its
+        /// bins.
+        /// </summary>
+        private P58HeatGeneratorComponent AddHeatPump(P5HeatGenerationUnit pUnit, string pID, BuildingRecord r)
+        {
+            P58HeatGeneratorHeatPump lType = new P58HeatGeneratorHeatPump { strObjectID = pID + "_HeatPumpType", strName = "Wärmepumpe", DataPerBinHeating = new IBPArrayList() };
+            m_Building.HeatGenerators[lType.strObjectID] = lType;
+            switch (r.Text("source", "air").ToLowerInvariant())
+            {
+                case "air": lType.enumHeatPumpType = P58Enums.HpHeatPumpType.AIR_LIQ_LIQ_WATER; break;
+                case "brine": lType.enumHeatPumpType = P58Enums.HpHeatPumpType.GRD_LIQ_LIQ_WATER; break;
+                case "water": lType.enumHeatPumpType = P58Enums.HpHeatPumpType.WAT_LIQ_LIQ_WATER; break;
+                default: throw new FormatException($"line {r.Line}: source={r.Text("source")} (air, brine or water)");
+            }
+            lType.enumHeatPumpDrive = P58Enums.HpHeatPumpDrive.ELECTRICAL;
+            lType.sGeneratorAge = (short)r.Number("year", 2010);
+            lType.fQdot_N = r.Number("power", 0);
+            lType.bDataPerBin_Standard = true;
+            lType.bOutputCapacityIsRelative = true;
+            lType.bdeltatheta_M_Standard = true;
+            lType.bPhi_prim_aux_Standard = true;
+            lType.bPhi_sek_aux_Standard = true;
+            lType.bVdot_prim_Standard = true;
+            lType.bVdot_sek_Standard = true;
+
+            P58HeatGeneratorHeatPumpComponent lHeatPump = new P58HeatGeneratorHeatPumpComponent { strObjectID = pID + "_HeatPump", strName = "Wärmepumpe" };
+            pUnit.Generators.Add(lHeatPump);
+            lHeatPump.strGeneratorID = lType.strObjectID;
+            lHeatPump.strEnergySource = r.Text("carrier", "id_Electrical");
+            lHeatPump.bQdot_N_Standard = lType.fQdot_N <= 0;
+            lHeatPump.fQdot_N = lType.fQdot_N;
+            lHeatPump.bAirSourceIsOutsideTemperature = true;
+            lHeatPump.ftheta_i = r.Number("inside", 20);
+            lHeatPump.ftheta_HG = r.Number("limit", 15);
+            return lHeatPump;
         }
 
         /// <summary>

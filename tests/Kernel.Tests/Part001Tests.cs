@@ -178,9 +178,10 @@ namespace Kernel.Tests
 
             lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
 
-            // two zones of 75 m² each take half of the 45 m² south wall and of its 12 m² window
+            // two zones of 75 m² each take half of the 45 m² south wall (33 m² opaque) and of its
+            // 12 m² window
             P0ConstructionElement lWall = (P0ConstructionElement)((P0Zone)lBuilding.Zones["OG"]).ConstructionElements["AW_S_OG"];
-            Assert.Equal(22.5f, lWall.fA, 0.01f);
+            Assert.Equal(16.5f, lWall.fA, 0.01f);
             Assert.Equal(6f, ((P0FenestrationSystem)lWall.FenestrationSystems[0]).fA, 0.01f);
         }
 

@@ -124,8 +124,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public static class HpHeatPumpDrive
         {
-            public const short COMPRESSION_MOTOR = 0;
-            public const short ELECTRICAL = 1;
+            // the codes of the parameter tables: 0 electric, 1 engine-driven, 2 absorption
+            public const short COMPRESSION_MOTOR = 1;
+            public const short ELECTRICAL = 0;
             // The 2018 calculators' names for the electric and the engine-driven heat pump.
             public const short Electric = ELECTRICAL;
             public const short Electrical = ELECTRICAL;
@@ -134,10 +135,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short gas = COMPRESSION_MOTOR;
             public const short Elektromotor = ELECTRICAL;
             public const short Gasmotor = COMPRESSION_MOTOR;
-            public const short HEAT_HEAT_EXCHANGER = 5;
-            public const short enAbsorption = 6;
-            public const short enElectrical = 7;
-            public const short enEngine = 8;
+            public const short HEAT_HEAT_EXCHANGER = 2;
+            public const short enAbsorption = HEAT_HEAT_EXCHANGER;
+            public const short enElectrical = ELECTRICAL;
+            public const short enEngine = COMPRESSION_MOTOR;
         }
 
         public enum HpHeatPumpElectricDrivenHeatPumpType
@@ -178,8 +179,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             public const short AIR_LIQ_LIQ_WATER = 0;
             public const short AIR_WATER_LIQ_WATER = 1;
-            public const short GRD_LIQ_LIQ_WATER = 6;
-            public const short WAT_LIQ_LIQ_WATER = 9;
+            // the codes of the parameter tables: 0 outside air, 1 air to air, 2 brine, 3 water
+            public const short GRD_LIQ_LIQ_WATER = 2;
+            public const short WAT_LIQ_LIQ_WATER = 3;
             // The 2018 calculators' names for outside air to water, air to air, brine to water
             // and water to water.
             public const short Air = AIR_LIQ_LIQ_WATER;

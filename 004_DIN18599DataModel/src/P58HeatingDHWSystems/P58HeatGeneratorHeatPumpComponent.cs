@@ -11,6 +11,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public P58HeatGeneratorHeatPumpComponent()
         {
             enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.HeatPump;
+            // the results of its temperature classes (sn_bin of them, at most 5, are calculated)
+            bin = DIN18599DataModel.DIN18599Utilities.Utilities.NewArray<P58ResultsHeatPumpPerBin>(5);
         }
 
         public P0AmbientTemperature AirSourceTemperature { get; set; } = new P0AmbientTemperature();

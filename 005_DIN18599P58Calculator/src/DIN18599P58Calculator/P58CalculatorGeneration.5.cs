@@ -286,6 +286,10 @@ namespace DIN18599P58Calculator
             }
             //Set consumed energy/heat flows of monthly heatpump to 0
             pHeatPump.fQ_outg_h_WP.Reset();
+            pHeatPump.fQ_h_f_1.Reset();
+            pHeatPump.fQ_h_g.Reset();
+            pHeatPump.fQ_h_outg_bu.Reset();
+            Array.Clear(pHeatPump.ft_ON_h_aux, 0, pHeatPump.ft_ON_h_aux.Length);
             for (short d = 0; d < pHeatPump.sn_bin; d++)
             {
                 for (short c = 0; c < 12; c++)

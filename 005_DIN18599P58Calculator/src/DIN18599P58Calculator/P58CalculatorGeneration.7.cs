@@ -227,7 +227,8 @@ namespace DIN18599P58Calculator
         /// <summary>
         /// Hot water from a heat pump (DIN V 18599-8): the share of the heating-up above the heat
         /// pump's upper temperature comes from the backup heater, the rest from the heat pump
-        /// with the COP of the month; the electricity is the heat over the COP. With standard
+        /// with the COP of the month; the electricity (fQ_w_f) is the heat over the COP, the
+        /// rest of the heat is environmental heat (fQ_w_in). With standard
         /// data the performance data of hot water are the standard ones.
         /// </summary>
         protected internal virtual void Calculate_HeatPump_DHW(P58HeatGeneratorHeatPumpComponent pHeatPump, P8OperatingData pOP, DIN18599Building pBuilding)
@@ -267,12 +268,17 @@ namespace DIN18599P58Calculator
                 pHeatPump.fQ_w_outg_bu[i] = lQ_w_outg * lBackupShare;
                 pHeatPump.fQ_outg_w_WP[i] = lQ_w_outg - pHeatPump.fQ_w_outg_bu[i];
                 float lCOP = pHeatPump.fCOP_w[i];
-                pHeatPump.fQ_w_in[i] = lCOP > 0 ? pHeatPump.fQ_outg_w_WP[i] / lCOP : 0;
+                // electricity (the heat pump's and that of an integrated backup heater) and the
+                // environmental heat, under the names the final energy reads
+                pHeatPump.fQ_w_f_1[i] = lCOP > 0 ? pHeatPump.fQ_outg_w_WP[i] / lCOP : 0;
+                pHeatPump.fQ_w_f_bu[i] = pHeatPump.bIntegratedBackupSystemDHW ? pHeatPump.fQ_w_outg_bu[i] : 0;
+                pHeatPump.fQ_w_f[i] = pHeatPump.fQ_w_f_1[i] + pHeatPump.fQ_w_f_bu[i];
+                pHeatPump.fQ_w_in[i] = pHeatPump.fQ_outg_w_WP[i] - pHeatPump.fQ_w_f_1[i];
                 pHeatPump.fQ_w_g[i] = 0;
                 pHeatPump.fQ_outg_w_g[i] = lQ_w_outg;
                 pHeatPump.ResultsEnergyDHW.fQ_x[i] = 0;
                 lOut += pHeatPump.fQ_outg_w_WP[i];
-                lIn += pHeatPump.fQ_w_in[i];
+                lIn += pHeatPump.fQ_w_f_1[i];
             }
             pHeatPump.fQ_w_in.AddUp();
             pHeatPump.fQ_w_outg_bu.AddUp();

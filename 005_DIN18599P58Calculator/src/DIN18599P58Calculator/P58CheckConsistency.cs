@@ -313,6 +313,7 @@ namespace DIN18599P58Calculator
                     lHeatingGenerator.iReferenceCount++;
                     lHeatingGenerator.LinkedDHWUnit = pUnit;
                     lHeatingGenerator.strLinkedDHWUnitID = pUnit.strObjectID;
+                    pUnit.OperatingData.strLinkingHeatUnitID = lHeatingUnit.strObjectID;
                     if (lHeatingGenerator is P58HeatGeneratorBoilerComponent)
                     {
                         ((P58HeatGeneratorBoilerComponent)lHeatingGenerator).strLinkedUnitDHWID = pUnit.strObjectID;
