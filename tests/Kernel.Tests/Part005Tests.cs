@@ -7,9 +7,12 @@ using DIN18599DataModel.DIN18599EventHandling;
 using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.P1Navigator;
 using DIN18599P58Calculator;
+using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using Example;
+using VelvaFen;
 using Xunit;
 using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
 
@@ -268,6 +271,119 @@ namespace Kernel.Tests
             Assert.Equal(lCircuit.ResultsEnergy.Annual.fQ_h.ce, lAnnual.ce, 1f);
             Assert.Equal(lCircuit.ResultsEnergy.Annual.fQ_h.d, lAnnual.d, 1f);
             Assert.True(lAnnual.ce > 0 && lAnnual.d > 0);
+        }
+
+        [Fact]
+        public void YearlyNetEnergyOfAZoneIsTheSumOfItsMonths()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            P0Zone lZone = (P0Zone)lBuilding.Zones["EG"];
+            Assert.True(lZone.P2Results.Q_h_b_a.fValue > 1000f);
+            Assert.Equal(lZone.P2Results.Q_h_b_a.Q_b_mth.Sum(m => m.fValue), lZone.P2Results.Q_h_b_a.fValue, 1f);
+            Assert.Equal(lZone.NetEnergy.Q_h_b.fValue, lZone.P2Results.Q_h_b_a.fValue, 1f);
+        }
+
+        [Fact]
+        public void HotWaterBoilerLosesAtLeastItsFullLoadLoss()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            // DIN V 18599-8: at full load the boiler loses (f_Hs/Hi - eta_100) / eta_100 of the
+            // heat it gives for hot water, standby losses come on top
+            P58HeatGeneratorBoilerComponent lBoiler = (P58HeatGeneratorBoilerComponent)((P5HeatGenerationUnit)lBuilding.UnitHeating["Heating"]).Generators[0];
+            P8DHWGenerationUnit lDHW = (P8DHWGenerationUnit)lBuilding.UnitDHW["DHW"];
+            float lOut = lDHW.OperatingData.Monthly.Sum(m => m.fQ_w_outg);
+            float lFullLoad = (lBoiler.ff_HsHi - lBoiler.feta_k_Pn) / lBoiler.feta_k_Pn * lOut;
+            Assert.True(lFullLoad > 100f);
+            Assert.InRange(lDHW.ResultsEnergy.Annual.fQ_w.g, lFullLoad, lFullLoad + 0.1f * lOut);
+        }
+
+        [Fact]
+        public void FansOfResidentialVentilationAreElectricityOfItsZones()
+        {
+            // the EnEV reference building has a central exhaust system for its two zones
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = new BuildingBuilder(BuildingFile.Read(SampleFile), lKernel.NewBuilding()).Build();
+            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+            lKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
+            DIN18599Building lReference = lKernel.CalculateForEnEV13(lBuilding);
+
+            P6RVSystemUnit lUnit = Assert.Single(lReference.UnitRV.Values.Cast<P6RVSystemUnit>());
+            float lFans = lUnit.fQ_Vent_aux.fValues.Sum() + lUnit.fQ_Reg_aux.fValues.Sum() + lUnit.fQ_Vorw_aux.fValues.Sum();
+            Assert.True(lFans > 100f);
+            Assert.Equal(lFans, lUnit.ResultsEnergy.Annual.fQ_rv_aux.fValue, 0.5f);
+            float lZones = lReference.Zones.Values.Cast<P0Zone>().Sum(z => z.P5ResultsHeating.Annual.fQ_rv_aux.fValue);
+            Assert.Equal(lFans, lZones, 0.5f);
+            // each zone its share by floor area
+            Assert.Equal(lFans / 2f, ((P0Zone)lReference.Zones["EG"]).P5ResultsHeating.Annual.fQ_rv_aux.fValue, 0.5f);
+        }
+
+        [Fact]
+        public void StandardUserProfilesAreTakenAnewFromTheDatabaseOfTheCalculation()
+        {
+            var lKernel = new KernelNavigator2018();
+            DIN18599Building lBuilding = lKernel.NewBuilding("B", "B");
+            P10UserProfile lStored = lKernel.GetAdditionalInterfaces().theP10MethodParameters.GetStandardUserProfile("w01_ResidentialBuilding_EFH");
+            lStored.iReferenceCount = 2;
+            lBuilding.AddUserProfile(lStored);
+
+            lKernel.CalculateForDIN18599Ver2018(lBuilding);
+
+            P10UserProfile lNew = lBuilding.GetUserProfile("w01_ResidentialBuilding_EFH");
+            Assert.NotNull(lNew);
+            Assert.NotSame(lStored, lNew);
+            Assert.True(lNew.bIsStandardProfile);
+            Assert.Equal(2, lNew.iReferenceCount);
+        }
+
+        [Fact]
+        public void DistrictHeatingIsCalculated()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            P5HeatGenerationUnit lUnit = (P5HeatGenerationUnit)lBuilding.UnitHeating["Heating"];
+            P58HeatGeneratorComponent lBoiler = lUnit.Generators[0];
+            var lType = new P58HeatGeneratorDistrict { strObjectID = "DistrictType", strName = "Fernwärme" };
+            lBuilding.HeatGenerators[lType.strObjectID] = lType;
+            var lStation = new P58HeatGeneratorDistrictComponent { strObjectID = lBoiler.strObjectID, strName = "Station", strGeneratorID = lType.strObjectID, strEnergySource = "id_CoGen_Fossil", ftheta_VA = 55, ftheta_RA = 45, bQdot_N_Standard = true };
+            lUnit.Generators.Clear();
+            lUnit.Generators.Add(lStation);
+
+            short lResult = lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            Assert.True(lResult >= 0);
+            Assert.Equal(0, lKernel.GetEventHandling().sNumErrors);
+            float lDistrict = lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_CoGen_Fossil"].Q_f.fValue;
+            Assert.True(lDistrict > lBuilding.NetEnergy.Q_h_b.fValue + lBuilding.NetEnergy.Q_w_b.fValue);
+            Assert.True(lStation.ResultsEnergy.fQ_x.fValues.Sum() > 0);
+        }
+
+        [Fact]
+        public void HeatPumpHeatsAndMakesHotWaterFromElectricityAndEnvironmentalHeat()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel, l => l.StartsWith("heating ") ? "heating generator=heat-pump source=air" : l);
+
+            short lResult = lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            Assert.True(lResult >= 0);
+            Assert.Equal(0, lKernel.GetEventHandling().sNumErrors);
+            P5HeatGenerationUnit lUnit = (P5HeatGenerationUnit)lBuilding.UnitHeating["Heating"];
+            P58HeatGeneratorHeatPumpComponent lHeatPump = Assert.IsType<P58HeatGeneratorHeatPumpComponent>(lUnit.Generators[0]);
+            Assert.InRange(lHeatPump.fSPF_h.fValue, 2.5f, 5f);
+            Assert.InRange(lHeatPump.fSPF_w.fValue, 2f, 5f);
+            // the heat of heating and hot water is electricity plus environmental heat
+            float lHeat = lUnit.OperatingData.Monthly.Sum(m => m.fQ_x_outg) + ((P8DHWGenerationUnit)lBuilding.UnitDHW["DHW"]).OperatingData.Monthly.Sum(m => m.fQ_w_outg);
+            float lElectricity = lHeatPump.fQ_h_f.Sum() + lHeatPump.fQ_w_f.Sum();
+            float lEnvironment = lHeatPump.fQ_h_in.fValues.Sum() + lHeatPump.fQ_w_in.fValues.Sum();
+            Assert.Equal(lHeat, lElectricity + lEnvironment + lHeatPump.fQ_h_outg_bu.fValues.Sum() + lHeatPump.fQ_w_outg_bu.fValues.Sum(), 0.005f * lHeat);
+            Assert.Equal(lEnvironment, lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Prod_Environmental_Heat"].Q_f.fValue, 1f);
+            Assert.True(lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue > lElectricity);
         }
     }
 }
