@@ -385,5 +385,20 @@ namespace Kernel.Tests
             Assert.Equal(lEnvironment, lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Prod_Environmental_Heat"].Q_f.fValue, 1f);
             Assert.True(lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue > lElectricity);
         }
+
+        [Fact]
+        public void CalculatingABuildingAgainGivesTheSameResults()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+            float lFirst = lBuilding.PrimaryEnergy.Q_p.fValue;
+            float lElectricity = lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue;
+
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            Assert.Equal(lFirst, lBuilding.PrimaryEnergy.Q_p.fValue, 0.5f);
+            Assert.Equal(lElectricity, lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue, 0.5f);
+        }
     }
 }

@@ -176,6 +176,11 @@ namespace DIN18599P58Calculator
         private static void ResetDistribution(P58Distribution pDistribution)
         {
             pDistribution.ResultsEnergy.Reset();
+            // the design heat flow of a hot-water distribution is summed over its pipes anew
+            if (pDistribution is P8DHWDistribution)
+            {
+                ((P8DHWDistribution)pDistribution).fQdot_w_d = 0;
+            }
             foreach (P58CircuitPipeComponent lPipe in pDistribution.Pipes)
             {
                 lPipe.ResultsEnergy.Reset();
