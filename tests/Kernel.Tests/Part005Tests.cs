@@ -12,7 +12,6 @@ using DIN18599DataModel.P1Navigator;
 using DIN18599P58Calculator;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using Example;
-using VelvaFen;
 using Xunit;
 using static DIN18599DataModel.DIN18599Enumerations.P1Enums;
 
@@ -306,21 +305,19 @@ namespace Kernel.Tests
         [Fact]
         public void FansOfResidentialVentilationAreElectricityOfItsZones()
         {
-            // the EnEV reference building has a central exhaust system for its two zones
-            var lKernel = new KernelEnEV13();
-            DIN18599Building lBuilding = new BuildingBuilder(BuildingFile.Read(SampleFile), lKernel.NewBuilding()).Build();
-            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
-            lKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
-            DIN18599Building lReference = lKernel.CalculateForEnEV13(lBuilding);
+            // an exhaust system for the two zones
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel, l => l.StartsWith("enev ") ? "ventilation system=exhaust n_exhaust=0.4" : l);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
 
-            P6RVSystemUnit lUnit = Assert.Single(lReference.UnitRV.Values.Cast<P6RVSystemUnit>());
+            P6RVSystemUnit lUnit = Assert.Single(lBuilding.UnitRV.Values.Cast<P6RVSystemUnit>());
             float lFans = lUnit.fQ_Vent_aux.fValues.Sum() + lUnit.fQ_Reg_aux.fValues.Sum() + lUnit.fQ_Vorw_aux.fValues.Sum();
             Assert.True(lFans > 100f);
             Assert.Equal(lFans, lUnit.ResultsEnergy.Annual.fQ_rv_aux.fValue, 0.5f);
-            float lZones = lReference.Zones.Values.Cast<P0Zone>().Sum(z => z.P5ResultsHeating.Annual.fQ_rv_aux.fValue);
-            Assert.Equal(lFans, lZones, 0.5f);
-            // each zone its share by floor area
-            Assert.Equal(lFans / 2f, ((P0Zone)lReference.Zones["EG"]).P5ResultsHeating.Annual.fQ_rv_aux.fValue, 0.5f);
+            // each zone its share by floor area, as electricity
+            P0Zone lZone = (P0Zone)lBuilding.Zones["EG"];
+            Assert.Equal(lFans / 2f, lZone.P5ResultsHeating.Annual.fQ_rv_aux.fValue, 0.5f);
+            Assert.Equal(lFans / 2f, lZone.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Aux.Heating.rv.fValue, 0.5f);
         }
 
         [Fact]

@@ -21,7 +21,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
             HeatingAndCoolingRVAirSystem,
             NoAC,
             PrimaryCircuitOfChiller,
-            RVSystem,
             RecoolingCircuitOfChiller,
             TABL,
             TABWS,
@@ -66,6 +65,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
             CoolingRoomSVorlauf = HeatingAndCoolingRVAirSystem,
             // The 2018 emission calculator's name for the emitters of heating water circuits.
             Heating = HeatAir,
+            RVSystem = HeatAirRV,
         }
 
         public enum MessageCodesError
