@@ -171,8 +171,9 @@ namespace Kernel.Tests
 
             P0ConstructionElement lWallEG = b.GetZone("EG").ConstructionElements["AW_S_EG"];
             P0ConstructionElement lWallOG = b.GetZone("OG").ConstructionElements["AW_S_OG"];
-            Assert.Equal(45f * 75f / 100f, lWallEG.fA, 3);
-            Assert.Equal(45f * 25f / 100f, lWallOG.fA, 3);
+            // the 45 m² south wall is 33 m² opaque beside its 12 m² window
+            Assert.Equal(33f * 75f / 100f, lWallEG.fA, 3);
+            Assert.Equal(33f * 25f / 100f, lWallOG.fA, 3);
             Assert.Equal("OG", lWallOG.strAdjacentZoneID1);
             Assert.Equal(12f * 25f / 100f, ((P0FenestrationSystem)lWallOG.FenestrationSystems[0]).fA, 3);
             Assert.Equal(0, k.GetEventHandling().sNumErrors);
