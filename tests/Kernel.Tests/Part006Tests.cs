@@ -315,11 +315,11 @@ namespace Kernel.Tests
 
             lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
 
-            // 45 m² of south wall on two zones of 75 m² each
+            // 45 m² of south wall, 33 m² of it opaque beside its 12 m² of windows, on two zones of 75 m² each
             foreach (P0Zone lZone in lBuilding.Zones.Values)
             {
                 P0ConstructionElement lWall = (P0ConstructionElement)lZone.ConstructionElements["AW_S_" + lZone.strObjectID];
-                Assert.Equal(22.5f, lWall.fA, 0.01f);
+                Assert.Equal(16.5f, lWall.fA, 0.01f);
             }
         }
 

@@ -176,6 +176,11 @@ namespace DIN18599P58Calculator
         private static void ResetDistribution(P58Distribution pDistribution)
         {
             pDistribution.ResultsEnergy.Reset();
+            // the design heat flow of a hot-water distribution is summed over its pipes anew
+            if (pDistribution is P8DHWDistribution)
+            {
+                ((P8DHWDistribution)pDistribution).fQdot_w_d = 0;
+            }
             foreach (P58CircuitPipeComponent lPipe in pDistribution.Pipes)
             {
                 lPipe.ResultsEnergy.Reset();
@@ -514,6 +519,14 @@ namespace DIN18599P58Calculator
                     }
                 }
                 m_CalculatorGeneration.CalculateRVSystem(lUnit, pBuilding);
+                // fans, control and electric preheating are the unit's auxiliary energy, which P1
+                // gives to the zones of its air circuits
+                for (short i = 0; i < 12; i++)
+                {
+                    lUnit.ResultsEnergy.Monthly[i].fQ_rv_aux.g_aux = lUnit.fQ_Vent_aux[i] + lUnit.fQ_Reg_aux[i] + lUnit.fQ_Vorw_aux[i];
+                }
+                lUnit.ResultsEnergy.AddUp();
+                lUnit.ResultsEnergy.AddUpMonth();
             }
         }
 
