@@ -74,6 +74,12 @@ namespace Example
             { "enev13-supplement2", () => new EnEVKernel(false, false, true) },
             { "enev16-supplement2", () => new EnEVKernel(true, false, true) },
             { "din18599-2018", () => new Navigator2018Kernel() },
+            { "geg20", () => new GEGKernel("GEG 2020 (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20(b), false) },
+            { "geg20-renewables", () => new GEGKernel("GEG 2020 with renewable energies (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20AndUseOfRenewables(b), true) },
+            { "beg21", () => new GEGKernel("BEG 2021 (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForBEG21(b), true) },
+            { "geg20-extension", () => new GEGKernel("GEG 2020 extension of the building (KernelGEG20)", new GalriMex.KernelGEG20(), (k, b) => k.CalculateHeatTransferCoefficientForExtensionOfBuilding(b, false) ? b : null, false) },
+            { "geg23", () => new GEGKernel("GEG 2023 (KernelGEG23)", new GalriMex.KernelGEG23(), (k, b) => ((GalriMex.KernelGEG23)k).CalculateForGEG23(b), false) },
+            { "geg23-renewables", () => new GEGKernel("GEG 2023 with renewable energies (KernelGEG23)", new GalriMex.KernelGEG23(), (k, b) => ((GalriMex.KernelGEG23)k).CalculateForGEG23AndUseOfRenewables(b), true) },
         };
 
         public static int Main(string[] args)
@@ -152,6 +158,7 @@ namespace Example
             }
             ResultPrinter.Print(lBuilding, lKernel, Console.Out);
             (lKernel as EnEVKernel)?.PrintResults(lBuilding, Console.Out);
+            (lKernel as GEGKernel)?.PrintResults(lBuilding, Console.Out);
             if (lDetails)
             {
                 ResultPrinter.PrintSystems(lBuilding, Console.Out);

@@ -72,7 +72,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             ThermalEnergyHeatSource = Produced,
             enEnergyProduced = Produced,
             enEnergyUsed = In,
-            main = 9,
+            // The GEG results' name for the bought energy sources they balance.
+            main = In,
             non_renewable = In,
             productionOnSite = Produced,
         }

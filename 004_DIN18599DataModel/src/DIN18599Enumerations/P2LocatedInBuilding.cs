@@ -12,7 +12,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
         public const short BuildingStorey = 0;
         public const short BuildingAttic = 1;
         public const short BuildingCellar = 2;
-        // The 2018 ventilation calculator's name for the zone that gets no air change.
-        public const short HeatedAreaBelowGround = BuildingAttic;
+        // The 2018 ventilation calculator's name for a zone below ground, which gets no air change.
+        public const short HeatedAreaBelowGround = BuildingCellar;
     }
 }

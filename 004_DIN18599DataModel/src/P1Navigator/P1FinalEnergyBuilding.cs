@@ -75,7 +75,7 @@ namespace DIN18599DataModel.P1Navigator
             P1FinalEnergyValues lValues = FinalEnergyByEnergySource[lID];
             if (lValues == null)
             {
-                lValues = new P1FinalEnergyValues { strEnergySourceID = lID, enTypeOfEnergySource = pEnTypeOfEnergySource, enCategoryOfEnergySource = (short)pEnCategory };
+                lValues = new P1FinalEnergyValues { strEnergySourceID = lID, enTypeOfEnergySource = pEnTypeOfEnergySource, enCategoryOfEnergySource = pEnCategory };
                 FinalEnergyByEnergySource[lID] = lValues;
             }
             return lValues;

@@ -30,6 +30,8 @@ namespace DIN18599DataModel.DIN18599MethodParameters.EnEV09
         {
             pU = 0;
             pU_Max = 0;
+            // Type 0 (no EnEV type) would index row -1, so it returns before any table access.
+            if (pCeFsType == 0) { return true; }
 
             // Floor, exterior wall, roof top and soffit never get a table value, so these types
             // only ever return true with zeroed outputs.
