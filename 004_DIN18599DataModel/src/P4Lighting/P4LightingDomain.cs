@@ -21,7 +21,8 @@ namespace DIN18599DataModel.P4Lighting
         public ResultsParameterLightingDomain ResultsParameterLightingDomain { get; set; } = new ResultsParameterLightingDomain();
         public void SetUserProfile(P10UserProfile pUserProfile)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The domain names its user profile by ID (strIDUserProfile), as the calculators read it.
+            strIDUserProfile = pUserProfile.strObjectID;
         }
 
         public IBPArrayList<P4FenestrationSystemSubstituteForSimple2D> alFsSubstitutesForSimple2D { get; set; } = new IBPArrayList<P4FenestrationSystemSubstituteForSimple2D>();

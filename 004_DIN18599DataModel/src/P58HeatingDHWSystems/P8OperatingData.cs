@@ -22,20 +22,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float ftheta_w_m { get; set; }
         public float fz { get; set; }
         public IBPArrayList<P0CircuitRelation> CircuitRelationDHW { get; set; } = new IBPArrayList<P0CircuitRelation>();
-        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatForDHW { get; set; } = new IBPArrayList<P0ZoneRelation>();
-        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWater { get; set; } = new IBPArrayList<P0ZoneRelation>();
-        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterAC { get; set; } = new IBPArrayList<P0ZoneRelation>();
-        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterChiller { get; set; } = new IBPArrayList<P0ZoneRelation>();
-        public IBPArrayList<P0ZoneRelation> ZoneRelationHeatWaterRV { get; set; } = new IBPArrayList<P0ZoneRelation>();
-        public bool bBivalentStoveInUnit { get; set; }
         public bool bHeatPump { get; set; }
-        public float fA_NGF_ac { get; set; }
-        public float fA_NGF_r { get; set; }
-        public float fA_NGF_rv { get; set; }
-        public float fQdot_x_max { get; set; }
-        public float fStove_alpha_h_gen_direkt { get; set; }
-        public float f_rv_part { get; set; }
-        public float ftheta_HK_A { get; set; }
         public string strLinkingHeatUnitID { get; set; }
     }
 }

@@ -18,7 +18,13 @@ namespace DIN18599DataModel.P6ResidentialVentilation
         public P6LinkedStaticEmission LinkedStaticEmission { get; set; } = new P6LinkedStaticEmission();
         public void Reset()
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The monthly sums that the calculation of the heat pump adds up over the bins.
+            fQ_rv_h_outg = new float[12];
+            fQ_rv_w_outg = new float[12];
+            fQ_h_outg_remaining.Reset();
+            fQ_w_outg_remaining.Reset();
+            fQ_rv_h_f_WP.Reset();
+            fQ_rv_w_f_WP.Reset();
         }
 
         public bool bRatioVolumeFlow_Standard { get; set; }

@@ -19,12 +19,17 @@ namespace DIN18599DataModel.P7Cooling
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P7ColdWaterDistribution NewDistribution(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // The distribution of cold water in the circuit.
+            P7ColdWaterDistribution theNew = new P7ColdWaterDistribution { strObjectID = pValue1, strName = pValue2, enCircuitType = enCircuitType };
+            Distributions.Add(theNew);
+            return theNew;
         }
 
         public P7EmissionComponent NewEmission(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7EmissionComponent theNew = new P7EmissionComponent { strObjectID = pValue1, strName = pValue2 };
+            Emissions.Add(theNew);
+            return theNew;
         }
 
         public P7OperatingData OperatingData { get; set; } = new P7OperatingData();

@@ -25,12 +25,17 @@ namespace DIN18599DataModel.P7Cooling
         public P0Geometry Geometry { get; set; } = new P0Geometry();
         public P7ColdGeneratorComponent NewColdGeneratorCompressionChiller(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            // A compression chiller of the unit; its generator type is named by strGeneratorID.
+            P7ColdGeneratorComponentCompressionChiller theNew = new P7ColdGeneratorComponentCompressionChiller { strObjectID = pValue1, strName = pValue2 };
+            Generators.Add(theNew);
+            return theNew;
         }
 
         public P7CircuitPumpComponent NewPrimaryCircuitPump(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7CircuitPumpComponent theNew = new P7CircuitPumpComponent { strObjectID = pValue1, strName = pValue2 };
+            PrimaryCircuitPumps.Add(theNew);
+            return theNew;
         }
 
         public P7OperatingData OperatingData { get; set; } = new P7OperatingData();

@@ -5,11 +5,13 @@ namespace DIN18599DataModel.P7Cooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P7ColdWaterDistribution : P7Distribution
+    public class P7ColdWaterDistribution : P7DistributionWithPump
     {
         public P7CircuitPumpComponent NewPump(string pValue1, string pValue2)
         {
-            throw new NotImplementedException(); // GEN-TODO
+            P7CircuitPumpComponent theNew = new P7CircuitPumpComponent { strObjectID = pValue1, strName = pValue2 };
+            Pumps.Add(theNew);
+            return theNew;
         }
 
         public bool bDistributionInMashine { get; set; }

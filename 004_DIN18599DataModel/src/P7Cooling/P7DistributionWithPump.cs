@@ -6,9 +6,9 @@ namespace DIN18599DataModel.P7Cooling
 {
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDual)]
     [Serializable]
-    public class P7DistributionWithPump
+    // A distribution of cold water, whose pumps the calculation of its circuit takes.
+    public class P7DistributionWithPump : P7Distribution
     {
         public IBPArrayList<P7CircuitPumpComponent> Pumps { get; set; } = new IBPArrayList<P7CircuitPumpComponent>();
-        public P7ResultsEnergyCold ResultsEnergyCold { get; set; } = new P7ResultsEnergyCold();
     }
 }

@@ -1,9 +1,0 @@
-using System;
-using System.Runtime.InteropServices;
-
-namespace DIN18599DataModel.DIN18599Enumerations
-{
-    public enum ModeCalculateC_wirk
-    {
-    }
-}
