@@ -92,6 +92,7 @@ namespace Example
             bool lTransferVentilation = false;
             short lIterations = 0;
             bool lSupplement3 = false;
+            string lCertificates = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--details")
@@ -110,6 +111,10 @@ namespace Example
                 {
                     lSupplement3 = true;
                 }
+                else if (args[i] == "--certificates" && i + 1 < args.Length)
+                {
+                    lCertificates = args[++i];
+                }
                 else if (args[i] == "--kernel" && i + 1 < args.Length)
                 {
                     lKernelName = args[++i];
@@ -122,7 +127,7 @@ namespace Example
             IExampleKernel lKernel = lFile == null || !Kernels.ContainsKey(lKernelName) ? null : Kernels[lKernelName]();
             if (lKernel == null || ((lTransferVentilation || lIterations > 0) && !(lKernel is Navigator2018Kernel)))
             {
-                Console.Error.WriteLine("usage: Example <building file> [--details] [--supplement3] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation] [--iterations N] (the last two: din18599-2018)");
+                Console.Error.WriteLine("usage: Example <building file> [--details] [--supplement3] [--certificates FOLDER] [--kernel " + string.Join("|", Kernels.Keys) + "] [--transfer-ventilation] [--iterations N] (the last two: din18599-2018)");
                 return 2;
             }
             if (lIterations > 0)
@@ -170,6 +175,10 @@ namespace Example
             if (lSupplement3)
             {
                 Supplement3Printer.Print(lBuilding, Console.Out);
+            }
+            if (lCertificates != null)
+            {
+                CertificateWriter.Print(CertificateWriter.Write(lBuilding, lCertificates), Console.Out);
             }
             return 0;
         }

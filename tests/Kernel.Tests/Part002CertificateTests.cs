@@ -376,6 +376,27 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void ExampleWritesAValidGEGFileFromTheCalculatedSample()
+        {
+            var kernel = new GalriMex.KernelGEG20();
+            DIN18599Building building = new Example.BuildingBuilder(Example.BuildingFile.Read(Path.Combine(AppContext.BaseDirectory, "sample.building")), kernel.NewBuilding()).Build();
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            Assert.NotNull(kernel.CalculateForGEG20(building));
+
+            var files = Example.CertificateWriter.Write(building, TempFile("certificates"));
+
+            // the GEG file and the text report; the GEG file validates
+            Assert.Equal(2, files.Count);
+            Assert.EndsWith("_GEG.xml", files[0].Key);
+            Assert.Equal("", files[0].Value);
+            ResultsGEG20BuildingResidential results = building.ResultsGEG20.Residential;
+            Assert.Equal(Math.Round(results.fQ_p_exist / results.fA_N, 1, MidpointRounding.AwayFromZero).ToString(System.Globalization.CultureInfo.InvariantCulture), Value(files[0].Key, "PrimaerenergiebedarfAN"));
+            // the floor on the ground is an opaque element of the certificate
+            Assert.Contains(XDocument.Load(files[0].Key).Descendants(), e => e.Name.LocalName == "Flaechenbezeichnung" && e.Value == "BO");
+        }
+
+        [Fact]
         public void TextReportNeedsABuildingAndItsBalance()
         {
             DIN18599Building notCalculated = CalculatedBuilding(false);

@@ -23,7 +23,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
             Adjacent_unheated_room = Unheated,
             Adjacent_unheated_zone = AnotherZone,
             Ambient_Air = 8,
-            Ambient_Soil = 9,
+            Ambient_Soil = Ground,
             // The EnEV results' names for the neighbours the consistency check sets.
             BoundariesToAdjacentConditionedHeatingUnits = AnotherZone,
             BoundariesToAdjacentNotConditioned_Or_ConditionedNotHeated = 11,
