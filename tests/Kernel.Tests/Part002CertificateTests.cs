@@ -266,7 +266,8 @@ namespace Kernel.Tests
             BEG_KfW_antragsbestaetigung.antragsbestaetigung data = creator.CreateCertificateDataObjectFromBuilding(CalculatedBuilding(false));
 
             string file = WrittenAndValid("beg.xml", f => creator.WriteCertificateXML(data, f), creator.ValidateCertificateXml);
-            AssertValues(file, "gebaeudenutzflaeche=150", "fensterflaeche=20", "referenzgebaeude=106.7", "primaerenergie=5000");
+            // the zone's flat thermal-bridge surcharge of 0.10 W/(m²K) (Simplified_Detailed)
+            AssertValues(file, "gebaeudenutzflaeche=150", "fensterflaeche=20", "referenzgebaeude=106.7", "primaerenergie=5000", "pauschalerwert=0.10");
         }
 
         [Fact]

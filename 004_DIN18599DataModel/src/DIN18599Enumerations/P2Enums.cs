@@ -271,11 +271,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public static class ConsiderationOfThermalBridges
         {
-            public const short CalculatedAs700 = 0;
-            public const short DefaultAs180_05 = 1;
-            public const short DefaultAs180_10 = 2;
-            public const short DefaultAs180_15 = 3;
-            public const short DefaultAs180_soundinsulation = 4;
+            // The BEG confirmation's names of the zone's thermal-bridge codes (ModeThermalBridge).
+            public const short CalculatedAs700 = (short)ModeThermalBridge.ON6946Method;
+            public const short DefaultAs180_05 = (short)ModeThermalBridge.EnEVStandardDetails;
+            public const short DefaultAs180_10 = (short)ModeThermalBridge.NegligedThermalBridgesPlus10perV2009;
+            public const short DefaultAs180_15 = (short)ModeThermalBridge.NegligedThermalBridgesPlus15perV2009;
+            public const short DefaultAs180_soundinsulation = (short)ModeThermalBridge.DIN4507RingmethodePassivhaus;
             // The 2018 check's names for the zone's thermal-bridge codes (P0Zone.enumModeThermalBridge,
             // ModeThermalBridge): none, 0.10, 0.15, 0.05, 0.03 W/(m²K), calculated ΔU_WB, H_T,WB
             // of the linear details; 0462 (also 0.10) has no code of its own.

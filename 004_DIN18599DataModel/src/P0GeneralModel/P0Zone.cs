@@ -124,7 +124,8 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bHasNonOperatingTimes { get; set; }
         public bool bHasReheatingInformationLinkToReturnTemperature { get; set; }
         public bool bSummerlyHeatProtectionAccordingDIN4108_2Fullfilled { get; set; }
-        public short enModeThermalBridge { get; set; }
+        // The certificates' name of the zone's thermal-bridge code, enumModeThermalBridge.
+        public short enModeThermalBridge { get => enumModeThermalBridge; set => enumModeThermalBridge = value; }
         public short enumCalculateC_wirk { get; set; }
         public int enumConditioningByStaticSystems { get; set; }
         public short enumModeThermalBridge { get; set; }
