@@ -5,6 +5,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public enum EnumCondensingBurnerType
     {
-        CondensingBurner,
+        // the non-modulating burner of a condensing boiler (enumCondensingBurnerType 1)
+        CondensingBurner = 1,
     }
 }

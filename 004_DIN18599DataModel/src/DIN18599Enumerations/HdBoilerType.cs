@@ -12,7 +12,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
         BiomassBoiler = P58Enums.HeatGeneratorBoilerType.Biomass,
         CombinationBoiler = P58Enums.HeatGeneratorBoilerType.Cogener,
         CondensingBoiler = P58Enums.HeatGeneratorBoilerType.Condensing,
-        ConventionalGasBoiler = P58Enums.BoilerType.AtmosphericGasBoiler,
+        ConventionalGasBoiler = P58Enums.HeatGeneratorBoilerType.ConstantTemperatureGasBoiler,
         ConventionalOilBoiler = P58Enums.HeatGeneratorBoilerType.HeavyOil,
         SteelCastIron = P58Enums.HeatGeneratorBoilerType.ConstantTemperatureBoiler,
         TwoStageCombinationBoiler = P58Enums.HeatGeneratorBoilerType.CondensingCogener,

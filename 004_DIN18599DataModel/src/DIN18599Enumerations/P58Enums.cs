@@ -48,28 +48,29 @@ namespace DIN18599DataModel.DIN18599Enumerations
             Atmospheric_combustion_chamber,
             Atmospheric_duel,
             Atmospheric_fuel,
-            BIOMASS_BOILER,
-            Biomass,
+            // The names under which the 2011 operating data and checks, the 2018 auxiliary power
+            // and hot-water factor and the GEG certificate read P58HeatGeneratorBoiler.enumBoilerType
+            // carry the codes of HeatGeneratorBoilerType (the other names keep their numbers).
+            BIOMASS_BOILER = HeatGeneratorBoilerType.Biomass,
+            Biomass = HeatGeneratorBoilerType.Biomass,
             Blower,
-            COMBINATION_BOILER,
-            COMBINATION_BOILER_CONDENSIG,
-            CONDENSATING_BOILER,
-            CONSTANT_TEMPERATURE,
-            ChangeOver,
+            COMBINATION_BOILER = HeatGeneratorBoilerType.Cogener,
+            COMBINATION_BOILER_CONDENSIG = HeatGeneratorBoilerType.CondensingCogener,
+            CONDENSATING_BOILER = HeatGeneratorBoilerType.Condensing,
+            CONSTANT_TEMPERATURE = HeatGeneratorBoilerType.ConstantTemperatureBoiler,
+            ChangeOver = 11,
             CogenerationChp,
-            // the boiler code of P58HeatGeneratorBoiler.enumBoilerType, as the 2018 auxiliary
-            // power reads it
             Condensing = HeatGeneratorBoilerType.Condensing,
-            CondensingBoiler = 14,
-            Condensing_boiler,
-            Condensing_boiler_with_oxygen_boost,
+            CondensingBoiler = HeatGeneratorBoilerType.Condensing,
+            Condensing_boiler = HeatGeneratorBoilerType.Condensing,
+            Condensing_boiler_with_oxygen_boost = 16,
             Electrical,
             Gas,
             GasOil,
             GasOilLowNOx,
             LowTemperature,
-            LowTemperatureBoiler,
-            LowTemperatureUpdate,
+            LowTemperatureBoiler = HeatGeneratorBoilerType.LowTemperatureBoiler,
+            LowTemperatureUpdate = 23,
             Low_temperature_boiler,
             NonCondensing,
             Solid,
@@ -81,9 +82,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
             StoveWithBoiler,
             StoveWithBoilerCirculatoryWaterHeating,
             StoveWithHeatingInserted,
-            TEMPERATURE_VARIABLE_BOILER,
-            TEMPERATURE_VARIABLE_BURNER,
-            Wood,
+            // the other two constant-temperature boilers of the 2011 operating data, which the
+            // 2018 operating data names ConventionalGasBoiler and ConventionalOilBoiler
+            TEMPERATURE_VARIABLE_BOILER = HeatGeneratorBoilerType.ConstantTemperatureGasBoiler,
+            TEMPERATURE_VARIABLE_BURNER = HeatGeneratorBoilerType.HeavyOil,
+            Wood = 37,
         }
 
         public enum HgStandardLowTemperatureBoilerType
@@ -688,6 +691,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short CondensingCogener = 7;
             public const short PowerHeat = 8;
             public const short HeavyOil = 9;
+            // the second constant-temperature row of the tables: the conventional gas boiler
+            public const short ConstantTemperatureGasBoiler = 1;
         }
 
         public static class HgStationReturnTempConfiguration

@@ -328,12 +328,12 @@ namespace DIN18599P58Calculator
 
                         switch ((this_Gen.Generator as P58HeatGeneratorBoiler)?.enumBoilerType)
                         {
-                            case (short)DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.LowTemperatureBoiler:
-                            case (short)DIN18599Enumerations.P58Enums.BoilerType.AtmosphericGasBoiler:
+                            case (short)DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.ConstantTemperatureGasBoiler:
                             case (short)DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.PowerHeat:
                             case (short)DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.HeavyOil:
                                 // For these boiler types, the blender setting decides between the
-                                // two constant-temperature flags.
+                                // two constant-temperature flags (low-temperature boilers, codes 2
+                                // and 3, run their circuits like condensing boilers).
                                 if (((P58HeatGeneratorBoilerComponent)this_Gen).bConstantTemperatureBoilerWithBlender == true)
                                 {
                                     config.bConstantTemperatureBoilerBlender = true;
