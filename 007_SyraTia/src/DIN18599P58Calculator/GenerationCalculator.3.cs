@@ -308,9 +308,9 @@ namespace DIN18599P58Calculator
                     // operation, and only on days without heating operation, as applied below.
                     pBoiler.fQ_B_w[sh_Monat] = pBoiler.fq_B_theta_w[sh_Monat] * ((P58HeatGeneratorComponent)pBoiler).fQdot_N / pBoiler.feta_k_Pn_w * (pOP.ft_nutz_d - pBoiler.ft_w_100[sh_Monat]) * ((float)((P58HeatGeneratorComponent)pBoiler).ff_HsHi);
 
-                    pBoiler.fQ_w_g_100[sh_Monat] = ((float)((P58HeatGeneratorComponent)pBoiler).ff_HsHi - pBoiler.feta_k_Pn_w) / pBoiler.feta_k_Pn_w * pOP.Monthly[sh_Monat].fQ_w_outg / 24.0f / pOP.Monthly[sh_Monat].fd_nutz;
+                    pBoiler.fQ_w_g_100[sh_Monat] = ((float)((P58HeatGeneratorComponent)pBoiler).ff_HsHi - pBoiler.feta_k_Pn_w) / pBoiler.feta_k_Pn_w * pOP.Monthly[sh_Monat].fQ_w_outg / pOP.Monthly[sh_Monat].fd_nutz;
 
-                    ((P58HeatGeneratorComponent)pBoiler).ResultsEnergy.fQ_x[sh_Monat] = pBoiler.fQ_w_g_100[sh_Monat] * pBoiler.ft_w_100[sh_Monat] * pOP.Monthly[sh_Monat].fd_nutz + pBoiler.fQ_B_w[sh_Monat] * Max(0.0f, pOP.Monthly[sh_Monat].fd_nutz - pOP.Monthly[sh_Monat].fd_h_rB);
+                    ((P58HeatGeneratorComponent)pBoiler).ResultsEnergy.fQ_x[sh_Monat] = pBoiler.fQ_w_g_100[sh_Monat] * pOP.Monthly[sh_Monat].fd_nutz + pBoiler.fQ_B_w[sh_Monat] * Max(0.0f, pOP.Monthly[sh_Monat].fd_nutz - pOP.Monthly[sh_Monat].fd_h_rB);
                     ((P58HeatGeneratorComponent)pBoiler).fQ_outg_g[sh_Monat] = pOP.Monthly[sh_Monat].fQ_w_outg;
                     ((P58HeatGeneratorComponent)pBoiler).fQ_outg_w_g[sh_Monat] = pOP.Monthly[sh_Monat].fQ_w_outg;
 

@@ -42,14 +42,14 @@ namespace QuavoNix.P58Calculator2011
                     // than the boiler yields 0, not a negative loss.
                     pBoiler.fq_B_theta_w[s] = pBoiler.fq_B70 * (float)System.Math.Max(0, pBoiler.ftheta_g_m - pBoiler.AmbientTemperature.ftheta_i[s]) / (70 - 20);
                     pBoiler.fQ_B_w[s] = pBoiler.fq_B_theta_w[s] * pBoiler.fQdot_N / pBoiler.feta_k_Pn * (pOP.ft_nutz_d - pBoiler.ft_w_100[s]) * pBoiler.ff_HsHi;
-                    // Hourly loss at full load: the (f_HsHi - eta) / eta excess applied to the
-                    // mean hourly output over the usage days.
-                    pBoiler.fQ_w_g_100[s] = (pBoiler.ff_HsHi - pBoiler.feta_k_Pn) / pBoiler.feta_k_Pn * pOP.Monthly[s].fQ_w_outg / (24 /*tage*/ * pOP.Monthly[s].fd_nutz);
+                    // Daily loss at full load: the (f_HsHi - eta) / eta excess applied to the
+                    // output of a usage day.
+                    pBoiler.fQ_w_g_100[s] = (pBoiler.ff_HsHi - pBoiler.feta_k_Pn) / pBoiler.feta_k_Pn * pOP.Monthly[s].fQ_w_outg / pOP.Monthly[s].fd_nutz;
 
                     // Standby losses count only on usage days without a heating-season overlap
                     // (fd_nutz - fd_h_rB, floored at 0), so those days are not charged twice with
                     // space heating.
-                    pBoiler.ResultsEnergy.fQ_x[s] = pBoiler.fQ_w_g_100[s] * pBoiler.ft_w_100[s] * pOP.Monthly[s].fd_nutz + pBoiler.fQ_B_w[s] * (float)System.Math.Max(0, pOP.Monthly[s].fd_nutz - pOP.Monthly[s].fd_h_rB);
+                    pBoiler.ResultsEnergy.fQ_x[s] = pBoiler.fQ_w_g_100[s] * pOP.Monthly[s].fd_nutz + pBoiler.fQ_B_w[s] * (float)System.Math.Max(0, pOP.Monthly[s].fd_nutz - pOP.Monthly[s].fd_h_rB);
                     pBoiler.fQ_outg_g[s] = pOP.Monthly[s].fQ_w_outg;
                     pBoiler.fQ_outg_w_g[s] = pOP.Monthly[s].fQ_w_outg;
 
