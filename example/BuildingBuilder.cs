@@ -509,6 +509,7 @@ namespace Example
             lType.bPhi_sek_aux_Standard = true;
             lType.bVdot_prim_Standard = true;
             lType.bVdot_sek_Standard = true;
+            lType.ftheta_upper_hp = r.Number("upper", 60);
 
             P58HeatGeneratorHeatPumpComponent lHeatPump = new P58HeatGeneratorHeatPumpComponent { strObjectID = pID + "_HeatPump", strName = "Wärmepumpe" };
             pUnit.Generators.Add(lHeatPump);
@@ -519,6 +520,7 @@ namespace Example
             lHeatPump.bAirSourceIsOutsideTemperature = true;
             lHeatPump.ftheta_i = r.Number("inside", 20);
             lHeatPump.ftheta_HG = r.Number("limit", 15);
+            lHeatPump.ftheta_VL_max_hp = r.Number("max_supply", 55);
             return lHeatPump;
         }
 

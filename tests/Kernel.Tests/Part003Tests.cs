@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using BeldeRen;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599EventHandling;
@@ -254,6 +255,72 @@ namespace Kernel.Tests
             building.Zones.Clear();
             calculator.DetermineAutomationClass(building);
             Assert.Equal(4, building.ResultsParameterBuilding.AutomationClassForBuilding.enumAutomationClassHeating);
+        }
+
+        /// <summary>
+        /// The example's sample heated (and its hot water made) by an outside-air heat pump with
+        /// the standard performance data, through the kernel the example names.
+        /// </summary>
+        private static DIN18599Building HeatPumpSample(IExampleKernel pKernel)
+        {
+            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building"))
+                .Select(l => l.StartsWith("heating ") ? "heating generator=heat-pump source=air carrier=id_Electrical" : l);
+            DIN18599Building lBuilding = new BuildingBuilder(BuildingFile.Parse(lLines), pKernel.NewBuilding()).Build();
+            pKernel.DistributeElementsToZones(lBuilding);
+            pKernel.CalculateHeatTransferToGround(lBuilding);
+            Assert.True(pKernel.Calculate(lBuilding) >= 0);
+            return lBuilding;
+        }
+
+        /// <summary>
+        /// The heat pump's electricity follows its heat output and seasonal performance factor,
+        /// and the heat it takes from the environment is the rest.
+        /// </summary>
+        private static void AssertHeatPumpFollowsItsCOP(DIN18599Building pBuilding, EventHandling pEvents)
+        {
+            Assert.DoesNotContain(pEvents.sNumErrors > 0 ? EventCodes(pEvents) : new string[0], c => c.Contains("Error"));
+            var lHeatPump = (P58HeatGeneratorHeatPumpComponent)((P5HeatGenerationUnit)pBuilding.UnitHeating["Heating"]).Generators[0];
+            float lElectricity = pBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue;
+            float lHeat = lHeatPump.fQ_outg_h_g.fValues.Sum();
+            float lHeatPumpElectricity = lHeatPump.fQ_h_f.Sum();
+            Assert.True(lHeat > pBuilding.NetEnergy.Q_h_b.fValue);
+            Assert.InRange(lHeatPump.fSPF_h.fValue, 2.5f, 4.5f);
+            Assert.InRange(lHeatPumpElectricity, 0.9f * lHeat / lHeatPump.fSPF_h.fValue, 1.01f * lHeat / lHeatPump.fSPF_h.fValue);
+            Assert.True(lElectricity > lHeat / 4.5f);
+            Assert.True(lHeatPump.fQ_h_in.fValues.Sum() > lHeat - lHeatPumpElectricity - 1f);
+        }
+
+        /// <summary>
+        /// EnEV 2016 (2011 calculators) of the heat-pump sample: the combined heat pump with
+        /// standard data in alternating operation (no error 11), no blocking hours given, its
+        /// bins on the three sinks of the standard data and limited by its maximum flow
+        /// temperature.
+        /// </summary>
+        [Fact]
+        public void The2011CalculatorsCalculateAHeatPump()
+        {
+            var lKernel = new EnEVKernel(true, false, false);
+            DIN18599Building lBuilding = HeatPumpSample(lKernel);
+            AssertHeatPumpFollowsItsCOP(lBuilding, lKernel.Events);
+        }
+
+        /// <summary>
+        /// DIN V 18599:2018 of the heat-pump sample: the heat pump is calculated with the heating
+        /// unit's whole demand (the generation step left it only the rest, about 422 kWh of
+        /// electricity), and a second calculation of the same building gives the same results.
+        /// </summary>
+        [Fact]
+        public void The2018CalculatorsCalculateAHeatPumpAndRecalculateIt()
+        {
+            var lKernel = new Navigator2018Kernel();
+            DIN18599Building lBuilding = HeatPumpSample(lKernel);
+            AssertHeatPumpFollowsItsCOP(lBuilding, lKernel.Events);
+
+            float lElectricity = lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue;
+            float lEnvironment = lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Prod_Environmental_Heat"].Q_f.fValue;
+            Assert.True(lKernel.Calculate(lBuilding) >= 0);
+            Assert.Equal(lElectricity, lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue, 0.5f);
+            Assert.Equal(lEnvironment, lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Prod_Environmental_Heat"].Q_f.fValue, 0.5f);
         }
     }
 }

@@ -5,6 +5,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public static class P58CombinedHeatPumpOperation
     {
-        public const short Combi = 0;
+        // the combined operation of heating and hot water (enumCombinedOperation 1)
+        public const short Combi = Hp_CombinedOutput.Priority;
     }
 }

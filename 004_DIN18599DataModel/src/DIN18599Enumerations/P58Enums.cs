@@ -285,16 +285,20 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short Fuel_Decentral = 1;
         }
 
+        // The 2018 generation's names of the generator kinds (P58HeatGeneratorComponent.enumGenerationType),
+        // with the codes of HeatGenerator that the components carry: a combined device is a boiler
+        // (the 2018 nominal output reads it as a boiler component); the kinds without nominal
+        // output are those of the base (solar, environmental heat) and district heating.
         public static class Generator
         {
-            public const short Boiler = 0;
-            public const short CombinedDevice = 1;
-            public const short DHWHeatpump = 2;
-            public const short DistrictHeatingStationHeating = 3;
-            public const short ExtractedEnviromentalHeat = 4;
-            public const short GreenPower = 5;
-            public const short Heatpump = 6;
-            public const short LinkedToHeating = 7;
+            public const short Boiler = HeatGenerator.BoilerInteral;
+            public const short CombinedDevice = HeatGenerator.BoilerInteral;
+            public const short DHWHeatpump = HeatGenerator.HeatPump;
+            public const short DistrictHeatingStationHeating = HeatGenerator.District;
+            public const short ExtractedEnviromentalHeat = HeatGenerator.EnvironmentalHeat;
+            public const short GreenPower = HeatGenerator.Solar;
+            public const short Heatpump = HeatGenerator.HeatPump;
+            public const short LinkedToHeating = HeatGenerator.LinkedHeatingStation;
         }
 
         public enum HAmbientType
@@ -492,7 +496,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum HgHeatPumpCombinedOperationType
         {
-            CONSECUTIVE,
+            // the combined operation of heating and hot water (enumCombinedOperation 1, the
+            // 2011 calculators' "Kombianlage"), for which standard values are not available
+            CONSECUTIVE = Hp_CombinedOutput.Priority,
         }
 
         public enum HgHeatPumpDriveType
@@ -520,7 +526,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public static class HpCombinedHeatPumpBoilerOperation
         {
-            public const short ParallelMode = 0;
+            // the simultaneous (parallel) operation of heating and hot water, which reads the
+            // combined data class 4 (Hp_CombinedOutput.Parallele_Priorisierung_WP)
+            public const short ParallelMode = Hp_CombinedOutput.Priority;
         }
 
         public enum LSPositioningTypes

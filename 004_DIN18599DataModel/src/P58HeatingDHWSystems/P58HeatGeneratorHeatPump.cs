@@ -11,7 +11,20 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public IBPArrayList<P58HeatGeneratorHeatPumpDataClass> DataPerBin { get; set; } = new IBPArrayList<P58HeatGeneratorHeatPumpDataClass>();
         public IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin> DataPerBinDHW { get; set; } = new IBPArrayList<P58HeatGeneratorHeatPumpDataPerBin>();
-        public IBPArrayList DataPerBinHeating { get; set; }
+        // The heating performance data are the data class 0 (standard values, or the data of a
+        // single-stage heat pump), which the 2011 and 2018 calculators read as GetDataPerBin(0).
+        public IBPArrayList DataPerBinHeating
+        {
+            get => GetDataPerBin(0);
+            set
+            {
+                DeleteDataPerBin(0);
+                if (value != null)
+                {
+                    DataPerBin.Add(new P58HeatGeneratorHeatPumpDataClass { enumTypeOfDataClass = 0, DataPerBin = value });
+                }
+            }
+        }
         /// <summary>
         /// Removes the performance data classes of the given type.
         /// </summary>

@@ -780,6 +780,16 @@ namespace DIN18599P58Calculator
         }
 
         /// <summary>
+        /// Whether the heat pumps of units of this kind are calculated in the storage and
+        /// environmental step (with the unit's whole demand, leaving the rest to the other
+        /// generators), so that the generation step only books their results.
+        /// </summary>
+        protected internal virtual bool HeatPumpCalculatedBeforeGeneration(HeatingDHW pType)
+        {
+            return false;
+        }
+
+        /// <summary>
         /// One generator of a heating or hot-water unit by its kind (solar, heat pumps, CHP,
         /// hot-water station, the others by the generation calculator), then its losses,
         /// auxiliary and input energy added to the unit and its recoverable losses to the zones.
@@ -793,7 +803,10 @@ namespace DIN18599P58Calculator
             }
             else if (pGenerator is P58HeatGeneratorHeatPumpComponent)
             {
-                m_CalculatorGeneration.CalculateGeneratorHeatPump((P58HeatGeneratorHeatPumpComponent)pGenerator, lOP, pType, pBuilding);
+                if (!HeatPumpCalculatedBeforeGeneration(pType))
+                {
+                    m_CalculatorGeneration.CalculateGeneratorHeatPump((P58HeatGeneratorHeatPumpComponent)pGenerator, lOP, pType, pBuilding);
+                }
             }
             else if (pGenerator is P6HeatGeneratorHeatPumpComponent)
             {

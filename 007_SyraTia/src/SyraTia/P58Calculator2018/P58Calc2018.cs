@@ -707,6 +707,14 @@ namespace SyraTia.P58Calculator2018
         } // CalcAmbientTemperature
 
 
+        // CalcHeatGenerationUnit_StorageAndEnvironmental calculates the heat pumps of the heating
+        // units and hands the other generators the heat they leave; calculated again on that rest,
+        // a heat pump's output, electricity and environmental heat were those of the rest.
+        protected internal override bool HeatPumpCalculatedBeforeGeneration(DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW pType)
+        {
+            return pType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW.HEATING;
+        }
+
         protected internal override void CheckForRVHeatPumps(DIN18599Building pBuilding)
         {
             bool bExistUnlinkedRVHeatPump = false;
