@@ -5,6 +5,7 @@ using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
+using DIN18599DataModel.P7Cooling;
 
 namespace Example
 {
@@ -62,6 +63,10 @@ namespace Example
             {
                 AddHotWater(r);
             }
+            foreach (BuildingRecord r in m_File.OfKind("cooling"))
+            {
+                AddCooling(r);
+            }
             foreach (BuildingRecord r in m_File.OfKind("enev"))
             {
                 AddEnEV(r);
@@ -72,7 +77,7 @@ namespace Example
             }
             foreach (BuildingRecord r in m_File.Records)
             {
-                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "enev" && r.Kind != "ventilation")
+                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "cooling" && r.Kind != "enev" && r.Kind != "ventilation")
                 {
                     throw new FormatException($"line {r.Line}: unknown kind '{r.Kind}'");
                 }
@@ -588,6 +593,68 @@ namespace Example
             lDistribution.enumCirculation = lCentral && r.Text("circulation", "yes") == "yes" ? P8DHWdistributionCirculation.PermanentCirculation : P8DHWdistributionCirculation.No;
             lDistribution.bz_Standard = true;
             AddPipesAndPump(lDistribution, lID, r.Text("pipes", "inside"), r);
+        }
+
+        /// <summary>
+        /// Static cooling (DIN V 18599-7): an electric compression chiller (its EER given, else
+        /// the standard value of the calculation) in a cold generation unit, a cold-water circuit
+        /// with an emission in every non-residential zone, which is then heated and cooled by
+        /// static systems, and its distribution with a pump.
+        /// </summary>
+        private void AddCooling(BuildingRecord r)
+        {
+            string lID = r.Text("id", "Cooling");
+            P7ColdGenerationUnit lUnit = m_Building.NewUnitCooling(lID, "Kälteerzeugung");
+            lUnit.ftheta_VL = r.Number("supply", 6);
+            lUnit.ftheta_RL = r.Number("return", 12);
+            P7ColdGenerator lType = m_Building.NewColdGenerator(lID + "_ChillerType", "Kompressionskältemaschine");
+            lType.enumChiller = (short)P0Enums.P7ColdGeneratorParameterType.EERBased;
+            lType.enumCompressionChiller = P0Enums.P7ColdGeneratorCompressionChiller.compressionChiller;
+            lType.sGeneratorAge = (short)r.Number("year", 2010);
+            P7ColdGeneratorComponent lChiller = lUnit.NewColdGeneratorCompressionChiller(lID + "_Chiller", "Kompressionskältemaschine");
+            lChiller.strGeneratorID = lType.strObjectID;
+            lChiller.strEnergySource = r.Text("carrier", "id_Electrical");
+            lChiller.fEER = r.Number("EER", 0);
+            lChiller.bEER_ExternalData = lChiller.fEER > 0;
+
+            P7ColdWaterCircuit lCircuit = m_Building.NewCircuitColdWater(lID + "_Circuit", "Kaltwasserkreis");
+            lCircuit.ftheta_VL = lUnit.ftheta_VL;
+            lCircuit.ftheta_RL = lUnit.ftheta_RL;
+            m_Building.UnitCircuitInterrelation.AddRelation(lUnit.strObjectID, lCircuit.strObjectID);
+            P7ColdWaterEmission lEmissionType = m_Building.NewEmissionColdWater(lID + "_EmissionType", "Kühlflächen");
+            foreach (P0Zone z in m_Zones.Values)
+            {
+                if (!m_Building.GetUserProfile(z.BoundaryCondition.strUserProfileID)?.bIsNonResidential ?? true)
+                {
+                    continue;
+                }
+                z.enumConditioningByStaticSystems = z.enumConditioningByStaticSystems == 1 ? 3 : 2;
+                P7EmissionComponent lEmission = lCircuit.NewEmission(lID + "_Emission_" + z.strObjectID, "Kühlung " + z.strName);
+                lEmission.strEmissionID = lEmissionType.strObjectID;
+                lEmission.strIDLink = z.strObjectID;
+                lEmission.bf_c_ce_aux_Standard = true;
+            }
+            P7ColdWaterDistribution lDistribution = lCircuit.NewDistribution(lID + "_Distribution", "Verteilung Kaltwasser");
+            // a controlled pump for water (c 4.18 kJ/(kg K), rho 1000 kg/m³) with standard pipe
+            // friction, fittings and longest run (from a square plan of the zones' floor area)
+            P7CircuitPump lPumpType = m_Building.NewP7CircuitPump(lID + "_PumpType", "Pumpe");
+            lPumpType.bP_Pump_Standard = true;
+            lPumpType.bR_Standard = true;
+            lPumpType.bz_Standard = true;
+            lPumpType.fc_cl = 4.18f;
+            lPumpType.frho_cl = 1000f;
+            P7CircuitPumpComponent lPump = lDistribution.NewPump(lID + "_Pump", "Pumpe");
+            lPump.strPumpID = lPumpType.strObjectID;
+            lPump.bPumpControled = true;
+            lPump.bHydraulicBalance = true;
+            lPump.bL_max_Standard = true;
+            foreach (P0Zone z in m_Zones.Values)
+            {
+                lPump.Geometry.fA_NGF += z.Geometry.fA_NGF;
+                lPump.Geometry.fh_G = Math.Max(lPump.Geometry.fh_G, z.Geometry.fh_G);
+                lPump.Geometry.sn_G += z.Geometry.sn_G;
+            }
+            lPump.Geometry.fL = lPump.Geometry.fB = (float)Math.Sqrt(lPump.Geometry.fA_NGF / Math.Max((int)lPump.Geometry.sn_G, 1));
         }
 
         /// <summary>

@@ -10,7 +10,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             AC,
             ClosedWaterCircuit,
-            ColdGenerationOverhead,
             ColdGenerationRecooling,
             ColdStorage,
             ColdWater,
@@ -20,7 +19,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
             HeatingAndCoolingAirCirculationSystem,
             HeatingAndCoolingRVAirSystem,
             NoAC,
-            PrimaryCircuitOfChiller,
             RecoolingCircuitOfChiller,
             TABL,
             TABWS,
@@ -32,17 +30,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             cirtypeHeatingPrimary,
             cirtypeHeatingSecondary,
             cold_air_air_conditioning,
-            cold_generation_primary,
             cold_water_air_conditioning,
-            cold_water_cooling,
             e_AIR,
-            e_COLD_WATER,
             e_COLD_WATER_PIPE,
-            e_PRIMARY_CIRCUIT,
             primarySystem,
             radiatorYN,
             recoolingSystem,
-            secondarySystem,
             supply,
             ventilation,
             ventilationSystemHC,
@@ -66,6 +59,21 @@ namespace DIN18599DataModel.DIN18599Enumerations
             // The 2018 emission calculator's name for the emitters of heating water circuits.
             Heating = HeatAir,
             RVSystem = HeatAirRV,
+            // The cold-water circuit of static cooling, as the circuit, its emissions,
+            // distribution and pumps carry it: the 2007 calculators' emissions, distributions and
+            // pumps name it secondarySystem, the reference buildings cold_water_cooling (EnEV)
+            // and e_COLD_WATER (GEG).
+            secondarySystem = CoolingColdWaterSupplyAndReturn,
+            cold_water_cooling = CoolingColdWaterSupplyAndReturn,
+            e_COLD_WATER = CoolingColdWaterSupplyAndReturn,
+            // The primary circuit of a chiller: the 2007 calculation marks its pumps
+            // PrimaryCircuitOfChiller, the 2018 one ColdGenerationOverhead, the pump calculation
+            // reads primarySystem, the reference buildings cold_generation_primary and
+            // e_PRIMARY_CIRCUIT.
+            PrimaryCircuitOfChiller = primarySystem,
+            ColdGenerationOverhead = primarySystem,
+            cold_generation_primary = primarySystem,
+            e_PRIMARY_CIRCUIT = primarySystem,
         }
 
         public enum MessageCodesError

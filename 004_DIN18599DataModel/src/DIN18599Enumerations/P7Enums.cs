@@ -5,16 +5,22 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public static class P7Enums
     {
+        /// <summary>
+        /// Kind of a cold generator (P7ColdGenerator.enumChiller): 0 the electric compression
+        /// chiller, 1 the thermal absorption chiller, as the 2007 calculation reads the field
+        /// (EERBased, zetaBased) and the reference buildings set it (0); the 2011 names are
+        /// aliases of the 2018 ones.
+        /// </summary>
         public enum Chiller
         {
-            Absorption,
-            AbsorptionChiller,
             Compression,
-            CompressionChiller,
-            GeothermalCoolingGroundProbe,
-            GeothermalCoolingGroundWater,
+            Absorption,
             GroundProbes,
             GroundWater,
+            CompressionChiller = Compression,
+            AbsorptionChiller = Absorption,
+            GeothermalCoolingGroundProbe = GroundProbes,
+            GeothermalCoolingGroundWater = GroundWater,
         }
 
         public enum ChillerCompression

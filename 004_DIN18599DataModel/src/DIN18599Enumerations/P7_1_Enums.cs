@@ -7,7 +7,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
     {
         public static class HgHeatAbsorptionChillerType
         {
-            public const short TypeT = 0;
+            // the thermal (absorption) chiller, P7ColdGenerator.enumChiller 1 (P7Enums.Chiller)
+            public const short TypeT = 1;
         }
     }
 }

@@ -35,9 +35,10 @@ namespace DIN18599DataModel.P7Cooling
         public P7OperatingData OperatingData { get; set; } = new P7OperatingData();
         public void Reset()
         {
-            // New results and monthly operating data for the next pass; the configuration stays.
+            // New results and operating data for the next pass (the calculation sums powers,
+            // areas and zone relations into them); the configuration stays.
             ResultsEnergy.Reset();
-            OperatingData.Monthly = DIN18599DataModel.DIN18599Utilities.Utilities.NewArray<P7OperatingDataMonth>(DIN18599DataModel.P0GeneralModel.P0MonthlyValue.NoOfMonths);
+            OperatingData = new P7OperatingData();
         }
 
         public P7ResultsEnergyCold ResultsEnergy { get; set; } = new P7ResultsEnergyCold();

@@ -43,9 +43,13 @@ namespace DIN18599DataModel.P7Cooling
         public IBPArrayList<P7CircuitPumpComponent> RecoolingCircuitPumps { get; set; } = new IBPArrayList<P7CircuitPumpComponent>();
         public void Reset()
         {
-            // New results and monthly operating data for the next pass; the configuration stays.
+            // New results and operating data for the next pass (the calculation sums powers,
+            // areas and zone relations into them); the configuration stays.
             ResultsEnergy.Reset();
-            OperatingData.Monthly = DIN18599DataModel.DIN18599Utilities.Utilities.NewArray<P7OperatingDataMonth>(DIN18599DataModel.P0GeneralModel.P0MonthlyValue.NoOfMonths);
+            OperatingData = new P7OperatingData();
+            fQ_d_aux_PRI = new float[12];
+            fQ_d_aux_RKK = new float[12];
+            fQ_d_aux_PRI_a = fQ_d_aux_RKK_a = 0;
         }
 
         public P7ResultsEnergyCold ResultsEnergy { get; set; } = new P7ResultsEnergyCold();

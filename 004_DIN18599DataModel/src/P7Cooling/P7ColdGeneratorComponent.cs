@@ -32,14 +32,15 @@ namespace DIN18599DataModel.P7Cooling
         public float fSEER { get; set; }
         public float ff_C_Bestand { get; set; }
         public float ff_Par { get; set; }
-        public float ff_Par_design { get; set; }
+        // design values below 0 are not given: the calculation takes its own
+        public float ff_Par_design { get; set; } = -1f;
         public float ff_R_FC { get; set; }
-        public float ff_R_FC_design { get; set; }
+        public float ff_R_FC_design { get; set; } = -1f;
         public float ff_R_av { get; set; }
-        public float ff_R_av_design { get; set; }
+        public float ff_R_av_design { get; set; } = -1f;
         public float ff_SP { get; set; }
         public float ff_Seq { get; set; }
-        public float ff_Seq_design { get; set; }
+        public float ff_Seq_design { get; set; } = -1f;
         public float ff_m_ac_f { get; set; }
         public float fq_R_elektr { get; set; }
         public float[] ft_R_op { get; set; } = new float[12];

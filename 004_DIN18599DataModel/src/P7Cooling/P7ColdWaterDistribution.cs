@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P7Cooling
     {
         public P7CircuitPumpComponent NewPump(string pValue1, string pValue2)
         {
-            P7CircuitPumpComponent theNew = new P7CircuitPumpComponent { strObjectID = pValue1, strName = pValue2 };
+            P7CircuitPumpComponent theNew = new P7CircuitPumpComponent { strObjectID = pValue1, strName = pValue2, enCircuitType = enCircuitType };
             Pumps.Add(theNew);
             return theNew;
         }

@@ -8,6 +8,11 @@ namespace DIN18599DataModel.P7Cooling
     [Serializable]
     public class P7ColdWaterEmission : P7Emission
     {
+        public P7ColdWaterEmission()
+        {
+            enCircuitType = DIN18599DataModel.DIN18599Enumerations.P0Enums.CircuitType.CoolingColdWaterSupplyAndReturn;
+        }
+
         public short enumEmissionType { get; set; }
     }
 }

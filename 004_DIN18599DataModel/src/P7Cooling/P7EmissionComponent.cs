@@ -16,7 +16,7 @@ namespace DIN18599DataModel.P7Cooling
         public bool bHasColdAir { get; set; }
         public bool bHasHeatAir { get; set; }
         public bool bf_c_ce_aux_Standard { get; set; }
-        public float fContribution { get; set; }
+        public float fContribution { get; set; } = 1f;
         public float feta_z_ce { get; set; }
         public float feta_z_ce_sens { get; set; }
         public float ff_c_ce_aux { get; set; }

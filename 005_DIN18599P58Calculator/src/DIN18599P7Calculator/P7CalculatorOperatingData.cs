@@ -54,14 +54,13 @@ namespace DIN18599P7Calculator
         }
 
         /// <summary>
-        /// The largest cooling power of the zones (kW) goes to the emissions with their share,
-        /// and summed to the circuits.
+        /// The largest cooling power of the zones (kW) goes to the emissions with their share;
+        /// the circuits sum it from their emissions (CalcCircuit).
         /// </summary>
         protected internal virtual void TransferHeatingAndCoolingPower(DIN18599Building pBuilding)
         {
             foreach (P7Circuit lCircuit in AllCircuits(pBuilding))
             {
-                lCircuit.OperatingData.fQdot_c_x_max = 0;
                 foreach (P7EmissionComponent lEmission in lCircuit.Emissions)
                 {
                     P0Zone lZone = pBuilding.GetZone(lEmission.strIDLink);
@@ -70,7 +69,6 @@ namespace DIN18599P7Calculator
                         continue;
                     }
                     lEmission.OperatingData.fQdot_c_x_max = lZone.P2Results.Qdot_c_max.fQdot_c_max * lEmission.fContribution;
-                    lCircuit.OperatingData.fQdot_c_x_max += lEmission.OperatingData.fQdot_c_x_max;
                 }
             }
         }
@@ -182,6 +180,8 @@ namespace DIN18599P7Calculator
             pTo.fVdot_mech += pFrom.fVdot_mech * pContribution;
             pTo.ft_nutz_d = Math.Max(pTo.ft_nutz_d, pFrom.ft_nutz_d);
             pTo.fd_x_op_a = Math.Max(pTo.fd_x_op_a, pFrom.fd_x_op_a);
+            pTo.ftheta_VL = Math.Max(pTo.ftheta_VL, pFrom.ftheta_VL);
+            pTo.ftheta_RL = Math.Max(pTo.ftheta_RL, pFrom.ftheta_RL);
             for (int i = 0; i < 12; i++)
             {
                 P7OperatingDataMonth lTo = pTo.Monthly[i];
