@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using BeldeRen;
+using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P1Navigator;
+using DIN18599DataModel.P7Cooling;
+using Example;
+using GalriMex;
+using Xunit;
+
+namespace Kernel.Tests
+{
+    /// <summary>
+    /// The cooling calculation (DIN V 18599-7) on the example's sample building as an office
+    /// with the example's cooling line.
+    /// </summary>
+    public class CoolingTests
+    {
+        private static DIN18599Building CooledOffice(DIN18599Building pEmpty, string pCooling)
+        {
+            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building"))
+                .Select(l => l.Replace("use=residential", "use=office")).Append(pCooling);
+            return new BuildingBuilder(BuildingFile.Parse(lLines), pEmpty).Build();
+        }
+
+        private static float Electricity(DIN18599Building pBuilding)
+        {
+            return pBuilding.FinalEnergy.FinalEnergyByEnergySource.Values.Where(e => e.strEnergySourceID == "id_Electrical").Sum(e => e.Q_f.fValue);
+        }
+
+        private static DIN18599Building Calculate2007(string pCooling)
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = CooledOffice(lKernel.NewBuilding(), pCooling);
+            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+            lKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
+            Assert.True(lKernel.StartCalculationAccordingDINV18599(lBuilding) >= 0);
+            return lBuilding;
+        }
+
+        [Fact]
+        public void CoolingElectricityFollowsTheChillersEER()
+        {
+            DIN18599Building lNone = Calculate2007("");
+            DIN18599Building lEER3 = Calculate2007("cooling EER=3");
+            DIN18599Building lEER4 = Calculate2007("cooling EER=4");
+
+            P7ColdGenerationUnit lUnit = lEER3.UnitCooling.Values.Single();
+            P7ColdGeneratorComponent lChiller = lUnit.Generators.Single();
+            float lCold = lUnit.ResultsEnergy.Annual.fQ_c.outg;
+            Assert.True(lEER3.NetEnergy.Q_c_b.fValue > 0);
+            Assert.True(lCold >= lEER3.NetEnergy.Q_c_b.fValue);
+            // the chiller's electricity is the generated cold over EER times PLV, the auxiliary
+            // energy (pump, recooling, emission fans) comes on top
+            Assert.Equal(lCold / (3f * lChiller.fPLV_AV), lChiller.fQ_C_f_elektr.fValues.Sum(), 1f);
+            Assert.True(Electricity(lEER3) - Electricity(lNone) > lCold / (3f * lChiller.fPLV_AV));
+            // a better EER lowers the electricity by the chiller's difference and a little more
+            // (the recooling follows the chiller's electric power)
+            float lChillerDifference = lCold / lChiller.fPLV_AV * (1f / 3f - 1f / 4f);
+            Assert.InRange(Electricity(lEER3) - Electricity(lEER4), lChillerDifference, 1.1f * lChillerDifference);
+        }
+
+        [Fact]
+        public void TheGEGReferenceBuildingOfACooledOfficeGetsItsReferenceChiller()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = CooledOffice(lKernel.NewBuilding(), "cooling EER=3");
+            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+
+            DIN18599Building lReference = lKernel.CalculateForGEG20(lBuilding);
+
+            Assert.NotNull(lReference);
+            P7ColdGenerationUnit lUnit = lReference.GetUnitCooling("GEG_ColdUnit_6_12");
+            Assert.NotNull(lUnit);
+            Assert.Equal(2, lReference.GetCircuitColdWater("GEG_ColdWaterCircuit").Emissions.Count);
+            // the reference chiller generates the reference building's cold demand and its losses
+            Assert.True(lReference.NetEnergy.Q_c_b.fValue > 0);
+            Assert.True(lUnit.ResultsEnergy.Annual.fQ_c.outg > lReference.NetEnergy.Q_c_b.fValue);
+        }
+    }
+}
