@@ -77,6 +77,11 @@ namespace Kernel.Tests
             // the reference chiller generates the reference building's cold demand and its losses
             Assert.True(lReference.NetEnergy.Q_c_b.fValue > 0);
             Assert.True(lUnit.ResultsEnergy.Annual.fQ_c.outg > lReference.NetEnergy.Q_c_b.fValue);
+            // it is an electric compression chiller with the EER of its table (air-cooled, 6 °C)
+            // and uses electricity for it
+            float lChillerElectricity = lUnit.Generators.Single().fQ_C_f_elektr.fValues.Sum();
+            Assert.True(lChillerElectricity > 0 && float.IsFinite(lChillerElectricity));
+            Assert.True(float.IsFinite(Electricity(lReference)));
         }
     }
 }

@@ -23,42 +23,57 @@ namespace DIN18599DataModel.DIN18599Enumerations
             GeothermalCoolingGroundWater = GroundWater,
         }
 
+        /// <summary>
+        /// Kind of a compression chiller (P7ColdGenerator.enumCompressionChiller): 0 water-cooled,
+        /// 1 air-cooled (the GEG reference chiller), 2 room AC system, in the order Get_SystemType
+        /// and the part-load values read them; the 2018 names are aliases.
+        /// </summary>
         public enum ChillerCompression
         {
-            AirCooled,
-            Compression,
-            RoomACSystem,
             WaterCooled,
-            compressionAir,
+            AirCooled,
+            RoomACSystem,
+            Compression = WaterCooled,
+            compressionAir = AirCooled,
         }
 
+        /// <summary>
+        /// Compressor of a compression chiller (P7ColdGenerator.enumCompressor), the last index of
+        /// the EER tables: 0 piston or scroll (the reference chillers), 1 screw, 2 turbo; the
+        /// certificates' names are aliases.
+        /// </summary>
         public enum ChillerCompressor
         {
-            InverterControlledScrewCompressor,
-            PistonScrollCompressors,
-            Piston_or_scroll_compressor,
-            ScrewAndTurbineCompressors,
-            ScrewCompressor,
-            Screw_compressor,
             ScrollCompressor,
-            Turbo_compressor,
+            ScrewCompressor,
+            InverterControlledScrewCompressor,
+            PistonScrollCompressors = ScrollCompressor,
+            Piston_or_scroll_compressor = ScrollCompressor,
+            Screw_compressor = ScrewCompressor,
+            ScrewAndTurbineCompressors = InverterControlledScrewCompressor,
+            Turbo_compressor = InverterControlledScrewCompressor,
         }
 
         public enum ChillerControlRoomAC
         {
-            ContinousMultiZone_4,
-            ContinousOneZone_3,
-            TwoStepSynchronizedMultiZone_2,
             TwoStepSynchronizedOneZone_1,
+            TwoStepSynchronizedMultiZone_2,
+            ContinousOneZone_3,
+            ContinousMultiZone_4,
         }
 
+        /// <summary>
+        /// Control of a piston or scroll compressor
+        /// (P7ColdGenerator.enumControlReciprocatingCompressor), numbered from 0 in the order of
+        /// the names' suffixes: the GEG reference chiller's 1 is the multistage operation.
+        /// </summary>
         public enum ChillerControlScrollCompressor
         {
-            CylinderClosure_3,
-            DigitalScroll_5,
-            HotGasBypass_4,
-            MultistageOperation_2,
             TwoStepSynchronized_1,
+            MultistageOperation_2,
+            CylinderClosure_3,
+            HotGasBypass_4,
+            DigitalScroll_5,
         }
 
         public enum SystemType
@@ -98,10 +113,14 @@ namespace DIN18599DataModel.DIN18599Enumerations
             RoomACSystemTwoStepSychronizedOneZone_D,
         }
 
+        /// <summary>
+        /// Curve of Get_EER (P7ColdGeneratorComponent.enumSystem): 0 the cold-water chiller
+        /// (indirect, as enumSystemCompressionChiller.CompressionChiller), 1 direct evaporation.
+        /// </summary>
         public enum SystemTypeEERCase
         {
-            Direct,
             Indirect,
+            Direct,
         }
 
         public enum TypeHeatRecovery
@@ -165,11 +184,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
             Evaporation,
         }
 
+        // the certificates' names of the compression chiller's kind (ChillerCompression)
         public static class ChillerType
         {
-            public const short Air = 0;
-            public const short DirectExpansion = 1;
-            public const short Water = 2;
+            public const short Air = (short)ChillerCompression.AirCooled;
+            public const short DirectExpansion = (short)ChillerCompression.RoomACSystem;
+            public const short Water = (short)ChillerCompression.WaterCooled;
         }
 
         public enum ChillerWaterInlet
@@ -188,9 +208,11 @@ namespace DIN18599DataModel.DIN18599Enumerations
             air_cooling_convector,
         }
 
+        // the EnEV reference chiller's names for the GEG reference chiller's codes (the same
+        // chiller: piston or scroll, multistage, R134a, air-cooled)
         public enum CompressionChiller
         {
-            one_stage,
+            one_stage = (int)ChillerCompression.AirCooled,
         }
 
         public enum Compressor
@@ -200,7 +222,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum ControlReciprocatingCompressor
         {
-            Conbination_with_normal_switches,
+            Conbination_with_normal_switches = (int)ChillerControlScrollCompressor.MultistageOperation_2,
         }
 
         public enum CoolingEmitter_SystemType

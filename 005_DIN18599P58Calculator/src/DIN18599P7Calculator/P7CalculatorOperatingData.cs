@@ -36,6 +36,16 @@ namespace DIN18599P7Calculator
                 lUnit.OperatingData.CircuitRelationColdWaterForAC = lRelations.GetCircuitRelations(lUnit.strObjectID, pBuilding.CircuitColdWaterAC);
                 lUnit.OperatingData.CircuitRelationCoolingRV = lRelations.GetCircuitRelations(lUnit.strObjectID, pBuilding.CircuitCoolingRV);
                 lUnit.OperatingData.Configuration.enumCoolingSystem = lUnit.enumCoolingSystem;
+                // the chiller of the unit is its first generator's type: kind, recooling and the
+                // system type that Get_EER and the part-load values read
+                P7ColdGenerator lType = lUnit.Generators.Count > 0 ? lUnit.Generators[0].Generator : null;
+                if (lType != null)
+                {
+                    lUnit.OperatingData.Configuration.enumChiller = lType.enumChiller;
+                    lUnit.OperatingData.Configuration.enumCompressionChiller = (P7Enums.ChillerCompression)lType.enumCompressionChiller;
+                    lUnit.OperatingData.Configuration.enumRecooling = lType.enumRecooling;
+                    lUnit.OperatingData.Configuration.enumSystemType = theAdditionalInterfaces.theP7MethodParameters.Get_SystemType(lType.enumChiller, lType.enumCompressionChiller, lType.enumCompressor, lType.enumControlReciprocatingCompressor);
+                }
                 foreach (P0CircuitRelation lRelation in lUnit.OperatingData.CircuitRelationColdWater)
                 {
                     pBuilding.GetCircuitColdWater(lRelation.strCircuitID).OperatingData.Configuration.enumCoolingSystem = lUnit.enumCoolingSystem;

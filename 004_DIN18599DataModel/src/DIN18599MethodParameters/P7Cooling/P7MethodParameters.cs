@@ -340,7 +340,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P7Cooling
                 case (short)P7Enums.SystemType.CompressionAirScrewCompressorWithInverter_D:
                 case (short)P7Enums.SystemType.CompressionAirTurboCompressorWithInverter_E:
                 case (short)P7Enums.SystemType.CompressionAirDigitalScrollCompressor_F:
-                    iN = m_Data.m_Part7_EER_water_indirect.GetLength(1);
+                    iN = m_Data.m_Part7_EER_air_indirect.GetLength(1);
                     thePointsInd = new s20DPoint[iN];
                     thePointsDir = new s20DPoint[iN];
                     for (int marker = 0; marker < iN; marker++)
