@@ -736,8 +736,9 @@ namespace DIN18599P58Calculator
                         P58HeatGeneratorSolarComponent lSolar = (P58HeatGeneratorSolarComponent)lGenerator;
                         for (short i = 0; i < 12; i++)
                         {
-                            float lSolarShare = Math.Min(lSolar.fQ_w_sol[i], lOP.Monthly[i].fQ_w_outg);
-                            lOP.Monthly[i].fQ_w_outg -= lSolarShare;
+                            // calculated before, the yield has already been taken off the heat to deliver
+                            float lSolarShare = GeneratorCalculatedBeforeGeneration(lGenerator) ? lSolar.fQ_w_sol[i] : Math.Min(lSolar.fQ_w_sol[i], lOP.Monthly[i].fQ_w_outg);
+                            lOP.Monthly[i].fQ_w_outg -= GeneratorCalculatedBeforeGeneration(lGenerator) ? 0 : lSolarShare;
                             lUnit.ResultsEnergy.Monthly[i].fQ_w.f_prod += lSolarShare;
                         }
                     }
@@ -780,11 +781,11 @@ namespace DIN18599P58Calculator
         }
 
         /// <summary>
-        /// Whether the heat pumps of units of this kind are calculated in the storage and
-        /// environmental step (with the unit's whole demand, leaving the rest to the other
-        /// generators), so that the generation step only books their results.
+        /// Whether the edition calculates the generator in the storage and environmental step
+        /// (solar systems and heat pumps with the unit's whole demand, leaving the rest to the
+        /// other generators), so that the generation step only books its results.
         /// </summary>
-        protected internal virtual bool HeatPumpCalculatedBeforeGeneration(HeatingDHW pType)
+        protected internal virtual bool GeneratorCalculatedBeforeGeneration(P58HeatGeneratorComponent pGenerator)
         {
             return false;
         }
@@ -797,16 +798,16 @@ namespace DIN18599P58Calculator
         protected internal virtual void CalcGenerator(DIN18599Building pBuilding, P58HeatGeneratorComponent pGenerator, P58GenerationUnit pUnit, HeatingDHW pType)
         {
             P58OperatingData lOP = pUnit.OperatingData;
-            if (pGenerator.enumGenerationType == P58Enums.HeatGenerator.Solar)
+            if (GeneratorCalculatedBeforeGeneration(pGenerator))
+            {
+            }
+            else if (pGenerator.enumGenerationType == P58Enums.HeatGenerator.Solar)
             {
                 m_CalculatorGeneration.CalculateGeneratorSolar(pGenerator, lOP, pType, pBuilding);
             }
             else if (pGenerator is P58HeatGeneratorHeatPumpComponent)
             {
-                if (!HeatPumpCalculatedBeforeGeneration(pType))
-                {
-                    m_CalculatorGeneration.CalculateGeneratorHeatPump((P58HeatGeneratorHeatPumpComponent)pGenerator, lOP, pType, pBuilding);
-                }
+                m_CalculatorGeneration.CalculateGeneratorHeatPump((P58HeatGeneratorHeatPumpComponent)pGenerator, lOP, pType, pBuilding);
             }
             else if (pGenerator is P6HeatGeneratorHeatPumpComponent)
             {

@@ -707,12 +707,13 @@ namespace SyraTia.P58Calculator2018
         } // CalcAmbientTemperature
 
 
-        // CalcHeatGenerationUnit_StorageAndEnvironmental calculates the heat pumps of the heating
-        // units and hands the other generators the heat they leave; calculated again on that rest,
-        // a heat pump's output, electricity and environmental heat were those of the rest.
-        protected internal override bool HeatPumpCalculatedBeforeGeneration(DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW pType)
+        // CalcHeatGenerationUnit_StorageAndEnvironmental calculates the solar systems and heat pumps
+        // of the heating and hot-water units and hands the other generators the heat they leave;
+        // calculated again on that rest, their output, electricity and environmental heat were
+        // those of the rest.
+        protected internal override bool GeneratorCalculatedBeforeGeneration(P58HeatGeneratorComponent pGenerator)
         {
-            return pType == DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatingDHW.HEATING;
+            return pGenerator.enumGenerationType == P58GenerationTypeEnum.SOLAR || pGenerator is P58HeatGeneratorHeatPumpComponent || pGenerator is P6HeatGeneratorHeatPumpComponent;
         }
 
         protected internal override void CheckForRVHeatPumps(DIN18599Building pBuilding)
