@@ -1336,6 +1336,7 @@ namespace VelvaFen
 
             storage.bq_B_s_Standard = true;
             storage.bV_s_Standard = true;
+            storage.bV_s_aux_Standard = true;
             storage.bP_Pumpe_Standard = true;
             storage.bUA_sb_s_Standard = true;
             storage.bStorageGeneratorSameRoom = true;
