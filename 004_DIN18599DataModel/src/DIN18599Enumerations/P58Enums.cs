@@ -521,7 +521,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum HgSolarThermalSystemSizeType
         {
-            MODEL_SIMULATION,
+            MODEL_SIMULATION = HgSolarSize.SolarSizeOwnCalculation,
         }
 
         public static class HpCombinedHeatPumpBoilerOperation

@@ -13,10 +13,10 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
             enumGenerationType = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGenerator.Solar;
         }
 
-        public P0MonthlyValue ExternalDataFromSimulation_Aux_DHW { get; set; } = new P0MonthlyValue();
-        public P0MonthlyValue ExternalDataFromSimulation_Aux_Heating { get; set; } = new P0MonthlyValue();
-        public P0MonthlyValue ExternalDataFromSimulation_DHW { get; set; } = new P0MonthlyValue();
-        public P0MonthlyValue ExternalDataFromSimulation_Heating { get; set; } = new P0MonthlyValue();
+        public P0MonthlyValue ExternalDataFromSimulation_Aux_DHW { get; set; }
+        public P0MonthlyValue ExternalDataFromSimulation_Aux_Heating { get; set; }
+        public P0MonthlyValue ExternalDataFromSimulation_DHW { get; set; }
+        public P0MonthlyValue ExternalDataFromSimulation_Heating { get; set; }
         public P58StorageComponent LinkedStorageDHW { get; set; }
         public float[] Theta_K_diff { get; set; } = new float[12];
         public bool bA_c_Standard { get; set; }
