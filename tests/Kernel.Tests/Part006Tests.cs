@@ -5,6 +5,7 @@ using DIN18599DataModel.DIN18599EventHandling;
 using DIN18599DataModel.EnEV;
 using DIN18599DataModel.EnEV.Supplement2.Measures;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
 using Example;
 using GalriMex;
@@ -71,6 +72,33 @@ namespace Kernel.Tests
             // the reference systems run without errors (the bivalent solar storage gets its
             // standard volumes, the windows their glazing)
             Assert.Equal(0, lKernel.GetEventHandling().sNumErrors);
+        }
+
+        /// <summary>
+        /// The reference building's solar system heats hot water all year: calculated once on the
+        /// unit's whole heat (demand, circulation and the losses of its bivalent storage), its
+        /// yield is taken once off the heat the boiler delivers, with the solar pump's
+        /// electricity; a second calculation gives the same yield.
+        /// </summary>
+        [Fact]
+        public void TheReferenceSolarSystemCoversPartOfTheHotWater()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel);
+
+            P8DHWGenerationUnit lUnit = lKernel.CalculateForGEG20(lBuilding).GetUnitDHW("EnEV_DHWUnit_Central_Res");
+
+            var lSolar = lUnit.Generators.Cast<P58HeatGeneratorComponent>().OfType<P58HeatGeneratorSolarComponent>().Single();
+            float lYield = Enumerable.Range(0, 12).Sum(i => lSolar.fQ_w_sol[i]);
+            float lLeft = Enumerable.Range(0, 12).Sum(i => lUnit.OperatingData.Monthly[i].fQ_w_outg);
+            P58ResultsEnergy lDHW = lUnit.ResultsEnergy.Annual.fQ_w;
+            Assert.True(lSolar.fQ_w_sol[6] > 0);
+            Assert.True(lDHW.s > 0);
+            Assert.InRange(lYield / lDHW.outg, 0.4f, 0.8f);
+            Assert.Equal(lDHW.outg, lLeft + lYield, 1f);
+            Assert.Equal(lYield, lDHW.f_prod, 1f);
+            Assert.Equal(0.025f * lYield, Enumerable.Range(0, 12).Sum(i => lSolar.ResultsEnergy.fQ_x_aux[i]), 0.1f);
+            Assert.Equal(lYield, lKernel.CalculateForGEG20(lBuilding).GetUnitDHW("EnEV_DHWUnit_Central_Res").ResultsEnergy.Annual.fQ_w.f_prod, 0.1f);
         }
 
         [Fact]
