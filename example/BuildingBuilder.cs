@@ -115,6 +115,8 @@ namespace Example
             p.fV_dot_a = r.Number("V_a", 0);
             p.fa_TB = r.Number("a_TB", 0);
             p.fE_m = r.Number("E_m", 0);
+            // the windows' F_V of DIN V 18599-2 (as in every standard profile of the database)
+            p.fF_v = 0.9f;
             m_Building.AddUserProfile(p);
         }
 

@@ -83,5 +83,21 @@ namespace Kernel.Tests
             Assert.True(lChillerElectricity > 0 && float.IsFinite(lChillerElectricity));
             Assert.True(float.IsFinite(Electricity(lReference)));
         }
+
+        [Fact]
+        public void TheChillersDesignPowerIn2018FollowsTheWindowsSolarGainsAsIn2007()
+        {
+            var lKernel = new KernelNavigator2018();
+            DIN18599Building lBuilding = CooledOffice(lKernel.NewBuilding(), "cooling EER=3");
+            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+            lKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
+            Assert.True(lKernel.CalculateForDIN18599Ver2018(lBuilding) >= 0);
+
+            // the windows of the cooled zones take F_V from the host's profile: the maximum
+            // cooling power with their solar gains, close to the 2007 calculation's
+            float l2007 = Calculate2007("cooling EER=3").UnitCooling.Values.Single().OperatingData.fQdot_c_x_max;
+            float l2018 = lBuilding.UnitCooling.Values.Single().OperatingData.fQdot_c_x_max;
+            Assert.InRange(l2018, 0.9f * l2007, 1.1f * l2007);
+        }
     }
 }
