@@ -337,6 +337,29 @@ namespace Kernel.Tests
             Assert.True(HasEvent(k.GetEventHandling(), "P2_Calculator_Error_0010", 25));
         }
 
+        [Fact]
+        public void Generation_ACHPBeforeTheBoilerCoversItsShareOfTheWholeHeatOnce()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = Sample(k);
+            P5HeatGenerationUnit lUnit = b.UnitHeating.Values.Single();
+            // a CHP unit with its share of the heat given (60 %) before the boiler
+            var lCHP = new P9CombinedHeatPowerGeneration { strObjectID = "CHP", strName = "BHKW", strEnergySource = "id_NaturalGas" };
+            lCHP.strGeneratorID = lUnit.Generators[0].strGeneratorID;
+            lCHP.enumCHPType = GeneralEnums.CHPType.Stirlingmotor_EG;
+            lCHP.fbeta = 0.6f;
+            lCHP.fC = 0.5f;
+            lCHP.feta_CHP = 0.85f;
+            lCHP.feta_HN_design = 1f;
+            lUnit.Generators.Insert(0, lCHP);
+            k.DistributeConstructionElementsFromBuildingToZones(b);
+            Assert.True(k.CalculateForDIN18599Ver2018(b) >= 0);
+
+            float lHeat = lUnit.ResultsEnergy.Annual.fQ_h.outg;
+            Assert.Equal(0.6f * lHeat, lCHP.fQ_h_outg_CHP_a, 0.001f * lHeat);
+            Assert.Equal(0.4f * lHeat, lCHP.fQ_h_outg_HP_a, 0.001f * lHeat);
+        }
+
         #endregion
     }
 }

@@ -785,7 +785,7 @@ namespace DIN18599P58Calculator
         /// (solar systems and heat pumps with the unit's whole demand, leaving the rest to the
         /// other generators), so that the generation step only books its results.
         /// </summary>
-        protected internal virtual bool GeneratorCalculatedBeforeGeneration(P58HeatGeneratorComponent pGenerator)
+        protected internal virtual bool GeneratorCalculatedBeforeGeneration(P58HeatGeneratorComponent pGenerator, P58GenerationUnit pUnit = null)
         {
             return false;
         }
@@ -798,7 +798,7 @@ namespace DIN18599P58Calculator
         protected internal virtual void CalcGenerator(DIN18599Building pBuilding, P58HeatGeneratorComponent pGenerator, P58GenerationUnit pUnit, HeatingDHW pType)
         {
             P58OperatingData lOP = pUnit.OperatingData;
-            if (GeneratorCalculatedBeforeGeneration(pGenerator))
+            if (GeneratorCalculatedBeforeGeneration(pGenerator, pUnit))
             {
             }
             else if (pGenerator.enumGenerationType == P58Enums.HeatGenerator.Solar)

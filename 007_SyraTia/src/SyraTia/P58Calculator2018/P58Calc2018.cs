@@ -708,12 +708,13 @@ namespace SyraTia.P58Calculator2018
 
 
         // CalcHeatGenerationUnit_StorageAndEnvironmental calculates the solar systems and heat pumps
-        // of the heating and hot-water units and hands the other generators the heat they leave;
-        // calculated again on that rest, their output, electricity and environmental heat were
-        // those of the rest.
-        protected internal override bool GeneratorCalculatedBeforeGeneration(P58HeatGeneratorComponent pGenerator)
+        // of the heating and hot-water units and the CHP units of the heating units and hands the
+        // other generators the heat they leave; calculated again on that rest, their output,
+        // electricity and environmental heat were those of the rest.
+        protected internal override bool GeneratorCalculatedBeforeGeneration(P58HeatGeneratorComponent pGenerator, P58GenerationUnit pUnit = null)
         {
-            return pGenerator.enumGenerationType == P58GenerationTypeEnum.SOLAR || pGenerator is P58HeatGeneratorHeatPumpComponent || pGenerator is P6HeatGeneratorHeatPumpComponent;
+            return pGenerator.enumGenerationType == P58GenerationTypeEnum.SOLAR || pGenerator is P58HeatGeneratorHeatPumpComponent || pGenerator is P6HeatGeneratorHeatPumpComponent
+                || pGenerator.enumGenerationType == P58GenerationTypeEnum.MICRO_CHP && pUnit is P5HeatGenerationUnit;
         }
 
         protected internal override void CheckForRVHeatPumps(DIN18599Building pBuilding)
