@@ -397,5 +397,31 @@ namespace Kernel.Tests
             Assert.Equal(lFirst, lBuilding.PrimaryEnergy.Q_p.fValue, 0.5f);
             Assert.Equal(lElectricity, lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue, 0.5f);
         }
+
+        /// <summary>
+        /// A CHP unit covering 60 % of the heat in front of the sample's boiler: the boiler
+        /// delivers the rest with its losses on that rest, and the natural gas holds the CHP's
+        /// fuel beside the boiler's (before, the boiler delivered the whole heat beside the CHP).
+        /// </summary>
+        [Fact]
+        public void Generation_ACHPBeforeTheBoilerLeavesTheBoilerTheRest()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            P5HeatGenerationUnit lUnit = lBuilding.UnitHeating.Values.Single();
+            P58HeatGeneratorComponent lBoiler = lUnit.Generators[0];
+            var lCHP = new P9CombinedHeatPowerGeneration { strObjectID = "CHP", strName = "BHKW", strEnergySource = "id_NaturalGas", strGeneratorID = lBoiler.strGeneratorID };
+            lCHP.fbeta = 0.6f;
+            lCHP.fC = 0.5f;
+            lCHP.feta_CHP = 0.85f;
+            lUnit.Generators.Insert(0, lCHP);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            float lHeat = lUnit.ResultsEnergy.Annual.fQ_h.outg;
+            Assert.Equal(0.4f * lHeat, lBoiler.fQ_outg_h_g.fValues.Sum(), 0.001f * lHeat);
+            Assert.Equal(lUnit.ResultsEnergy.Annual.fQ_h.g, lBoiler.ResultsEnergy.fQ_x.fValues.Sum(), 1f);
+            float lBoilerFuel = lBoiler.fQ_outg_g.fValues.Sum() + lBoiler.ResultsEnergy.fQ_x.fValues.Sum();
+            Assert.InRange(lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_NaturalGas"].Q_f.fValue - lCHP.fQ_h_f.Sum(), lBoilerFuel, lBoilerFuel + 0.1f * lHeat);
+        }
     }
 }

@@ -561,6 +561,18 @@ namespace DIN18599P58Calculator
                     lOP.Monthly[i].fQ_x_outg_total = lOP.Monthly[i].fQ_x_outg + lOP.Monthly[i].fQ_w_outg;
                     lUnit.ResultsEnergy.Monthly[i].fQ_h.outg = lOP.Monthly[i].fQ_x_outg;
                 }
+                foreach (P58HeatGeneratorComponent lGenerator in lUnit.Generators)
+                {
+                    if (GeneratorCalculatedBeforeGeneration(lGenerator, lUnit))
+                    {
+                        // the CHP takes its share of the whole heat, the other generators deliver the rest
+                        m_CalculatorP9.CalculateCombinedHeatPowerGeneration((P9CombinedHeatPowerGeneration)lGenerator, lOP, pBuilding, HeatingDHW.HEATING, lUnit);
+                        for (short i = 0; i < 12; i++)
+                        {
+                            lOP.Monthly[i].fQ_x_outg = Math.Max(lOP.Monthly[i].fQ_x_outg - ((P9CombinedHeatPowerGeneration)lGenerator).fQ_h_outg_CHP[i], 0);
+                        }
+                    }
+                }
                 lOP.AddUpMonth();
                 lUnit.ResultsEnergy.AddUp();
                 lUnit.ResultsEnergy.AddUpMonth();
@@ -783,11 +795,12 @@ namespace DIN18599P58Calculator
         /// <summary>
         /// Whether the edition calculates the generator in the storage and environmental step
         /// (solar systems and heat pumps with the unit's whole demand, leaving the rest to the
-        /// other generators), so that the generation step only books its results.
+        /// other generators; here the CHP units of heating units), so that the generation step
+        /// only books its results.
         /// </summary>
         protected internal virtual bool GeneratorCalculatedBeforeGeneration(P58HeatGeneratorComponent pGenerator, P58GenerationUnit pUnit = null)
         {
-            return false;
+            return pGenerator is P9CombinedHeatPowerGeneration && pUnit is P5HeatGenerationUnit;
         }
 
         /// <summary>
