@@ -243,6 +243,30 @@ namespace Kernel.Tests
             lKernel.DistributeConstructionElementsFromBuildingToZones(null);
         }
 
+        /// <summary>
+        /// A CHP unit in front of the boiler whose electricity is not counted in part 1: its fuel
+        /// (the credit for its electricity taken off) is booked on its own source, whose primary
+        /// energy factor is that of the fuel.
+        /// </summary>
+        [Fact]
+        public void ACHPsFuelCarriesThePrimaryEnergyFactorOfItsFuel()
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel);
+            P5HeatGenerationUnit lUnit = lBuilding.UnitHeating.Values.Single();
+            var lCHP = new P9CombinedHeatPowerGeneration { strObjectID = "CHP", strName = "BHKW", strEnergySource = "id_NaturalGas", strGeneratorID = lUnit.Generators[0].strGeneratorID };
+            lCHP.fbeta = 0.6f;
+            lCHP.fC = 0.5f;
+            lCHP.feta_CHP = 0.85f;
+            lUnit.Generators.Insert(0, lCHP);
+            lKernel.CalculateForEnEV13(lBuilding);
+
+            var lCHPFuel = lBuilding.FinalEnergy.FinalEnergyByEnergySource["CoGen_CHP"];
+            Assert.Equal(lCHP.fQ_h_f.Sum(), lCHPFuel.Q_f.fValue, 1f);
+            Assert.True(lCHPFuel.Q_f.fValue > 0);
+            Assert.Equal(lBuilding.GetEnergySource("id_NaturalGas").ff_p, lCHPFuel.fConversionFactor, 0.001f);
+        }
+
         #endregion
 
         #region Reference building

@@ -414,6 +414,9 @@ namespace DIN18599P9Calculator
             // Defaults to the fuel's own factor. Outside EnEV07/EnEV09 it is replaced below by the
             // current electricity factor derived from it.
             fPrimaryEnergyFactorElectricity = theEnergySource.ff_p;
+            // The fuel demand below carries the electricity credit, so the CHP's own factor (its
+            // source in the 2011 balance) is that of its fuel.
+            pGenerator.ff_p = theEnergySource.ff_p;
 
             if (pBuilding.ResultsParameterBuilding.enumCalculationDoneAccordingTo == "EnEV07"
                 || pBuilding.ResultsParameterBuilding.enumCalculationDoneAccordingTo == "EnEV09")
