@@ -358,6 +358,10 @@ namespace Kernel.Tests
             float lHeat = lUnit.ResultsEnergy.Annual.fQ_h.outg;
             Assert.Equal(0.6f * lHeat, lCHP.fQ_h_outg_CHP_a, 0.001f * lHeat);
             Assert.Equal(0.4f * lHeat, lCHP.fQ_h_outg_HP_a, 0.001f * lHeat);
+            // its heat is booked with its own primary energy factor (fuel and electricity credit)
+            var lCHPHeat = b.FinalEnergy.FinalEnergyByEnergySource["CoGen_CHP"];
+            Assert.Equal(lCHP.fQ_h_outg_CHP_a, lCHPHeat.Q_f.fValue, 0.001f * lHeat);
+            Assert.Equal(lCHP.ff_p, lCHPHeat.fConversionFactor, 0.001f);
         }
 
         #endregion
