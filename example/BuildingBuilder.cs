@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.P7Cooling;
@@ -67,6 +68,10 @@ namespace Example
             {
                 AddCooling(r);
             }
+            foreach (BuildingRecord r in m_File.OfKind("lighting"))
+            {
+                AddLighting(r);
+            }
             foreach (BuildingRecord r in m_File.OfKind("enev"))
             {
                 AddEnEV(r);
@@ -77,7 +82,7 @@ namespace Example
             }
             foreach (BuildingRecord r in m_File.Records)
             {
-                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "cooling" && r.Kind != "enev" && r.Kind != "ventilation")
+                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "cooling" && r.Kind != "lighting" && r.Kind != "enev" && r.Kind != "ventilation")
                 {
                     throw new FormatException($"line {r.Line}: unknown kind '{r.Kind}'");
                 }
@@ -99,8 +104,9 @@ namespace Example
             p.fd_op_a = p.fd_nutz_a;
             p.ft_h_op_d = r.Number("heating_hours", 17);
             p.ft_v_op_d = p.ft_nutz_d;
-            p.ft_day = Math.Min(p.ft_nutz_d, 16);
-            p.ft_night = p.ft_nutz_d - p.ft_day;
+            // usage hours a year by day (up to 16 h a day) and by night, as the lighting reads them
+            p.ft_day = Math.Min(p.ft_nutz_d, 16) * p.fd_nutz_a;
+            p.ft_night = p.ft_nutz_d * p.fd_nutz_a - p.ft_day;
             p.ftheta_i_h_setpoint = r.Number("theta_h", 20);
             p.ftheta_i_h_min = r.Number("theta_h_min", p.ftheta_i_h_setpoint);
             p.ftheta_i_c_setpoint = r.Number("theta_c", 25);
@@ -115,6 +121,9 @@ namespace Example
             p.fV_dot_a = r.Number("V_a", 0);
             p.fa_TB = r.Number("a_TB", 0);
             p.fE_m = r.Number("E_m", 0);
+            // the lighting's partial operation factor and relative absence (DIN V 18599-10)
+            p.fF_t_n = r.Number("F_t", 1);
+            p.fC_A_m = r.Number("C_A", 0);
             // the windows' F_V of DIN V 18599-2 (as in every standard profile of the database)
             p.fF_v = 0.9f;
             m_Building.AddUserProfile(p);
@@ -659,6 +668,54 @@ namespace Example
                 lPump.Geometry.sn_G += z.Geometry.sn_G;
             }
             lPump.Geometry.fL = lPump.Geometry.fB = (float)Math.Sqrt(lPump.Geometry.fA_NGF / Math.Max((int)lPump.Geometry.sn_G, 1));
+        }
+
+        /// <summary>
+        /// Artificial lighting (DIN V 18599-4): a lighting domain over the floor area of every zone
+        /// with a non-residential profile of the file, with its installed specific power (power,
+        /// W/m²) or, without one, the tabular method for its luminaire type, and its lighting
+        /// control; the domain takes its usage times from the profile and has no daylit area.
+        /// </summary>
+        private void AddLighting(BuildingRecord r)
+        {
+            string lID = r.Text("id", "Lighting");
+            P4ArtificialLighting lLighting = m_Building.NewArtificialLighting(lID + "_Type", "Beleuchtung");
+            float lPower = r.Number("power", 0);
+            lLighting.enumArtificialLightingMode = lPower > 0 ? 0 : 1;
+            switch (r.Text("type", "direct-indirect").ToLowerInvariant())
+            {
+                case "direct": lLighting.enumLigthingType = P4Enums.LightingType.Direct; break;
+                case "direct-indirect": lLighting.enumLigthingType = P4Enums.LightingType.DirectIndirect; break;
+                case "indirect": lLighting.enumLigthingType = P4Enums.LightingType.Indirect; break;
+                default: throw new FormatException($"line {r.Line}: type={r.Text("type")} (direct, direct-indirect or indirect)");
+            }
+            P4LightingControl lControl = m_Building.NewLightingControl(lID + "_Control", "Beleuchtungsregelung");
+            switch (r.Text("control", "manual").ToLowerInvariant())
+            {
+                case "manual": lControl.enumC_prae_kon = 0; break;
+                case "presence": lControl.enumC_prae_kon = 1; break;
+                default: throw new FormatException($"line {r.Line}: control={r.Text("control")} (manual or presence)");
+            }
+            foreach (P0Zone z in m_Zones.Values)
+            {
+                P10UserProfile lProfile = m_Building.GetUserProfile(z.BoundaryCondition.strUserProfileID);
+                if (!lProfile?.bIsNonResidential ?? true)
+                {
+                    continue;
+                }
+                P4LightingDomain lDomain = new P4LightingDomain { strObjectID = lID + "_" + z.strObjectID, strName = "Beleuchtung " + z.strName };
+                lDomain.ParentZone = z;
+                lDomain.fA = z.Geometry.fA_NGF;
+                lDomain.fp = lPower;
+                lDomain.fE_m_design = r.Number("E_m", 0);
+                lDomain.ArtificialLighting = lLighting;
+                lDomain.ArtificialLightingID = lLighting.strObjectID;
+                lDomain.LightingControl = lControl;
+                // all the lamps' heat stays in the zone
+                lDomain.fmu_L = 1;
+                lDomain.SetUserProfile(lProfile);
+                z.LightingDomains[lDomain.strObjectID] = lDomain;
+            }
         }
 
         /// <summary>

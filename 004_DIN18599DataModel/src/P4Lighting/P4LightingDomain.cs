@@ -21,8 +21,14 @@ namespace DIN18599DataModel.P4Lighting
         public ResultsParameterLightingDomain ResultsParameterLightingDomain { get; set; } = new ResultsParameterLightingDomain();
         public void SetUserProfile(P10UserProfile pUserProfile)
         {
-            // The domain names its user profile by ID (strIDUserProfile), as the calculators read it.
+            // The domain names its user profile by ID (strIDUserProfile), as the calculators read it,
+            // and takes the profile's lighting values: usage hours a year by day and by night, the
+            // partial operation factor F_t and the relative absence C_A.
             strIDUserProfile = pUserProfile.strObjectID;
+            ft_Tag = pUserProfile.ft_day;
+            ft_Nacht = pUserProfile.ft_night;
+            fF_t = pUserProfile.fF_t_n;
+            fC_A = pUserProfile.fC_A_m;
         }
 
         public IBPArrayList<P4FenestrationSystemSubstituteForSimple2D> alFsSubstitutesForSimple2D { get; set; } = new IBPArrayList<P4FenestrationSystemSubstituteForSimple2D>();
