@@ -21,9 +21,9 @@ namespace DIN18599P4Calculator
 
         protected internal virtual void CalculateExpenditureFactor(DIN18599Building pBuilding, P0Zone pZone, P4LightingDomain pLD)
         {
-            // Replaces Q_l_b with a new monthly value built from the existing one, so later writes
-            // go to the new instance.
-            pZone.P4LightingResults.Q_l_b = new P0MonthlyValue(pZone.P4LightingResults.Q_l_b);
+            // The zone's Q_l_b, reset before the domains, takes each domain's net lighting energy
+            // (as a new monthly value, so later writes go to the new instance).
+            pZone.P4LightingResults.Q_l_b = new P0MonthlyValue(pZone.P4LightingResults.Q_l_b + pLD.ResultsParameterLightingDomain.ResultEnergy.Q_l_b);
 
         }
         #endregion
