@@ -111,6 +111,30 @@ namespace GG18599Supplement3DataMapping
 				DoChecksHeatingAirHeatRecovery();
 			}
 
+			// The Count > 0 test is only a short cut, because Any on an empty collection already
+			// returns false. A section is flagged as soon as any generator in any heating unit has
+			// a matching type.
+			if (m_modelBuilding.UnitHeating.Values.Count > 0 &&
+				m_modelBuilding.UnitHeating.Values.Cast<P5HeatGenerationUnit>().Where(rUnit => rUnit.Generators
+					.Cast<P58HeatGeneratorComponent>().Any(rGen =>
+						rGen.enGenerationType == P58Enums.HgHeatGenerationType.HeaterBoilerBioth ||
+						rGen.enGenerationType == P58Enums.HgHeatGenerationType.HeaterBoiler)).Any())
+			{
+				DoChecksHeatingBoiler();
+			}
+
+			// The three heat pump types here leave out HeatPumpExhaust. HeatPumpExhaust is still
+			// counted as a heat pump in DoChecksBuildingCharacteristics.
+			if (m_modelBuilding.UnitHeating.Values.Count > 0 &&
+				m_modelBuilding.UnitHeating.Values.Cast<P5HeatGenerationUnit>().Where(rUnit => rUnit.Generators
+					.Cast<P58HeatGeneratorComponent>().Any(rGen =>
+						rGen.enGenerationType == P58Enums.HgHeatGenerationType.HeatPumpWater ||
+						rGen.enGenerationType == P58Enums.HgHeatGenerationType.HeatPumpAir ||
+						rGen.enGenerationType == P58Enums.HgHeatGenerationType.HeatPumpSorption)).Any())
+			{
+				DoChecksHeatingHeatPump();
+			}
+
 			if (m_modelBuilding.CircuitAir.Values.Count > 0)
 			{
 				DoChecksVentilationAirSystem();
@@ -142,6 +166,14 @@ namespace GG18599Supplement3DataMapping
 		/// </summary>
 		private void DoChecksCooling()
 		{
+			if (m_modelBuilding.UnitCooling.Values.Count > 0 &&
+				m_modelBuilding.UnitCooling.Values.Cast<P7ColdGenerationUnit>().Where(rUnit => rUnit.Generators
+					.Cast<P7ColdGeneratorComponent>().Any(rGen =>
+						rGen.enGenerationType == P7Enums.CgColdGenerationType.CompressionChiller)).Any())
+			{
+				DoChecksCoolingCompressionChiller();
+			}
+
 			// This condition is true when at least one cold generator is something other than
 			// direct evaporation, or when cold-water circuits exist without any cold generation
 			// unit.
@@ -152,6 +184,38 @@ namespace GG18599Supplement3DataMapping
 				m_modelBuilding.CircuitColdWater.Values.Count > 0)
 			{
 				DoChecksCoolingColdWaterDistribution();
+			}
+
+			if (m_modelBuilding.UnitCooling.Values.Count > 0 &&
+				m_modelBuilding.UnitCooling.Values.Cast<P7ColdGenerationUnit>().Where(rUnit => rUnit.Generators
+					.Cast<P7ColdGeneratorComponent>().Any(rGen =>
+						rGen.enGenerationType == P7Enums.CgColdGenerationType.AbsorptionChiller)).Any())
+			{
+				DoChecksCoolingAbsorptionChiller();
+			}
+
+			if (m_modelBuilding.UnitCooling.Values.Count > 0 &&
+				m_modelBuilding.UnitCooling.Values.Cast<P7ColdGenerationUnit>().Where(rUnit => rUnit.Generators
+					.Cast<P7ColdGeneratorComponent>().Any(rGen =>
+						rGen.enGenerationType == P7Enums.CgColdGenerationType.DistrictCooling)).Any())
+			{
+				DoChecksCoolingDistrictCooling();
+			}
+
+			if (m_modelBuilding.UnitCooling.Values.Count > 0 &&
+				m_modelBuilding.UnitCooling.Values.Cast<P7ColdGenerationUnit>().Where(rUnit => rUnit.Generators
+					.Cast<P7ColdGeneratorComponent>().Any(rGen =>
+						rGen.enGenerationType == P7Enums.CgColdGenerationType.ReversibleHeatPump)).Any())
+			{
+				DoChecksCoolingHeatPump();
+			}
+
+			if (m_modelBuilding.UnitCooling.Values.Count > 0 &&
+				m_modelBuilding.UnitCooling.Values.Cast<P7ColdGenerationUnit>().Where(rUnit => rUnit.Generators
+					.Cast<P7ColdGeneratorComponent>().Any(rGen =>
+						rGen.enGenerationType == P7Enums.CgColdGenerationType.DirectEvaporation)).Any())
+			{
+				DoChecksCoolingDirectEvaporation();
 			}
 
 			if (m_modelBuilding.CircuitAir.Values.Count > 0)
@@ -218,6 +282,26 @@ namespace GG18599Supplement3DataMapping
 			{
 				DoChecksRenewableWind();
 			}
+
+			if (m_modelBuilding.UnitHeating.Values.Count > 0 &&
+				(from rUnit in m_modelBuilding.UnitHeating.Values.Cast<P5HeatGenerationUnit>()
+					from P58HeatGeneratorComponent rGenComponent in rUnit.Generators
+					where rGenComponent.enGenerationType == P58Enums.HgHeatGenerationType.Solar
+					select rUnit).Any())
+			{
+				DoChecksRenewableSolarThermal();
+			}
+
+			// Only CHP counts for the renewable CHP section. Fuel cells count for the heating CHP
+			// section but not here.
+			if (m_modelBuilding.UnitHeating.Values.Count > 0 &&
+				(from rUnit in m_modelBuilding.UnitHeating.Values.Cast<P5HeatGenerationUnit>()
+					from P58HeatGeneratorComponent rGenComponent in rUnit.Generators
+					where rGenComponent.enGenerationType == P58Enums.HgHeatGenerationType.CHP
+					select rUnit).Any())
+			{
+				DoChecksRenewableCHP();
+			}
 		}
 
 		/// <summary>
@@ -236,9 +320,25 @@ namespace GG18599Supplement3DataMapping
 				DoChecksBuildingCharacteristicsDHW();
 			}
 
+			if (m_modelProject.Visibilities.IsCooled)
+			{
+				DoChecksBuildingCharacteristicsCooling();
+			}
+
 			if (m_modelProject.Visibilities.IsMechanicallyVentilated)
 			{
 				DoChecksBuildingCharacteristicsMechanicalVentilation();
+			}
+
+			if (m_modelBuilding.UnitHeating.Values.Count > 0 &&
+				(from rUnit in m_modelBuilding.UnitHeating.Values.Cast<P5HeatGenerationUnit>()
+					from P58HeatGeneratorComponent rGenComponent in rUnit.Generators
+					where rGenComponent.enGenerationType == P58Enums.HgHeatGenerationType.HeatPumpWater ||
+						rGenComponent.enGenerationType == P58Enums.HgHeatGenerationType.HeatPumpAir ||
+						rGenComponent.enGenerationType == P58Enums.HgHeatGenerationType.HeatPumpSorption
+					select rUnit).Any())
+			{
+				DoChecksBuildingCharacteristicsHeatPump();
 			}
 
 			// The general building characteristics are always filled in, whatever systems are
@@ -532,6 +632,21 @@ namespace GG18599Supplement3DataMapping
 		private void DoChecksRenewableBattery() => MapBatteryStorage();
 		private void DoChecksRenewableElectricity() => MapElectricBalance();
 		private void DoChecksRenewableWind() => MapMicroWindPower();
+
+		// The project holds no data of its own for these kinds of generators: their flags are set
+		// with the building characteristics and their generators are mapped with the rest of their
+		// system above.
+		private void DoChecksBuildingCharacteristicsCooling() { }
+		private void DoChecksBuildingCharacteristicsHeatPump() { }
+		private void DoChecksHeatingBoiler() { }
+		private void DoChecksHeatingHeatPump() { }
+		private void DoChecksCoolingCompressionChiller() { }
+		private void DoChecksCoolingAbsorptionChiller() { }
+		private void DoChecksCoolingDistrictCooling() { }
+		private void DoChecksCoolingHeatPump() { }
+		private void DoChecksCoolingDirectEvaporation() { }
+		private void DoChecksRenewableSolarThermal() { }
+		private void DoChecksRenewableCHP() { }
 
 		#endregion Private Methoden
 	}
