@@ -7,6 +7,7 @@ using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P7Cooling;
 using Example;
 using GalriMex;
+using GG18599Supplement3DataMapping;
 using Xunit;
 
 namespace Kernel.Tests
@@ -59,6 +60,17 @@ namespace Kernel.Tests
             // (the recooling follows the chiller's electric power)
             float lChillerDifference = lCold / lChiller.fPLV_AV * (1f / 3f - 1f / 4f);
             Assert.InRange(Electricity(lEER3) - Electricity(lEER4), lChillerDifference, 1.1f * lChillerDifference);
+        }
+
+        [Fact]
+        public void TheSupplement3ProjectOfACooledOfficeCarriesItsCoolingSystem()
+        {
+            DIN18599Building lBuilding = Calculate2007("cooling EER=3");
+
+            var lProject = new Supplement3DataMapping().TransferdataFromDIN18599Building(lBuilding);
+
+            Assert.Equal(lBuilding.UnitCooling.Values.Single().ResultsEnergy.Annual.fQ_c.b, lProject.Building.CoolingSystem.EnergyBalance.EnergyAbsolute.b, 0.1f);
+            Assert.True(lProject.Building.CoolingSystem.EnergyBalance.EnergyAbsolute.b > 0);
         }
 
         [Fact]
