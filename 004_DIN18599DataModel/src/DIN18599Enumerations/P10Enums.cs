@@ -13,7 +13,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             public const short FloorArea = 0;
             public const short NetUsageArea = 1;
-            public const short Use = 2;
         }
     }
 }

@@ -122,9 +122,7 @@ namespace DIN18599DataModel.DIN18599Enumerations
         /// </summary>
         public static class TypeConditioningOnEnergyLevel
         {
-            public const short None = 0;
             public const short HeatOnly = 1;
-            public const short ColdOnly = 2;
             public const short HeatAndColdConditioning = 3;
         }
     }

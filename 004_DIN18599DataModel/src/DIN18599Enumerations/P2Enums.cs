@@ -263,8 +263,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
         /// </summary>
         public enum ConditioningType
         {
-            none = 0,
-            heating = 1,
             cooling = 2,
             heating_cooling = 3,
         }

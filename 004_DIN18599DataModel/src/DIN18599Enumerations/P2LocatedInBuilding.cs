@@ -9,7 +9,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
     /// </summary>
     public static class P2LocatedInBuilding
     {
-        public const short BuildingStorey = 0;
         public const short BuildingAttic = 1;
         public const short BuildingCellar = 2;
         // The 2018 ventilation calculator's name for a zone below ground, which gets no air change.

@@ -323,7 +323,6 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             hddtCentral = 0,
             hddtDecentral = 1,
-            Central = hddtCentral,
             Decentral = hddtDecentral,
         }
 

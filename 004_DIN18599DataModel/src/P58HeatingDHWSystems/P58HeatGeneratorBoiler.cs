@@ -12,7 +12,6 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         /// </summary>
         public static class BoilerType
         {
-            public const short Constant_Temperature_Boilers = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.ConstantTemperatureBoiler;
             public const short Low_Temperature_Boilers = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.LowTemperatureBoiler;
             public const short Condensing_Boiler = DIN18599DataModel.DIN18599Enumerations.P58Enums.HeatGeneratorBoilerType.Condensing;
         }

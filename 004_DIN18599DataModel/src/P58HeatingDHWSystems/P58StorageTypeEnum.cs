@@ -8,6 +8,5 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public const short HEATING = 0;
         public const short Heating = HEATING;
         public const short Common = 1;
-        public const short DHW = 2;
     }
 }
