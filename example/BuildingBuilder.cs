@@ -601,7 +601,7 @@ namespace Example
                 lEmission.LinkZone(z.strObjectID);
             }
             P8DHWDistribution lDistribution = lCircuit.NewDistribution(lID + "_Distribution", "Verteilung Trinkwarmwasser");
-            lDistribution.enDistributionType = lCentral ? P58Enums.HdDistributionType.Central : P58Enums.HdDistributionType.Decentral;
+            lDistribution.enDistributionType = lCentral ? P58Enums.HdDistributionType.hddtCentral : P58Enums.HdDistributionType.hddtDecentral;
             lDistribution.enumDistributionType = (short)lDistribution.enDistributionType;
             lDistribution.enumCirculation = lCentral && r.Text("circulation", "yes") == "yes" ? P8DHWdistributionCirculation.PermanentCirculation : P8DHWdistributionCirculation.No;
             lDistribution.bz_Standard = true;
