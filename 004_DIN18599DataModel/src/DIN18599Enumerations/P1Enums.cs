@@ -18,7 +18,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
             Renewable,
             RenewableON_siteProduction,
             RenewableProducedOnSite,
-            Strom,
+            // Electricity from the grid under the names the GEG results and the EnEV certificate read.
+            Strom = ElectricPower,
             enumCategoryEnergySource_ElectricityFromGrid = ElectricPower,
             Solid = 12,
             LiquidBiomass,
