@@ -270,6 +270,8 @@ namespace Example
             // the EnEV type of the window (its row of the reference values): 6 a window
             fs.enumEnEV09FenestrationSystemType = (short)r.Number("enev_type", 6);
             fs.ftau_d_65_SNA_design = r.Number("tau", 0.7f);
+            // the radiation factor for non-perpendicular incidence, the standard value of DIN V 18599-2
+            fs.fF_w = 0.9f;
             fs.fF_F_ue = r.Number("frame", 0.3f);
             // the window as a product (its glazing data), which the reference building's windows read
             fs.Window = new P0Window(fs.strObjectID, fs.strName) { fU = fs.fU_design, fg_perpendicular = fs.fg_design, ftau_D65_SNA = fs.ftau_d_65_SNA_design, fF_F = 1f - fs.fF_F_ue };
