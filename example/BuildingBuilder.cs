@@ -541,6 +541,8 @@ namespace Example
             lHeatPump.bQdot_N_Standard = lType.fQdot_N <= 0;
             lHeatPump.fQdot_N = lType.fQdot_N;
             lHeatPump.bAirSourceIsOutsideTemperature = true;
+            // the source temperatures of the standard table of its heat source (DIN V 18599-5)
+            lHeatPump.bThetaSource_Standard = true;
             lHeatPump.ftheta_i = r.Number("inside", 20);
             lHeatPump.ftheta_HG = r.Number("limit", 15);
             lHeatPump.ftheta_VL_max_hp = r.Number("max_supply", 55);

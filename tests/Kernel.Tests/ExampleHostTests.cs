@@ -23,6 +23,11 @@ namespace Kernel.Tests
             return lBuilding;
         }
 
+        private static float Electricity(DIN18599Building pBuilding)
+        {
+            return pBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue;
+        }
+
         [Fact]
         public void TheSampleGainsSolarHeatThroughItsWindows()
         {
@@ -30,6 +35,15 @@ namespace Kernel.Tests
             float lGains = lBuilding.Zones.Values.Cast<P0Zone>().Sum(z => Enumerable.Range(0, 12)
                 .Sum(i => z.P2Results.Q_h_b_a.Q_b_mth[i].Q_b_nutz.Q_source.Q_S.fQ_s_tr * z.ResultsParameterZone.d_nutz[i]));
             Assert.True(lGains > 0);
+        }
+
+        [Fact]
+        public void BrineAndWaterHeatPumpsDifferUnderThe2018Kernel()
+        {
+            Func<string, Func<string, string>> lSource = s => l => l.StartsWith("heating ") ? "heating generator=heat-pump source=" + s : l;
+            float lBrine = Electricity(CalculatedSample(new Navigator2018Kernel(), lSource("brine")));
+            float lWater = Electricity(CalculatedSample(new Navigator2018Kernel(), lSource("water")));
+            Assert.NotEqual(lBrine, lWater);
         }
     }
 }
