@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P10BoundaryConditions;
 using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
@@ -148,6 +149,16 @@ namespace Example
             z.ZoneVentilation.enumAirTightness = (short)r.Number("airtightness", 1);
             z.enumModeThermalBridge = ThermalBridges(r.Number("thermal_bridges", 0.1f), r);
             z.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 = r.Text("extension", "no") == "yes";
+            // a non-residential zone's hot water: the profile's q_w (kWh/(m² a)) per m² of the zone
+            // and day of use (Wh/(m² d)), on the zone's reference area
+            P10UserProfile lProfile = m_Building.GetUserProfile(z.BoundaryCondition.strUserProfileID);
+            if (lProfile?.bIsNonResidential ?? false)
+            {
+                P10DHWDemand lDemand = new P10DHWDemand { strObjectID = z.strObjectID + "_DHW", strName = "Trinkwarmwasser " + z.strName, strZoneIDWhereDemandIsCovered = "" };
+                lDemand.enumBasedOn = P10Enums.DHWDemandBasedOn.NetUsageArea;
+                lDemand.ApproxDHWDemand.fValueBasedOnArea = lProfile.fq_w_b * 1000f / lProfile.fd_nutz_a;
+                z.BoundaryCondition.alDHWDemand.Add(lDemand);
+            }
             m_Building.Zones[z.strObjectID] = z;
             m_Zones[z.strObjectID] = z;
         }

@@ -45,5 +45,14 @@ namespace Kernel.Tests
             float lWater = Electricity(CalculatedSample(new Navigator2018Kernel(), lSource("water")));
             Assert.NotEqual(lBrine, lWater);
         }
+
+        [Fact]
+        public void AnOfficeGetsTheHotWaterOfItsProfile()
+        {
+            DIN18599Building lBuilding = CalculatedSample(new NavigatorKernel(),
+                l => l.StartsWith("dhw ") ? "dhw generator=electric" : l.Replace("use=residential", "use=office days=250"));
+            // q_w 12 kWh/(m² a) on 150 m²
+            Assert.Equal(12f * 150f, lBuilding.NetEnergy.Q_w_b.fValue, 1f);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace DIN18599DataModel.P10BoundaryConditions
     public class P10DHWDemand : P0BaseClass
     {
         public ApproxDHWDemand ApproxDHWDemand { get; set; } = new ApproxDHWDemand();
-        public short enBasedOn { get; set; }
+        public short enBasedOn { get { return (short)enumBasedOn; } set { enumBasedOn = value; } }
         public int enumBasedOn { get; set; }
         public float fExternalDHWDemand { get; set; }
         public float fMultiplier { get; set; }
