@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P10BoundaryConditions;
 using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
@@ -148,6 +149,16 @@ namespace Example
             z.ZoneVentilation.enumAirTightness = (short)r.Number("airtightness", 1);
             z.enumModeThermalBridge = ThermalBridges(r.Number("thermal_bridges", 0.1f), r);
             z.InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 = r.Text("extension", "no") == "yes";
+            // a non-residential zone's hot water: the profile's q_w (kWh/(m² a)) per m² of the zone
+            // and day of use (Wh/(m² d)), on the zone's reference area
+            P10UserProfile lProfile = m_Building.GetUserProfile(z.BoundaryCondition.strUserProfileID);
+            if (lProfile?.bIsNonResidential ?? false)
+            {
+                P10DHWDemand lDemand = new P10DHWDemand { strObjectID = z.strObjectID + "_DHW", strName = "Trinkwarmwasser " + z.strName, strZoneIDWhereDemandIsCovered = "" };
+                lDemand.enumBasedOn = P10Enums.DHWDemandBasedOn.NetUsageArea;
+                lDemand.ApproxDHWDemand.fValueBasedOnArea = lProfile.fq_w_b * 1000f / lProfile.fd_nutz_a;
+                z.BoundaryCondition.alDHWDemand.Add(lDemand);
+            }
             m_Building.Zones[z.strObjectID] = z;
             m_Zones[z.strObjectID] = z;
         }
@@ -270,6 +281,8 @@ namespace Example
             // the EnEV type of the window (its row of the reference values): 6 a window
             fs.enumEnEV09FenestrationSystemType = (short)r.Number("enev_type", 6);
             fs.ftau_d_65_SNA_design = r.Number("tau", 0.7f);
+            // the radiation factor for non-perpendicular incidence, the standard value of DIN V 18599-2
+            fs.fF_w = 0.9f;
             fs.fF_F_ue = r.Number("frame", 0.3f);
             // the window as a product (its glazing data), which the reference building's windows read
             fs.Window = new P0Window(fs.strObjectID, fs.strName) { fU = fs.fU_design, fg_perpendicular = fs.fg_design, ftau_D65_SNA = fs.ftau_d_65_SNA_design, fF_F = 1f - fs.fF_F_ue };
@@ -539,6 +552,8 @@ namespace Example
             lHeatPump.bQdot_N_Standard = lType.fQdot_N <= 0;
             lHeatPump.fQdot_N = lType.fQdot_N;
             lHeatPump.bAirSourceIsOutsideTemperature = true;
+            // the source temperatures of the standard table of its heat source (DIN V 18599-5)
+            lHeatPump.bThetaSource_Standard = true;
             lHeatPump.ftheta_i = r.Number("inside", 20);
             lHeatPump.ftheta_HG = r.Number("limit", 15);
             lHeatPump.ftheta_VL_max_hp = r.Number("max_supply", 55);
