@@ -74,8 +74,8 @@ namespace DIN18599DataModel.P0GeneralModel
         public bool bUseSolarAbsorptionCoefficientForDarkPaintedRoofsForEnEV { get; set; }
         public DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo enAdjacentTo { get; set; }
         public EnEVEnums.EnEV09ConstructionElementType enEnEV09ConstructionElementType { get => (EnEVEnums.EnEV09ConstructionElementType)enumEnEV09ConstructionElementType; set => enumEnEV09ConstructionElementType = (short)value; }
-        public DIN18599Enumerations.P0Enums.Inclines enIncline { get; set; }
-        public DIN18599Enumerations.P0Enums.Orientations enOrientation { get; set; }
+        public DIN18599Enumerations.P0Enums.Inclines enIncline { get => (DIN18599Enumerations.P0Enums.Inclines)enumIncline; set => enumIncline = (int)value; }
+        public DIN18599Enumerations.P0Enums.Orientations enOrientation { get => (DIN18599Enumerations.P0Enums.Orientations)enumOrientation; set => enumOrientation = (short)value; }
         public short enumAdjacentTo { get; set; }
         public short enumEnEV09ConstructionElementType { get; set; }
         public int enumIncline { get; set; }
