@@ -54,6 +54,6 @@ namespace DIN18599DataModel.P0GeneralModel
         public float fq_50_design { get; set; }
         public float fz_GDF_design { get; set; }
         public P0MonthlyValue n_ue_design { get; set; } = new P0MonthlyValue();
-        public DIN18599Enumerations.P2Enums.AirTightness enAirTightness { get; set; }
+        public DIN18599Enumerations.P2Enums.AirTightness enAirTightness { get => (DIN18599Enumerations.P2Enums.AirTightness)enumAirTightness; set => enumAirTightness = (short)value; }
     }
 }
