@@ -69,7 +69,7 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public string strEnergySource { get; set; }
         public string strEnergySourceProd { get; set; }
         public string strGeneratorID { get; set; }
-        public string strLinkedDHWUnitID { get; set; }
+        public string strLinkedDHWUnitID { get; set; } = "";
         // the hours a month that the utility blocks the heat pump (none unless the host sets them)
         public int[] t_off_hp { get; set; } = new int[12];
     }
