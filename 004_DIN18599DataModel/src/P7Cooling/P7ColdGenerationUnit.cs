@@ -26,7 +26,7 @@ namespace DIN18599DataModel.P7Cooling
         public P7ColdGeneratorComponent NewColdGeneratorCompressionChiller(string pValue1, string pValue2)
         {
             // A compression chiller of the unit; its generator type is named by strGeneratorID.
-            P7ColdGeneratorComponentCompressionChiller theNew = new P7ColdGeneratorComponentCompressionChiller { strObjectID = pValue1, strName = pValue2 };
+            P7ColdGeneratorComponentCompressionChiller theNew = new P7ColdGeneratorComponentCompressionChiller { strObjectID = pValue1, strName = pValue2, enGenerationType = DIN18599Enumerations.P7Enums.CgColdGenerationType.CompressionChiller };
             Generators.Add(theNew);
             return theNew;
         }
