@@ -375,8 +375,9 @@ namespace DIN18599P1Calculator
         }
 
         /// <summary>
-        /// Internal gains of persons and facilities (Wh/(m² d)), the minimum outside air flow of
-        /// non-residential zones (m³/(h m²)) and the air change of residential zones (1/h).
+        /// Internal gains of persons and facilities (Wh/(m² d)), the maintained illuminance (lx),
+        /// the minimum outside air flow of non-residential zones (m³/(h m²)) and the air change of
+        /// residential zones (1/h).
         /// </summary>
         protected internal virtual void DetermineInternalLoadsAndExternalAirFlow(DIN18599Building pBuilding, P0Zone pZone)
         {
@@ -389,6 +390,7 @@ namespace DIN18599P1Calculator
             P0ZoneResultsParameter r = pZone.ResultsParameterZone;
             r.fq_I_p = GetInternalGainsForPersons(lBC, lProfile);
             r.fq_I_fac = GetInternalGainsForFacilities(lBC, lProfile);
+            r.fE_m = lProfile.fE_m;
             if (lProfile.bIsNonResidential)
             {
                 r.fVdot_a = lProfile.fV_dot_a;
