@@ -800,7 +800,7 @@ namespace DIN18599P1Calculator
 
         /// <summary>
         /// Net floor area and net volume of the thermally conditioned zones of the building, and of
-        /// all its zones.
+        /// all its zones with their gross volume.
         /// </summary>
         protected internal virtual void SumUpBuildingGeometry(DIN18599Building pBuilding)
         {
@@ -810,10 +810,12 @@ namespace DIN18599P1Calculator
             lSum.fV = 0;
             lTotal.fA_NGF = 0;
             lTotal.fV = 0;
+            lTotal.fV_e = 0;
             foreach (P0Zone lZone in pBuilding.Zones.Values)
             {
                 lTotal.fA_NGF += lZone.ResultsParameterZone.fA_NGF;
                 lTotal.fV += lZone.ResultsParameterZone.fV;
+                lTotal.fV_e += lZone.Geometry.fV_e;
                 if (lZone.ResultsParameterZone.IsNeitherHeatedNorCooled)
                 {
                     continue;
