@@ -702,6 +702,7 @@ namespace DIN18599P1Calculator
                 float lSide = (float)Math.Sqrt(Math.Max(lBuilding.fA_NGF, 1f) / lBuilding.sn_G);
                 lBuilding.fL = lSide;
                 lBuilding.fB = lSide;
+                lBuilding.bGetLandBFromSimplificationP1 = true;
             }
 
             foreach (P58GenerationUnit lUnit in pBuilding.UnitHeating.Values)
