@@ -1451,9 +1451,10 @@ namespace TorlaFen.GG18599Supplement3DataMapping
         #region "GetResultsParameterFromConstructionElement"
         /// <summary>
         /// This is a linear search over all zones and their construction elements, returning the
-        /// first element whose ID matches. It returns null when nothing matches, so callers must
-        /// check the result. If an ID occurs in several zones, only the first one found in
-        /// dictionary enumeration order is used.
+        /// first element whose ID matches, or the first zone's copy of an element entered for the
+        /// whole building (named ID_zone by the distribution to the zones). It returns null when
+        /// nothing matches, so callers must check the result. If an ID occurs in several zones,
+        /// only the first one found in dictionary enumeration order is used.
         /// </summary>
         internal static DIN18599P2HeatingCooling.P2ResultsParameterConstructionElement GetResultsParameterFromConstructionElement(DIN18599P0GeneralModel.DIN18599Building issBuilding, string strConstructionElementID)
         {
@@ -1461,7 +1462,7 @@ namespace TorlaFen.GG18599Supplement3DataMapping
             {
                 foreach (DIN18599P0GeneralModel.P0ConstructionElement tmpCE in tmpZone.ConstructionElements.Values)
                 {
-                    if (tmpCE.strObjectID == strConstructionElementID)
+                    if (tmpCE.strObjectID == strConstructionElementID || tmpCE.strObjectID == strConstructionElementID + "_" + tmpZone.strObjectID)
                     {
                         return tmpCE.ResultsParameter;
                     }
@@ -1472,7 +1473,8 @@ namespace TorlaFen.GG18599Supplement3DataMapping
 
         /// <summary>
         /// This searches every window of every construction element in every zone and returns the
-        /// first ID match, or null. The cost grows with zones times elements times windows.
+        /// first ID match (or zone copy, ID_zone, of a window entered for the whole building), or
+        /// null. The cost grows with zones times elements times windows.
         /// </summary>
         internal static DIN18599P2HeatingCooling.P2ResultsParameterFenestrationSystem GetResultsParameterFromFenestrationSystem(DIN18599P0GeneralModel.DIN18599Building issBuilding, string strFenestrationSystemID)
         {
@@ -1482,7 +1484,7 @@ namespace TorlaFen.GG18599Supplement3DataMapping
                 {
                     foreach (DIN18599P0GeneralModel.P0FenestrationSystem tmpFS in tmpCE.FenestrationSystems)
                     {
-                        if (tmpFS.strObjectID == strFenestrationSystemID)
+                        if (tmpFS.strObjectID == strFenestrationSystemID || tmpFS.strObjectID == strFenestrationSystemID + "_" + tmpZone.strObjectID)
                         {
                             return tmpFS.ResultsParameter;
                         }
