@@ -209,8 +209,10 @@ namespace Example
             ce.enumOrientation = lOrientation;
             ce.fIncline = lIncline;
             ce.enumIncline = InclineCode(lIncline);
-            ce.enumTypeOfConstructionElement = (short)ConstructionType(lType, lAdjacent);
-            ce.Fx.enumConstructionElementType = ce.enumTypeOfConstructionElement;
+            // the element's position: lower completion (floor), upper completion (roof, ceiling) or wall
+            ce.enumTypeOfConstructionElement = lType == "floor" ? P2Enums.TypeOfConstructionElement.LowerCompletion
+                : lType == "wall" ? P2Enums.TypeOfConstructionElement.Wall : P2Enums.TypeOfConstructionElement.UpperCompletion;
+            ce.Fx.enumConstructionElementType = (short)ConstructionType(lType, lAdjacent);
             ce.enumEnEV09ConstructionElementType = (short)r.Number("enev_type", EnEVType(lType, lAdjacent));
             if (lAdjacent == P2Enums.AdjacentTo.Ground)
             {
