@@ -708,6 +708,8 @@ namespace Example
                 P4LightingDomain lDomain = new P4LightingDomain { strObjectID = lID + "_" + z.strObjectID, strName = "Beleuchtung " + z.strName };
                 lDomain.ParentZone = z;
                 lDomain.fA = z.Geometry.fA_NGF;
+                // room height: the zone's storey height, which the lighting calculation takes for it
+                lDomain.fh_R = z.Geometry.fh_G;
                 lDomain.fp = lPower;
                 lDomain.fE_m_design = r.Number("E_m", 0);
                 lDomain.ArtificialLighting = lLighting;
