@@ -128,6 +128,47 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void OfficeWithElementsOfTheWholeBuildingIsMappedWithItsEnvelopeAndUse()
+        {
+            // two office storeys of 500 lx, walls, window and roof entered for the whole building,
+            // a boiler for heating only
+            string[] lLines =
+            {
+                "building id=B name=Buero",
+                "profile id=Office name=Buero use=office hours=11 days=250 V_a=4 E_m=500",
+                "zone id=EG name=EG profile=Office area=300 volume=900 height=3 gross_volume=1200",
+                "zone id=OG name=OG profile=Office area=300 volume=900 height=3 gross_volume=1200",
+                "element id=AW_S zone=building type=wall orientation=S area=120 U=0.28",
+                "window id=FE_S zone=building in=AW_S area=40 U=1.1 g=0.5 tau=0.7",
+                "element id=DA zone=building type=roof orientation=horizontal area=320 U=0.2",
+                "element id=BO zone=EG type=floor adjacent=ground area=320 U=0.3 perimeter=72",
+                "heating generator=condensing-boiler carrier=id_NaturalGas",
+                "lighting power=10",
+            };
+            var kernel = new KernelNavigator();
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lLines), kernel.NewBuilding()).Build();
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            LisOfElementsAndTotals envelope = project.Building.EnvelopeElements;
+            EnvelopeElement wall = Assert.Single(envelope.WA_FacadeToOutsideAir.ListOfElements);
+            Assert.Equal(("AW_S", "Süd", "90"), (wall.ReferenceID, wall.Orientiation, wall.Inclination));
+            Assert.Equal(0.28f, wall.UValue, 0.001f);
+            EnvelopeElement window = Assert.Single(envelope.FA_VerticalWindows.ListOfElements);
+            Assert.Equal(("Süd", "90"), (window.Orientiation, window.Inclination));
+            Assert.Equal(1.1f, window.UValue, 0.001f);
+            Assert.Equal(0.5f, window.TotalSolarTransmission, 0.001f);
+            Assert.Equal(0.7f, window.taud65, 0.001f);
+            Assert.Equal("DA", Assert.Single(envelope.DA_UpperCompletionToOutsideAir.ListOfElements).ReferenceID);
+            Assert.All(project.Building.Zones, z => Assert.Equal(500f, z.UsageBoundaryCondition.LightingMaintenanceValue));
+            Assert.Equal(2400f, project.Building.EnvelopeAndStructure.Characteristics.BuildingVolume);
+            Assert.False(Assert.Single(project.Building.HeatingSystem.ListGeneration).TechnicalCharacteristic.CombinedGenerationDHW);
+        }
+
+        [Fact]
         public void EveryCarrierOfOneCategoryIsKept()
         {
             DIN18599Building building = CalculatedBuilding();
