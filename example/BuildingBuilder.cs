@@ -220,8 +220,10 @@ namespace Example
             ce.enumOrientation = lOrientation;
             ce.fIncline = lIncline;
             ce.enumIncline = InclineCode(lIncline);
-            ce.enumTypeOfConstructionElement = (short)ConstructionType(lType, lAdjacent);
-            ce.Fx.enumConstructionElementType = ce.enumTypeOfConstructionElement;
+            // the element's position: lower completion (floor), upper completion (roof, ceiling) or wall
+            ce.enumTypeOfConstructionElement = lType == "floor" ? P2Enums.TypeOfConstructionElement.LowerCompletion
+                : lType == "wall" ? P2Enums.TypeOfConstructionElement.Wall : P2Enums.TypeOfConstructionElement.UpperCompletion;
+            ce.Fx.enumConstructionElementType = (short)ConstructionType(lType, lAdjacent);
             ce.enumEnEV09ConstructionElementType = (short)r.Number("enev_type", EnEVType(lType, lAdjacent));
             if (lAdjacent == P2Enums.AdjacentTo.Ground)
             {
@@ -721,6 +723,8 @@ namespace Example
                 P4LightingDomain lDomain = new P4LightingDomain { strObjectID = lID + "_" + z.strObjectID, strName = "Beleuchtung " + z.strName };
                 lDomain.ParentZone = z;
                 lDomain.fA = z.Geometry.fA_NGF;
+                // room height: the zone's storey height, which the lighting calculation takes for it
+                lDomain.fh_R = z.Geometry.fh_G;
                 lDomain.fp = lPower;
                 lDomain.fE_m_design = r.Number("E_m", 0);
                 lDomain.ArtificialLighting = lLighting;

@@ -375,8 +375,9 @@ namespace DIN18599P1Calculator
         }
 
         /// <summary>
-        /// Internal gains of persons and facilities (Wh/(m² d)), the minimum outside air flow of
-        /// non-residential zones (m³/(h m²)) and the air change of residential zones (1/h).
+        /// Internal gains of persons and facilities (Wh/(m² d)), the maintained illuminance (lx),
+        /// the minimum outside air flow of non-residential zones (m³/(h m²)) and the air change of
+        /// residential zones (1/h).
         /// </summary>
         protected internal virtual void DetermineInternalLoadsAndExternalAirFlow(DIN18599Building pBuilding, P0Zone pZone)
         {
@@ -389,6 +390,7 @@ namespace DIN18599P1Calculator
             P0ZoneResultsParameter r = pZone.ResultsParameterZone;
             r.fq_I_p = GetInternalGainsForPersons(lBC, lProfile);
             r.fq_I_fac = GetInternalGainsForFacilities(lBC, lProfile);
+            r.fE_m = lProfile.fE_m;
             if (lProfile.bIsNonResidential)
             {
                 r.fVdot_a = lProfile.fV_dot_a;
@@ -700,6 +702,7 @@ namespace DIN18599P1Calculator
                 float lSide = (float)Math.Sqrt(Math.Max(lBuilding.fA_NGF, 1f) / lBuilding.sn_G);
                 lBuilding.fL = lSide;
                 lBuilding.fB = lSide;
+                lBuilding.bGetLandBFromSimplificationP1 = true;
             }
 
             foreach (P58GenerationUnit lUnit in pBuilding.UnitHeating.Values)
@@ -798,7 +801,7 @@ namespace DIN18599P1Calculator
 
         /// <summary>
         /// Net floor area and net volume of the thermally conditioned zones of the building, and of
-        /// all its zones.
+        /// all its zones with their gross volume.
         /// </summary>
         protected internal virtual void SumUpBuildingGeometry(DIN18599Building pBuilding)
         {
@@ -808,10 +811,12 @@ namespace DIN18599P1Calculator
             lSum.fV = 0;
             lTotal.fA_NGF = 0;
             lTotal.fV = 0;
+            lTotal.fV_e = 0;
             foreach (P0Zone lZone in pBuilding.Zones.Values)
             {
                 lTotal.fA_NGF += lZone.ResultsParameterZone.fA_NGF;
                 lTotal.fV += lZone.ResultsParameterZone.fV;
+                lTotal.fV_e += lZone.Geometry.fV_e;
                 if (lZone.ResultsParameterZone.IsNeitherHeatedNorCooled)
                 {
                     continue;
