@@ -383,8 +383,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public static class HeatPumpDrive
         {
-            public const short Compressor_safety_driven = 0;
-            public const short Gasoline = 1;
+            // The certificates' names of the engine-driven heat pump (HpHeatPumpDrive's code).
+            public const short Compressor_safety_driven = HpHeatPumpDrive.COMPRESSION_MOTOR;
+            public const short Gasoline = HpHeatPumpDrive.COMPRESSION_MOTOR;
         }
 
         public static class HeatPumpType
