@@ -544,8 +544,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public static class P58AmbientTemperatureControlType
         {
-            public const short Inside = 0;
-            public const short Inside_Theoretical = 1;
+            // A generator inside the heated envelope or in the zones around it, with the codes of
+            // P0AmbientTemperature.enumAmbientType (TemperaturesAmbientType tatFreeE and tatZone).
+            public const short Inside = DIN18599DataModel.P0GeneralModel.P0AmbientTypeEnumerationType.UNCHANGED_INTERNAL;
+            public const short Inside_Theoretical = DIN18599DataModel.P0GeneralModel.P0AmbientTypeEnumerationType.ZONE_AVERAGE;
         }
 
         public enum P58BlowOffTemperature
