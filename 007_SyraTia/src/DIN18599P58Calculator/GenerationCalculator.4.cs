@@ -678,6 +678,7 @@ namespace DIN18599P58Calculator
                 if (pHeatPump.fQ_h_in[m] < 0)
                     pHeatPump.fQ_h_in[m] = 0;
             }
+            pHeatPump.fQ_h_in.AddUp();
 
             float XX = 0, YY = 0;
 

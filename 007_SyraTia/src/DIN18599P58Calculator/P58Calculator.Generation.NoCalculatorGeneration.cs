@@ -346,6 +346,7 @@ namespace DIN18599P58Calculator
             {
                 pHeatPump.fSPF_w.fValue = sumOutput / sumInput;
             }
+            pHeatPump.fQ_w_in.AddUp();
             pHeatPump.AddUp();
         }
     }
