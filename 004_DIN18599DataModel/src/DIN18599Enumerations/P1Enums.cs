@@ -81,10 +81,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public static class AirTightness
         {
-            public const short Air_tightness_existing = 0;
-            public const short Air_tightness_existing_limited_3 = 1;
-            public const short Air_tightness_existing_limited_50 = 2;
-            public const short Air_tightness_new_buildings_limited_3 = 3;
+            // the rows of the n50 table that ZoneVentilation.enumAirTightness indexes: category IV,
+            // III, I and II
+            public const short Air_tightness_existing = 3;
+            public const short Air_tightness_existing_limited_3 = 2;
+            public const short Air_tightness_existing_limited_50 = 0;
+            public const short Air_tightness_new_buildings_limited_3 = 1;
         }
 
         public enum EnergySourceCategory
