@@ -641,13 +641,13 @@ namespace TorlaFen.Utilities
             float fWaerme = 0;
             foreach(ResultsEnEVEnergySummaryFinalEnergy pValue in pBuildingResults.NonResidential.htFinalEnergyByEnergySource_Exist.Values)
             {
-                DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource pES = pBuilding.GetEnergySource(pValue.strObjectID);
+                DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource pES = pBuilding.GetEnergySource(pValue.strEnergySourceID);
                 DIN18599DataModel.P1Navigator.P1EnergyIn pER = null;
                 if (pES.enCategory == P1Enums.CategoryEnergySource.Electrical)
                 {
                     // The split uses the building's final-energy record for the same carrier ID.
                     // The EnEV summary only holds the total.
-                    DIN18599DataModel.P1Navigator.P1FinalEnergyValues pV = pBuilding.FinalEnergy.FinalEnergyByEnergySource[pValue.strObjectID] as  DIN18599DataModel.P1Navigator.P1FinalEnergyValues;
+                    DIN18599DataModel.P1Navigator.P1FinalEnergyValues pV = pBuilding.FinalEnergy.FinalEnergyByEnergySource[pValue.strEnergySourceID] as  DIN18599DataModel.P1Navigator.P1FinalEnergyValues;
                     pER = pV.Q_f_in;
 
                     // Fraction of this electrical carrier's final energy that feeds heating,
@@ -678,7 +678,7 @@ namespace TorlaFen.Utilities
             foreach(ResultsEnEVEnergySummaryFinalEnergy pValue in pEnEVResults.NonResidential.htFinalEnergyByEnergySource_Exist.Values)
             {
                 EndenergieEnergietraegerDaten pEndE = new EndenergieEnergietraegerDaten();
-                DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource pES = pBuilding.GetEnergySource(pValue.strObjectID);
+                DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource pES = pBuilding.GetEnergySource(pValue.strEnergySourceID);
                 pEndE.Energietraegerbezeichnung = GetEnergySource(pES);
                 pEndE.Primaerenergiefaktor = Utilities.dec( pES.ff_p_notRenewable, 2);
                 pEndE.EndenergiebedarfHeizungspezifisch = Utilities.dec(pValue.Heating.fValue / pEnEVResults.NonResidential.fA_NGF, 1);
