@@ -44,10 +44,12 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum HgBoilerType
         {
-            Atmospheric_biogenic_fuel,
-            Atmospheric_combustion_chamber,
-            Atmospheric_duel,
-            Atmospheric_fuel,
+            // The GEG certificate's kinds of boiler with the codes of HeatGeneratorBoilerType and
+            // BoilerType; dual-fuel and solid-fuel boilers, which have none, with numbers no code has.
+            Atmospheric_biogenic_fuel = HeatGeneratorBoilerType.Biomass,
+            Atmospheric_combustion_chamber = BoilerType.AtmosphericGasBoiler,
+            Atmospheric_duel = 35,
+            Atmospheric_fuel = 36,
             // The names under which the 2011 operating data and checks, the 2018 auxiliary power
             // and hot-water factor and the GEG certificate read P58HeatGeneratorBoiler.enumBoilerType
             // carry the codes of HeatGeneratorBoilerType (the other names keep their numbers).
@@ -71,13 +73,13 @@ namespace DIN18599DataModel.DIN18599Enumerations
             LowTemperature,
             LowTemperatureBoiler = HeatGeneratorBoilerType.LowTemperatureBoiler,
             LowTemperatureUpdate = 23,
-            Low_temperature_boiler,
-            NonCondensing,
+            Low_temperature_boiler = HeatGeneratorBoilerType.LowTemperatureBoiler,
+            NonCondensing = 25,
             Solid,
             SolidComb,
             SolidFuel,
-            Special_gas_fired_boiler,
-            Standard,
+            Special_gas_fired_boiler = HeatGeneratorBoilerType.ConstantTemperatureBoiler,
+            Standard = 30,
             StandardLowTemperature,
             StoveWithBoiler,
             StoveWithBoilerCirculatoryWaterHeating,
@@ -437,8 +439,10 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public static class HgCondensingBurnerType
         {
-            public const short oxygen_boost = 0;
-            public const short oxygen_boost_and_air_preheat = 1;
+            // past the burner types of enumCondensingBurnerType (HceBurnerType 0 to 3), whose 0
+            // every boiler carries unless it is set
+            public const short oxygen_boost = 4;
+            public const short oxygen_boost_and_air_preheat = 5;
         }
 
         public static class HgHallDecentralType
