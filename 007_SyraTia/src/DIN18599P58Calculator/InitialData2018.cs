@@ -717,7 +717,6 @@ namespace DIN18599P58Calculator
                                             }
 
                                         }
-                                        pStorage.ResultsEnergy.AddUp();
                                     }
                                     break;
                                 }
@@ -733,6 +732,7 @@ namespace DIN18599P58Calculator
                             default:
                                 break;
                         }
+                        pStorage.ResultsEnergy.AddUp();
                         #endregion
                         break;
                     }
