@@ -312,8 +312,26 @@ namespace DIN18599P1Calculator
         }
 
 
+        /// <summary>
+        /// The CO2 emissions at the system boundary in kg per month: the delivered energy of each
+        /// carrier, converted as for its primary energy, times its emission factor in g/kWh.
+        /// </summary>
         protected internal virtual void CalculateBalancesAtSystemBoundaries(DIN18599Building pBuilding)
         {
+            pBuilding.Co2BalanceAtSystemBoundary.Reset();
+            foreach (P1FinalEnergyValues ValuesByEnergySource in pBuilding.FinalEnergy.FinalEnergyByEnergySource.Values)
+            {
+                float fCO2Factor = ValuesByEnergySource.fCO2 * 0.001f;
+                if (ValuesByEnergySource.ff_HS_HI > 0.001f)
+                {
+                    fCO2Factor /= ValuesByEnergySource.ff_HS_HI;
+                }
+                for (short i = 0; i < 12; i++)
+                {
+                    pBuilding.Co2BalanceAtSystemBoundary[i] += ValuesByEnergySource.Q_f_in[i] * fCO2Factor;
+                }
+            }
+            pBuilding.Co2BalanceAtSystemBoundary.AddUp();
         }
 
 
