@@ -8,9 +8,11 @@ namespace Kontrollsystem_GEG_2020 {
     public enum Energieeffizienzklasseenum {
         
         /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("A+")]
         A,
         
         /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("A")]
         A1,
         
         /// <remarks/>

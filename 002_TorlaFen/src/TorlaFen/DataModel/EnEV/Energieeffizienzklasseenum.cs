@@ -8,6 +8,7 @@ namespace TorlaFen.DataModel.EnEV {
     public enum Energieeffizienzklasseenum {
         
         /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("A+")]
         APlus,
         
         /// <remarks/>
