@@ -84,6 +84,7 @@ namespace Example
                 pOut.WriteLine($"  primary energy of the building Q_p        {n.fQ_p_exist,10:0.0} kWh/a  {n.fQ_p_exist / n.fA_NGF,7:0.0} kWh/(m²a)");
                 pOut.WriteLine($"  requirement Q_p,max (reference building)  {n.fQ_p_max,10:0.0} kWh/a  {n.fQ_p_max / n.fA_NGF,7:0.0} kWh/(m²a)");
                 PrintMeanU("mean U, normal temperature", n.MeanUValueNormalTemperature, pOut);
+                PrintMeanU("mean U, normal temperature, not tightened", n.MeanUValueNormalTemperatureNotTightened, pOut);
                 PrintMeanU("mean U, low temperature", n.MeanUValueLowTemperature, pOut);
                 pOut.WriteLine($"  mean U-values within their limits: {(n.bIsMaxMeanUValueNotExceeded ? "yes" : "no")}");
             }
