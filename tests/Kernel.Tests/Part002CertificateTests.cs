@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
@@ -406,6 +409,120 @@ namespace Kernel.Tests
 
             Assert.Equal("INVALID_BUILDING", Worker_OutputGG.FormatOutput(null, null, "Software", "Hersteller", "Bearbeiter"));
             Assert.Equal("Berechnung nicht ausgeführt", new CreateOutputGG().CreateOutputForGuetegemeinschaft(notCalculated, "Software", "Hersteller", "Bearbeiter"));
+        }
+
+        // The example's sample, calculated by a kernel and written to certificate files as the
+        // example does, with its lines changed by pLine and pAdded added.
+        private static (DIN18599Building Building, Dictionary<string, string> Files) ExampleCertificates(Example.IExampleKernel pKernel, Func<string, string> pLine, params string[] pAdded)
+        {
+            IEnumerable<string> lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(pLine).Concat(pAdded);
+            DIN18599Building building = new Example.BuildingBuilder(Example.BuildingFile.Parse(lines), pKernel.NewBuilding()).Build();
+            pKernel.DistributeElementsToZones(building);
+            pKernel.CalculateHeatTransferToGround(building);
+            Assert.True(pKernel.Calculate(building) >= 0);
+            // every file validates; each by the end of its name (_GEG.xml, _BEG.xml, _EnEV.xml, _report.txt)
+            List<KeyValuePair<string, string>> files = Example.CertificateWriter.Write(building, TempFile("certificates"));
+            Assert.All(files, f => Assert.Equal("", f.Value));
+            return (building, files.ToDictionary(f => f.Key.Substring(f.Key.LastIndexOf('_')), f => f.Key));
+        }
+
+        // The sample as a house with a better envelope, an electric brine heat pump inside the
+        // envelope for heating and hot water (storage without circulation), ventilation with heat
+        // recovery and the owner's declaration that the heat pump meets the requirements (BEG 2021).
+        private static readonly Lazy<(DIN18599Building Building, Dictionary<string, string> Files)> HeatPumpHouseBEG21 = new Lazy<(DIN18599Building, Dictionary<string, string>)>(() =>
+            ExampleCertificates(new Example.GEGKernel("BEG21", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForBEG21(b), true),
+                l => l.StartsWith("heating ") ? "heating generator=heat-pump source=brine carrier=id_Electrical location=inside"
+                    : l.StartsWith("enev ") ? l + " s2_heatpump=yes"
+                    : l.Replace("U=0.28", "U=0.18").Replace("U=1.3 ", "U=0.9 ").Replace("U=0.35", "U=0.25").Replace("U=0.20", "U=0.14").Replace("circulation=yes", "circulation=no"),
+                "ventilation heat_recovery=yes n_supply=0.4 n_exhaust=0.45"));
+
+        // The sample as an office with a low-temperature gas boiler, cooling and lighting.
+        private static Func<string, string> Office => l => l.Replace("use=residential", "use=office").Replace("condensing-boiler", "low-temperature-boiler");
+
+        private static readonly Lazy<(DIN18599Building Building, Dictionary<string, string> Files)> OfficeGEG20 = new Lazy<(DIN18599Building, Dictionary<string, string>)>(() =>
+            ExampleCertificates(new Example.GEGKernel("GEG20", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20(b), false), Office, "cooling EER=3", "lighting power=10"));
+
+        private static float Number(string pFile, string pElement)
+        {
+            return float.Parse(Value(pFile, pElement), CultureInfo.InvariantCulture);
+        }
+
+        // The value of a "name = value" line of the text report.
+        private static float ReportValue(string pReport, string pName)
+        {
+            string line = File.ReadAllLines(pReport).First(l => l.StartsWith(pName + " = "));
+            return float.Parse(line.Substring(pName.Length + 3), CultureInfo.InvariantCulture);
+        }
+
+        [Fact]
+        public void GEGCertificateNamesTheCalculatedGeneratorsAndEnvelope()
+        {
+            string house = HeatPumpHouseBEG21.Value.Files["_GEG.xml"];
+            string office = OfficeGEG20.Value.Files["_GEG.xml"];
+
+            // the electric brine heat pump for heating and hot water, inside the envelope; the
+            // example's air tightness category index 1 (n50 4/h) is category II
+            AssertValues(house, "HeizwaermeerzeugerTyp18599=ElektrischangetriebeneSoleWasserHeizungswaermepumpe",
+                "TrinkwarmwassererzeugerTyp18599=ElektrischangetriebeneSoleWasserWaermepumpe", "HeizsysteminnerhalbHuelle=true",
+                "Luftdichtheit=GebaeudekategorieII");
+            // a final energy from 30 to 50 kWh/(m²a) is class A of the format (A+ below 30)
+            Assert.InRange(Number(house, "EndenergiebedarfGesamt"), 30f, 49.9f);
+            Assert.Equal("A", Value(house, "Energieeffizienzklasse"));
+            // the office's electricity for cooling and lighting
+            Assert.True(Number(office, "EndenergiebedarfStromNGF") > 0);
+            Assert.StartsWith("NiedertemperaturHeizkessel", Value(office, "HeizwaermeerzeugerTyp18599"));
+            // the example's constant-temperature and condensing boiler (burner type not set)
+            P58HeatGeneratorComponent generator = OfficeGEG20.Value.Building.UnitHeating.Values.Single().Generators.Single();
+            var boiler = (P58HeatGeneratorBoiler)generator.Generator;
+            short lowTemperature = boiler.enumBoilerType;
+            boiler.enumBoilerType = P58Enums.HeatGeneratorBoilerType.ConstantTemperatureBoiler;
+            Assert.Equal(GEG.HeizwaermeerzeugerTyp18599enum.StandardHeizkesselalsGasSpezialHeizkessel, TorlaFen.Utilities.TransferBuildingDataGEG.GetHeatGeneratorType(generator));
+            boiler.enumBoilerType = P58Enums.HeatGeneratorBoilerType.Condensing;
+            Assert.Equal(GEG.HeizwaermeerzeugerTyp18599enum.BrennwertkesselOelGas, TorlaFen.Utilities.TransferBuildingDataGEG.GetHeatGeneratorType(generator));
+            boiler.enumBoilerType = lowTemperature;
+        }
+
+        [Fact]
+        public void BEGConfirmationCreditsTheHeatPumpsEnvironmentalHeat()
+        {
+            string beg = HeatPumpHouseBEG21.Value.Files["_BEG.xml"];
+
+            Assert.InRange(Number(beg, "umweltwaerme"), 0.01f, 1f);
+        }
+
+        [Fact]
+        public void EnEVNonResidentialCertificateCarriesTheOfficesEnergies()
+        {
+            (DIN18599Building building, Dictionary<string, string> files) = ExampleCertificates(new Example.EnEVKernel(true, false, false), Office, "cooling EER=3", "lighting power=10");
+            string enev = files["_EnEV.xml"];
+
+            ResultsEnev09BuildingNonResidential results = building.ResultsEnEV13.NonResidential;
+            Assert.Equal(2, XDocument.Load(enev).Descendants().Count(e => e.Name.LocalName == "EnergietraegerListe"));
+            Assert.True(Number(enev, "EndenergiebedarfWaermeNGF") > 0);
+            Assert.True(Number(enev, "EndenergiebedarfStromNGF") > 0);
+            Assert.Equal(Math.Round(results.fQ_p_exist / results.fA_NGF, 1), Number(enev, "PrimaerenergiebedarfNGF"), 0.01);
+            Assert.Equal(Math.Round(results.fQ_p_max / results.fA_NGF, 1), Number(enev, "PrimaerenergiebedarfHoechstwertNeubau"), 0.01);
+        }
+
+        [Fact]
+        public void TextReportCarriesTheSystemsLossesAndCO2()
+        {
+            string house = HeatPumpHouseBEG21.Value.Files["_report.txt"];
+            string office = OfficeGEG20.Value.Files["_report.txt"];
+
+            // the losses of the pipes and the storage inside the envelope (2018 calculation), the
+            // office boiler's losses; the transmission to the outside and the ground
+            Assert.True(ReportValue(house, "Ql,h,d,Jan") > 0);
+            Assert.True(ReportValue(house, "Ql,w,d,Jan") > 0);
+            Assert.True(ReportValue(house, "Ql,w,s,Jan") > 0);
+            Assert.True(ReportValue(house, "QI,w,s") > 0);
+            Assert.True(ReportValue(office, "Ql,h,g,Jan") > 0);
+            Assert.True(ReportValue(office, "QI,h,g") > 0);
+            Assert.True(ReportValue(house, "HT,d") > 0);
+            Assert.True(ReportValue(house, "HT,s") > 0);
+            // the CO2 of the carriers, as the GEG results have it, per m² A_N
+            ResultsGEG20BuildingResidential results = HeatPumpHouseBEG21.Value.Building.ResultsGEG20.Residential;
+            Assert.Equal(results.CO2_tot.fValue / results.fA_N, ReportValue(house, "CO2"), 0.01f);
         }
     }
 }
