@@ -420,5 +420,23 @@ namespace Kernel.Tests
         }
 
         #endregion
+
+        /// <summary>
+        /// A brine heat pump instead of the boiler: its supply temperature changes the EnEV result
+        /// (the 2011 operating data took it for a solar collector and set its temperatures to 0).
+        /// </summary>
+        [Fact]
+        public void HeatPumpsSupplyTemperatureChangesTheEnEVResult()
+        {
+            float PrimaryEnergy(string pTemperatures)
+            {
+                var lKernel = new KernelEnEV13();
+                DIN18599Building lBuilding = House(lKernel, l => l.StartsWith("heating") ? "heating generator=heat-pump source=brine " + pTemperatures : l);
+                lKernel.CalculateForEnEV16(lBuilding);
+                return lBuilding.PrimaryEnergy.Q_p.fValue;
+            }
+
+            Assert.True(PrimaryEnergy("supply=50 return=40") > 1.01f * PrimaryEnergy("supply=35 return=28"));
+        }
     }
 }

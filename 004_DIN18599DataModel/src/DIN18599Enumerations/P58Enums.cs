@@ -592,14 +592,18 @@ namespace DIN18599DataModel.DIN18599Enumerations
             hehWarmAir,
         }
 
+        /// <summary>
+        /// The 2011 operating-data calculator's names of the generator kinds
+        /// (P58HeatGeneratorComponent.enumGenerationType), with the values of HeatGenerator.
+        /// </summary>
         public enum P58HeatGenerationType
         {
-            BOILER,
-            CHP,
-            HEAT_PUMP,
-            HEAT_PUMP_DHW,
-            RV_HEAT_PUMP,
-            SOLAR,
+            BOILER = HeatGenerator.BoilerInteral,
+            CHP = HeatGenerator.MicroCHP,
+            HEAT_PUMP = HeatGenerator.HeatPump,
+            HEAT_PUMP_DHW = HeatGenerator.HeatPump,
+            RV_HEAT_PUMP = HeatGenerator.P6HeatPump,
+            SOLAR = HeatGenerator.Solar,
         }
 
         public enum P58PositionAirOutlet
