@@ -438,5 +438,27 @@ namespace Kernel.Tests
 
             Assert.True(PrimaryEnergy("supply=50 return=40") > 1.01f * PrimaryEnergy("supply=35 return=28"));
         }
+
+        /// <summary>
+        /// A CHP unit in front of the boiler that also heats the hot water: the 2011 balance books
+        /// its hot-water fuel on its source.
+        /// </summary>
+        [Fact]
+        public void ACHPsHotWaterFuelIsBooked()
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel);
+            P5HeatGenerationUnit lUnit = lBuilding.UnitHeating.Values.Single();
+            var lCHP = new P9CombinedHeatPowerGeneration { strObjectID = "CHP", strName = "BHKW", strEnergySource = "id_NaturalGas", strGeneratorID = lUnit.Generators[0].strGeneratorID, strLinkedDHWUnitID = "DHW" };
+            lCHP.fbeta = 0.6f;
+            lCHP.fC = 0.5f;
+            lCHP.feta_CHP = 0.85f;
+            lUnit.Generators.Insert(0, lCHP);
+            lKernel.CalculateForEnEV13(lBuilding);
+
+            float lBooked = lBuilding.Zones.Values.Sum(z => z.FinalEnergy.FinalEnergyByEnergySource["CoGen_CHP"].DHW.fValues.Sum());
+            Assert.True(lCHP.fQ_w_f.Sum() > 0);
+            Assert.Equal(lCHP.fQ_w_f.Sum(), lBooked, 1f);
+        }
     }
 }

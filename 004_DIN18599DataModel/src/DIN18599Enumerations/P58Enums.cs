@@ -368,15 +368,16 @@ namespace DIN18599DataModel.DIN18599Enumerations
             public const short FuelDecentral = 3;
             public const short Electric = 4;
             public const short HeatPump = 5;
-            public const short P6HeatPump = 6;
+            // the 2011 balance's codes: a ventilation heat pump 12, a CHP unit 6
+            public const short P6HeatPump = 12;
             public const short Solar = 7;
             public const short ElectricDHW = 8;
             public const short HeatedStorage = 9;
             public const short LinkedHeatingStation = 10;
             public const short HallDecentral = 11;
-            public const short EnvironmentalHeat = 12;
+            public const short EnvironmentalHeat = 14;
             public const short SorptionGasHeatPump = 13;
-            public const short MicroCHP = 14;
+            public const short MicroCHP = 6;
             public const short Gas = 15;
             public const short DHWStation = 16;
         }
