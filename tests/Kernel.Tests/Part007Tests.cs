@@ -365,5 +365,21 @@ namespace Kernel.Tests
         }
 
         #endregion
+
+        /// <summary>
+        /// The sample's hot-water storage loses less without circulation than with it (its mean
+        /// temperature follows the distribution's circulation).
+        /// </summary>
+        [Fact]
+        public void Storage_WithoutCirculationTheHotWaterStorageLosesLess()
+        {
+            float StorageLoss(string pCirculation)
+            {
+                DIN18599Building b = CalculatedSample(new KernelNavigator2018(), l => l.Replace("circulation=yes", "circulation=" + pCirculation));
+                return ((P8DHWGenerationUnit)b.UnitDHW["DHW"]).Storage[0].ResultsEnergy.fQ_x.fValues.Sum();
+            }
+
+            Assert.True(StorageLoss("no") < 0.95f * StorageLoss("yes"));
+        }
     }
 }

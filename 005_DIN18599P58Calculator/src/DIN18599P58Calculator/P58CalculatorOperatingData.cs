@@ -149,6 +149,8 @@ namespace DIN18599P58Calculator
                         // The last distribution in the list decides the circuit's distribution
                         // type.
                         this_Circ.OperatingData.enumDistributionType = this_Distribution.enumDistributionType;                       
+                        // the circulation, which the 2018 storage reads from the unit
+                        this_Unit.OperatingData.enCirculation = this_Distribution.enumCirculation;
                     }
 
                 }
