@@ -423,5 +423,25 @@ namespace Kernel.Tests
             float lBoilerFuel = lBoiler.fQ_outg_g.fValues.Sum() + lBoiler.ResultsEnergy.fQ_x.fValues.Sum();
             Assert.InRange(lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_NaturalGas"].Q_f.fValue - lCHP.fQ_h_f.Sum(), lBoilerFuel, lBoilerFuel + 0.1f * lHeat);
         }
+
+        /// <summary>
+        /// The sample's radiators take the curve of a two-pipe network, a single-pipe network not
+        /// renewed the curve of single-pipe systems.
+        /// </summary>
+        [Fact]
+        public void Emission_ARadiatorTakesTheSinglePipeCurveOnlyInASinglePipeNetwork()
+        {
+            float Eta_L(bool pSinglePipe)
+            {
+                var lKernel = new KernelNavigator();
+                DIN18599Building lBuilding = Sample(lKernel);
+                var lRadiator = (P5HeatEmissionWaterRadiator)lBuilding.HeatEmissions["Heating_RadiatorType"];
+                lRadiator.bSinglePipeIsNotRenewed = pSinglePipe;
+                lKernel.StartCalculationAccordingDINV18599(lBuilding);
+                return lRadiator.feta_L;
+            }
+
+            Assert.True(Eta_L(false) > Eta_L(true));
+        }
     }
 }

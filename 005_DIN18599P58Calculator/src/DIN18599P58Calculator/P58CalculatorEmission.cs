@@ -76,7 +76,7 @@ namespace DIN18599P58Calculator
                     P5HeatEmissionWaterRadiator lRadiator = (P5HeatEmissionWaterRadiator)pData;
                     // over-temperature of the radiator against 20 °C room air, e.g. 70/55 °C: 42.5 K
                     pEmission.fTemperatureRise = lOP.Configuration != null ? (lOP.Configuration.ftheta_VA + lOP.Configuration.ftheta_RA) / 2f - 20f : 42.5f;
-                    float lEta_L1 = lDistribution != null && lDistribution.enNetworkType == HdNetworkType.SinglePipeSystem
+                    float lEta_L1 = lDistribution != null && lDistribution.enNetworkType == HdNetworkType.SinglePipeSystem && lRadiator.bSinglePipeIsNotRenewed
                         ? theAdditionalInterfaces.theP58MethodParameters.Get_eta_L1_Radiator_SinglePipeSystems(pEmission.fTemperatureRise)
                         : theAdditionalInterfaces.theP58MethodParameters.Get_eta_L1_Radiator(pEmission.fTemperatureRise);
                     lRadiator.feta_L = (lEta_L1 + theAdditionalInterfaces.theP58MethodParameters.Get_eta_L2_Radiator(lRadiator.enumPositionCircuit)) / 2f;
