@@ -460,5 +460,24 @@ namespace Kernel.Tests
             Assert.True(lCHP.fQ_w_f.Sum() > 0);
             Assert.Equal(lCHP.fQ_w_f.Sum(), lBooked, 1f);
         }
+
+        /// <summary>
+        /// The sample as an office with rooms 6 m high: the EnEV reference building heats them by
+        /// its decentral hall heating (warm air, natural gas) without error.
+        /// </summary>
+        [Fact]
+        public void ReferenceBuildingHeatsRoomsAbove4mByDecentralHallHeating()
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel, l => l.Replace("use=residential", "use=office").Replace("volume=187.5 height=2.5", "volume=450 height=6"));
+
+            DIN18599Building lReference = lKernel.CalculateForEnEV13(lBuilding);
+
+            Assert.Equal(0, Errors(lKernel));
+            P5HeatGenerationUnit lUnit = Assert.Single(lReference.UnitHeating.Values.Cast<P5HeatGenerationUnit>());
+            var lHall = Assert.IsType<P58HeatGeneratorHallHeatingComponent>(Assert.Single(lUnit.Generators.Cast<P58HeatGeneratorComponent>()));
+            Assert.InRange(lHall.Eta_h_gen.fValue, 0.5f, 1f);
+            Assert.InRange(lReference.PrimaryEnergy.Q_p.fValue, lReference.NetEnergy.Q_h_b.fValue, 2f * lReference.NetEnergy.Q_h_b.fValue);
+        }
     }
 }

@@ -616,6 +616,8 @@ namespace VelvaFen
 
             P58HeatGeneratorComponent hG = hGUnit.NewGeneratorHallDecentral("EnEV_HeatUnitDecentralHall_Generator" + sAddRNB, "EnEV Referenzanlage - Erzeugungseinheit Heizung dezentral Raumhöhen > 4 m Erzeuger");
             hG.strGeneratorID = hGT.strObjectID;
+            // its nominal output by the standard sizing, as the reference boiler's
+            hG.bQdot_N_Standard = true;
             this.SetGasEnergySource(hG);
         }
 

@@ -590,7 +590,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum P58HeatEmissionHallHotAir
         {
-            hehWarmAir,
+            // the warm-air heating of HallHeatingType (enumHallEmissionType)
+            hehWarmAir = HallHeatingType.WarmAir,
         }
 
         /// <summary>

@@ -22,7 +22,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
         public float fRoomHeight { get; set; }
         public float fV_Abluft_spez { get; set; }
         public float fc_p_Abluft { get; set; }
-        public float feta_h_gen_design { get; set; }
+        // below 0: not given, the generation efficiency comes from the tables
+        public float feta_h_gen_design { get; set; } = -1f;
         public float ff { get; set; }
         public float ff_LR { get; set; }
         public float ftheta_Abluft { get; set; }
