@@ -1,12 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599EventHandling;
 using DIN18599DataModel.EnEV;
 using DIN18599DataModel.EnEV.Supplement2.Measures;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
+using DIN18599DataModel.P9Renewable;
 using Example;
 using GalriMex;
 using Xunit;
@@ -409,6 +411,25 @@ namespace Kernel.Tests
             Assert.Null(lGEG23.CalculateForGEG23(null));
             Assert.Null(lGEG23.CalculateForGEG23AndUseOfRenewables(null));
             Assert.Equal(2, Errors(lGEG23.GetEventHandling(), 21));
+        }
+
+        /// <summary>
+        /// A PV generator (5 kWp, south) on the sample with a brine heat pump: the GEG's on-site
+        /// step finds the zones' electricity and takes the PV yield it covers as self-use.
+        /// </summary>
+        [Fact]
+        public void TheOnSiteStepFindsTheElectricityAPVGeneratorCovers()
+        {
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel, l => l.StartsWith("heating") ? "heating generator=heat-pump source=brine" : l);
+            var lPV = new P9RenewableGeneratorPV { strObjectID = "PV", strName = "PV", fP_pk_design = 5, ff_perf_design = 0.75f, fDegradationAfter25Years_design = 0.8f, enumOrientation = (short)P0Enums.Orientations.south, fIncline = 30 };
+            lBuilding.UnitRenewable.Generators.Add(lPV);
+
+            lKernel.CalculateForGEG20(lBuilding);
+
+            ResultsEnergy lOnSite = lBuilding.UnitRenewable.ResultsEnergy;
+            Assert.Equal(lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue, lOnSite.TotalElectricityBuilding.fValues.Sum(), 1f);
+            Assert.True(lOnSite.Q_selfuse_res.fValues.Sum() > 0.5f * lPV.Q_f_prod_PV.fValue);
         }
     }
 }

@@ -9,15 +9,18 @@ namespace DIN18599DataModel.DIN18599Enumerations
         {
             // Electricity from the grid: the supplement-3 mapping's names of the database's ElectricPower.
             AdditionalEnergySource = ElectricPower,
-            ElectricPower = 1,
-            ElectricPowerForCooling,
-            Environmental,
-            FuelBased,
+            // 3, the code of electricity the GEG results compare with; environmental energy takes the
+            // 1, the other categories keep their numbers
+            ElectricPower = 3,
+            ElectricPowerForCooling = 2,
+            Environmental = 1,
+            FuelBased = 4,
             NaturalGas,
             NotRenewable,
             Renewable,
-            RenewableON_siteProduction,
-            RenewableProducedOnSite,
+            // On-site renewable production as the database stores it, under the 2011 balance's name.
+            RenewableON_siteProduction = RenewableProducedOnSite,
+            RenewableProducedOnSite = 9,
             // Electricity from the grid under the names the GEG results and the EnEV certificate read.
             Strom = ElectricPower,
             enumCategoryEnergySource_ElectricityFromGrid = ElectricPower,
@@ -63,7 +66,9 @@ namespace DIN18599DataModel.DIN18599Enumerations
         public enum TypeOfEnergySource
         {
             ElectricalEnergy = In,
-            Electricity = 1,
+            // The produced electricity the use of renewable energies looks for (RenewableProducedOnSite
+            // sources, which the database stores as produced).
+            Electricity = Produced,
             EnergySource = 2,
             // The energy sources whose energy is bought (the kernels' final energy) under the name
             // the EnEV results read.
