@@ -40,7 +40,8 @@ namespace DIN18599DataModel.P0GeneralModel
         public P2Enums.ConstructionElementType enConstructionElementType { get => (P2Enums.ConstructionElementType)enumConstructionElementType; set => enumConstructionElementType = (short)value; }
         public short enumConstructionElementType { get; set; }
         public float fB { get; set; }
-        public float fRx { get; set; }
+        // the thermal resistance R as entered (fRx_design, which the reference building sets)
+        public float fRx { get => fRx_design; set => fRx_design = value; }
         public float fRx_design { get; set; }
     }
 }

@@ -9,7 +9,8 @@ namespace DIN18599DataModel.P58HeatingDHWSystems
     {
         public bool bHasOverflowValveOrEqual { get; set; }
         public short enNetworkType { get; set; }
-        public short enumBuildingGroup { get; set; }
+        // the building group as entered (enumBuildingGroup_design, which the reference building sets)
+        public short enumBuildingGroup { get => enumBuildingGroup_design; set => enumBuildingGroup_design = value; }
         public short enumBuildingGroup_design { get; set; }
         public short enumHydraulicBalance { get; set; }
         public short enumNetworkType { get; set; }
