@@ -420,5 +420,64 @@ namespace Kernel.Tests
         }
 
         #endregion
+
+        /// <summary>
+        /// A brine heat pump instead of the boiler: its supply temperature changes the EnEV result
+        /// (the 2011 operating data took it for a solar collector and set its temperatures to 0).
+        /// </summary>
+        [Fact]
+        public void HeatPumpsSupplyTemperatureChangesTheEnEVResult()
+        {
+            float PrimaryEnergy(string pTemperatures)
+            {
+                var lKernel = new KernelEnEV13();
+                DIN18599Building lBuilding = House(lKernel, l => l.StartsWith("heating") ? "heating generator=heat-pump source=brine " + pTemperatures : l);
+                lKernel.CalculateForEnEV16(lBuilding);
+                return lBuilding.PrimaryEnergy.Q_p.fValue;
+            }
+
+            Assert.True(PrimaryEnergy("supply=50 return=40") > 1.01f * PrimaryEnergy("supply=35 return=28"));
+        }
+
+        /// <summary>
+        /// A CHP unit in front of the boiler that also heats the hot water: the 2011 balance books
+        /// its hot-water fuel on its source.
+        /// </summary>
+        [Fact]
+        public void ACHPsHotWaterFuelIsBooked()
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel);
+            P5HeatGenerationUnit lUnit = lBuilding.UnitHeating.Values.Single();
+            var lCHP = new P9CombinedHeatPowerGeneration { strObjectID = "CHP", strName = "BHKW", strEnergySource = "id_NaturalGas", strGeneratorID = lUnit.Generators[0].strGeneratorID, strLinkedDHWUnitID = "DHW" };
+            lCHP.fbeta = 0.6f;
+            lCHP.fC = 0.5f;
+            lCHP.feta_CHP = 0.85f;
+            lUnit.Generators.Insert(0, lCHP);
+            lKernel.CalculateForEnEV13(lBuilding);
+
+            float lBooked = lBuilding.Zones.Values.Sum(z => z.FinalEnergy.FinalEnergyByEnergySource["CoGen_CHP"].DHW.fValues.Sum());
+            Assert.True(lCHP.fQ_w_f.Sum() > 0);
+            Assert.Equal(lCHP.fQ_w_f.Sum(), lBooked, 1f);
+        }
+
+        /// <summary>
+        /// The sample as an office with rooms 6 m high: the EnEV reference building heats them by
+        /// its decentral hall heating (warm air, natural gas) without error.
+        /// </summary>
+        [Fact]
+        public void ReferenceBuildingHeatsRoomsAbove4mByDecentralHallHeating()
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel, l => l.Replace("use=residential", "use=office").Replace("volume=187.5 height=2.5", "volume=450 height=6"));
+
+            DIN18599Building lReference = lKernel.CalculateForEnEV13(lBuilding);
+
+            Assert.Equal(0, Errors(lKernel));
+            P5HeatGenerationUnit lUnit = Assert.Single(lReference.UnitHeating.Values.Cast<P5HeatGenerationUnit>());
+            var lHall = Assert.IsType<P58HeatGeneratorHallHeatingComponent>(Assert.Single(lUnit.Generators.Cast<P58HeatGeneratorComponent>()));
+            Assert.InRange(lHall.Eta_h_gen.fValue, 0.5f, 1f);
+            Assert.InRange(lReference.PrimaryEnergy.Q_p.fValue, lReference.NetEnergy.Q_h_b.fValue, 2f * lReference.NetEnergy.Q_h_b.fValue);
+        }
     }
 }
