@@ -7,7 +7,7 @@ namespace Example
 {
     /// <summary>
     /// Turns the calculated building into a supplement-3 project (Supplement3DataMapping) and
-    /// prints the project's main values: areas, net, final and primary energy by use and the
+    /// prints the project's main values: areas, mean U-values, net, final and primary energy by use and the
     /// energy carriers with their final and primary energy.
     /// </summary>
     public static class Supplement3Printer
@@ -28,6 +28,11 @@ namespace Example
             if (lAreas != null)
             {
                 pOut.WriteLine($"  conditioned areas: heating {lAreas.Heating:0.0} m², hot water {lAreas.DHW:0.0} m², cooling {lAreas.Cooling:0.0} m², ventilation {lAreas.MechanicalVentilation:0.0} m²");
+            }
+            MeanValueOfComponentTypes lMeanU = lBuilding.EnvelopeAndStructure?.Characteristics?.HeatTransferCoefficients?.DefaultTempreatureZones;
+            if (lMeanU != null)
+            {
+                pOut.WriteLine($"  mean U-values, normal temperature (W/(m²K)): opaque {lMeanU.OpaqueComponents:0.00}, windows {lMeanU.WallAndRoofWindows:0.00}, rooflights {lMeanU.GlassRoofsAndSkylightDome:0.00}, curtain walls {lMeanU.GlassDoubleAndCurtainFacade:0.00}");
             }
             foreach (Zone z in lBuilding.Zones)
             {
