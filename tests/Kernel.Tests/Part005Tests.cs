@@ -443,5 +443,21 @@ namespace Kernel.Tests
 
             Assert.True(Eta_L(false) > Eta_L(true));
         }
+
+        /// <summary>
+        /// The sample's windows (EnEV type 6, 26 m² at U 1.3) count as windows in the building's
+        /// mean U-values, not as rooflights.
+        /// </summary>
+        [Fact]
+        public void MeanUValues_AWindowCountsAsAWindow()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            var lMeanU = lBuilding.ResultsParameterBuilding.MeanUValueNormalTemperature;
+            Assert.Equal(1.3f, lMeanU.TransparentFenestrationSystems.MeanUValue, 0.001f);
+            Assert.Equal(0f, lMeanU.Rooflights.fSumA);
+        }
     }
 }

@@ -317,17 +317,20 @@ namespace DIN18599DataModel.DIN18599Enumerations
 
         public enum FensterYpesEnEV
         {
-            NoFenestration,
-            OtherNotUsedForDimx,
-            fenster_einseitig,
-            fenster_einseitig_WRG,
-            fensterkasten,
-            fensterkasten_WRG,
-            kegeloberlicht_WRG,
-            lichtkuppel_HF,
-            oberlicht,
-            vorhangfassade_glaslose_verglasung_parallel,
-            vorhangfassade_glaslose_verglasung_senkrecht,
+            // The codes of P0FenestrationSystem.enumEnEV09FenestrationSystemType as the EnEV results
+            // group them: 1-2 curtain walls, 3-5 rooflights, 6-9 windows (6 the normal window),
+            // 0 (no type) and 10 (no fenestration) not counted.
+            NoFenestration = 10,
+            OtherNotUsedForDimx = 0,
+            fenster_einseitig = 6,
+            fenster_einseitig_WRG = 7,
+            fensterkasten = 8,
+            fensterkasten_WRG = 9,
+            kegeloberlicht_WRG = 5,
+            lichtkuppel_HF = 4,
+            oberlicht = 3,
+            vorhangfassade_glaslose_verglasung_parallel = 1,
+            vorhangfassade_glaslose_verglasung_senkrecht = 2,
         }
 
         public static class MechanicalVentilationInZone
