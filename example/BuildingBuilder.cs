@@ -8,14 +8,15 @@ using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.P7Cooling;
+using DIN18599DataModel.P9Renewable;
 
 namespace Example
 {
     /// <summary>
     /// Builds a DIN18599Building through the data model from a building file: user profiles,
-    /// zones, envelope elements with their windows, the heating and hot-water systems and the
-    /// residential ventilation. It does not depend on a kernel; the caller passes an empty
-    /// building made by its kernel.
+    /// zones, envelope elements with their windows, the heating and hot-water systems, the
+    /// residential ventilation and the PV generators. It does not depend on a kernel; the
+    /// caller passes an empty building made by its kernel.
     /// </summary>
     public class BuildingBuilder
     {
@@ -81,9 +82,13 @@ namespace Example
             {
                 AddVentilation(r);
             }
+            foreach (BuildingRecord r in m_File.OfKind("pv"))
+            {
+                AddPhotovoltaics(r);
+            }
             foreach (BuildingRecord r in m_File.Records)
             {
-                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "cooling" && r.Kind != "lighting" && r.Kind != "enev" && r.Kind != "ventilation")
+                if (r.Kind != "building" && r.Kind != "profile" && r.Kind != "zone" && r.Kind != "element" && r.Kind != "window" && r.Kind != "heating" && r.Kind != "dhw" && r.Kind != "cooling" && r.Kind != "lighting" && r.Kind != "enev" && r.Kind != "ventilation" && r.Kind != "pv")
                 {
                     throw new FormatException($"line {r.Line}: unknown kind '{r.Kind}'");
                 }
@@ -777,6 +782,21 @@ namespace Example
                 lEmission.strLinkedRVDomain = lDomain.strObjectID;
                 lEmission.LinkZone(z.strObjectID);
             }
+        }
+
+        /// <summary>
+        /// A photovoltaic generator of the building (DIN V 18599-9) with its peak power (kWp),
+        /// orientation and incline; module type, performance factor and degradation take the
+        /// calculation's standard values.
+        /// </summary>
+        private void AddPhotovoltaics(BuildingRecord r)
+        {
+            string lID = r.Text("id", "PV");
+            P9RenewableGeneratorPV lPV = new P9RenewableGeneratorPV { strObjectID = lID, strName = lID };
+            lPV.fP_pk_design = r.Number("power");
+            lPV.enumOrientation = Orientation(r.Text("orientation", "S"), r);
+            lPV.fIncline = r.Number("incline", 30);
+            m_Building.UnitRenewable.Generators.Add(lPV);
         }
 
         /// <summary>

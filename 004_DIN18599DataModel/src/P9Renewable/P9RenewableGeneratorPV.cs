@@ -18,13 +18,13 @@ namespace DIN18599DataModel.P9Renewable
         public float fA { get; set; }
         public float fA_design { get; set; }
         public float fDegradationAfter25Years { get; set; }
-        public float fDegradationAfter25Years_design { get; set; }
+        public float fDegradationAfter25Years_design { get; set; } = -1f;
         public float fIncline { get; set; }
         public float fK_pk { get; set; }
         public float fP_pk { get; set; }
-        public float fP_pk_design { get; set; }
+        public float fP_pk_design { get; set; } = -1f;
         public float ff_perf { get; set; }
-        public float ff_perf_design { get; set; }
+        public float ff_perf_design { get; set; } = -1f;
         public short sGeneratorAge { get; set; }
     }
 }
