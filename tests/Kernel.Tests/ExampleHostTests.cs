@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using DIN18599DataModel.P0GeneralModel;
 using Example;
+using GalriMex;
 using Xunit;
 
 namespace Kernel.Tests
@@ -13,9 +14,9 @@ namespace Kernel.Tests
     /// </summary>
     public class ExampleHostTests
     {
-        private static DIN18599Building CalculatedSample(IExampleKernel pKernel, Func<string, string> pEdit)
+        private static DIN18599Building CalculatedSample(IExampleKernel pKernel, Func<string, string> pEdit, params string[] pAdded)
         {
-            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(pEdit);
+            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(pEdit).Concat(pAdded);
             DIN18599Building lBuilding = new BuildingBuilder(BuildingFile.Parse(lLines), pKernel.NewBuilding()).Build();
             pKernel.DistributeElementsToZones(lBuilding);
             pKernel.CalculateHeatTransferToGround(lBuilding);
@@ -53,6 +54,20 @@ namespace Kernel.Tests
                 l => l.StartsWith("dhw ") ? "dhw generator=electric" : l.Replace("use=residential", "use=office days=250"));
             // q_w 12 kWh/(m² a) on 150 m²
             Assert.Equal(12f * 150f, lBuilding.NetEnergy.Q_w_b.fValue, 1f);
+        }
+
+        /// <summary>
+        /// A pv line (5 kWp, south, 30°) on the sample with a brine heat pump lowers its GEG 2023
+        /// primary energy: the GEG's PV allocation finds the yield the renewable step sums.
+        /// </summary>
+        [Fact]
+        public void APVLineLowersTheGEG2023PrimaryEnergyOfTheSampleWithAHeatPump()
+        {
+            Func<IExampleKernel> lGEG23 = () => new GEGKernel("GEG 2023", new KernelGEG23(), (k, b) => ((KernelGEG23)k).CalculateForGEG23(b), false);
+            Func<string, string> lHeatPump = l => l.StartsWith("heating ") ? "heating generator=heat-pump source=brine" : l;
+            float lWithout = CalculatedSample(lGEG23(), lHeatPump).ResultsGEG20.fQ_p_exist;
+            float lWith = CalculatedSample(lGEG23(), lHeatPump, "pv id=PV power=5 orientation=S incline=30").ResultsGEG20.fQ_p_exist;
+            Assert.True(lWith < lWithout);
         }
     }
 }

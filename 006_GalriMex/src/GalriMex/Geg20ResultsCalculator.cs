@@ -302,6 +302,8 @@ namespace GalriMex
             results.Residential.PVResults.PVProducedAndUsed = usedResidential;
             usedNonResidential.AddUp();
             results.NonResidential.PVResults.PVProducedAndUsed = usedNonResidential;
+            // the used share, which the use of renewable energies reads
+            clOrigBuilding.FinalEnergy.TotalFinalEnergy.Q_f_prod_used.Q_f_prod_PV = usedResidential + usedNonResidential;
 
             foreach (ResultsEnEVEnergySummaryFinalEnergy current in finalEnergyNonResidential)
                 current.AddUp();
@@ -1895,6 +1897,8 @@ namespace GalriMex
             }
 
             clOrigBuilding.UnitRenewable.ResultsEnergy.AddUp();
+            // the used share, which the use of renewable energies reads
+            clOrigBuilding.FinalEnergy.TotalFinalEnergy.Q_f_prod_used.Q_f_prod_PV = clOrigBuilding.UnitRenewable.ResultsEnergy.Q_selfuse_res + clOrigBuilding.UnitRenewable.ResultsEnergy.Q_selfuse_nonres;
         }
 
         private bool GetCheckIfPVSystemIsInBuilding(DIN18599Building clBuilding)

@@ -79,6 +79,13 @@ namespace SyraTia.P9Calculator2018
             }
             // Totals are rebuilt only after every generator has been added.
             pBuilding.UnitRenewable.AddUp();
+            // The steps after this one (the GEG's PV allocation, the BEG confirmation) read the
+            // yield in the building's final energy.
+            var lProduced = pBuilding.FinalEnergy.TotalFinalEnergy.Q_f_prod;
+            lProduced.ImportP0MonthlyValue(pBuilding.UnitRenewable.ResultsEnergy.Q_f_prod);
+            lProduced.Q_f_prod_PV.ImportP0MonthlyValue(pBuilding.UnitRenewable.ResultsEnergy.Q_f_prod_PV);
+            lProduced.Q_f_prod_WEA.ImportP0MonthlyValue(pBuilding.UnitRenewable.ResultsEnergy.Q_f_prod_WEA);
+            lProduced.Q_f_prod_CHP.ImportP0MonthlyValue(pBuilding.UnitRenewable.ResultsEnergy.Q_f_prod_CHP);
 
         }
 
