@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P9Renewable;
 using Example;
 using GalriMex;
 using Xunit;
@@ -66,8 +67,12 @@ namespace Kernel.Tests
             Func<IExampleKernel> lGEG23 = () => new GEGKernel("GEG 2023", new KernelGEG23(), (k, b) => ((KernelGEG23)k).CalculateForGEG23(b), false);
             Func<string, string> lHeatPump = l => l.StartsWith("heating ") ? "heating generator=heat-pump source=brine" : l;
             float lWithout = CalculatedSample(lGEG23(), lHeatPump).ResultsGEG20.fQ_p_exist;
-            float lWith = CalculatedSample(lGEG23(), lHeatPump, "pv id=PV power=5 orientation=S incline=30").ResultsGEG20.fQ_p_exist;
+            DIN18599Building lPVBuilding = CalculatedSample(lGEG23(), lHeatPump, "pv id=PV power=5 orientation=S incline=30");
+            float lWith = lPVBuilding.ResultsGEG20.fQ_p_exist;
             Assert.True(lWith < lWithout);
+            // the area is the peak power over a PV module's K_pk (0.05 to 0.2 kW/m²)
+            P9RenewableGeneratorPV lPV = lPVBuilding.UnitRenewable.Generators.OfType<P9RenewableGeneratorPV>().Single();
+            Assert.InRange(lPV.fA, 5f / 0.2f, 5f / 0.05f);
         }
     }
 }

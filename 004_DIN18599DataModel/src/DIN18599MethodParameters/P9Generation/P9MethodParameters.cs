@@ -30,12 +30,12 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P9Generation
             m_DataTables = pData;
         }
 
-        public float GetKpK_2016(short pType, int pYear) // pType: 0 Display, 1 LowEnergy, 2 Warehouse, 3 Freezing
+        public float GetKpK_2016(short pType, int pYear) // pType: PV module type, rows as in m_Part9_K_pk
         {
             // Installation years up to 2016 use column 0 and 2017 or later use column 1, so 2016
             // gives 0 and 2017 gives 1.
             short iAlt = (pYear >= 2017 ? (short)1 : (short)0); // 0 < 2017, 1 >= 2017
-            // pType selects the row (0 to 3 as listed above); a value outside the table rows
+            // pType selects the row (0 to 5 as in m_Part9_K_pk); a value outside the table rows
             // throws IndexOutOfRangeException.
             return m_DataTables.m_Part9_K_pk_age[pType, iAlt];
         }
