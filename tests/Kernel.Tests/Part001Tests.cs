@@ -27,9 +27,9 @@ namespace Kernel.Tests
         /// replaced, built as a host builds it: elements of the whole building distributed to the
         /// zones, the heat transfer to the ground set.
         /// </summary>
-        private static DIN18599Building House(KernelEnEV13 pKernel, Func<string, string> pEdit = null)
+        private static DIN18599Building House(KernelEnEV13 pKernel, Func<string, string> pEdit = null, params string[] pMore)
         {
-            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(l => pEdit == null ? l : pEdit(l));
+            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(l => pEdit == null ? l : pEdit(l)).Concat(pMore);
             DIN18599Building lBuilding = new BuildingBuilder(BuildingFile.Parse(lLines), pKernel.NewBuilding()).Build();
             pKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
             pKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
@@ -391,6 +391,22 @@ namespace Kernel.Tests
             float lEG = ((P0Zone)lBuilding.Zones["EG"]).ResultsParameterZone.fH_T_rel_18599;
             float lOG = ((P0Zone)lBuilding.Zones["OG"]).ResultsParameterZone.fH_T_rel_18599;
             Assert.True(lEG > 0.2f && lEG < 0.8f && lOG > 0.2f && lOG < 0.8f);
+        }
+
+        [Fact]
+        public void CoolingOfAZoneThatDoesNotConsiderItIsNotCounted()
+        {
+            // an office used 2 h a day: EnEV considers its heating but not its cooling
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel, l => l.Replace("use=residential", "use=office hours=2"), "cooling id=K");
+
+            lKernel.CalculateForEnEV13(lBuilding);
+
+            P0Zone lEG = (P0Zone)lBuilding.Zones["EG"];
+            Assert.False(lEG.ResultsEnEV13.bConsiderCooling);
+            Assert.True(lEG.PrimaryEnergy.GetTotalJustCooling() > 0);
+            Assert.Equal(0f, lEG.ResultsEnEV13.Q_p_zone.fCooling);
+            Assert.Equal(0f, lBuilding.ResultsEnEV13.Q_p_exist.fCooling);
         }
 
         #endregion

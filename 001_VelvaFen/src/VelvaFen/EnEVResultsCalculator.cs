@@ -342,14 +342,15 @@ namespace VelvaFen
             }
 
             // Werte 2. Kühlen
-            if (theZone.ResultsEnEV13.bConsiderSteam)
+            fValue = 0;
+            if (theZone.ResultsEnEV13.bConsiderCooling && theZone.ResultsEnEV13.bConsiderSteam)
             {
-                // The cooling figure is written even when the zone does not consider cooling. Only
-                // the halving fFactor applies to cooling; humidification is never halved.
+                // The cooling figure is written even when the zone does not consider cooling, then
+                // as 0. Only the halving fFactor applies to cooling; humidification is never halved.
                 fValueForQ_p_max_neu = fValueForQ_p_max_neu + theBuildingEnergyDemand.GetTotalJustCooling() * fFactorProd * fFactor + theBuildingEnergyDemand.GetTotalJustHumidification() * fFactorProd;
                 fValue = theBuildingEnergyDemand.GetTotalJustCooling() * fFactorHeating * fFactor + theBuildingEnergyDemand.GetTotalJustHumidification() * fFactorHeating;
             }
-            else
+            else if (theZone.ResultsEnEV13.bConsiderCooling)
             {
                 fValueForQ_p_max_neu = fValueForQ_p_max_neu + theBuildingEnergyDemand.GetTotalJustCooling() * fFactorProd * fFactor;
                 fValue = theBuildingEnergyDemand.GetTotalJustCooling() * fFactorHeating * fFactor;
@@ -1372,9 +1373,9 @@ namespace VelvaFen
                             fFactor = 0.5F;
                             break;
                         case AdjacentTo.BoundariesToAdjacentNotConditioned_Or_ConditionedNotHeated: // Bauteile zum zB. unbeheizten Treppenhaus
-                            // Boundaries to unconditioned rooms set no factor, so the previous
-                            // element's fFactor applies.
-                            break;
+                            // Boundaries to unconditioned rooms are weighted like those to
+                            // unheated rooms.
+                            goto case AdjacentTo.BoundariesToForeignCaseVentilation_UnconditionedUnheatedRoomOrConditionedUnheatedRoom;
                     }
 
                     fAreaTemp = currentCE.fA;
