@@ -7,6 +7,7 @@ using DIN18599DataModel.EnEV;
 using DIN18599DataModel.EnEV.Supplement2;
 using DIN18599DataModel.EnEV.Supplement2.Measures;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
 using Example;
@@ -407,6 +408,39 @@ namespace Kernel.Tests
             Assert.True(lEG.PrimaryEnergy.GetTotalJustCooling() > 0);
             Assert.Equal(0f, lEG.ResultsEnEV13.Q_p_zone.fCooling);
             Assert.Equal(0f, lBuilding.ResultsEnEV13.Q_p_exist.fCooling);
+        }
+
+        #endregion
+
+        #region Lighting
+
+        /// <summary>
+        /// The EnEV lighting's maintained illuminance of a domain without a profile of its own in
+        /// a zone of the given database profile.
+        /// </summary>
+        private static float Illuminance(string pZoneProfile, float pDesign)
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel);
+            P0Zone lZone = (P0Zone)lBuilding.Zones["EG"];
+            lZone.BoundaryCondition.UserProfile = lKernel.GetAdditionalInterfaces().theP10MethodParameters.GetStandardUserProfile(pZoneProfile);
+            lBuilding.AddUserProfile(lZone.BoundaryCondition.UserProfile);
+            var lDomain = new P4LightingDomain { fE_m_design = pDesign };
+            new VelvaFen.P4CalculatorEnEV13.LightingConsistencyCheck(lKernel.GetAdditionalInterfaces()).CheckLightingDomainAndGetParameters(lBuilding, lZone, lDomain);
+            return lDomain.ResultsParameterLightingDomain.fE_m;
+        }
+
+        [Fact]
+        public void DesignIlluminanceOfARetailStoreWithCoolingIsCappedAt1000lx()
+        {
+            Assert.Equal(1000f, Illuminance("u07_retail_store_with_cooling", 1200f));
+        }
+
+        [Fact]
+        public void LightingDomainWithoutProfileTakesTheZonesIlluminance()
+        {
+            // the single office's 500 lx, not the 300 lx of a domain without any profile
+            Assert.Equal(500f, Illuminance("u01_Single_Office", 0f));
         }
 
         #endregion

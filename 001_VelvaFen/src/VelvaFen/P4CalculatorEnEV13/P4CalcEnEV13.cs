@@ -127,16 +127,16 @@ namespace VelvaFen.P4CalculatorEnEV13
                 pLD.ResultsParameterLightingDomain.fF_KL = 1f;
             }
 
-            // This overwrites the fE_m set above. A positive design value wins; otherwise the
-            // value is looked up again by the domain's own profile ID, not the fallback, so an
-            // empty ID gives 300 lx.
+            // This overwrites the fE_m set above. A positive design value wins, within the u06/u07
+            // caps; otherwise the value is looked up again by the domain's profile ID or the zone's
+            // fallback, and an unknown ID gives 300 lx.
             if (pLD.fE_m_design > 0f)
             {
-                pLD.ResultsParameterLightingDomain.fE_m = pLD.fE_m_design;
+                pLD.ResultsParameterLightingDomain.fE_m = (p10UserProfile != null && ((p10UserProfile.bIsStandardProfile && p10UserProfile.strObjectID.StartsWith("u06")) || p10UserProfile.strObjectID.StartsWith("u07"))) ? num : pLD.fE_m_design;
             }
             else
             {
-                p10UserProfile = pBuilding.GetUserProfile(pLD.strIDUserProfile);
+                p10UserProfile = pBuilding.GetUserProfile(text);
                 if (p10UserProfile == null)
                 {
                     pLD.ResultsParameterLightingDomain.fE_m = 300f;
