@@ -132,6 +132,8 @@ namespace VelvaFen
                 if (zone.ZoneVentilation.MechanicalVentilationForNonResZone.enAirConditioning == P2Enums.AirConditioning.air_conditioning_cooling)
                 {
                     HasAirConditioning = true;
+                    hasColdGeneration = true;
+                    hasColdWaterForAC = true;
                 }
                 else if (zone.ZoneVentilation.MechanicalVentilationForNonResZone.enAirConditioning == P2Enums.AirConditioning.air_conditioning_heating_and_cooling)
                 {
@@ -394,8 +396,8 @@ namespace VelvaFen
             {
                 if (circuitType == P0Enums.CircuitType.cold_water_air_conditioning)
                 {
-                    circuit.ftheta_VL = 14f;
-                    circuit.ftheta_RL = 18f;
+                    circuit.ftheta_VL = 6f;
+                    circuit.ftheta_RL = 12f;
                 }
             }
         }
