@@ -202,11 +202,13 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void CalculateCopyAndExpenditureNumber(HVACEnergyForConditionedAreas sourceData, HVACEnergyForConditionedAreas targetData)
         {
-            targetData.ce = DivideIfDivisorPositive((float)(targetData.b + targetData.ce), (float)(targetData.b));
-            // ce has already been overwritten with its factor on the previous line, so this sum
-            // mixes a factor into the energy total.
-            targetData.d = DivideIfDivisorPositive((float)(targetData.b + targetData.ce + targetData.d), (float)(targetData.b + targetData.ce));
-            targetData.s = DivideIfDivisorPositive((float)(targetData.b + targetData.ce + targetData.d + targetData.s), (float)(targetData.b + targetData.ce + targetData.d));
+            var ce = targetData.ce;
+            var d = targetData.d;
+            targetData.ce = DivideIfDivisorPositive((float)(targetData.b + ce), (float)(targetData.b));
+            // The energies of ce and d were kept before being overwritten with their factors, so
+            // these sums use energy totals only.
+            targetData.d = DivideIfDivisorPositive((float)(targetData.b + ce + d), (float)(targetData.b + ce));
+            targetData.s = DivideIfDivisorPositive((float)(targetData.b + ce + d + targetData.s), (float)(targetData.b + ce + d));
             // The generation factor is total final energy over generator output, and f_in and
             // f_prod below become shares of that output.
             targetData.g = DivideIfDivisorPositive((float)(targetData.f), (float)(targetData.outg));
