@@ -491,6 +491,13 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void BEGConfirmationSumsTheWindowsOfBothStoreysAndNoSolarHeat()
+        {
+            // the sample's 26 m² of windows, shared by floor area between its two zones
+            AssertValues(HeatPumpHouseBEG21.Value.Files["_BEG.xml"], "fensterflaeche=26", "waermeabgabe=0");
+        }
+
+        [Fact]
         public void EnEVNonResidentialCertificateCarriesTheOfficesEnergies()
         {
             (DIN18599Building building, Dictionary<string, string> files) = ExampleCertificates(new Example.EnEVKernel(true, false, false), Office, "cooling EER=3", "lighting power=10");

@@ -64,9 +64,8 @@ namespace TorlaFen.Utilities
 				oantragsbestaetigung.energieeffizienzangaben.solarthermischeanlage.heizungsunterstuetzung.deckungsanteil = 0;
 				oantragsbestaetigung.energieeffizienzangaben.solarthermischeanlage.kollektoren.kollektorenart = BEG_KfW_antragsbestaetigung.KollektorenArtType.FLACHKOLLEKTOREN;
 				oantragsbestaetigung.energieeffizienzangaben.solarthermischeanlage.kollektoren.kollektorengroesse = 0;
-				// The solar heat output starts at 1, not 0, and CheckForSolarGenerator adds onto
-				// it, so the reported value is one above the summed output.
-				oantragsbestaetigung.energieeffizienzangaben.solarthermischeanlage.waermeabgabe = 1;
+				// The solar heat output starts at 0 and CheckForSolarGenerator adds onto it.
+				oantragsbestaetigung.energieeffizienzangaben.solarthermischeanlage.waermeabgabe = 0;
 				oantragsbestaetigung.energieeffizienzangaben.solarthermischeanlage.heizkreistemperatur = HeizkreistemperaturType.FUSSBODEN_WAND_35_28;
 
 				oantragsbestaetigung.energieeffizienzangaben.anlagenstromerzeugung.photovoltaikanlage = new PhotovoltaikanlageType();
@@ -142,7 +141,11 @@ namespace TorlaFen.Utilities
 				pAntragsbestaetigung.basisangaben.gebaeudenutzflaeche = Utilities.dec(residential.fA_N, 1);
 				pAntragsbestaetigung.basisangaben.umfassungsflaeche = Utilities.dec(residential.fA, 1);
 				// Adds to the door and window areas, so they must have been zeroed beforehand.
-				SumupAreas(pAntragsbestaetigung.basisangaben, zone);
+				foreach (P0Zone tzone in pBuilding.Zones.Values)
+				{
+					if (tzone.ResultsParameterZone.bIsNonResidentialZone == false && tzone.ResultsParameterZone.IsHeated == true)
+						SumupAreas(pAntragsbestaetigung.basisangaben, tzone);
+				}
 
 				// Area-related values are divided by A_N; with A_N zero or negative the divider
 				// stays 1 and the absolute totals are written instead of per-area values.
@@ -269,9 +272,10 @@ namespace TorlaFen.Utilities
 			}
 			catch(Exception e)
 			{
-				// Any failure is only written to the console; fields filled before the failure
-				// stay set and the caller still gets true from InitDatenObject.
+				// Any failure is written to the console and passed on, so InitDatenObject
+				// returns false.
 				System.Console.WriteLine(e.Message);
+				throw;
 			}			
 		}
 
@@ -285,8 +289,8 @@ namespace TorlaFen.Utilities
 			float fAREA_aussentuer = 0;
 			float fAREA_windowArea = 0;
 
-			// Only elements of the given zone are counted, so doors and windows of other zones are
-			// left out.
+			// Only elements of the given zone are counted; AddResidentialData calls this for each
+			// heated residential zone.
 			foreach (P0ConstructionElement element in pZone.ConstructionElements.Values)
 			{
 				if (element.enEnEV09ConstructionElementType == DIN18599DataModel.DIN18599Enumerations.EnEVEnums.EnEV09ConstructionElementType.OpaqueDoor)
