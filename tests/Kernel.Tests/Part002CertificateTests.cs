@@ -498,6 +498,20 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void CertificatesNameTheElectricityOfTheOfficesChiller()
+        {
+            (DIN18599Building building, Dictionary<string, string> files) = ExampleCertificates(new Example.EnEVKernel(true, false, false), Office, "cooling EER=3", "lighting power=10");
+
+            Assert.Equal("Stromnetzbezogen", ChillerCarrier(OfficeGEG20.Value.Files["_GEG.xml"]));
+            Assert.Equal("allgemeinerStrommix", ChillerCarrier(files["_EnEV.xml"]));
+        }
+
+        private static string ChillerCarrier(string pFile)
+        {
+            return XDocument.Load(pFile).Descendants().First(e => e.Name.LocalName == "Kaelteanlage").Elements().First(e => e.Name.LocalName == "Energietraeger").Value;
+        }
+
+        [Fact]
         public void EnEVNonResidentialCertificateCarriesTheOfficesEnergies()
         {
             (DIN18599Building building, Dictionary<string, string> files) = ExampleCertificates(new Example.EnEVKernel(true, false, false), Office, "cooling EER=3", "lighting power=10");

@@ -37,8 +37,8 @@ namespace TorlaFen.Utilities
                 throw new NotImplementedException();
             }
 
-            // Exceptions raised while filling the record are written to the console and are not
-            // rethrown. The caller may get a partly filled record.
+            // Exceptions raised while filling the record are written to the console and
+            // rethrown.
             try
             {
                 pDataObject.GebaeudebezogeneDaten = new GebaeudebezDaten();
@@ -63,6 +63,7 @@ namespace TorlaFen.Utilities
             catch(Exception eEx)
             {
                 Console.WriteLine(eEx.Message);
+                throw;
             }
         }
 
@@ -98,7 +99,7 @@ namespace TorlaFen.Utilities
                 WohngebaeudeDaten pWohngebaeudeDaten = new WohngebaeudeDaten();
                 pDataObject.EnergieausweisDaten.Item = pWohngebaeudeDaten;
                 // Returns null when no residential zone exists. AddResidentialData then fails on
-                // pZone, and the error is caught and logged below.
+                // pZone, and the error is logged and rethrown below.
                 P0Zone pZone = GetFirstResidentialZone(pBuilding);
                 AddResidentialData(pWohngebaeudeDaten, pBuilding, pZone, pEnEVResults);
 
@@ -106,6 +107,7 @@ namespace TorlaFen.Utilities
             catch (Exception eEx)
             {
                 Console.WriteLine(eEx.Message);
+                throw;
             }
         }
 
@@ -406,10 +408,10 @@ namespace TorlaFen.Utilities
                     anlage.Nennkaelteleistung = (int)Math.Round(pUnit.OperatingData.fQdot_c_x_max);
                     anlage.KaelteerzeugerBaujahr = pGenerator.Generator.sGeneratorAge.ToString();
                     anlage.Anzahlbaugleiche = 1;
-                    // The carrier is always written as process waste heat. The primary energy
-                    // factor below still comes from the generator's own energy source.
-                    anlage.Energietraeger = Energietraegerenum.AbwaermeausProzessen;
+                    // The carrier and the primary energy factor both come from the generator's
+                    // own energy source.
                     DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource pES = pBuilding.GetEnergySource(pGenerator.strEnergySource);
+                    anlage.Energietraeger = GetEnergySource(pES);
                     anlage.Primaerenergiefaktor = Utilities.dec(pES.ff_p_notRenewable,2);
 
                     pList.Add(anlage);
@@ -751,9 +753,8 @@ namespace TorlaFen.Utilities
                 pDaten.verschaerftnachEEWaermeG712eingehalten = false;
                 pDaten.verschaerftnachEEWaermeG8 = (int)Math.Round(fExtraMaxPrimEnAnforderung * pEnEV.fPA * 100);
                 pDaten.PrimaerenergiebedarfHoechstwertverschaerft = Utilities.dec(pBuildingResults.Residential.fQ_p_max * (1.0f - fExtraMaxPrimEnAnforderung * pEnEV.fPA) / pBuildingResults.Residential.fA_N, 2);
-                // The transmission limit is scaled here with fPA, while the full-coverage branch
-                // uses fPA_HT.
-                pDaten.spezifischerTransmissionswaermetransferkoeffizientverschaerft = Utilities.dec(pBuildingResults.Residential.fH_T_max * (1.0f - fExtraMaxPrimEnAnforderung * pEnEV.fPA), 1);
+                // The transmission limit is scaled with fPA_HT, as in the full-coverage branch.
+                pDaten.spezifischerTransmissionswaermetransferkoeffizientverschaerft = Utilities.dec(pBuildingResults.Residential.fH_T_max * (1.0f - fExtraMaxPrimEnAnforderung * pEnEV.fPA_HT), 1);
             }
             else
             {
@@ -1193,6 +1194,7 @@ namespace TorlaFen.Utilities
                     case "id_Wood":
                         return Energietraegerenum.Holz;
                     case "id_CoGen_Fossil":
+                        return Energietraegerenum.NahFernwaermeausKWKfossilerBrennstoff;
                     case "id_CoGen_Renewable":
                         return Energietraegerenum.NahFernwaermeausHeizwerkenerneuerbarerBrennstoff;
                     case "id_HeatPlant_Fossil":
@@ -1274,9 +1276,9 @@ namespace TorlaFen.Utilities
                 case P0Enums.Orientations.SOUTH: 
                     return Ausrichtungenum.S;
                 case P0Enums.Orientations.SOUTWEST:
-                    return Ausrichtungenum.SO;
-                case P0Enums.Orientations.SOUTHEAST:
                     return Ausrichtungenum.SW;
+                case P0Enums.Orientations.SOUTHEAST:
+                    return Ausrichtungenum.SO;
                 case P0Enums.Orientations.WEST:
                     return Ausrichtungenum.W;
                 case P0Enums.Orientations.VERTICAL:
