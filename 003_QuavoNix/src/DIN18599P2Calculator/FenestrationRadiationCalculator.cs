@@ -189,8 +189,8 @@ namespace DIN18599P2Calculator
                 }
             }
 
-            // Type 2 protection is not allowed in residential zones, so only the heating types
-            // drop back to 0 and the cooling types stay as they are. Checking only the winter
+            // Type 2 protection is not allowed in residential zones, so the heating and cooling
+            // types drop back to 0. Checking only the winter
             // heating type is enough here, because residential zones never get separate seasonal
             // types.
             if (!pZone.ResultsParameterZone.bIsNonResidentialZone &&
@@ -198,6 +198,8 @@ namespace DIN18599P2Calculator
             {
                 iSolarProtection_Winter_Heating = 0;
                 iSolarProtection_Summer_Heating = 0;
+                iSolarProtection_Winter_Cooling = 0;
+                iSolarProtection_Summer_Cooling = 0;
 
                 if (theAdditionalInterfaces.theEvents != null)
                 {
