@@ -6,7 +6,9 @@ using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599EventHandling;
 using DIN18599DataModel.DIN18599IO;
 using DIN18599DataModel.DIN18599MethodParameters;
+using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.SimplifiedDistribution;
@@ -255,6 +257,31 @@ namespace Kernel.Tests
             building.Zones.Clear();
             calculator.DetermineAutomationClass(building);
             Assert.Equal(4, building.ResultsParameterBuilding.AutomationClassForBuilding.enumAutomationClassHeating);
+        }
+
+        /// <summary>
+        /// Two boilers of one hot-water unit: the zone's hot-water final energy holds each
+        /// boiler's energy and losses once.
+        /// </summary>
+        [Fact]
+        public void EachBoilerOfAHotWaterUnitIsBookedOnce()
+        {
+            var building = new DIN18599Building();
+            var zone = new P0Zone { strObjectID = "z", FinalEnergy = new P1FinalEnergy(building) };
+            P8DHWGenerationUnit unit = building.NewUnitDHW("DHW", "Trinkwarmwasser");
+            unit.OperatingData = new P8OperatingData();
+            foreach (string id in new[] { "b1", "b2" })
+            {
+                P58HeatGeneratorBoilerComponent boiler = unit.NewGeneratorBoiler(id, "Kessel");
+                boiler.ResultsEnergy.fQ_x[0] = 100f;
+                boiler.fQ_outg_g[0] = 1000f;
+            }
+            var ratio = new float[12];
+            ratio[0] = 1f;
+
+            new P1Calc2011(Interfaces2011(), new CalculatorsInterfaces()).FinalEnergyZoneByEnergySourceDHW(zone, ratio, unit, building);
+
+            Assert.Equal(2200f, zone.FinalEnergy.GetFinalEnergyByEnergySource((P1EnergySource)null).DHW[0]);
         }
 
         /// <summary>

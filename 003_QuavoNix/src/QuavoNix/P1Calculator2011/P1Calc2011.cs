@@ -182,6 +182,8 @@ namespace QuavoNix.P1Calculator2011
                 var energySourcesProd = pZone.FinalEnergy.GetFinalEnergyByEnergySource(pBuilding.GetEnergySourceOrDefault(gen.strEnergySourceProd,pBuilding.ResultsParameterBuilding.EnergySourceIDForProducedThermalHeatingEnergy));
                 for (short i = 0; i < 12; i++)
                 {
+                    qHG[i] = 0;
+                    qout[i] = 0;
                     //energies from the generator
                     if (gen.enumGenerationType == 8)
                     {
@@ -220,9 +222,8 @@ namespace QuavoNix.P1Calculator2011
                     else // steam or cooling
                     {
                         q_w_f[i] = 0;
-                        // qHG and qout carry over across generators in this unit because they are
-                        // only reset by type 7. A later generator in the loop can therefore book
-                        // energy collected by an earlier one.
+                        // qHG and qout are reset for every generator, so only this generator's
+                        // energy and losses are collected here.
                         qHG[i] += gen.ResultsEnergy.fQ_x[i];
                         qout[i] += gen.fQ_outg_g[i];
                     }
