@@ -332,6 +332,26 @@ namespace Kernel.Tests
         }
 
         /// <summary>
+        /// The outside-air heat pump of the sample: its temperature classes share out the whole
+        /// heat of every heating month (the last class counts the hours at the heating limit in
+        /// full, as the month's total does).
+        /// </summary>
+        [Fact]
+        public void TheTemperatureClassesOfAnAirHeatPumpShareOutAllItsHeat()
+        {
+            DIN18599Building lBuilding = HeatPumpSample(new EnEVKernel(true, false, false));
+            var lHeatPump = (P58HeatGeneratorHeatPumpComponent)((P5HeatGenerationUnit)lBuilding.UnitHeating["Heating"]).Generators[0];
+
+            for (int i = 0; i < 12; i++)
+            {
+                if (lHeatPump.fHDH_t[i] > 0f)
+                {
+                    Assert.Equal(1f, lHeatPump.bin.Take(lHeatPump.sn_bin).Sum(b => b.fw_h_i[i]), 4);
+                }
+            }
+        }
+
+        /// <summary>
         /// DIN V 18599:2018 of the heat-pump sample: the heat pump is calculated with the heating
         /// unit's whole demand (the generation step left it only the rest, about 422 kWh of
         /// electricity), and a second calculation of the same building gives the same results.

@@ -35,6 +35,8 @@ namespace QuavoNix.P58Calculator2011
                 {
                     theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pHeatPump.strObjectID, pHeatPump.strName, (short)11, "P58_DataModel_Error_0012", true);
                 }
+                if (theStorage == null)
+                    return;
                 theStorage = pHeatPump.LinkedStorageHeating;
                 for (short iMonth = 0; iMonth < 12; iMonth++)
                 {
@@ -200,8 +202,10 @@ namespace QuavoNix.P58Calculator2011
                     pHeatPump.bin[i].ftheta_oG = 99f;
                 }
 
-                pHeatPump.bin[i].HDH_theta_uG.ImportFloatArray(theAdditionalInterfaces.theP58MethodParameters.Get_HDH_theta_x_2011(pHeatPump.bin[i].ftheta_uG, pHeatPump.ftheta_HG, pHeatPump.ftheta_i, (i == pHeatPump.sn_bin)));
-                pHeatPump.bin[i].HDH_theta_oG.ImportFloatArray(theAdditionalInterfaces.theP58MethodParameters.Get_HDH_theta_x_2011(pHeatPump.bin[i].ftheta_oG, pHeatPump.ftheta_HG, pHeatPump.ftheta_i, (i == pHeatPump.sn_bin)));
+                // Only the upper limit of the last class counts its boundary hours in full; a
+                // lower limit shares them with the class below.
+                pHeatPump.bin[i].HDH_theta_uG.ImportFloatArray(theAdditionalInterfaces.theP58MethodParameters.Get_HDH_theta_x_2011(pHeatPump.bin[i].ftheta_uG, pHeatPump.ftheta_HG, pHeatPump.ftheta_i, false));
+                pHeatPump.bin[i].HDH_theta_oG.ImportFloatArray(theAdditionalInterfaces.theP58MethodParameters.Get_HDH_theta_x_2011(pHeatPump.bin[i].ftheta_oG, pHeatPump.ftheta_HG, pHeatPump.ftheta_i, (i == (pHeatPump.sn_bin - 1))));
                 if (pHeatPump.bBivalentOperationHeating)
                 {
                     switch (pHeatPump.enumBackupHeatingMode)
@@ -523,6 +527,7 @@ namespace QuavoNix.P58Calculator2011
                 // Type 0 has no primary-side auxiliary power. The other types derive it from
                 // volume flow and pressure loss.
                 generator.fPhi_prim_aux = 0f;
+                generator.fVdot_sek = Standard_Vdot_sek(pHeatPump, generator, pOP);
             }
             else
             {
