@@ -99,6 +99,17 @@ namespace QuavoNix.P58Calculator2011
 				this.CalculateCorrectionWithFixedExergeticEfficiency(pHeatPump, pHeatPump.fQdot_N);
 			}
 
+			// Temperature share of the backup for this call, used by step 3 below.
+			float theta_w_m_storage_s3 = theAdditionalInterfaces.theP58MethodParameters.Get_theta_w_m_storage();
+			float theta_k_s3 = theAdditionalInterfaces.theP58MethodParameters.Get_theta_k();
+			if (theta_w_m_storage_s3 - theta_k_s3 > 0)
+			{
+				for (short i = 0; i<12; i++)
+				{
+					pHeatPump.fQ_w_outg_bu[i] = pOP.Monthly[i].fQ_w_outg * ((theta_w_m_storage_s3 - Math.Min (pHeatPumpEinheit.ftheta_upper_hp, theta_w_m_storage_s3)) / (theta_w_m_storage_s3 - theta_k_s3));
+				}
+			}
+
 			// Schritt 3 (5.1.5) Energiebedarf an Wärme für die Warmwassererzeugung Q_W,f,1
 			for (short i=0; i<12; i++)
 			{
