@@ -151,12 +151,14 @@ namespace QuavoNix.P58Calculator2011
 
             short noOfClasses = 0;
             // The bin count is the larger of the two lists. The heating loops index
-            // DataPerBinHeating up to this count, so the heating list must hold at least that many
-            // entries when heating is calculated.
+            // DataPerBinHeating only up to its own count.
             noOfClasses = (short)Math.Max(pHPGenerator.DataPerBinHeating.Count, pHPGenerator.DataPerBinDHW.Count);
-            // The error is reported, but the calculation still continues with an empty bin array.
+            short noOfClassesHeating = (short)pHPGenerator.DataPerBinHeating.Count;
+            // The error is reported, and the calculation stops as there are no bins.
             if ((noOfClasses < 1) & (theAdditionalInterfaces.theEvents != null))
                 theAdditionalInterfaces.theEvents.TriggerError(pHPGenerator.strObjectID, pHPGenerator.strName, errorTypeCalculator, "P58_Calculator_Error_0010", "Wärmepumpe: keine Datensätze (Temperaturklassen) mit Kennwerten angegeben.", true);
+            if (noOfClasses < 1)
+                return;
 
             // The result bins are rebuilt on every call, so no per-bin values from an earlier run
             // remain.
@@ -172,13 +174,13 @@ namespace QuavoNix.P58Calculator2011
             bool bCalcWaermepumpeErdwaermetauscher_NH = false;
 
             // The first matching case wins, so the order of these tests decides the branch. Demand
-            // or Commercial with Brine always lands in Luft_HR. Earth is checked only after all
-            // the air and brine cases.
+            // with Brine lands in Luft_HR, Commercial with Brine in NH_x. Earth is checked only
+            // after all the air and brine cases.
             if ((rvSystem == P6Enums.RVSystem.Continous) & (pHPGenerator.enumHeatPumpRV == (short)P6Enums.HeatPumpRV.Air))
             {
                 bCalcWaermepumpeVent = true;
             }
-            else if (((rvSystem == P6Enums.RVSystem.Demand) | (rvSystem == P6Enums.RVSystem.Commercial)) & (pHPGenerator.enumHeatPumpRV == (short)P6Enums.HeatPumpRV.Brine))
+            else if ((rvSystem == P6Enums.RVSystem.Demand) & (pHPGenerator.enumHeatPumpRV == (short)P6Enums.HeatPumpRV.Brine))
             {
                 bCalcWaermepumpeLuft_HR = true;
             }
@@ -235,6 +237,8 @@ namespace QuavoNix.P58Calculator2011
                 if (bDHW == true)
                 {
                     // DHW uses only the first data bin, whatever noOfClasses is.
+                    pHeatPump.fQ_rv_w_outg_max[i] = 0;
+                    pHeatPump.ft_on_w_max[i] = 0;
                     for (short j = 0; j < 1; j++)
                     {
                         HPDataBinDHW = (P6HeatGeneratorHeatPumpDataPerBin)pHPGenerator.DataPerBinDHW[j];
@@ -268,8 +272,8 @@ namespace QuavoNix.P58Calculator2011
                             pHeatPump.bin[j].fQ_rv_w_outg_max_i[i] = HPDataBinDHW.fp_el_x_WP_i * fVdot_mech_ABL_mth[i] * pHeatPump.ff_T * HPDataBinDHW.fCOP_t_x_i * pHeatPump.bin[j].ft_on_w_max_i[i] / 1000.0f;
                         }
 
-                        // The monthly totals are built with +=, so they depend on their values
-                        // before this loop.
+                        // The monthly totals are built with += from the zero set before this
+                        // loop.
                         pHeatPump.fQ_rv_w_outg_max[i] += pHeatPump.bin[j].fQ_rv_w_outg_max_i[i];
                         pHeatPump.ft_on_w_max[i] += pHeatPump.bin[j].ft_on_w_max_i[i];
                     }
@@ -305,7 +309,8 @@ namespace QuavoNix.P58Calculator2011
                 // hours left after ft_on_w.
                 if (bHeating == true)
                 {
-                    for (short j = 0; j < noOfClasses; j++)
+                    pHeatPump.ft_on_h_max[i] = 0;
+                    for (short j = 0; j < noOfClassesHeating; j++)
                     {
                         HPDataBinHeating = (P6HeatGeneratorHeatPumpDataPerBin)pHPGenerator.DataPerBinHeating[j];
 
@@ -334,7 +339,7 @@ namespace QuavoNix.P58Calculator2011
                     }
 
                     pHeatPump.fQ_rv_h_outg_max[i] = 0;
-                    for (short j = 0; j < noOfClasses; j++)
+                    for (short j = 0; j < noOfClassesHeating; j++)
                     {
                         HPDataBinHeating = (P6HeatGeneratorHeatPumpDataPerBin)pHPGenerator.DataPerBinHeating[j];
                         // FC reads ft_on_h[i] before the lines below assign it for this month, so
@@ -438,16 +443,16 @@ namespace QuavoNix.P58Calculator2011
 
                 if (bHeating == true)
                 {
-                    for (short j = 0; j < noOfClasses; j++)
+                    for (short j = 0; j < noOfClassesHeating; j++)
                     {
                         HPDataBinHeating = (P6HeatGeneratorHeatPumpDataPerBin)pHPGenerator.DataPerBinHeating[j];
 
-                        if (bCalcWaermepumpeVent | bCalcWaermepumpeNH_x | bCalcWaermepumpeErdwaermetauscher_NH)
+                        if (bCalcWaermepumpeVent | bCalcWaermepumpeNH_x)
                         {
                             fQ_rv_h_reg[i] += HPDataBinHeating.fp_el_x_WP_i * fVdot_mech_ABL_mth[i] * pHeatPump.bin[j].ft_on_x_i[i] * (pHeatPump.bin[j].fCOP_x_Pint_i[i] - 1) / 1000.0f;
                             pHeatPump.fQ_rv_h_f_WP[i] += HPDataBinHeating.fp_el_x_WP_i * fVdot_mech_ABL_mth[i] * pHeatPump.bin[j].ft_on_x_i[i] / 1000.0f;
                         }
-                        else if (bCalcWaermepumpeLuft_HR == true)
+                        else if (bCalcWaermepumpeLuft_HR | bCalcWaermepumpeErdwaermetauscher_NH)
                         {
                             fQ_rv_h_reg[i] += HPDataBinHeating.fp_el_x_WP_i * fVdot_mech_mth_RV[i] * pHeatPump.bin[j].ft_on_x_i[i] * (pHeatPump.bin[j].fCOP_x_Pint_i[i] - 1) / 1000.0f;
                             pHeatPump.fQ_rv_h_f_WP[i] += HPDataBinHeating.fp_el_x_WP_i * fVdot_mech_mth_RV[i] * pHeatPump.bin[j].ft_on_x_i[i] / 1000.0f;
