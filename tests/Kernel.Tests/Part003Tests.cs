@@ -117,6 +117,22 @@ namespace Kernel.Tests
             Assert.Equal(7f, generation.Standard_Qdot_N(false, 7f, HeatingDHW.HEATING, 10f, pAge, 0f, pCombined, pPrinciple, true));
         }
 
+        /// <summary>
+        /// Standard performance data exist for no absorption heat pump: the error is reported and
+        /// no temperature class is returned.
+        /// </summary>
+        [Fact]
+        public void NoStandardClassesForAnAbsorptionHeatPump()
+        {
+            var interfaces = Interfaces2011();
+            var generation = new P58Calc2011Generation(interfaces);
+
+            var classes = generation.Standard_DataPerBinHeating(HpHeatPumpDrive.enAbsorption, HpHeatPumpType.WAT_LIQ_LIQ_WATER, 0, 2010, "hp", "Wärmepumpe");
+
+            Assert.Empty(classes);
+            Assert.Equal(new[] { "P58_Calculator_Error_0014" }, EventCodes(interfaces.theEvents));
+        }
+
         [Theory]
         // 55/45 °C: over-temperature 30 K, eta_L = (0.95 + 0.95) / 2, eta_C 0.95, eta_B 1, so
         // eta_h,ce = 1 / 1.1; continuous operation loses 10 % of the demand, intermittent

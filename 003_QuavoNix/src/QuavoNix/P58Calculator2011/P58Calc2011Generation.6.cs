@@ -51,7 +51,7 @@ namespace QuavoNix.P58Calculator2011
             larraysGenerationSink = new System.Collections.ArrayList();
 
             // Bins per sink, by integer division; a zero result is raised to 1.
-            Int32 nitems = pHeatPumpPerBin.Count / ndata;
+            Int32 nitems = pHeatPumpPerBin.Count / larraySinks.Count;
             if (nitems == 0)
                 nitems = 1;
 
@@ -241,7 +241,7 @@ namespace QuavoNix.P58Calculator2011
                 // fPrimary_PaW0P0, but only on usage days beyond the heating days fd_h_rB. For
                 // example, 1 h/day, 31 days, 0.012, 0.02 and 20 heating days give 0.012 × 31 +
                 // 0.02 × 23 × 11 = 5.432.
-                pGenerator.Qw_aux[j] = fPrimary_PaW0 * pGenerator.T_w_Pn_day[j] * lopP8.Monthly[j].fd_nutz + fPrimary_PaW0P0 * (24 - pGenerator.T_w_Pn_day[j]) * (lopP8.Monthly[j].fd_nutz - mfd_h_rB[j]);
+                pGenerator.Qw_aux[j] = fPrimary_PaW0 * pGenerator.T_w_Pn_day[j] * lopP8.Monthly[j].fd_nutz + fPrimary_PaW0P0 * (24 - pGenerator.T_w_Pn_day[j]) * Math.Max(0f, lopP8.Monthly[j].fd_nutz - mfd_h_rB[j]);
                 pGenerator.ResultsEnergyDHW.fQ_I_x[j] = 0f;
                 pGenerator.ResultsEnergyDHW.fQ_x_aux[j] = pGenerator.Qw_aux[j];
                 // fQ_outg_w_g keeps the DHW part on its own; the heating calculation later adds
@@ -439,7 +439,7 @@ namespace QuavoNix.P58Calculator2011
                     theAdditionalInterfaces.theP58MethodParameters.GetHeatPumpSources(pHeatPumpType, pAirToAirType, larraysSourceSink);
                 }
             }
-            else
+            else if (larraySinks.Count > 0)
             {
                 larraysCOPSink = theAdditionalInterfaces.theP58MethodParameters.Get_COP_i_allBins(pHeatPumpDrive, pHeatPumpType, r, (float)larraySinks[0], pGeneratorAge);
                 larraysGenerationSink = theAdditionalInterfaces.theP58MethodParameters.Get_Phi_g_i_allBins(pHeatPumpDrive, pHeatPumpType, r, (float)larraySinks[0]);
