@@ -61,7 +61,7 @@ namespace QuavoNix.P58Calculator2011
 						{
 							float Eta_h_gen = theAdditionalInterfaces.theP58MethodParameters.Get_eta_h_gen(generator.enumHallDecentralType, generator.enumHallDecentralTypeDetailed);
 
-							if (GeneratorDecentral.Eta_h_gen.fValue < 0)
+							if (Eta_h_gen < 0)
 								if (theAdditionalInterfaces.theEvents != null)
 									theAdditionalInterfaces.theEvents.TriggerError(generator.strObjectID, generator.strName, (short)AddType.Generator, "P58_Calculator_Error_0030", "Kombination nicht erlaubt nach Tabelle 50", true);
 
