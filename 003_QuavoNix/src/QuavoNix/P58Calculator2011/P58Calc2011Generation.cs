@@ -339,9 +339,9 @@ namespace QuavoNix.P58Calculator2011
 				{
 					pBoiler.fP_h_g_aux[lMonth2] = ((P58HeatGeneratorComponent)pBoiler).fbeta_h[lMonth2] / pBoiler.fbeta_k_pl * (pBoiler.fP_aux_pl_Bio_korr[lMonth2] - pBoiler.fP_aux_P0) + pBoiler.fP_aux_P0;
 				}
-				else if (((P58HeatGeneratorComponent)pBoiler).fbeta_h[lMonth2] < 1f && ((P58HeatGeneratorComponent)pBoiler).fbeta_h[lMonth2] > pBoiler.fbeta_k_pl)
+				else if (((P58HeatGeneratorComponent)pBoiler).fbeta_h[lMonth2] <= 1f && ((P58HeatGeneratorComponent)pBoiler).fbeta_h[lMonth2] > pBoiler.fbeta_k_pl)
 				{
-					// beta_h exactly 1 falls to the next branch, which yields the same fP_aux_Pn.
+					// beta_h exactly 1 is included here and yields fP_aux_Pn.
 					pBoiler.fP_h_g_aux[lMonth2] = (((P58HeatGeneratorComponent)pBoiler).fbeta_h[lMonth2] - pBoiler.fbeta_k_pl) / (1f - pBoiler.fbeta_k_pl) * (pBoiler.fP_aux_Pn - pBoiler.fP_aux_pl_Bio_korr[lMonth2]) + pBoiler.fP_aux_pl_Bio_korr[lMonth2];
 				}
 				else if (((P58HeatGeneratorComponent)pBoiler).fbeta_h[lMonth2] < 0f || ((P58HeatGeneratorComponent)pBoiler).fbeta_h[lMonth2] > 1f)
