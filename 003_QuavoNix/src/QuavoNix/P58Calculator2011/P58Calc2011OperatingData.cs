@@ -143,9 +143,8 @@ namespace QuavoNix.P58Calculator2011
                 {
                     case (short)DIN18599Enumerations.P58Enums.P58HeatGenerationType.BOILER:
                         {
-                            // The pump-management factor is overwritten per generator. Any later
-                            // non-boiler generator resets it to 1, so the result depends on
-                            // generator order.
+                            // The pump-management factor is overwritten per boiler. Non-boiler
+                            // generators set it to 1 only while no boiler has been seen.
                             lConf.ff_d_PM = theAdditionalInterfaces.theP58MethodParameters.Get_f_d_PM(((P58HeatGeneratorBoilerComponent)lComponent).enumPumpmanagement); //#433
                             nrOfGen = nrOfGen + 1;  // #505
                             switch (((P58HeatGeneratorBoiler)lComponent.Generator).enumBoilerType)
@@ -208,9 +207,9 @@ namespace QuavoNix.P58Calculator2011
                             break;
                         }
                 }
-                // This also applies to RV heat pumps, solar and CHP, so the factor survives only
-                // if the last generator is a boiler.
-                if (lComponent.enumGenerationType != (short)DIN18599Enumerations.P58Enums.P58HeatGenerationType.BOILER)
+                // This also applies to RV heat pumps, solar and CHP, but only while no boiler has
+                // been counted, so a boiler's factor is kept.
+                if (lComponent.enumGenerationType != (short)DIN18599Enumerations.P58Enums.P58HeatGenerationType.BOILER && nrOfGen == 0)
                 {
                     lConf.ff_d_PM = 1f;
                 }
