@@ -33,10 +33,6 @@ namespace QuavoNix.P7Calculator2011
         /// <param name="pBuilding"></param>
         protected void CheckGenerators(DIN18599Building pBuilding)
         {
-            // The base check runs a second time here, so calling CheckConsistency runs it twice
-            // before the generator loop.
-            base.CheckConsistency(pBuilding);
-
             //check generators        
             foreach (P7ColdGenerationUnit rGenUnit in pBuilding.UnitCooling.Values)
             {
