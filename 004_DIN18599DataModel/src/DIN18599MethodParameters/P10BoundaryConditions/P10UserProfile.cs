@@ -712,8 +712,10 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions {
 
             this.m_fdelta_theta_i_NA = pExist.m_fdelta_theta_i_NA;
             this.m_enumHumidificationRequirement = pExist.m_enumHumidificationRequirement;
+            this.m_enumPossibleConditioning = pExist.m_enumPossibleConditioning;
             // minimal external air flow rate
             this.m_fV_dot_a = pExist.m_fV_dot_a;
+            this.m_enumMinimumExternalAirFlowCouldBeBasedOn = pExist.m_enumMinimumExternalAirFlowCouldBeBasedOn;
             this.m_fV_dot_a_people = pExist.m_fV_dot_a_people;
             this.m_fV_dot_a_area = pExist.m_fV_dot_a_area;
             this.mv_fV_dot_a_area_Alternative = pExist.mv_fV_dot_a_area_Alternative;
