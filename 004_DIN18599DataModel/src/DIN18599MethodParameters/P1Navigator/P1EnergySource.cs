@@ -430,11 +430,10 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P1Navigator
         /// </summary>
         public float GetConversionFactorFromFinalEnergyToCO2()
         {
-            // The 0.001 scale applies only on the divided path; the fallback returns m_fCO2
-            // unscaled, so results differ by a factor of 1000 around the 0.01 threshold. Example:
-            // 240 with 1.11 gives about 0.216.
+            // The 0.001 scale applies on both paths; the fallback returns m_fCO2 scaled but
+            // undivided. Example: 240 with 1.11 gives about 0.216.
             if (m_ff_HS_HI > 0.01f) return m_fCO2 / m_ff_HS_HI*0.001f;
-            return m_fCO2;
+            return m_fCO2*0.001f;
         }
 
         /// <summary>
