@@ -302,6 +302,34 @@ namespace Kernel.Tests
             Assert.InRange(lDHW.ResultsEnergy.Annual.fQ_w.g, lFullLoad, lFullLoad + 0.1f * lOut);
         }
 
+        /// <summary>
+        /// A hot-water unit with two boilers of its own: the zones' hot-water final energy holds
+        /// each boiler's energy and losses once (before, the first boiler's were booked again
+        /// beside the second).
+        /// </summary>
+        [Fact]
+        public void FinalEnergy_EachBoilerOfAHotWaterUnitIsBookedOnce()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel);
+            P8DHWGenerationUnit lDHW = (P8DHWGenerationUnit)lBuilding.UnitDHW["DHW"];
+            string lType = ((P5HeatGenerationUnit)lBuilding.UnitHeating["Heating"]).Generators[0].strGeneratorID;
+            lDHW.Generators.Clear();
+            foreach (string lID in new[] { "B1", "B2" })
+            {
+                var lBoiler = new P58HeatGeneratorBoilerComponent { strObjectID = lID, strName = lID, strGeneratorID = lType, strEnergySource = "id_NaturalGas" };
+                lBoiler.bQdot_N_Standard = lBoiler.beta_k_Pn_Standard = lBoiler.beta_k_Pint_Standard = lBoiler.bq_B70_Standard = true;
+                lBoiler.bP_aux_Pn_Standard = lBoiler.bP_aux_pint_Standard = lBoiler.bP_aux_P0_Standard = lBoiler.bbeta_k_pl_Standard = true;
+                lDHW.Generators.Add(lBoiler);
+            }
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            float lBoilers = lDHW.Generators.Sum(g => g.ResultsEnergy.fQ_x.fValues.Sum() + g.fQ_outg_g.fValues.Sum());
+            float lBooked = lBuilding.Zones.Values.Cast<P0Zone>().Sum(z => z.FinalEnergy.FinalEnergyByEnergySource["id_NaturalGas"].DHW.fValues.Sum());
+            Assert.True(lBoilers > 1000f);
+            Assert.Equal(lBoilers, lBooked, 0.001f * lBoilers);
+        }
+
         [Fact]
         public void FansOfResidentialVentilationAreElectricityOfItsZones()
         {

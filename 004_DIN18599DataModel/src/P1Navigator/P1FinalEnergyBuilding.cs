@@ -36,10 +36,20 @@ namespace DIN18599DataModel.P1Navigator
 
         public void ConvertFinalEnergyToRelatedToLowerCalorificValue()
         {
-            // The values of each energy source divided by its H_s/H_i.
+            Scale(true);
+        }
+
+        public void ConvertFinalEnergyToRelatedToUpperCalorificValue()
+        {
+            Scale(false);
+        }
+
+        private void Scale(bool pToLower)
+        {
+            // The values of each energy source divided by its H_s/H_i, or multiplied back by it.
             foreach (P1FinalEnergyValues lValues in FinalEnergyByEnergySource.Values)
             {
-                float lFactor = lValues.ff_HS_HI > 0.1f ? 1f / lValues.ff_HS_HI : 1f;
+                float lFactor = lValues.ff_HS_HI > 0.1f ? (pToLower ? 1f / lValues.ff_HS_HI : lValues.ff_HS_HI) : 1f;
                 ScaleTotal(lValues.Q_f, lFactor);
                 for (int i = 0; i < P0MonthlyValue.NoOfMonths; i++)
                 {

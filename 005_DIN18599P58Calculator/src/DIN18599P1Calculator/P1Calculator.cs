@@ -448,6 +448,12 @@ namespace DIN18599P1Calculator
                 fQ_w_Zone.Reset();
                 fQ_h_outg_outg.Reset();
                 fQ_w_outg_outg.Reset();
+                fQ_h_outg.Reset();
+                fQ_w_outg.Reset();
+                fQ_h_outg_rv.Reset();
+                fQ_w_outg_rv.Reset();
+                fQ_h_b_CHP.Reset();
+                fQ_w_b_CHP.Reset();
 
                 for (short IMonth = 0; IMonth < 12; IMonth++)
                 {
@@ -511,10 +517,11 @@ namespace DIN18599P1Calculator
                                     if (fQ_h_Zone[IMonth] > 0)
                                     {
                                         fQ_h_sol_Result[IMonth] = (float)Math.Min(theGeneratorC.fQ_h_sol[IMonth], fQ_h_Zone[IMonth]);
-                                        Generator.fGeneratorFractionHeating[IMonth] = theGeneratorC.fQ_h_sol[IMonth] / fQ_h_Zone[IMonth];
+                                        Generator.fGeneratorFractionHeating[IMonth] = fQ_h_sol_Result[IMonth] / fQ_h_Zone[IMonth];
                                     }
                                     else
                                     {
+                                        fQ_h_sol_Result[IMonth] = 0;
                                         Generator.fGeneratorFractionHeating[IMonth] = 0;
                                     }
                                     // Running sums over all generators. They are kept only as a
@@ -538,6 +545,7 @@ namespace DIN18599P1Calculator
                                     }
                                     else
                                     {
+                                        fQ_w_sol_Result[IMonth] = 0;
                                         Generator.fGeneratorFractionDHW[IMonth] = 0;
                                     }
                                     tSumFractionsDHW[IMonth] += Generator.fGeneratorFractionDHW[IMonth];
@@ -836,6 +844,11 @@ namespace DIN18599P1Calculator
             foreach (DIN18599DataModel.P58HeatingDHWSystems.P8DHWGenerationUnit pUnit in pBuilding.UnitDHW.Values)
             {
                 fQ_w_Zone.Reset();
+                fQ_w_sol_Result.Reset();
+                fQ_w_outg.Reset();
+                fQ_w_outg_rv.Reset();
+                fQ_w_b_CHP.Reset();
+                fQ_w_outg_outg.Reset();
                 for (short IMonth = 0; IMonth < 12; IMonth++)
                 {
                     fQ_w_Zone[IMonth]
@@ -1552,6 +1565,8 @@ namespace DIN18599P1Calculator
 
                     for (short IMonth = 0; IMonth < 12; IMonth++)
                     {
+                        Q_prod[IMonth] = 0;
+                        Heat_prod_therm[IMonth] = 0;
                         //Allocation of Values
                         if (g.enumGenerationType == (short)DIN18599DataModel.DIN18599Enumerations.P58Enums.HgHeatGenerationType.electric_heating)
                         {
@@ -1598,10 +1613,10 @@ namespace DIN18599P1Calculator
                         {
                             Q_h_b_el[IMonth] = 0;
                             Heat_prod[IMonth] = 0;
-                            // Q_prod and Heat_prod_therm are accumulated across generators and
-                            // never cleared inside the loop. A non-linked boiler's energy is
-                            // therefore only booked when the current generator has no electrical
-                            // demand.
+                            // Q_prod and Heat_prod_therm are cleared for each generator and month,
+                            // so they hold only the current generator's values. A non-linked
+                            // boiler's energy is only booked when the current generator has no
+                            // electrical demand.
                             Q_prod[IMonth] += (g.ResultsEnergy.fQ_x[IMonth]); //Not Linked (Boiler)
                             Heat_prod_therm[IMonth] += g.fQ_outg_g[IMonth];
                         }
@@ -2736,14 +2751,18 @@ namespace DIN18599P1Calculator
         }
 
         /// <summary>
-        /// Converts the zones back and clears the flag. The building-level final energy is not
-        /// converted here.
+        /// Converts the zones back and clears the flag. The building-level final energy is
+        /// converted back as well while the flag is set, as only then was it converted.
         /// </summary>
         public void ConvertFinalEnergyToRelatedToUpperCalorificValue(DIN18599Building pBuilding)
         {
             foreach (P0Zone TheZone in pBuilding.Zones.Values)
             {
                 TheZone.FinalEnergy.ConvertFinalEnergyToRelatedToUpperCalorificValue();
+            }
+            if (pBuilding.BuildingParameters.bShowFinalEnergyBasedOnLowerCalorficValue)
+            {
+                pBuilding.FinalEnergy.ConvertFinalEnergyToRelatedToUpperCalorificValue();
             }
             pBuilding.BuildingParameters.bShowFinalEnergyBasedOnLowerCalorficValue = false;
         }
