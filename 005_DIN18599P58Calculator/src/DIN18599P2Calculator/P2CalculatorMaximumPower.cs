@@ -712,8 +712,8 @@ namespace DIN18599P2Calculator
 			if (pForEnEV07 && pBuild.IsReferenceBuilding)
 			{
 				// The EnEV07 reference building splits its transmission by sign. A positive
-				// difference is a sink. A non-positive difference is written to the source with
-				// its negative sign kept, unlike the -0.001 factor used in the element loop below.
+				// difference is a sink. A non-positive difference is written to the source as a
+				// positive value, using the same -0.001 factor as the element loop below.
 				float H_T = ((DIN18599DataModel.P0GeneralModel.P0ResultsBaseClass)pZone.P2Results.H_T_c).fValue;
 				//transmission
 				if (pdeltaTJuly > 0.0f)
@@ -722,7 +722,7 @@ namespace DIN18599P2Calculator
 				}
 				else
 				{
-					((DIN18599DataModel.P0GeneralModel.P0ResultsBaseClass)pJuly.Qdot_source_max.Q_T).fValue = H_T * pdeltaTJuly * 0.001f;
+					((DIN18599DataModel.P0GeneralModel.P0ResultsBaseClass)pJuly.Qdot_source_max.Q_T).fValue = H_T * pdeltaTJuly * -0.001f;
 				}
 
 				if (pdeltaTSept > 0.0f)
@@ -731,7 +731,7 @@ namespace DIN18599P2Calculator
 				}
 				else
 				{
-					((DIN18599DataModel.P0GeneralModel.P0ResultsBaseClass)pSept.Qdot_source_max.Q_T).fValue = H_T * pdeltaTSept * 0.001f;
+					((DIN18599DataModel.P0GeneralModel.P0ResultsBaseClass)pSept.Qdot_source_max.Q_T).fValue = H_T * pdeltaTSept * -0.001f;
 				}
 
 				return;
@@ -856,18 +856,26 @@ namespace DIN18599P2Calculator
 								//Achtung, Ankoppel-Zone kann (noch) aktiv gekühlt werden, oder auch passiv ein Temperatur besitzen (ungekühlt)
 								//Für die Berechnung wird die max. Temperatur der Anrainer-Zone gewählt, die im Kühlfall auftritt.....d.h. bei aktiv gekühlten Zonen die Setpoint-Raumtemperatur gewählt
 								deltaT_HWOC_JULY = ptheta_i - (rad_ad_zone.BoundaryCondition.UserProfile.ftheta_i_c_max + rad_ad_zone.BoundaryCondition.UserProfile.ftheta_i_c_setpoint - 2f) *0.5f;
+								deltaT_HWOC_SEPT = ptheta_i - (rad_ad_zone.BoundaryCondition.UserProfile.ftheta_i_c_max + rad_ad_zone.BoundaryCondition.UserProfile.ftheta_i_c_setpoint - 2f) *0.5f;
 
 								if (deltaT_HWOC_JULY > 0.0f)
 								{
 									//Temperaturdifferenzen
-									pJuly.Qdot_sink_max.Q_T.fQ_T_z += pRes.fH_T_tot * pdeltaTJuly * 0.001f;
-									pSept.Qdot_sink_max.Q_T.fQ_T_z += pRes.fH_T_tot * pdeltaTJuly * 0.001f;
+									pJuly.Qdot_sink_max.Q_T.fQ_T_z += pRes.fH_T_tot * deltaT_HWOC_JULY * 0.001f;
 								}
 								else
 								{
 									//Temperaturdifferenzen
-									pJuly.Qdot_source_max.Q_T.fQ_T_z += pRes.fH_T_tot * pdeltaTJuly * -0.001f;
-									pSept.Qdot_source_max.Q_T.fQ_T_z += pRes.fH_T_tot * pdeltaTJuly * -0.001f;
+									pJuly.Qdot_source_max.Q_T.fQ_T_z += pRes.fH_T_tot * deltaT_HWOC_JULY * -0.001f;
+								}
+
+								if (deltaT_HWOC_SEPT > 0.0f)
+								{
+									pSept.Qdot_sink_max.Q_T.fQ_T_z += pRes.fH_T_tot * deltaT_HWOC_SEPT * 0.001f;
+								}
+								else
+								{
+									pSept.Qdot_source_max.Q_T.fQ_T_z += pRes.fH_T_tot * deltaT_HWOC_SEPT * -0.001f;
 								}
 
 								break;
