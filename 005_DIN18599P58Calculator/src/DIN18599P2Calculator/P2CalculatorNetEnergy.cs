@@ -546,7 +546,7 @@ using DIN18599Utilities = DIN18599DataModel.DIN18599Utilities;
 					//#20131029: special case: if Q_h_b is very low (0) then it can happen that fValue3 become 0 (0/0) - in this cases: assign all heat and cool sources and sinks to d_nutz
 					if (((P0ResultsBaseClass)Q_h_b_monthly_nutz.Q_b_nutz).fValue * pd_nutz + ((P0ResultsBaseClass)Q_h_b_monthly_nutz.Q_b_we).fValue * pd_we < 0.0001f)
 					{
-						fValue3 = 0.0f;
+						fValue3 = 1.0f;
 					}
 
 					if (fValue3 > 1.0f)
@@ -601,9 +601,9 @@ using DIN18599Utilities = DIN18599DataModel.DIN18599Utilities;
 				fValue = pZone.P7ResultsAC.Monthly[pMonth].fQ_I_vh;
 				if (fValue > 0.0001f)
 				{
-					// If the zone has a positive total ventilation heating demand for the month,
+					// If the zone has no positive total ventilation heating demand for the month,
 					// all of fQ_I_vh goes to usage days.
-					if (pZone.P3Results.fQ_V_h_b[pMonth] > 0.0001f)
+					if (pZone.P3Results.fQ_V_h_b[pMonth] <= 0.0001f)
 					{
 						fValue3 = 1.0f;
 					}
@@ -659,14 +659,13 @@ using DIN18599Utilities = DIN18599DataModel.DIN18599Utilities;
 			{
 				if (fValue > 0.0001f || fValue2 > 0.0001f)
 				{
-					// Without cooling results this split can't happen, so the method returns
-					// early. The final AddUp calls are then skipped as well.
+					// Without cooling results this split can't happen, so all is assigned to
+					// usage days.
 					if (Q_c_b_monthly_nutz == null)
 					{
-						return;
+						fValue3 = 1.0f;
 					}
-
-					if (((P0ResultsBaseClass)Q_c_b_monthly_nutz.Q_b_nutz).fValue + ((P0ResultsBaseClass)Q_c_b_monthly_nutz.Q_b_we).fValue == 0.0f)
+					else if (((P0ResultsBaseClass)Q_c_b_monthly_nutz.Q_b_nutz).fValue + ((P0ResultsBaseClass)Q_c_b_monthly_nutz.Q_b_we).fValue == 0.0f)
 					{
 						fValue3 = 1.0f;
 					}
