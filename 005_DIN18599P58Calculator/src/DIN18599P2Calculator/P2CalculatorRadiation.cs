@@ -236,22 +236,22 @@ namespace DIN18599P2Calculator
                 {
                     // Non-operating-time balances are only summed when the zone has them, which
                     // mirrors the condition used when they were filled.
-                    pZone.P2Results.Q_h_b_a[i].Q_b_nutz.Q_sink.Q_S.AddUp();
-                    pZone.P2Results.Q_h_b_a[i].Q_b_nutz.Q_source.Q_S.AddUp();
+                    pZone.P2Results.Q_h_b_a.Q_b_mth[i].Q_b_nutz.Q_sink.Q_S.AddUp();
+                    pZone.P2Results.Q_h_b_a.Q_b_mth[i].Q_b_nutz.Q_source.Q_S.AddUp();
                     if (pZone.bHasNonOperatingTimes == true)
                     {
-                        pZone.P2Results.Q_h_b_a[i].Q_b_we.Q_sink.Q_S.AddUp();
-                        pZone.P2Results.Q_h_b_a[i].Q_b_we.Q_source.Q_S.AddUp();
+                        pZone.P2Results.Q_h_b_a.Q_b_mth[i].Q_b_we.Q_sink.Q_S.AddUp();
+                        pZone.P2Results.Q_h_b_a.Q_b_mth[i].Q_b_we.Q_source.Q_S.AddUp();
                     }
                 }
                 if (pZone.ResultsParameterZone.IsCooled == true)
                 {
-                    pZone.P2Results.Q_c_b_a[i].Q_b_nutz.Q_sink.Q_S.AddUp();
-                    pZone.P2Results.Q_c_b_a[i].Q_b_nutz.Q_source.Q_S.AddUp();
+                    pZone.P2Results.Q_c_b_a.Q_b_mth[i].Q_b_nutz.Q_sink.Q_S.AddUp();
+                    pZone.P2Results.Q_c_b_a.Q_b_mth[i].Q_b_nutz.Q_source.Q_S.AddUp();
                     if (pZone.bHasNonOperatingTimes == true)
                     {
-                        pZone.P2Results.Q_c_b_a[i].Q_b_we.Q_sink.Q_S.AddUp();
-                        pZone.P2Results.Q_c_b_a[i].Q_b_we.Q_source.Q_S.AddUp();
+                        pZone.P2Results.Q_c_b_a.Q_b_mth[i].Q_b_we.Q_sink.Q_S.AddUp();
+                        pZone.P2Results.Q_c_b_a.Q_b_mth[i].Q_b_we.Q_source.Q_S.AddUp();
                     }
                 }
             }
