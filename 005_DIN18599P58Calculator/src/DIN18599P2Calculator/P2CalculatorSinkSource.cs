@@ -122,6 +122,11 @@ namespace DIN18599P2Calculator
 
                 un_c.theta_u_c_Max_CoolingPower_July.Phi_U.Phi_I_sink.fQ_I_sink_goods = lq_I_goods_neg;
                 un_c.theta_u_c_Max_CoolingPower_September.Phi_U.Phi_I_sink.fQ_I_sink_goods = lq_I_goods_neg;
+
+                un_c.theta_u_c_Max_CoolingPower_July.Phi_U.Phi_I_Source.AddUp();
+                un_c.theta_u_c_Max_CoolingPower_July.Phi_U.Phi_I_sink.AddUp();
+                un_c.theta_u_c_Max_CoolingPower_September.Phi_U.Phi_I_Source.AddUp();
+                un_c.theta_u_c_Max_CoolingPower_September.Phi_U.Phi_I_sink.AddUp();
             }
         }
 
