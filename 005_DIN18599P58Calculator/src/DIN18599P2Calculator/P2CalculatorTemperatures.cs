@@ -732,6 +732,13 @@ namespace DIN18599P2Calculator
 
             theta_u_c.fH_T_ue = 0;
             theta_u_c.fH_T_iu = 0f;
+            theta_u_c.fLs = 0;
+            theta_u_c.fH_T_us = 0;
+
+            theta_u_c.theta_u_c_Max_CoolingPower_July.fSum_theta_i_mult_H = 0f;
+            theta_u_c.theta_u_c_Max_CoolingPower_September.fSum_theta_i_mult_H = 0f;
+            theta_u_c.theta_u_c_Max_CoolingPower_July.Phi_U.fPhi_m = 0f;
+            theta_u_c.theta_u_c_Max_CoolingPower_September.Phi_U.fPhi_m = 0f;
 
 
             // Summenbildung Kühlen
@@ -776,10 +783,8 @@ namespace DIN18599P2Calculator
                                       2f) *
                                      0.5f;
 
-                        // These design sums use += with no reset, so repeated calls keep growing
-                        // them; the July reset in
-                        // CalculateTemperatureInUnConditionedZonesCaseCooling does not cover
-                        // September.
+                        // These design sums accumulate with += after being reset before the
+                        // element loop.
                         theta_u_c.theta_u_c_Max_CoolingPower_July.fSum_theta_i_mult_H += fH_Element * ftemp1;
                         theta_u_c.theta_u_c_Max_CoolingPower_September.fSum_theta_i_mult_H += fH_Element * ftemp1;
 
@@ -803,10 +808,9 @@ namespace DIN18599P2Calculator
                             if (cet.DIN13370Ground.bHasHighLosses)
                             {
                                 theta_u_c.fLs += g_prop.fL_s;
-                                // Assignment, not +=, so with several high-loss ground elements
-                                // only the last one's July and September flow remains.
-                                theta_u_c.theta_u_c_Max_CoolingPower_July.Phi_U.fPhi_m = g_prop.fPhi_G_jul;
-                                theta_u_c.theta_u_c_Max_CoolingPower_September.Phi_U.fPhi_m = g_prop.fPhi_G_sept;
+                                // Each high-loss ground element adds its July and September flow.
+                                theta_u_c.theta_u_c_Max_CoolingPower_July.Phi_U.fPhi_m += g_prop.fPhi_G_jul;
+                                theta_u_c.theta_u_c_Max_CoolingPower_September.Phi_U.fPhi_m += g_prop.fPhi_G_sept;
                             }
                             else
                             {
