@@ -158,11 +158,11 @@ namespace DIN18599P2Calculator
                                 // at zero before this method runs. Each related zone adds its own
                                 // share. The later AddUp only sees these terms if this loop runs
                                 // first.
-                                theResults.Q_sink.Q_V.fQ_V_z += theResults.H_V.H_V_z.fValue * fDelta_theta * P2ConstantsNumbers.cConversionHoursKiloWatt;
+                                theResults.Q_sink.Q_V.fQ_V_z += fQ_V * fDelta_theta * P2ConstantsNumbers.cConversionHoursKiloWatt;
                             }
                             else
                             {
-                                theResults.Q_source.Q_V.fQ_V_z += theResults.H_V.H_V_z.fValue * (-1) * fDelta_theta * P2ConstantsNumbers.cConversionHoursKiloWatt;
+                                theResults.Q_source.Q_V.fQ_V_z += fQ_V * (-1) * fDelta_theta * P2ConstantsNumbers.cConversionHoursKiloWatt;
                             }
 
                             // Non-operating days receive the interzone term unless the flow is
@@ -186,11 +186,11 @@ namespace DIN18599P2Calculator
                                     }
                                     if (fDelta_theta > P2ConstantsNumbers.cContinueHeatingCoolingLoop + 0.0001f)
                                     {
-                                        theResults.Q_sink.Q_V.fQ_V_z += theResults.H_V.H_V_z.fValue * fDelta_theta * P2ConstantsNumbers.cConversionHoursKiloWatt;
+                                        theResults.Q_sink.Q_V.fQ_V_z += fQ_V * fDelta_theta * P2ConstantsNumbers.cConversionHoursKiloWatt;
                                     }
                                     else
                                     {
-                                        theResults.Q_source.Q_V.fQ_V_z += theResults.H_V.H_V_z.fValue * (-1) * fDelta_theta * P2ConstantsNumbers.cConversionHoursKiloWatt;
+                                        theResults.Q_source.Q_V.fQ_V_z += fQ_V * (-1) * fDelta_theta * P2ConstantsNumbers.cConversionHoursKiloWatt;
                                     }
                                 }
                             }
@@ -957,7 +957,7 @@ namespace DIN18599P2Calculator
                     if (pZone.ZoneVentilation.MechanicalVentilationForNonResZone.ResultsParameterMechanicalVentilation.LinkedUnit != null)
                     {
                         fVdot_mech_min_design = pZone.ZoneVentilation.MechanicalVentilationForNonResZone.ResultsParameterMechanicalVentilation.LinkedUnit.fVdot_mech_min_design;
-                        if (fVdot_mech_min_design > fVdot_ac_ABL)
+                        if (fVdot_mech_min_design > fVdot_ac_ABL_we)
                         {
                             fVdot_ac_ABL_we = pZone.ZoneVentilation.MechanicalVentilationForNonResZone.ResultsParameterMechanicalVentilation.LinkedUnit.fVdot_mech_min_design;
                         }
@@ -1723,12 +1723,12 @@ namespace DIN18599P2Calculator
                             Q_z.fn_z_ABL += fn_z_ABL;
 
                             Q_z = pZone.P2Results.Q_c_b_a.Q_b_mth[n].Q_b_we.H_V.H_V_z;
-                            // This writes with = while the other branches accumulate with +=, so
-                            // this value holds only the last neighbour processed.
-                            Q_z.fVdot_z_d = fVdot_z_ZUL; // = fVdot_z_ZUL Because already with fH_V_z Calculated
-                            Q_z.fn_z_ZUL = fn_z_ZUL;
-                            Q_z.fValue = fH_V_z_ZUL;
-                            Q_z.fn_z_ABL = fn_z_ABL;
+                            // Like the other branches, this accumulates with += over all
+                            // neighbours processed.
+                            Q_z.fVdot_z_d += fVdot_z_ZUL; // = fVdot_z_ZUL Because already with fH_V_z Calculated
+                            Q_z.fn_z_ZUL += fn_z_ZUL;
+                            Q_z.fValue += fH_V_z_ZUL;
+                            Q_z.fn_z_ABL += fn_z_ABL;
                         }
                     }
                 }
