@@ -382,8 +382,11 @@ namespace DIN18599P2Calculator
 			{
 				HeatTransCoeffDIN13370 = pCE.HeatTransferToGroundProperty;
 				if(HeatTransCoeffDIN13370 == null)
+				{
 					if(theAdditionalInterfaces.theEvents != null)
 						theAdditionalInterfaces.theEvents.TriggerError(((P0BaseClass)pBuilding).strObjectID, ((P0BaseClass)pZone).strObjectID, ((P0BaseClass)pZone).strName, DIN18599EventSeverity.CALCULATION, "P2_Calculator_Error_0001", true);
+					return;
+				}
 				if(HeatTransCoeffDIN13370.fL_s < 0.0001f)
 					if(!pCE.DIN13370Ground.bNotNecessaryToBeConsidered)
 						if(theAdditionalInterfaces.theEvents != null)
@@ -575,8 +578,11 @@ namespace DIN18599P2Calculator
 		private void GetCEValues_Construction(DIN18599Building pBuilding, P0Zone pZone, P0ConstructionElement pCE, float pF_v_UP, P2ResultsParameterConstructionElement pResParamCE)
 		{
 			if(pCE.Construction == null)
+			{
 				if(theAdditionalInterfaces.theEvents != null)
 						theAdditionalInterfaces.theEvents.TriggerError(((P0BaseClass)pBuilding).strObjectID, ((P0BaseClass)pCE).strObjectID, ((P0BaseClass)pCE).strName, DIN18599EventSeverity.HARMFUL, "P0_DataModel_Error_0001", true);
+				return;
+			}
 			pResParamCE.fU = pCE.Construction.fU;
 
 			if(pResParamCE.bHasSolarGains)
@@ -904,6 +910,7 @@ namespace DIN18599P2Calculator
 					break;
 			}
 
+			Res1Fs_Ce.Heating.AddUp();
 			Res1Fs_Ce.Cooling.AddUp();
 			// Totals of the combined result grow by each window in turn. Example: wall 10 W/K plus
 			// windows 3 and 1.5 W/K gives 14.5 W/K.
@@ -952,8 +959,11 @@ namespace DIN18599P2Calculator
 		{
 			// U-value
 			if(pFS.Window == null)
+			{
 				if(theAdditionalInterfaces.theEvents != null)
 						theAdditionalInterfaces.theEvents.TriggerError(((P0BaseClass)pBuilding).strObjectID, ((P0BaseClass)pFS).strObjectID, ((P0BaseClass)pFS).strName, DIN18599EventSeverity.HARMFUL, "P0_DataModel_Error_0008", true);
+				return;
+			}
 
 			if(pFS.Window.fU < 0.01f)
 			{
@@ -1295,8 +1305,11 @@ namespace DIN18599P2Calculator
 
 			// U-value
 			if(pFS.Window == null)
+			{
 				if(theAdditionalInterfaces.theEvents != null)
 						theAdditionalInterfaces.theEvents.TriggerError(((P0BaseClass)pBuilding).strObjectID, ((P0BaseClass)pCE).strObjectID, ((P0BaseClass)pCE).strName, DIN18599EventSeverity.HARMFUL, "P0_DataModel_Error_0008", true);
+				return;
+			}
 
 			// Get reference values because of system window. Windows can't be installed directly for direct control i.e. only light HX is given.
 			theAdditionalInterfaces.theEnEV09MethodParameters.GetRefValueForFs(pFS.enumEnEV09FenestrationSystemType,
