@@ -145,9 +145,9 @@ namespace DIN18599P3Calculator
                     }
                     else
                     {
-                        // For non-usage days the extract sum uses the stored fVdot_ABL of that day
-                        // type.
-                        pResults.fSumVdot_ABL = pResults.fVdot_ABL * fThetaSup_lt * lfAux_2;
+                        // For non-usage days the extract sum uses the extract design flow, as on
+                        // usage days.
+                        pResults.fSumVdot_ABL = (lVent.MechanicalVentilationForNonResZone.fVdot_ac_ABL_Design) * fThetaSup_lt * lfAux_2;
                     }
                     pResults.fVdot_mech_max_m = lVdotMax;
                     #endregion
