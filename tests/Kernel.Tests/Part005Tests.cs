@@ -9,6 +9,9 @@ using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.P1Navigator;
+using DIN18599DataModel.P3AirConditioning;
+using DIN18599DataModel.P7Cooling;
+using DIN18599P3Calculator;
 using DIN18599P58Calculator;
 using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using Example;
@@ -346,6 +349,34 @@ namespace Kernel.Tests
             P0Zone lZone = (P0Zone)lBuilding.Zones["EG"];
             Assert.Equal(lFans / 2f, lZone.P5ResultsHeating.Annual.fQ_rv_aux.fValue, 0.5f);
             Assert.Equal(lFans / 2f, lZone.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Aux.Heating.rv.fValue, 0.5f);
+        }
+
+        /// <summary>
+        /// An air-handling unit given by its specific fan power alone (efficiencies 0) in one
+        /// part-load case, running on non-usage days too: 1000 m³/h supply air on usage and
+        /// non-usage days, exhaust air on usage days only.
+        /// </summary>
+        [Fact]
+        public void AirTransport_APartLoadCaseTakesTheSpecificFanPowerOnNonUsageDaysToo()
+        {
+            var lUnit = new P7ACSystemUnit { fP_sfp_ZUL = 1.8f, fP_sfp_ABL = 1.8f };
+            var lCase = new P3PartLoadVolumeFlow();
+            lCase.Vdot_ZUL_nutz[0] = lCase.Vdot_ZUL_we[0] = lCase.Vdot_ABL_nutz[0] = 1000f;
+            lCase.t_v_mech_j_m_nutz[0] = 200f;
+            lCase.t_v_mech_j_m_we[0] = 50f;
+            lUnit.P3ResultsForUnit.PartLoadCases.Add(lCase);
+            var lZone = new P0Zone { P3Results = new P3ResultsZone { fVdot_ac_ZUL = 1000f, fVdot_ac_ABL = 1000f } };
+            lZone.ZoneVentilation.MechanicalVentilationForNonResZone.ResultsParameterMechanicalVentilation =
+                new P3ResultsParameterMechanicalVentilationNonResidential { LinkedUnit = lUnit };
+
+            new P3CalculatorFinalEnergyAirTransportation().Calculate_FinalEnergy_AirTransport_PartLoad(new DIN18599Building(), lZone);
+
+            // 1.8 / 3.6 W per m³/h: 500 W for 200 h on usage days, for 50 h on non-usage days
+            Assert.Equal(100f, lZone.P3Results.ResultsAC_nutz[0].fQ_v_E_ZUL_m, 0.01f);
+            Assert.Equal(100f, lZone.P3Results.ResultsAC_nutz[0].fQ_v_E_ABL_m, 0.01f);
+            Assert.Equal(25f, lZone.P3Results.ResultsAC_we[0].fQ_v_E_ZUL_m, 0.01f);
+            Assert.Equal(0f, lZone.P3Results.ResultsAC_we[0].fQ_v_E_ABL_m);
+            Assert.Equal(225f, lZone.P3Results.fQ_V_E_m.fValue, 0.01f);
         }
 
         [Fact]

@@ -320,9 +320,9 @@ namespace DIN18599P3Calculator
                 fEpsilon *= fEpsilon;    // squared                
                 fVdot_E_abl = theMonthResults.fSumVdot_ABL * fEpsilon;
 
-                // Divides by feta_ZUL without a guard. The guard on the next line covers only the
+                // The constant part is 0 when feta_ZUL is 0. The guard on the next line covers only the
                 // variable part.
-                fDeltaP_V_ZUL = theUnit.fdelta_p_ac_ZUL * fFaktor_Zu / theUnit.feta_ZUL * theMonthResults.fSumVdot_ZUL/ 3600f * 0.001f;
+                fDeltaP_V_ZUL = theUnit.feta_ZUL > 0f ? theUnit.fdelta_p_ac_ZUL * fFaktor_Zu / theUnit.feta_ZUL * theMonthResults.fSumVdot_ZUL/ 3600f * 0.001f : 0f;
                 // When eta times squared design flow is below 0.01, the variable part is set to 0
                 // to avoid dividing by near zero.
                 if ( theUnit.feta_ZUL* fVdotsquared_ZUL < 0.01f)
@@ -337,7 +337,7 @@ namespace DIN18599P3Calculator
                 }
                 theMonthResults.fQ_v_E_ZUL_m = fDeltaP_V_ZUL + fVdot_mech_m;
 
-                fDeltaP_V_ABL = theUnit.fdelta_p_ac_ABL * fFaktor_Ab / theUnit.feta_ABL * theMonthResults.fSumVdot_ABL / 3600f * 0.001f;
+                fDeltaP_V_ABL = theUnit.feta_ABL > 0f ? theUnit.fdelta_p_ac_ABL * fFaktor_Ab / theUnit.feta_ABL * theMonthResults.fSumVdot_ABL / 3600f * 0.001f : 0f;
                 if ( theUnit.feta_ABL* fVdotsquared_ABL < 0.01f)
                 {
                     fQ_v_E_ABL_m = 0;
@@ -363,7 +363,7 @@ namespace DIN18599P3Calculator
                     fEpsilon *= fEpsilon;    // squared                
                     fVdot_E_abl = theMonthResults.fSumVdot_ABL * fEpsilon;
 
-                    fDeltaP_V_ZUL = theUnit.fdelta_p_ac_ZUL * fFaktor_Zu / theUnit.feta_ZUL * theMonthResults.fSumVdot_ZUL / 3600f * 0.001f;
+                    fDeltaP_V_ZUL = theUnit.feta_ZUL > 0f ? theUnit.fdelta_p_ac_ZUL * fFaktor_Zu / theUnit.feta_ZUL * theMonthResults.fSumVdot_ZUL / 3600f * 0.001f : 0f;
                     if (theUnit.feta_ZUL * fVdotsquared_ZUL < 0.01f)
                     {
                         fVdot_mech_m = 0;
@@ -374,7 +374,7 @@ namespace DIN18599P3Calculator
                     }
                     theMonthResults.fQ_v_E_ZUL_m = fDeltaP_V_ZUL + fVdot_mech_m;
 
-                    fDeltaP_V_ABL = theUnit.fdelta_p_ac_ABL * fFaktor_Ab / theUnit.feta_ABL * theMonthResults.fSumVdot_ABL / 3600f * 0.001f;
+                    fDeltaP_V_ABL = theUnit.feta_ABL > 0f ? theUnit.fdelta_p_ac_ABL * fFaktor_Ab / theUnit.feta_ABL * theMonthResults.fSumVdot_ABL / 3600f * 0.001f : 0f;
                     if (theUnit.feta_ABL * fVdotsquared_ABL < 0.01f)
                     {
                         fQ_v_E_ABL_m = 0;
@@ -490,11 +490,13 @@ namespace DIN18599P3Calculator
                         theMonthResults.fQ_V_E_m += ft_v_mech_j * (fDeltaP_V_ZUL + fDeltaP_V_ABL);
                     }
 
-                    // The weekend branch always uses the pressure formula and ignores a given
-                    // specific fan power. It applies the 0.001 factor at accumulation instead.
+                    // The weekend branch keeps the power in W and applies the 0.001 factor at
+                    // accumulation instead.
                     if (boHasNonResidential == true)
                     {
                         theMonthResults = theResults.ResultsAC_we[mth];
+                        fDeltaP_V_ZUL = 0;
+                        fDeltaP_V_ABL = 0;
 
                         ft_v_mech_j = theCase.t_v_mech_j_m_we[mth];
                         if (ft_v_mech_j > 0.0001f)
@@ -504,14 +506,14 @@ namespace DIN18599P3Calculator
                                 float fVolume = theCase.Vdot_ZUL_we[mth];
                                 float fNenner1 = fVolume * theUnit.fdelta_p_ac_ZUL * fFaktor_Zu / (theUnit.feta_ZUL * 3600f);
                                 float fNenner2 = fVolume * fVolume * fVolume * theUnit.fdelta_p_ac_ZUL * (1 - fFaktor_Zu) / (theUnit.feta_ZUL * fVdotsquared_ZUL * 3600f);
-                                fDeltaP_V_ZUL = fNenner1 + fNenner2;
+                                fDeltaP_V_ZUL = fp_V_ZUL_auslegung > 0.0001f ? fp_V_ZUL_auslegung * fVolume / 3.6f : fNenner1 + fNenner2;
                             }
                             if (theCase.Vdot_ABL_we[mth] > 0.0001f)
                             {
                                 float fVolume = theCase.Vdot_ABL_we[mth];
                                 float fNenner1 = fVolume * theUnit.fdelta_p_ac_ABL * fFaktor_Ab / (theUnit.feta_ABL * 3600f);
                                 float fNenner2 = fVolume * fVolume * fVolume * theUnit.fdelta_p_ac_ABL * (1 - fFaktor_Ab) / (theUnit.feta_ABL * fVdotsquared_ABL * 3600f);
-                                fDeltaP_V_ABL = fNenner1 + fNenner2;
+                                fDeltaP_V_ABL = fp_V_ABL_auslegung > 0.0001f ? fp_V_ABL_auslegung * fVolume / 3.6f : fNenner1 + fNenner2;
                             }
                             theMonthResults.fQ_v_E_ZUL_m += ft_v_mech_j * fDeltaP_V_ZUL * 0.001f;
                             theMonthResults.fQ_v_E_ABL_m += ft_v_mech_j * fDeltaP_V_ABL * 0.001f;
