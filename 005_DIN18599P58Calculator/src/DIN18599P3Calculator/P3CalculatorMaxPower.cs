@@ -196,7 +196,7 @@ namespace DIN18599P3Calculator
 					else
 						theResults.fQdot_h_ac_max = fDotQ_V_h;
 
-				float fDotQ_V_St_h = fDotM_ZUL_St * (theResults.fh_ZUL_Wi - theAdditionalInterfaces.theP3MethodParameters.DesignValuesOutdoorAirACWinter.fh - fx_delta) / 3600f;
+				float fDotQ_V_St_h = fDotM_ZUL_St * (theResults.fh_ZUL_Wi - theAdditionalInterfaces.theP3MethodParameters.DesignValuesOutdoorAirACWinter.fh - fx_ZUL_Wi * (theUnit.ftheta_ZUL_Wi_Design - theAdditionalInterfaces.theP3MethodParameters.DesignValuesOutdoorAirACWinter.ftheta) - fx_delta) / 3600f;
                 
 			    if (fDotQ_V_St_h < 0.0001f)
 						theResults.fQdot_St_ac_max = 0f;
