@@ -265,10 +265,10 @@ namespace DIN18599P3Calculator
                     }
                     if (pIsCooled)
                     {
-                        // In this branch the cooling reference time is multiplied by ff_h_C, which
-                        // the single-system branch above does not do.
-                        ft_C_1 = (pACDefConfLower.t_C_r_14C_12h + (pACDefConfLower.t_C_r_22C_12h - pACDefConfLower.t_C_r_14C_12h) * theta_14) * pResParam.ff_h_C;
-                        ft_C_2 = (pACDefConfUpper.t_C_r_14C_12h + (pACDefConfUpper.t_C_r_22C_12h - pACDefConfUpper.t_C_r_14C_12h) * theta_14) * pResParam.ff_h_C;
+                        // In this branch the cooling reference time is formed as in the
+                        // single-system branch above.
+                        ft_C_1 = pACDefConfLower.t_C_r_14C_12h + (pACDefConfLower.t_C_r_22C_12h - pACDefConfLower.t_C_r_14C_12h) * theta_14;
+                        ft_C_2 = pACDefConfUpper.t_C_r_14C_12h + (pACDefConfUpper.t_C_r_22C_12h - pACDefConfUpper.t_C_r_14C_12h) * theta_14;
 
                         pResParam.ft_C_r = ft_C_1 + (ft_C_2 - ft_C_1) * pInterpol;
                     }
@@ -354,22 +354,21 @@ namespace DIN18599P3Calculator
                                 {
                                     q_C = pCharacteristics.sq_C_18C_12h - pCharacteristics.sg_C_o * (theta_V_Mech - 18);
                                 }
-                                // In this branch the monthly specific values are only written when
-                                // the supply temperature is 18 °C or more. Below that, fq_*_m
-                                // keeps its earlier value.
-                                if (pIsHumidifiedBySteam)
-                                {
-                                    q_St = pCharacteristics.sq_St_18C_12h;
-                                    pMonthlyOutput.fq_St_m = q_St * ptv_mech_divided_12 * pDaysOfUse;
-                                }
-                                if (pIsHeated)
-                                {
-                                    pMonthlyOutput.fq_H_m = q_H * ptv_mech_divided_12 * pResParam.ff_h_H * pDaysOfUse;
-                                }
-                                if (pIsCooled)
-                                {
-                                    pMonthlyOutput.fq_C_m = q_C * ptv_mech_divided_12 * pResParam.ff_h_C * pDaysOfUse;
-                                }
+                            }
+                            // In this branch the monthly specific values are written for
+                            // every supply temperature.
+                            if (pIsHumidifiedBySteam)
+                            {
+                                q_St = pCharacteristics.sq_St_18C_12h;
+                                pMonthlyOutput.fq_St_m = q_St * ptv_mech_divided_12 * pDaysOfUse;
+                            }
+                            if (pIsHeated)
+                            {
+                                pMonthlyOutput.fq_H_m = q_H * ptv_mech_divided_12 * pResParam.ff_h_H * pDaysOfUse;
+                            }
+                            if (pIsCooled)
+                            {
+                                pMonthlyOutput.fq_C_m = q_C * ptv_mech_divided_12 * pResParam.ff_h_C * pDaysOfUse;
                             }
                         }
                         else
