@@ -50,8 +50,8 @@ namespace DIN18599P3Calculator
                 }
                 if (lP0ResultsParameter.IsCooled)
                 {
-                    pZone.P2Results.Qdot_c_max.Qdot_c_max_july.ftheta_V_mech_MaxCoolingPower = pBuilding.ResultsParameterBuilding.ClimaticZone.Dimensioning_Cooling_July.ftheta_e + pZone.ResultsParameterZone.fHeatRecoveryRate * (pZone.ResultsParameterZone.ftheta_i_h_setpoint - pBuilding.ResultsParameterBuilding.ClimaticZone.Dimensioning_Cooling_July.ftheta_e);
-                    pZone.P2Results.Qdot_c_max.Qdot_c_max_sept.ftheta_V_mech_MaxCoolingPower = pBuilding.ResultsParameterBuilding.ClimaticZone.Dimensioning_Cooling_September.ftheta_e + pZone.ResultsParameterZone.fHeatRecoveryRate * (pZone.ResultsParameterZone.ftheta_i_h_setpoint - pBuilding.ResultsParameterBuilding.ClimaticZone.Dimensioning_Cooling_September.ftheta_e);
+                    pZone.P3Results.ftheta_V_mech_MaxCoolingPowerJuly = pZone.P2Results.Qdot_c_max.Qdot_c_max_july.ftheta_V_mech_MaxCoolingPower = pBuilding.ResultsParameterBuilding.ClimaticZone.Dimensioning_Cooling_July.ftheta_e + pZone.ResultsParameterZone.fHeatRecoveryRate * (pZone.ResultsParameterZone.ftheta_i_h_setpoint - pBuilding.ResultsParameterBuilding.ClimaticZone.Dimensioning_Cooling_July.ftheta_e);
+                    pZone.P3Results.ftheta_V_mech_MaxCoolingPowerSeptember = pZone.P2Results.Qdot_c_max.Qdot_c_max_sept.ftheta_V_mech_MaxCoolingPower = pBuilding.ResultsParameterBuilding.ClimaticZone.Dimensioning_Cooling_September.ftheta_e + pZone.ResultsParameterZone.fHeatRecoveryRate * (pZone.ResultsParameterZone.ftheta_i_h_setpoint - pBuilding.ResultsParameterBuilding.ClimaticZone.Dimensioning_Cooling_September.ftheta_e);
                 }
             }
             else
