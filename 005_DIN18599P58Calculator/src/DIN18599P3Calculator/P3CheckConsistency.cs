@@ -289,7 +289,8 @@ namespace DIN18599P3Calculator
                             break;
                         case VolumeFlow.VariableForHygiene:
                             pP3Res.LinkedUnit.bHasConstantVolumeFlow = false;
-                            pZone.ZoneVentilation.MechanicalVentilationForNonResZone.bCoolingDemandIsCompleteMetByIncreaseOfAirVolumeFlow = true;
+                            pZone.ZoneVentilation.MechanicalVentilationForNonResZone.bCoolingDemandIsCompleteMetByIncreaseOfAirVolumeFlow = false;
+                            bAirVolumeFlowIncreaseCoolingDemand = false;
                             break;
                         case VolumeFlow.VariableForHygieneAndCooling:
                             pP3Res.LinkedUnit.bHasConstantVolumeFlow = false;
