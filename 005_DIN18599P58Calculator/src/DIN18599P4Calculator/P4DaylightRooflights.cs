@@ -87,13 +87,13 @@ namespace DIN18599P4Calculator
             {
 
 
-                // These neutral defaults of 1 stay in place for any fenestration system that is
-                // neither a dome nor a shed. Such a system then gets tau times the k factors times
-                // fA over fA_TL.
+                // These neutral defaults of 1 and the window area stay in place for any fenestration
+                // system that is neither a dome nor a shed. Such a system then gets tau times the k
+                // factors times fA over fA_TL.
                 float fFactor_A = 1.0f;
                 float fEpsilon_R = 1.0f;
                 float fEta_R = 1.0f;
-                float fA_Projected = 1.0f;
+                float fA_Projected = p_FS.fA;
 
                 if (p_FS is P0RoofLightDome)
                 {
