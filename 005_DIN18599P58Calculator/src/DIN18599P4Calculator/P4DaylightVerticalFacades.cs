@@ -252,7 +252,7 @@ namespace DIN18599P4Calculator
                     float fh_rel = 0.0f;
                     if (p_FS.Origin.Y < p_fh_Ne)
                     {
-                        fh_rel = p_FS.Origin.Y - p_fh_Ne;
+                        fh_rel = p_fh_Ne - p_FS.Origin.Y;
                     }
                     if (fh_rel < (float)0.0)
                     {
