@@ -161,7 +161,7 @@ namespace DIN18599P58Calculator
             {
                 IsWP_6_11 = true;
             }
-            else if ((enRVSystem == P6Enums.RVSystem.Single_or_Parallel || enRVSystem == P6Enums.RVSystem.SerialSystem) &&
+            else if (enRVSystem == P6Enums.RVSystem.Single_or_Parallel &&
                     HeatPump.enumHeatPumpRV == (int) P6Enums.HeatPumpRV.inRLT) //AUL + HR in Nicht WP
             {
                 IsWP_6_10_HR = true;
@@ -216,10 +216,12 @@ namespace DIN18599P58Calculator
 
 				if (bDHWWithPump) 
 				{
-					// DHW capacity only ever reads the first temperature-class record, so
-					// DataPerBinDHW must hold at least one entry whenever DHW runs with the pump;
-					// heating, by contrast, loops over all iArraySize records.
-					for (short iiBin = 0; iiBin < 1; iiBin++)
+					// DHW capacity only ever reads the first temperature-class record; without
+					// one the pump covers no DHW and the whole demand remains. Heating loops over
+					// all its own records.
+					pHeatPump.fQ_rv_w_outg_max[iMonth] = 0;
+					pHeatPump.ft_on_w_max[iMonth] = 0;
+					for (short iiBin = 0; iiBin < Math.Min(1, HeatPump.DataPerBinDHW.Count); iiBin++)
 					{
 						BinDHW = (P6HeatGeneratorHeatPumpDataPerBin) HeatPump.DataPerBinDHW[iiBin];
 						
@@ -301,7 +303,9 @@ namespace DIN18599P58Calculator
 			{
 				for (short iMonth = 0; iMonth < 12; iMonth++)
 				{
-					for (short iiBin = 0; iiBin < iArraySize; iiBin++)
+					pHeatPump.fQ_rv_h_outg_max[iMonth] = 0;
+					pHeatPump.ft_on_h_max[iMonth] = 0;
+					for (short iiBin = 0; iiBin < HeatPump.DataPerBinHeating.Count; iiBin++)
 					{
 						BinHeating = (P6HeatGeneratorHeatPumpDataPerBin) HeatPump.DataPerBinHeating[iiBin];
 
@@ -383,7 +387,7 @@ namespace DIN18599P58Calculator
 			{
 				if (bDHWWithPump)
 				{
-					for (short iiBin = 0; iiBin < 1; iiBin++)
+					for (short iiBin = 0; iiBin < Math.Min(1, HeatPump.DataPerBinDHW.Count); iiBin++)
 					{
 						BinDHW = (P6HeatGeneratorHeatPumpDataPerBin) HeatPump.DataPerBinDHW[iiBin];
 						
@@ -399,7 +403,7 @@ namespace DIN18599P58Calculator
 
 				if (bHeatingWithPump)
 				{
-					for (short iiBin = 0; iiBin < iArraySize; iiBin++)
+					for (short iiBin = 0; iiBin < HeatPump.DataPerBinHeating.Count; iiBin++)
 					{
 						BinHeating = (P6HeatGeneratorHeatPumpDataPerBin) HeatPump.DataPerBinHeating[iiBin];
 							
