@@ -527,7 +527,9 @@ namespace Kernel.Tests
             P5HeatGenerationUnit lUnit = Assert.Single(lReference.UnitHeating.Values.Cast<P5HeatGenerationUnit>());
             var lHall = Assert.IsType<P58HeatGeneratorHallHeatingComponent>(Assert.Single(lUnit.Generators.Cast<P58HeatGeneratorComponent>()));
             Assert.InRange(lHall.Eta_h_gen.fValue, 0.5f, 1f);
-            Assert.InRange(lReference.PrimaryEnergy.Q_p.fValue, lReference.NetEnergy.Q_h_b.fValue, 2f * lReference.NetEnergy.Q_h_b.fValue);
+            // the heating's primary energy: the hot water's (central, with circulation) comes on top
+            float lHeating = lReference.Zones.Values.Sum(z => z.PrimaryEnergy.Heating.fValue + z.PrimaryEnergy.Aux.Heating.fValue);
+            Assert.InRange(lHeating, lReference.NetEnergy.Q_h_b.fValue, 2f * lReference.NetEnergy.Q_h_b.fValue);
         }
     }
 }

@@ -484,6 +484,26 @@ namespace Kernel.Tests
         }
 
         /// <summary>
+        /// The sample's hot water circulates all the time: its pipes take the standard lengths of
+        /// DIN V 18599-8 for a network with circulation, the same as with intermittent circulation.
+        /// </summary>
+        [Fact]
+        public void Distribution_APermanentCirculationTakesThePipeLengthsOfACirculation()
+        {
+            float[] Lengths(short pCirculation)
+            {
+                var lKernel = new KernelNavigator();
+                DIN18599Building lBuilding = Sample(lKernel);
+                var lDistribution = (P8DHWDistribution)lBuilding.GetCircuitDHW("DHW_Circuit").Distributions[0];
+                lDistribution.enumCirculation = pCirculation;
+                lKernel.StartCalculationAccordingDINV18599(lBuilding);
+                return lDistribution.Pipes.Select(p => p.fL).ToArray();
+            }
+
+            Assert.Equal(Lengths(P8DHWdistributionCirculation.IntermittentCirculation), Lengths(P8DHWdistributionCirculation.PermanentCirculation));
+        }
+
+        /// <summary>
         /// The sample's radiators take the curve of a two-pipe network, a single-pipe network not
         /// renewed the curve of single-pipe systems.
         /// </summary>

@@ -840,12 +840,12 @@ namespace DIN18599P58Calculator
                 // pipe length
                 if (pb4701)
                 {
-                    return Standard_L_DHW_4701(pStandard, pL, pGeometry, pPipeType, pCirculation == P8DHWdistributionCirculation.IntermittentCirculation, pbSameWall, pfA_N);
+                    return Standard_L_DHW_4701(pStandard, pL, pGeometry, pPipeType, pCirculation != P8DHWdistributionCirculation.No, pbSameWall, pfA_N);
                 }
 
                 else if (pDistributionType == P8DHWdistributiontype.Central)
                 {
-                    if (pPipeType == P58CircuitPipe.DHWPipeType.Riser && pCirculation == P8DHWdistributionCirculation.IntermittentCirculation)                            // Steigleitung
+                    if (pPipeType == P58CircuitPipe.DHWPipeType.Riser && pCirculation != P8DHWdistributionCirculation.No)                            // Steigleitung
                     {
                         return (2.0F * pGeometry.fL + 0.0125F * pGeometry.fL * pGeometry.fB);
                     }
@@ -854,7 +854,7 @@ namespace DIN18599P58Calculator
                         return (pGeometry.fL + 0.0625F * pGeometry.fL * pGeometry.fB);
                     }
 
-                    else if (pPipeType == P58CircuitPipe.DHWPipeType.Distribution_lines_and_group_lines && pCirculation == P8DHWdistributionCirculation.IntermittentCirculation)        // Verteil-/ Gruppenleitungen
+                    else if (pPipeType == P58CircuitPipe.DHWPipeType.Distribution_lines_and_group_lines && pCirculation != P8DHWdistributionCirculation.No)        // Verteil-/ Gruppenleitungen
                     {
                         return (0.075F * pGeometry.fL * pGeometry.fB * pGeometry.sn_G * pGeometry.fh_G);
                     }
