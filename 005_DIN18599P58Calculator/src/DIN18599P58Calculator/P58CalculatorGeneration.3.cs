@@ -155,8 +155,9 @@ namespace DIN18599P58Calculator
             switch (pBoilerParam.enumBoilerType)
             {
                 case DIN18599DataModel.DIN18599Enumerations.P58Enums.BoilerType.AtmosphericGasBoiler:
-                case DIN18599DataModel.DIN18599Enumerations.P58Enums.BoilerType.NonAtmosphericGasBoiler:
                     pBoiler.bAtmosphericGasBoiler = true;
+                    break;
+                case DIN18599DataModel.DIN18599Enumerations.P58Enums.BoilerType.NonAtmosphericGasBoiler:
                     break;
                 case DIN18599DataModel.DIN18599Enumerations.P58Enums.BoilerType.GasCondBoiler:
                     if (pBoilerParam.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.CondensingBurnerType.ModulatingGasBurner || pBoilerParam.enumBoilerTypeAdditional == DIN18599DataModel.DIN18599Enumerations.P58Enums.CondensingBurnerType.TwoStepGasBurner)
