@@ -201,7 +201,8 @@ namespace DIN18599P58Calculator
                     // Simulated monthly yields are capped at the monthly demand, so solar never
                     // covers more than is needed. The DHW share is capped in the same pass.
                     pSolar.fQ_h_sol[ii] = Math.Min(pSolar.ExternalDataFromSimulation_Heating[ii], pOP.Monthly[ii].fQ_x_outg);
-                    pSolar.fQ_w_sol[ii] = Math.Min(pSolar.ExternalDataFromSimulation_DHW[ii], pOP.Monthly[ii].fQ_w_outg);
+                    if (pSolar.ExternalDataFromSimulation_DHW != null)
+                        pSolar.fQ_w_sol[ii] = Math.Min(pSolar.ExternalDataFromSimulation_DHW[ii], pOP.Monthly[ii].fQ_w_outg);
                     }
                 }
             else
