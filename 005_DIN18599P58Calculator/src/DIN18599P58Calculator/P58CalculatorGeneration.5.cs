@@ -29,12 +29,13 @@ namespace DIN18599P58Calculator
                 StorageHeating = ((P58HeatGeneratorHeatPumpComponent)pHeatPump).LinkedStorageHeating;
                 if ((P0BaseClass)StorageHeating == null)
                 {
-                    // The error is raised here, but execution goes on and reads from the same
-                    // storage below.
+                    // The error is raised here and the calculation stops, since the same
+                    // storage is read below.
                     if (theAdditionalInterfaces.theEvents != null)
                     {
                         theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pHeatPump.strObjectID, pHeatPump.strName, 11, "P58_DataModel_Error_0012", true);
                     }
+                    return;
                 }
                 StorageHeating = pHeatPump.LinkedStorageHeating;
                 for (short i = 0; i < 12; i++)
@@ -347,8 +348,8 @@ namespace DIN18599P58Calculator
                         {
                             // The recoverable auxiliary heat is split between single and combined
                             // operation by fp_h_combi, and each part is divided by its own COP.
-                            pHeatPump.bin[d].fQ_h_f_1_i[c] = (pHeatPump.bin[d].fQ_h_outg_sng[c] + pHeatPump.bin[d].fQ_h_g_i[c] - (1 - pHeatPump.fp_h_combi[c]) * pHeatPump.fk_rd_g * pHeatPump.bin[d].W_h_gen[c]) / pHeatPump.bin[d].fCOP_sin_i[c] +
-                                                             (pHeatPump.bin[d].fQ_h_outg_combi_i[c] + pHeatPump.bin[d].fQ_h_g_i[c] - pHeatPump.fp_h_combi[c] * pHeatPump.fk_rd_g * pHeatPump.bin[d].W_h_gen[c]) / pHeatPump.bin[d].fCOP_combi_i[c];
+                            pHeatPump.bin[d].fQ_h_f_1_i[c] = (pHeatPump.bin[d].fQ_h_outg_sng[c] + (1 - pHeatPump.fp_h_combi[c]) * pHeatPump.bin[d].fQ_h_g_i[c] - (1 - pHeatPump.fp_h_combi[c]) * pHeatPump.fk_rd_g * pHeatPump.bin[d].W_h_gen[c]) / pHeatPump.bin[d].fCOP_sin_i[c] +
+                                                             (pHeatPump.bin[d].fQ_h_outg_combi_i[c] + pHeatPump.fp_h_combi[c] * pHeatPump.bin[d].fQ_h_g_i[c] - pHeatPump.fp_h_combi[c] * pHeatPump.fk_rd_g * pHeatPump.bin[d].W_h_gen[c]) / pHeatPump.bin[d].fCOP_combi_i[c];
                         }
                         else if (pGen.enumHeatPumpDrive == HpHeatPumpDrive.COMPRESSION_MOTOR)      //engine heat pump
                         {
@@ -369,6 +370,7 @@ namespace DIN18599P58Calculator
             {
                 // No primary pump energy is counted for this type.
                 pGen.fPhi_prim_aux = 0;
+                pGen.fVdot_sek = Standard_Vdot_sek(pHeatPump, pGen, pOP);
             }
             else
             {
