@@ -84,7 +84,7 @@ namespace DIN18599P58Calculator
 					// the rated output to the power 0.48, divided by 1000. For example, 45 *
 					// 20^0.48 / 1000 ≈ 0.191 at Qdot_N = 20. Type and burner combinations matched
 					// by no branch keep 0.
-					if ((pType == 2 || pType == 3) && (pTypeAdditional == 1 || pTypeAdditional == 1) || (pType == 4 && pCondensingBurnerType == 0))
+					if ((pType == 2 || pType == 3) && (pTypeAdditional == 1 || pTypeAdditional == 2) || (pType == 4 && pCondensingBurnerType == 0))
 					{
 						calcP_aux_100 = 45 * (float)Math.Pow(pQdot_N, 0.48) / 1000;
 					}
@@ -931,6 +931,10 @@ namespace DIN18599P58Calculator
 
 
 			//get default values
+			if (tSinkTemperatures.Count == 0)
+			{
+				return calcDataPerBin;
+			}
 			ArrayList tCOP_i = theAdditionalInterfaces.theP58MethodParameters.Get_COP_i_allBins(pHeatPumpDrive, pHeatPumpType, pAbsorptionHeatPumpType, (float)tSinkTemperatures[0], pGeneratorAge);
 			ArrayList tPhi_g_i = theAdditionalInterfaces.theP58MethodParameters.Get_Phi_g_i_allBins(pHeatPumpDrive, pHeatPumpType, pAbsorptionHeatPumpType, (float)tSinkTemperatures[0]);
 			ArrayList ttheta_source_i = theAdditionalInterfaces.theP58MethodParameters.Get_theta_source_i_allBins(pHeatPumpDrive, pHeatPumpType, pAbsorptionHeatPumpType);
