@@ -36,8 +36,8 @@ namespace DIN18599P58Calculator
         protected internal virtual void CalculateNominalCapacity(P58GenerationUnit pUnit,
             DIN18599Building pBuilding)
         {
-            // These are declared outside the generator loop, so values set by one boiler still
-            // apply to every generator processed after it.
+            // These are declared outside the generator loop and reset for each heating
+            // generator, so no generator reuses the values of a boiler before it.
             Boolean combined = false;
 
             float qdtw = 0;
@@ -53,7 +53,9 @@ namespace DIN18599P58Calculator
                     unit.OperatingData.fQdot_N = 0;
                     foreach (P58HeatGeneratorComponent HG in unit.Generators)
                     {
-                        
+                        combined = false;
+                        qdtw = 0;
+                        combinedkttwagen = false;
                         if (HG.enumGenerationType == P58Enums.HeatGenerator.BoilerInteral ||
                              HG.enumGenerationType == P58Enums.HeatGenerator.BoilerWoodInteral)
                         {
@@ -309,6 +311,10 @@ namespace DIN18599P58Calculator
                         }
                     }
                 }
+                if (unit.enumMultiGeneratorPrinciple == P58Enums.MultiGenerator.SerialGenerator)
+                {
+                    htInternalList = RenumberBySequence(htInternalList);
+                }
                 // kts handling unit-based
 
 
@@ -341,8 +347,8 @@ namespace DIN18599P58Calculator
                         }
 
                         float temp = 0;
-                        // Keys run 0..Count-1. A serial sequence number outside that gapless run
-                        // starting at 0 cannot be found by this lookup.
+                        // Keys run 0..Count-1; serial boilers were renumbered in sequence order
+                        // above.
                         for (short p = 0; p < htInternalList.Count; p++)
                         {
                             HGc = (P58HeatGeneratorComponent)htInternalList[p.ToString()];
@@ -440,6 +446,17 @@ namespace DIN18599P58Calculator
                     }
                 }
             }
+        }
+
+        private static System.Collections.Hashtable RenumberBySequence(System.Collections.Hashtable pList)
+        {
+            P58HeatGeneratorComponent[] arr = new P58HeatGeneratorComponent[pList.Count];
+            pList.Values.CopyTo(arr, 0);
+            Array.Sort(arr, (a, b) => a.sMultiGeneratorSequence.CompareTo(b.sMultiGeneratorSequence));
+            System.Collections.Hashtable result = new System.Collections.Hashtable();
+            for (short k = 0; k < arr.Length; k++)
+                result.Add(k.ToString(), arr[k]);
+            return result;
         }
 
         protected internal void CalculateGeneratorSolar(P58HeatGeneratorComponent pGenerator,
