@@ -183,6 +183,9 @@ namespace DIN18599P58Calculator
                     if (pStorage.Storage.enumDHWStorageType ==
                         (short)DIN18599DataModel.DIN18599Enumerations.P8Enums.DHWStorageType.DHW_LOW_TEMP)
                         pStorage.sn_s = 1;
+                    else if (pStorage.Storage.enumDHWStorageType ==
+                             (short)DIN18599DataModel.DIN18599Enumerations.P8Enums.DHWStorageType.DHW_PLUS_AUX)
+                        pStorage.sn_s = (short)Math.Ceiling((pStorage.fV_s_aux + pStorage.fV_s_sol) / pStorage.fV_s_max);
                     else
                         pStorage.sn_s = (short)Math.Ceiling(pStorage.fV_s / pStorage.fV_s_max);
                     pStorage.fq_B_s    = 0;
