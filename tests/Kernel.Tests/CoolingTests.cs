@@ -62,6 +62,34 @@ namespace Kernel.Tests
             Assert.InRange(Electricity(lEER3) - Electricity(lEER4), lChillerDifference, 1.1f * lChillerDifference);
         }
 
+        /// <summary>
+        /// Two equal pumps in the chiller's primary circuit: the unit counts the auxiliary energy
+        /// of each once.
+        /// </summary>
+        [Fact]
+        public void TheChillersPrimaryCircuitPumpsCountOnce()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = CooledOffice(lKernel.NewBuilding(), "cooling EER=3");
+            P7ColdGenerationUnit lUnit = lBuilding.UnitCooling.Values.Single();
+            P7CircuitPumpComponent lDistributionPump = lBuilding.GetCircuitColdWater("Cooling_Circuit").Distributions.Cast<P7ColdWaterDistribution>().Single().Pumps.Cast<P7CircuitPumpComponent>().Single();
+            for (int i = 1; i <= 2; i++)
+            {
+                P7CircuitPumpComponent lPump = lUnit.NewPrimaryCircuitPump("Cooling_PrimaryPump" + i, "Primärkreispumpe");
+                lPump.strPumpID = lDistributionPump.strPumpID;
+                lPump.bPumpControled = true;
+                lPump.bL_max_Standard = true;
+                lPump.fL = 10f;
+            }
+            lKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
+            lKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
+            Assert.True(lKernel.StartCalculationAccordingDINV18599(lBuilding) >= 0);
+
+            float lPumps = lUnit.PrimaryCircuitPumps.Sum(p => p.fQ_Z_d_aux.Sum());
+            Assert.True(lPumps > 0);
+            Assert.Equal(lPumps, lUnit.fQ_d_aux_PRI_a, 0.01f);
+        }
+
         [Fact]
         public void TheSupplement3ProjectOfACooledOfficeCarriesItsCoolingSystem()
         {

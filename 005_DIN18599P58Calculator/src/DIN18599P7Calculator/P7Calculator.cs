@@ -300,7 +300,7 @@ namespace DIN18599P7Calculator
                     {
                         var cir = (P7ColdWaterForACCircuit)pCircuit;
                         // Nutzenergie inkl Ausnutzungsgrad
-                        cir.ResultsEnergy.Monthly[i].fQ_c_ac.b += cir.OperatingData.Monthly[i].fQ_c_b;
+                        cir.ResultsEnergy.Monthly[i].fQ_c_ac.b += cir.OperatingData.Monthly[i].fQ_c_ac_b;
                         cir.ResultsEnergy.Monthly[i].fQ_c_ac.s = 0;
                     }
                         break;
@@ -376,7 +376,7 @@ namespace DIN18599P7Calculator
                 switch (pCircuit.enCircuitType)
                 {
                     case CircuitType.CoolingColdWaterSupplyAndReturn:
-                        AddUpSinksAndSourcesZone(pBuilding, distribution.AmbientZone, distribution.ResultsEnergyHeat, distribution.enCircuitType, "cd");
+                        AddUpSinksAndSourcesZone(pBuilding, distribution.AmbientZone, distribution.ResultsEnergyCold, distribution.enCircuitType, "cd");
                         break;
                     case CircuitType.HeatingAndCoolingAirCirculationSystem:
                         AddUpSinksAndSourcesZone(pBuilding, distribution.AmbientZone, distribution.ResultsEnergyCold, distribution.enCircuitType, "cd");
@@ -694,9 +694,9 @@ namespace DIN18599P7Calculator
                     for (short i = 0; i < 12; i++)
                     {
                         unit.fQ_d_aux_PRI[i] += pump.fQ_Z_d_aux[i];
-                        unit.fQ_d_aux_PRI_a += unit.fQ_d_aux_PRI[i];
-                        unit.ResultsEnergy.Monthly[i].fQ_c_aux.g_aux += unit.fQ_d_aux_PRI[i] * pRatiosRVandNormal[i];
-                        unit.ResultsEnergy.Monthly[i].fQ_c_ac_aux.g_aux += unit.fQ_d_aux_PRI[i] * pRatiosAC[i];
+                        unit.fQ_d_aux_PRI_a += pump.fQ_Z_d_aux[i];
+                        unit.ResultsEnergy.Monthly[i].fQ_c_aux.g_aux += pump.fQ_Z_d_aux[i] * pRatiosRVandNormal[i];
+                        unit.ResultsEnergy.Monthly[i].fQ_c_ac_aux.g_aux += pump.fQ_Z_d_aux[i] * pRatiosAC[i];
                     }
                 }
                 // Betriebswerte uebertragen (Pumpen im Ruekkuehlkreis)
@@ -710,9 +710,9 @@ namespace DIN18599P7Calculator
                     for (short i = 0; i < 12; i++)
                     {
                         unit.fQ_d_aux_RKK[i] += pump.fQ_Z_d_aux[i];
-                        unit.fQ_d_aux_RKK_a += unit.fQ_d_aux_RKK[i];
-                        unit.ResultsEnergy.Monthly[i].fQ_c_aux.g_aux += unit.fQ_d_aux_RKK[i] * pRatiosRVandNormal[i];
-                        unit.ResultsEnergy.Monthly[i].fQ_c_ac_aux.g_aux += unit.fQ_d_aux_RKK[i] * pRatiosAC[i];
+                        unit.fQ_d_aux_RKK_a += pump.fQ_Z_d_aux[i];
+                        unit.ResultsEnergy.Monthly[i].fQ_c_aux.g_aux += pump.fQ_Z_d_aux[i] * pRatiosRVandNormal[i];
+                        unit.ResultsEnergy.Monthly[i].fQ_c_ac_aux.g_aux += pump.fQ_Z_d_aux[i] * pRatiosAC[i];
                     }
                 }
 
