@@ -84,10 +84,8 @@ namespace DIN18599P7Calculator
                             // The unit total accumulates across pumps and is never reset here, so
                             // calling this method twice on the same unit doubles the pump share.
                             pUnit.HeatRecovery.ResultsEnergyHeat.fQ_x_aux[month] += actualPump.fQ_Z_d_aux[month];
-                            // This adds the running unit total after each pump, not the pump's own
-                            // share, so with several pumps the earlier pumps are counted again on
-                            // every later pass.
-                            pUnit.ResultsEnergy.Monthly[month].fQ_hr_f_aux += pUnit.HeatRecovery.ResultsEnergyHeat.fQ_x_aux[month];
+                            // This adds the pump's own share to the monthly unit result.
+                            pUnit.ResultsEnergy.Monthly[month].fQ_hr_f_aux += actualPump.fQ_Z_d_aux[month];
                         }
                     }
                 }
@@ -127,10 +125,9 @@ namespace DIN18599P7Calculator
                     for (Int16 month = 0; month < 12; month++)
                     {
                         pUnit.WaterMoistener.ResultsEnergyHeat.fQ_x_aux[month] += actualPump.fQ_Z_d_aux[month];
-                        // As with heat recovery, the running humidifier total is added after each
-                        // pump, so earlier pumps repeat in the monthly unit result when there is
-                        // more than one.
-                        pUnit.ResultsEnergy.Monthly[month].fQ_m_ac_aux.mh_f_aux += pUnit.WaterMoistener.ResultsEnergyHeat.fQ_x_aux[month];
+                        // As with heat recovery, each pump's own share is added to the monthly
+                        // unit result.
+                        pUnit.ResultsEnergy.Monthly[month].fQ_m_ac_aux.mh_f_aux += actualPump.fQ_Z_d_aux[month];
                     }
                 }
             }
