@@ -22,7 +22,7 @@ namespace DIN18599P7Calculator
                     // Emission loss adds both the total and the sensible efficiency shortfalls.
                     // For example, η = 0.95 and η_sens = 0.9 give 0.15 of the monthly cold demand.
                     for (Int16 i = 0; i < 12; ++i)
-                        pEmission.ResultsEnergyCold.fQ_x[i] = (1f - pEmission.feta_z_ce + (1f - pEmission.feta_z_ce_sens)) * pEmission.OperatingData.Monthly[i].fQ_c_b;
+                        pEmission.ResultsEnergyCold.fQ_x[i] = (1f - pEmission.feta_z_ce + (1f - pEmission.feta_z_ce_sens)) * pEmission.OperatingData.Monthly[i].fQ_c_ac_b;
                     break;
                 case P0Enums.CircuitType.ventilation:
                 case P0Enums.CircuitType.airconditioning:
