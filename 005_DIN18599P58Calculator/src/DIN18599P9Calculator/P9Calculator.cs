@@ -190,7 +190,10 @@ namespace DIN18599P9Calculator
                 pBuilding.ResultsParameterBuilding.EnergySourceIDForHeating);
             // Stores the gross-to-net calorific value ratio of the CHP fuel; falls back to the
             // building's heating source when the generator names none.
-            pGenerator.ff_HsHi = theEnergySource.ff_HS_HI;
+            if (theEnergySource != null)
+            {
+                pGenerator.ff_HsHi = theEnergySource.ff_HS_HI;
+            }
 
             DIN18599DataModel.P58HeatingDHWSystems.P5OperatingData opHeating;
             DIN18599DataModel.P58HeatingDHWSystems.P8OperatingData opDHW;
@@ -409,6 +412,7 @@ namespace DIN18599P9Calculator
                 // parameters and registered on the building.
                 theEnergySource = theAdditionalInterfaces.theP1MethodParameters.GetEnergySource(pGenerator.strEnergySource);
                 pBuilding.AddEnergySource(theEnergySource);
+                pGenerator.ff_HsHi = theEnergySource.ff_HS_HI;
             }
 
             // Defaults to the fuel's own factor. Outside EnEV07/EnEV09 it is replaced below by the
@@ -491,9 +495,8 @@ namespace DIN18599P9Calculator
                     // Verteilung Waerme / Strom / Gesamt aus BHKW
                     pGenerator.fQ_h_outg_CHP[k] = pGenerator.fQ_h_outg_CHP_a * fQ_out_h_temp[k] / fQ_out_gesamt_a;
                     pGenerator.fQ_w_outg_CHP[k] = pGenerator.fQ_h_outg_CHP_a * fQ_out_w_temp[k] / fQ_out_gesamt_a;
-                    // The total-output array receives only the heating output, not heating plus
-                    // DHW.
-                    pGenerator.fQ_outg_g[k] = fQ_out_h_temp[k];
+                    // The total-output array receives heating plus DHW output.
+                    pGenerator.fQ_outg_g[k] = fQ_out_h_temp[k] + fQ_out_w_temp[k];
                     pGenerator.fQ_outg_h_g[k] = fQ_out_h_temp[k];
                     pGenerator.fQ_outg_w_g[k] = fQ_out_w_temp[k];
                 }
