@@ -106,10 +106,8 @@ namespace GalriMex
                 pOriginalBuilding.ResultsGEG20.Residential.Q_p_exist.AddUp();
             }
 
-            // The building total starts from the residential sum alone. The non-residential
-            // primary energy enters the building total only through the detailed PV path, which
-            // rebuilds results.Q_p_exist from both parts.
-            pOriginalBuilding.ResultsGEG20.fQ_p_exist = pOriginalBuilding.ResultsGEG20.Residential.Q_p_exist.fValue;
+            // The building-wide primary energy value is taken from the whole-building total.
+            pOriginalBuilding.ResultsGEG20.fQ_p_exist = pOriginalBuilding.ResultsGEG20.Q_p_exist.fValue;
             pOriginalBuilding.ResultsGEG20.Residential.fCO2_exist = pOriginalBuilding.ResultsGEG20.Residential.CO2_tot.fValue;
             pOriginalBuilding.ResultsGEG20.fCO2_exist = pOriginalBuilding.ResultsGEG20.Residential.fCO2_exist;
 
@@ -1640,7 +1638,7 @@ namespace GalriMex
             pOriginalBuilding.NonResidential.fQ_p_ReferenceBuilding = pReferenceBuilding.NonResidential.fQ_p_ReferenceBuilding;
 
             //CO2
-            pNonResidentialReferenceBuilding.fCO2_exist = pOriginalBuilding.fCO2_exist;
+            pNonResidentialReferenceBuilding.fCO2_exist = pNonResidentialOriginalBuilding.fCO2_exist;
             pNonResidentialOriginalBuilding.fCO2_max = pNonResidentialReferenceBuilding.fCO2_max;
 
             // Replaces the original's reference CO2 object with a copy, rather than sharing the
@@ -1791,7 +1789,7 @@ namespace GalriMex
                 if (generator is P9RenewableGeneratorPV)
                 {
                     P9RenewableGeneratorPV pv = generator as P9RenewableGeneratorPV;
-                    clPVRes.fP_total += pv.fP_pk;
+                    clPVRes.fP_total += pv.fP_pk * fApportionmentFactorNonResidential;
                 }
                 else if (generator is P9RenewableGeneratorWind)
                 {
@@ -1805,7 +1803,7 @@ namespace GalriMex
             //Battery large enough?
             if (clOrigBuilding.UnitRenewable.Battery != null)
             {
-                clPVRes.bPV_Battery_large_enough = clOrigBuilding.UnitRenewable.Battery.fC_eff >= clPVRes.fMinimumSizeOfBatteryForBonus;
+                clPVRes.bPV_Battery_large_enough = (clOrigBuilding.UnitRenewable.Battery.fC_eff * fApportionmentFactorNonResidential) >= clPVRes.fMinimumSizeOfBatteryForBonus;
             }
             else
             {
@@ -2214,10 +2212,9 @@ namespace GalriMex
                         f_Fx = 0.5f;
                         break;
 
-                    // f_Fx keeps the value from the previous element here. Unheated neighbouring
-                    // spaces therefore get whichever factor was set last.
+                    // Unheated neighbouring spaces are weighted like ventilated constructions.
                     case AdjacentTo.UnheatedSpace: //unbeheizter Nachbarraum
-                       break;
+                       goto case AdjacentTo.VentilatedConstruction;
                 }
 
                 fArea = currentCe.fA;
