@@ -147,10 +147,12 @@ namespace GalriMex.P4CalculatorGEG20
 
 
             // Wartungsbeleuchtungsstärke
-            selUserProfile = pBuilding.GetUserProfile(pLD.strIDUserProfile);
+            selUserProfile = pBuilding.GetUserProfile(str);
             if (pLD.fE_m_design > 0)
             {
                 pLD.ResultsParameterLightingDomain.fE_m = pLD.fE_m_design;
+                if (selUserProfile != null && ((selUserProfile.bIsStandardProfile && selUserProfile.strObjectID.StartsWith("u06")) || selUserProfile.strObjectID.StartsWith("u07")))
+                    pLD.ResultsParameterLightingDomain.fE_m = m;
             }
             else
             {
