@@ -131,8 +131,8 @@ namespace GalriMex
             // read, so the CO2 totals below include the photovoltaic share.
             AllocatePhotovoltaicUse(pOriginalBuilding);
 
-            // The building-wide primary energy value is taken from the residential total alone.
-            pOriginalBuilding.ResultsGEG20.fQ_p_exist = pOriginalBuilding.ResultsGEG20.Residential.Q_p_exist.fValue;
+            // The building-wide primary energy value is taken from the whole-building total.
+            pOriginalBuilding.ResultsGEG20.fQ_p_exist = pOriginalBuilding.ResultsGEG20.Q_p_exist.fValue;
             pOriginalBuilding.ResultsGEG20.Residential.fCO2_exist = pOriginalBuilding.ResultsGEG20.Residential.CO2_tot.fValue;
             // The building CO2 value is first set to the residential share and then increased by
             // the non-residential share below, so these assignments must stay in this order.
