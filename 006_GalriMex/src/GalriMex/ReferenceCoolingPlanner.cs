@@ -24,7 +24,7 @@ namespace GalriMex
         public bool hasNonResidentialZone;
         /// <summary>
         /// Set when any non-residential zone needs cold, whether from static systems or from AC
-        /// with heating and cooling; AddColdUnit creates nothing unless this is true.
+        /// that cools; AddColdUnit creates nothing unless this is true.
         /// </summary>
         private bool bContainsNonResidential_Cooling;
         /// <summary>
@@ -33,8 +33,8 @@ namespace GalriMex
         /// </summary>
         private bool bContainsNonResidential_Cooling2;
         /// <summary>
-        /// Set only when an AC unit both heats and cools; it decides whether the cold water circuit
-        /// feeding the AC is built.
+        /// Set when an AC unit cools, with or without heating; it decides whether the cold water
+        /// circuit feeding the AC is built.
         /// </summary>
         private bool bContainsNonResidential_CoolingRLT;
         public bool hasVentilationCooling;
@@ -169,6 +169,8 @@ namespace GalriMex
                 if (enAirConditioning == AirConditioning.e_AC_With_Cooling_Only)
                 {
                     hasVentilationCooling = true;
+                    bContainsNonResidential_Cooling = true;
+                    bContainsNonResidential_CoolingRLT = true;
                 }
                 else if (enAirConditioning == AirConditioning.e_AC_With_HeatingAndCooling)
                 {
@@ -475,8 +477,8 @@ namespace GalriMex
             }
             else if (enCircuitType == CircuitType.e_COLD_WATER_PIPE)
             {
-                pColdWaterCircuit.ftheta_VL = 14f;
-                pColdWaterCircuit.ftheta_RL = 18f;
+                pColdWaterCircuit.ftheta_VL = 6f;
+                pColdWaterCircuit.ftheta_RL = 12f;
             }
         }
 
