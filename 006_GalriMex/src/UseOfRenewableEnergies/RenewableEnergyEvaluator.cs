@@ -814,11 +814,21 @@ namespace UseOfRenewableEnergies
                 {
                     foreach (P58HeatGeneratorComponent dhwgenerator in generationunit.Generators)
                     {
+                        //bereits als Biogas-KWK erfasst
+                        if (this.IsCoGenBiogasMeasure(dhwgenerator.strObjectID))
+                        {
+                            continue;
+                        }
                         if (dhwgenerator is P9CombinedHeatPowerGeneration)
                         {
                             generatorEnergySource = originalBuilding.GetEnergySource(dhwgenerator.strEnergySource);
                             if (generatorEnergySource.enumCategory != EnergySourceBiogas)
                             {
+                                bioMassWeightFactor = 0;
+                                if (generatorEnergySource.fa_bio > 0 && generatorEnergySource.fa_bio < 1)
+                                {
+                                    bioMassWeightFactor = 1 - generatorEnergySource.fa_bio;
+                                }
                                 var chp = (P9CombinedHeatPowerGeneration)dhwgenerator;
                                 var m = new Supplement2MeasureCoGenOther(supplement2Input.bIsExistingPublicBuilding, chp.enumCHPType == CHPTypeStirling);
                                 m.strGeneratorID = dhwgenerator.strObjectID;
@@ -843,8 +853,8 @@ namespace UseOfRenewableEnergies
                                 {
                                     if (this.originalBuilding.ResultsGEG20.bIsForBEG21)
                                     {
-                                        // In DHW units, this tests the factor left over from the
-                                        // last heating generator, not this generator's own source.
+                                        // In DHW units, this tests 1 − fa_bio of this generator's
+                                        // own source, or 0.
                                         if (bioMassWeightFactor < 0.01)
                                         {
                                             continue;
@@ -1274,16 +1284,23 @@ namespace UseOfRenewableEnergies
             if (supplement2Input.bIsExistingPublicBuilding)
             {
                 float UMax = 0;
-                // Only non-residential measures set MeanUValue data, so a residential existing
-                // public building would fail here on null.
-                UMax = GetMaxUValueRatio(UMax, m.MeanUValueLowTemperature.OpaqueCEsToOutside);
-                UMax = GetMaxUValueRatio(UMax, m.MeanUValueLowTemperature.Rooflights);
-                UMax = GetMaxUValueRatio(UMax, m.MeanUValueLowTemperature.TransparentFenestrationSystems);
-                UMax = GetMaxUValueRatio(UMax, m.MeanUValueLowTemperature.CurtainWalls);
-                UMax = GetMaxUValueRatio(UMax, m.MeanUValueNormalTemperature.OpaqueCEsToOutside);
-                UMax = GetMaxUValueRatio(UMax, m.MeanUValueNormalTemperature.Rooflights);
-                UMax = GetMaxUValueRatio(UMax, m.MeanUValueNormalTemperature.TransparentFenestrationSystems);
-                UMax = GetMaxUValueRatio(UMax, m.MeanUValueNormalTemperature.CurtainWalls);
+                // Only non-residential measures set MeanUValue data, so residential measures use
+                // the H_T ratio instead.
+                if (isResidential)
+                {
+                    UMax = m.fHT_Ist / m.fHT_Ref;
+                }
+                else
+                {
+                    UMax = GetMaxUValueRatio(UMax, m.MeanUValueLowTemperature.OpaqueCEsToOutside);
+                    UMax = GetMaxUValueRatio(UMax, m.MeanUValueLowTemperature.Rooflights);
+                    UMax = GetMaxUValueRatio(UMax, m.MeanUValueLowTemperature.TransparentFenestrationSystems);
+                    UMax = GetMaxUValueRatio(UMax, m.MeanUValueLowTemperature.CurtainWalls);
+                    UMax = GetMaxUValueRatio(UMax, m.MeanUValueNormalTemperature.OpaqueCEsToOutside);
+                    UMax = GetMaxUValueRatio(UMax, m.MeanUValueNormalTemperature.Rooflights);
+                    UMax = GetMaxUValueRatio(UMax, m.MeanUValueNormalTemperature.TransparentFenestrationSystems);
+                    UMax = GetMaxUValueRatio(UMax, m.MeanUValueNormalTemperature.CurtainWalls);
+                }
 
                 m.fDG_QP = 1 - (m.fQP_Ist / m.fQP_Ref);
 
@@ -1499,6 +1516,7 @@ namespace UseOfRenewableEnergies
             foreach (P5HeatGenerationUnit item in allHeatGenerationUnits)
             {
                 num += item.ResultsEnergy.Annual.fQ_h.b + item.ResultsEnergy.Annual.fQ_h.d + item.ResultsEnergy.Annual.fQ_h.ce + item.ResultsEnergy.Annual.fQ_h.s + item.ResultsEnergy.Annual.fQ_h_r.outg + item.ResultsEnergy.Annual.fQ_h_ac.b + item.ResultsEnergy.Annual.fQ_h_ac.d + item.ResultsEnergy.Annual.fQ_h_ac.ce + item.ResultsEnergy.Annual.fQ_h_ac.s + item.ResultsEnergy.Annual.fQ_rv.b + item.ResultsEnergy.Annual.fQ_rv.d + item.ResultsEnergy.Annual.fQ_rv.ce + item.ResultsEnergy.Annual.fQ_rv.s;
+                num += item.ResultsEnergy.Annual.fQ_w.d + item.ResultsEnergy.Annual.fQ_w.ce + item.ResultsEnergy.Annual.fQ_w.s;
             }
             List<P8DHWGenerationUnit> allDHWGenerationUnits = mBuildingClone.GetAllDHWGenerationUnits();
             foreach (P8DHWGenerationUnit item2 in allDHWGenerationUnits)
@@ -1508,7 +1526,7 @@ namespace UseOfRenewableEnergies
             List<P7ColdGenerationUnit> allColdGenerationUnits = mBuildingClone.GetAllColdGenerationUnits();
             foreach (P7ColdGenerationUnit item3 in allColdGenerationUnits)
             {
-                num += item3.ResultsEnergy.Annual.fQ_c.outg + item3.ResultsEnergy.Annual.fQ_c_ac.outg;
+                num += item3.ResultsEnergy.Annual.fQ_c.outg + item3.ResultsEnergy.Annual.fQ_c_ac.outg + item3.ResultsEnergy.Annual.fQ_c_rc.outg;
             }
             List<P7ACSystemUnit> allACUnits = calculationBuilding.GetAllACUnits();
             foreach (P7ACSystemUnit item4 in allACUnits)
@@ -1625,14 +1643,21 @@ namespace UseOfRenewableEnergies
             // Heat recovery is checked on the original building. For the non-BEG case with heat
             // recovery, the calculation building is a clone with heat recovery removed and
             // recalculated, so totals and cooling data reflect the building without recovery.
+            if (this.originalBuilding.ResultsGEG20 == null)
+            {
+                return false;
+            }
             bool flag = this.HasHeatRecovery();
             if (!this.originalBuilding.ResultsGEG20.bIsForBEG21)
             {
                 if (flag)
                 {
-                    // If cloning fails, CloneBuilding returns null, and the next two calls would
-                    // then work on a null building.
+                    // If cloning fails, CloneBuilding returns null, and the calculation stops.
                     this.calculationBuilding = this.CloneBuilding(this.originalBuilding);
+                    if (this.calculationBuilding == null)
+                    {
+                        return false;
+                    }
                     this.RemoveHeatRecovery(this.calculationBuilding);
                     this.RunKernelCalculation(this.calculationBuilding);
                 }
