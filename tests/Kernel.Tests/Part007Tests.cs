@@ -180,6 +180,19 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void UpdateReferencesUserProfiles_ConnectsAZoneWithTheOldIDOfTheHallForFineWorkToItsReplacement()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = CalculatedSample(k, l => l.Replace("profile=Residential_EFH area", "profile=u22_2_CommercialAndIndustrialHall_FineWork area"));
+
+            foreach (P0Zone z in b.Zones.Values)
+            {
+                Assert.Equal("u22_3_CommercialAndIndustrialHall_FineWork", z.BoundaryCondition.strUserProfileID);
+                Assert.Equal("u22_3_CommercialAndIndustrialHall_FineWork", z.BoundaryCondition.UserProfile.strObjectID);
+            }
+        }
+
+        [Fact]
         public void NewBuilding_IsBoundToTheKernel()
         {
             KernelNavigator2018 k = new KernelNavigator2018();

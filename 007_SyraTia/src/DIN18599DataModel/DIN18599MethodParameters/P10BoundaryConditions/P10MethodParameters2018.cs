@@ -30,6 +30,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
             P10UserProfile pUserProfile;
             P10UserProfile pUserProfileNew;
             Dictionary<string, int> lstAllLightingStandardUserPorfilesInBuilding = new Dictionary<string, int>();
+            List<string> lstOldStandardUserProfileIDs = new List<string>();
 
             //Delete all legacy standard user profiles
             foreach(P10UserProfile pUp in pBuilding.UserProfiles.Values)
@@ -38,6 +39,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
                 if((pUp.bIsStandardProfile == true))
                 {
                     strOldID = CheckForUserProfileIDsToBeReplaced(pUp.strObjectID);
+                    lstOldStandardUserProfileIDs.Add(pUp.strObjectID);
 
                     // Several legacy IDs can map to one new ID; only the first profile's count is
                     // kept for a shared key, so later counts for that key are dropped.
@@ -51,7 +53,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
                 }
             }
             //Delete all user profiles that will not be reconneted with a standard user profile
-            foreach(string strKey in lstAllLightingStandardUserPorfilesInBuilding.Keys)
+            foreach(string strKey in lstOldStandardUserProfileIDs)
             {
                 // Deleting before adding avoids a clash between an old profile and its replacement
                 // under the same key.
@@ -74,7 +76,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
             //Reconnect references to custom user profile and standard user profiles
             foreach(P0Zone pZone in pBuilding.Zones.Values)
             {
-                strIDNew = pZone.BoundaryCondition.strUserProfileID;
+                strIDNew = CheckForUserProfileIDsToBeReplaced(pZone.BoundaryCondition.strUserProfileID);
 
                 pZone.BoundaryCondition.strUserProfileID = strIDNew;
 
@@ -82,7 +84,7 @@ namespace DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions
                 {
                     // Lighting domains whose profile ID has no match keep their current profile
                     // object.
-                    pUserProfile = pBuilding.GetUserProfile(pLdom.strIDUserProfile);
+                    pUserProfile = pBuilding.GetUserProfile(CheckForUserProfileIDsToBeReplaced(pLdom.strIDUserProfile));
 
                     if(pUserProfile != null)
                     {
