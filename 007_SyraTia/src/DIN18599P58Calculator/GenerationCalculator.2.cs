@@ -222,7 +222,7 @@ namespace DIN18599P58Calculator
                     pSolar.fQ_h_sol[month] = fQSol * pOP.Monthly[month].fQ_x_outg / (pOP.Monthly[month].fQ_x_outg + pDHWOperatingData.Monthly[month].fQ_w_outg);
                     pSolar.fQ_w_sol[month] = fQSol * pDHWOperatingData.Monthly[month].fQ_w_outg / (pOP.Monthly[month].fQ_x_outg + pDHWOperatingData.Monthly[month].fQ_w_outg);
 
-                    pSolar.fGeneratorFractionHeating[month] = pSolar.fQ_h_sol[month] / pOP.Monthly[month].fQ_x_outg;
+                    pSolar.fGeneratorFractionHeating[month] = pOP.Monthly[month].fQ_x_outg > 0 ? pSolar.fQ_h_sol[month] / pOP.Monthly[month].fQ_x_outg : 0F;
 
                     pSolar.fGeneratorFractionDHW[month] = pSolar.fQ_w_sol[month] / pDHWOperatingData.Monthly[month].fQ_w_outg;
 
@@ -282,9 +282,9 @@ namespace DIN18599P58Calculator
             float fQw_outg_d; //!< Daily energy requirements for warm water (heating and domestic hot water) (see G.5.4.4 Modellgebäude)
             float fQh_outg_d; //!< Daily energy requirements for heating (see G.5.5.2.4 Raumheizung)
             fQw_outg_d = pDHWOD.Q_w_outg_d; //3.2.3-W2
-            // When there is a heating demand, this takes the DHW daily value rather than
+            // When there is a heating demand, this takes the heating daily value
             // Q_h_outg_d.
-            fQh_outg_d = pDHWOD.Q_h_outg_d > 0.0001F ? pDHWOD.Q_w_outg_d : 0F; //3.4.3-H
+            fQh_outg_d = pDHWOD.Q_h_outg_d > 0.0001F ? pDHWOD.Q_h_outg_d : 0F; //3.4.3-H
 
             float f_ah_d = 1.03F; //3.4.2-H1 (including the heat of warmwater transfering)
 
