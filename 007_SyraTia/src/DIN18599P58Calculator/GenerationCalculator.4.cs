@@ -35,8 +35,11 @@ namespace DIN18599P58Calculator
                     _TempStorageHeating = pHeatPump.LinkedStorageHeating;
 
                     if (_TempStorageHeating == null)
+                    {
                         if (theAdditionalInterfaces.theEvents != null)
                             theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pHeatPump.strObjectID, pHeatPump.strName, 11, "P58_DataModel_Error_0012", true);
+                        return;
+                    }
 
                     _TempStorageHeating = pHeatPump.LinkedStorageHeating;
 
@@ -66,7 +69,8 @@ namespace DIN18599P58Calculator
             EstimateHeatPumpOutput(pHeatPump, pOP);
 
             if (pHeatPump.ftheta_HG < 8)
-                theAdditionalInterfaces.theEvents.TriggerWarning(pBuilding.strObjectID, pHeatPump.strObjectID, pHeatPump.strName, 30, "P58_Calculator_Warning_0013", "");
+                if (theAdditionalInterfaces.theEvents != null)
+                    theAdditionalInterfaces.theEvents.TriggerWarning(pBuilding.strObjectID, pHeatPump.strObjectID, pHeatPump.strName, 30, "P58_Calculator_Warning_0013", "");
 
             CalculateStandard_Qdot_N_HP(pHeatPump, pOP);
 
@@ -184,8 +188,8 @@ namespace DIN18599P58Calculator
             {
                 P58ResultsHeatPumpPerBin _TempBin = pHeatPump.bin[n];
 
-                _TempBin.HDH_theta_uG.ImportFloatArray(theAdditionalInterfaces.theP58MethodParameters.Get_HDH_theta_x_2018(_TempBin.ftheta_uG, pHeatPump.ftheta_HG, pHeatPump.ftheta_i, n == pHeatPump.sn_bin));
-                _TempBin.HDH_theta_oG.ImportFloatArray(theAdditionalInterfaces.theP58MethodParameters.Get_HDH_theta_x_2018(_TempBin.ftheta_oG, pHeatPump.ftheta_HG, pHeatPump.ftheta_i, n == pHeatPump.sn_bin));
+                _TempBin.HDH_theta_uG.ImportFloatArray(theAdditionalInterfaces.theP58MethodParameters.Get_HDH_theta_x_2018(_TempBin.ftheta_uG, pHeatPump.ftheta_HG, pHeatPump.ftheta_i, n == pHeatPump.sn_bin - 1));
+                _TempBin.HDH_theta_oG.ImportFloatArray(theAdditionalInterfaces.theP58MethodParameters.Get_HDH_theta_x_2018(_TempBin.ftheta_oG, pHeatPump.ftheta_HG, pHeatPump.ftheta_i, n == pHeatPump.sn_bin - 1));
 
                 _TempBin.fm = GetBinUpperFactor(pHeatPump, n);
                 _TempBin.fn = GetBinLowerFactor(pHeatPump, n);
