@@ -416,9 +416,9 @@ namespace DIN18599P58Calculator
                         ff_od_h_step = pHeatPump.fsigma_e_add;
                     }
 
-                    // A remaining budget below 0.5 h is handled like the unset marker. The next
-                    // list then again receives the full class hours reduced by the off time.
-                    if (bLF[pResultsPerBin.sBin] < 0.5f)
+                    // Only the unset marker starts a new budget. The first list then receives the
+                    // full class hours reduced by the off time.
+                    if (bLF[pResultsPerBin.sBin] < -0.5f)
                     {
                         pResultsPerBin.ft_on_h_max_i[m] = (float)theAdditionalInterfaces.theP6MethodParameters.Get_H_DH_HP(
                             (int)pResultsPerBin.sBin, (int)m, 0);
@@ -512,7 +512,7 @@ namespace DIN18599P58Calculator
                             pResultsPerBin.fFC[m] = pResultsPerBin.ft_on_x_i[m] / pResultsPerBin.ft_on_h_max_i[m];
 
                             pResultsPerBin.fPint[m] = theAdditionalInterfaces.theP58MethodParameters.Get_f_pl_2018(0,
-                                pHeatPump.enumTypeHeatDistribution, pHeatPump.FC[m] * 100, 0, 0);
+                                pHeatPump.enumTypeHeatDistribution, pResultsPerBin.fFC[m] * 100, 0, 0);
                         }
 
                         // Running time used here is removed from the shared class budget for
