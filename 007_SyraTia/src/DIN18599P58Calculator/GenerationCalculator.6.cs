@@ -363,10 +363,10 @@ namespace DIN18599P58Calculator
                     points.Add(new s21DPoint() { fx = data.ftheta_source_i, fy = cop ?  data.fCOP_t_x_i : data.fp_el_x_WP_i });
                 }
             }
-            // Sorted by descending source temperature, the reverse of the ascending sort used for
-            // sink temperatures; keep the two orders apart when editing either method, because the
+            // Sorted by ascending source temperature, the same order as the sort used for
+            // sink temperatures; keep the two orders alike when editing either method, because the
             // interpolation receives the points in this order.
-            points.Sort(delegate(s21DPoint left, s21DPoint right) { return (left.fx > right.fx?-1 : (left.fx < right.fx? 1 : 0 )); });
+            points.Sort(delegate(s21DPoint left, s21DPoint right) { return (left.fx < right.fx?-1 : (left.fx > right.fx? 1 : 0 )); });
             if (points.Count == 0 && theAdditionalInterfaces.theEvents != null)
             {
                 theAdditionalInterfaces.theEvents.TriggerError("", "", 31, "P58_Calculator_Error_0010", "Wärmepumpe: keine passenden Datensätze (Temperaturklassen) für Wärmepumpe angegeben.", true);
@@ -490,7 +490,7 @@ namespace DIN18599P58Calculator
             // The flat bin list is treated as a grid of sink groups times source points, so each
             // sink group must hold at least sourceCount entries in the same source order. Example:
             // 6 bins over 2 sinks give 3 source points per sink.
-            int sourceCount = dataPerBin.Count / sinkCount;
+            int sourceCount = dataPerBin.Count / dataPerSink.Count;
             // With fewer bins than sink slots the division yields zero, and this keeps at least
             // one source point so the arrays below are never empty.
             if (sourceCount == 0)
