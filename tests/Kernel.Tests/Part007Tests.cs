@@ -236,6 +236,17 @@ namespace Kernel.Tests
             Assert.Equal(lExpected, lRadiators.ResultsEnergy.fQ_x[0], 1);
         }
 
+        [Fact]
+        public void Generation_NoStandardClassesForAnAbsorptionHeatPump()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            var lGeneration = new DIN18599P58Calculator.GenerationCalculator(k.GetAdditionalInterfaces());
+
+            // drive 2 (absorption) has no standard sink temperatures: the error, and no class
+            Assert.Empty(lGeneration.Standard_DataPerBinHeating(2, 0, 0, 2010, "hp", "Wärmepumpe"));
+            Assert.True(HasEvent(k.GetEventHandling(), "P58_Calculator_Error_0014", 31));
+        }
+
         [Theory]
         [InlineData(1990, 0.020f)]
         [InlineData(2010, 0.015f)]

@@ -180,7 +180,7 @@ namespace DIN18599P58Calculator
                 // Full auxiliary power applies to the running hours of all usage days. Standby
                 // power applies to the rest of the day, but only on usage days that are not
                 // heating days. This avoids counting standby twice with the heating calculation.
-                pGenerator.Qw_aux[i] = fPw_gen_aux_av * pGenerator.T_w_Pn_day[i] * lopP8.Monthly[i].fd_nutz + fPw_aux_P0 * (24f - pGenerator.T_w_Pn_day[i]) * (lopP8.Monthly[i].fd_nutz - ld_h_rB[i]);
+                pGenerator.Qw_aux[i] = fPw_gen_aux_av * pGenerator.T_w_Pn_day[i] * lopP8.Monthly[i].fd_nutz + fPw_aux_P0 * (24f - pGenerator.T_w_Pn_day[i]) * Math.Max(0f, lopP8.Monthly[i].fd_nutz - ld_h_rB[i]);
 
                 pGenerator.ResultsEnergyDHW.fQ_I_x[i] = 0f;
                 pGenerator.ResultsEnergyDHW.fQ_x_aux[i] = pGenerator.Qw_aux[i];
@@ -418,10 +418,10 @@ namespace DIN18599P58Calculator
                 if (veta_Pump.Count == 0 && theAdditionalInterfaces.theEvents != null)
                     theAdditionalInterfaces.theEvents.TriggerError(strObjectID, strObjectName, (short)31, "P58_Calculator_Error_0011", "Wärmepumpe: Standardwerte Elektrowärmepumpe nicht verfügbar für diesen Typ.", true);
             }
-            else    //P58-2015  für alle anderen WP
+            else if (v_thetax.Count > 0)    //P58-2015  für alle anderen WP
             {
-                // This branch always reads v_thetax[0], so it needs at least one sink temperature
-                // in the list.
+                // This branch reads v_thetax[0], so it runs only with at least one sink
+                // temperature in the list; otherwise no bins are made.
                 veta_Pump = theAdditionalInterfaces.theP58MethodParameters.Get_COP_i_allBins(cHeatPumpDrive, cHeatPumpType, cMode, (float)v_thetax[0], cGeneratorAge);//Array holen mit alle Klassen
                 vPhi_g_i = theAdditionalInterfaces.theP58MethodParameters.Get_Phi_g_i_allBins(cHeatPumpDrive, cHeatPumpType, cMode, (float)v_thetax[0]);                   //Array mit alle Klasseneinträgen
                 vtheta_source_i = theAdditionalInterfaces.theP58MethodParameters.Get_theta_source_i_allBins(cHeatPumpDrive, cHeatPumpType, cMode);
@@ -478,6 +478,7 @@ namespace DIN18599P58Calculator
 
             if (cStartVL == 0)
                 cStartVL = 21;
+            float ftheta_soll = (int)pOp.ftheta_i_h_soll == 0 ? cStartVL : pOp.ftheta_i_h_soll;
 
             float fQdot = pOp.fQdot_x_max;
 
@@ -493,7 +494,7 @@ namespace DIN18599P58Calculator
                 // The heat load falls linearly from full load at -12 °C to zero at the setpoint.
                 // For example, with a 21 °C setpoint, 0 °C gives 21/33 of the maximum load.
                 // Negative contributions are dropped from the sum.
-                arHeat[i - cMinTemp] = (pOp.ftheta_i_h_soll - i) / (pOp.ftheta_i_h_soll - cMaxTemp) * fQdot;
+                arHeat[i - cMinTemp] = (ftheta_soll - i) / (ftheta_soll - cMaxTemp) * fQdot;
                 fsumx_heat += Math.Max(0, arHeat[i - cMinTemp] * vTemp[i - cMinTemp]);
             }
 
