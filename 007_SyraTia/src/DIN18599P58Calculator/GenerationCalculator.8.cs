@@ -84,7 +84,7 @@ namespace DIN18599P58Calculator
                     {
                         float fEta_h_gen_decentral = this.theAdditionalInterfaces.theP58MethodParameters.Get_eta_h_gen(generator.enumHallDecentralType, generator.enumHallDecentralTypeDetailed);
 
-                        if ((_hHDComponent.Eta_h_gen).fValue < 0.0F && this.theAdditionalInterfaces.theEvents != null)
+                        if (fEta_h_gen_decentral < 0.0F && this.theAdditionalInterfaces.theEvents != null)
                         {
                             theAdditionalInterfaces.theEvents.TriggerError(generator.strObjectID, generator.strName, Events.EventType.Etherror, "P58_Calculator_Error_0030",
                                 "Kombination nicht erlaubt nach Tabelle 50", true);
