@@ -523,8 +523,8 @@ namespace DIN18599P58Calculator
 
     /// <summary>
     /// Sums generator nominal capacities into the unit's total. The combined flags and the DHW
-    /// demand carry over between generators in the same loop, so a later generator may reuse an
-    /// earlier one's values.
+    /// demand are determined anew for each generator, so no generator reuses an earlier one's
+    /// values.
     /// </summary>
     protected internal override void CalculateNominalCapacity(P58GenerationUnit pUnit,
                                                               DIN18599Building pBuilding)
@@ -548,6 +548,9 @@ namespace DIN18599P58Calculator
             unitHeating.OperatingData.fQdot_N = 0.0f;
             foreach (P58HeatGeneratorComponent pGeneratorComponent in unitHeating.Generators)
             {
+              bCombinedHeatPump = false;
+              calculateDHWForCombiHP_fQ_w_b_d = 0.0F;
+              bCombiDevice = false;
               if (pGeneratorComponent.enumGenerationType == P58Enums.Generator.Boiler ||
                   pGeneratorComponent.enumGenerationType == P58Enums.Generator.CombinedDevice)
               {
