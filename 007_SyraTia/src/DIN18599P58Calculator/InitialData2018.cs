@@ -240,8 +240,9 @@ namespace DIN18599P58Calculator
                         OpConfig.bCHP = true;
                         break;
                 }
-                // if generator not boiler then f_d_PM = 1 
-                if (gen.enumGenerationType != (short)HdGenerationType.Boiler &&
+                // if generator not boiler and no boiler seen so far then f_d_PM = 1 
+                if (nGenCounterForBoilerAndSolar == 0 &&
+                    gen.enumGenerationType != (short)HdGenerationType.Boiler &&
                     gen.enumGenerationType != (short)HdGenerationType.DetailledBoiler)
                     OpConfig.ff_d_PM = 1.0f;
 
@@ -580,6 +581,8 @@ namespace DIN18599P58Calculator
                         // An electric storage always counts as a single tank, whatever its volume.
                         if (pStorage.Storage.enumDHWStorageType == (short)HdDHWStorageType.Electric)
                             pStorage.sn_s = 1;
+                        else if (pStorage.Storage.enumDHWStorageType == (short)HdDHWStorageType.StorageChargeSolar)
+                            pStorage.sn_s = (short)Math.Ceiling((pStorage.fV_s_aux + pStorage.fV_s_sol) / pStorage.fV_s_max);
                         else pStorage.sn_s = (short)Math.Ceiling(pStorage.fV_s / pStorage.fV_s_max);
 
                         pStorage.fq_B_s = 0.0f;
@@ -610,9 +613,10 @@ namespace DIN18599P58Calculator
                                     fVsSolTemp = (pStorage.fV_s_max * pStorage.fV_s_sol) / (pStorage.fV_s_aux + pStorage.fV_s_sol);
                                 }
                                 // Above 1000 in total, the loss is computed from the auxiliary
-                                // part only, and is passed in the pV slot with a type of 0.
-                                // Standard_q_B_s_DHW then returns 0 in the standard case, or the
-                                // accumulated fUA_sb_s otherwise.
+                                // part only, and is passed in the pV slot with a type of 0 (the
+                                // indirectly heated store, HdDHWStorageType.Electric).
+                                // Standard_q_B_s_DHW then returns that store's standard loss, or
+                                // the accumulated fUA_sb_s otherwise.
                                 if (pStorage.fV_s_aux + pStorage.fV_s_sol <= 1000)
                                 {
                                     fqBSTemp = Standard_q_B_s_DHW(pStorage.bUA_sb_s_Standard, pStorage.Storage.fUA_sb_s, pStorage.Storage.enumDHWStorageType, 0, pStorage.Storage.sAgeStorage, fVsAuxTemp, fVsSolTemp);
