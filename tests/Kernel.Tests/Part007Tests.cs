@@ -388,6 +388,20 @@ namespace Kernel.Tests
             Assert.Equal(lCHP.ff_p, lCHPHeat.fConversionFactor, 0.001f);
         }
 
+        [Fact]
+        public void Generation_AHeatPumpWithItsBivalentPointAtTheSetpointIsCalculated()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = Sample(k, l => l.StartsWith("heating ") ? "heating generator=heat-pump source=air" : l);
+            P58HeatGeneratorHeatPumpComponent lHeatPump = b.UnitHeating.Values.SelectMany(u => u.Generators).OfType<P58HeatGeneratorHeatPumpComponent>().Single();
+            lHeatPump.bBivalentOperationHeating = true;
+            lHeatPump.btheta_bp_standard = false;
+            lHeatPump.ftheta_bp = 20f;
+            k.DistributeConstructionElementsFromBuildingToZones(b);
+
+            Assert.True(k.CalculateForDIN18599Ver2018(b) >= 0);
+        }
+
         #endregion
 
         /// <summary>

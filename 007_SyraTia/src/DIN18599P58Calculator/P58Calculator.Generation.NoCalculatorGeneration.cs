@@ -40,17 +40,19 @@ namespace DIN18599P58Calculator
         {
             int thetaMin = -13; int thetaDesign = -12;
             int thetaInside = (int)pOP.ftheta_i_h_soll;
+            float thetaSetpoint = pOP.ftheta_i_h_soll;
             int thetaBivalent = (int)pHeatPump.ftheta_bp;
             // A zero setpoint is taken as unset and replaced by 21 °C.
             if (thetaInside == 0)
             {
                 thetaInside = 21;
+                thetaSetpoint = 21f;
             }
             // The bin range must reach the bivalent point, so that loads can be indexed at
             // thetaBivalent further down.
             if (thetaInside <= thetaBivalent)
             {
-                thetaInside = thetaBivalent;
+                thetaInside = thetaBivalent + 1;
             }
 
             float loadMax = pOP.fQdot_x_max;
@@ -63,7 +65,7 @@ namespace DIN18599P58Calculator
             {
                 // Load falls linearly from loadMax at thetaDesign to zero at the setpoint.
                 // Example: setpoint 20, design -12, theta 4 gives (20 - 4) / 32 = 0.5 of loadMax.
-                loads[theta - thetaMin] = (pOP.ftheta_i_h_soll - theta) / (pOP.ftheta_i_h_soll - thetaDesign) * loadMax;
+                loads[theta - thetaMin] = (thetaSetpoint - theta) / (thetaSetpoint - thetaDesign) * loadMax;
                 sumEnergy += System.Math.Max(0f, loads[theta - thetaMin] * hours[theta - thetaMin]);
             }
             // Share of the yearly heating output that the summed bin energy represents. sumEnergy
@@ -72,8 +74,7 @@ namespace DIN18599P58Calculator
             float loadBivalent = loads[thetaBivalent - thetaMin];
             // Capacity at the bivalent point is the load there minus the design-point load share
             // the heat pump does not cover (1 - fbeta_h_hp_a), floored at zero. If thetaBivalent
-            // is below thetaMin or not below thetaInside, the index falls outside loads and this
-            // throws.
+            // is below thetaMin, the index falls outside loads and this throws.
             float capacity = System.Math.Max(loadBivalent - loads[thetaDesign - thetaMin] * (1f - pHeatPump.fbeta_h_hp_a), 0f);
             // Scales the bivalent-point capacity back to +7 °C, assuming 3.5 % capacity change per
             // kelvin. Example: thetaBivalent = -3 gives a divisor of 1 + 0.035 * 4 = 1.14.
