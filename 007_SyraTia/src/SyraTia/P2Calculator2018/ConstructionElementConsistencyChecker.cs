@@ -480,8 +480,8 @@ namespace SyraTia.P2Calculator2018
                     H_TOfCE = pCE.HeatTransferToGroundProperty_ReferenceBuilding;
                 }
 
-                // The error is raised, but execution continues. If H_TOfCE is null, the fL_s read
-                // just below throws a NullReferenceException.
+                // The error is raised and the element is not processed further when H_TOfCE is
+                // null.
                 if (H_TOfCE == null)
                 {
                     if ((object)theAdditionalInterfaces.theEvents != null)
@@ -490,6 +490,7 @@ namespace SyraTia.P2Calculator2018
                             pBuilding.strObjectID, pZone.strObjectID, pZone.strName, Error.fehlendeInformation,
                             "P2_Calculator_Error_0001", true);
                     }
+                    return;
                 }
 
 
@@ -693,7 +694,7 @@ namespace SyraTia.P2Calculator2018
         /// <summary>
         /// Fills the element's parameters from its construction, including the reference U-values
         /// and the solar surface data when solar gains apply. A missing construction is reported,
-        /// but pCE.Construction.fU is still read and throws.
+        /// and the method then returns.
         /// </summary>
         protected internal virtual void GetCEValues_Construction(DIN18599Building pBuilding,
                                     P0Zone pZone, P0ConstructionElement pCE,
@@ -707,6 +708,7 @@ namespace SyraTia.P2Calculator2018
                     theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pCE.strObjectID, pCE.strName, Error.falsch,
                             "P0_DataModel_Error_0001", true);
                 }
+                return;
             }
 
             float fU_min;
@@ -1237,7 +1239,7 @@ namespace SyraTia.P2Calculator2018
 
         /// <summary>
         /// Uses the window's own values, falling back to the tabulated reference values. A missing
-        /// Window is reported but is dereferenced anyway. A missing U-value is written back into
+        /// Window is reported and the method returns. A missing U-value is written back into
         /// pFS.Window.fU.
         /// </summary>
         internal virtual void GetFSValues_Window(DIN18599Building pBuilding,
@@ -1249,10 +1251,14 @@ namespace SyraTia.P2Calculator2018
             float fU_max = 0f;
             float fg_Winter = 0f;
             float ftau_Winter = 0f;
-            if (pFS.Window == null && (object)theAdditionalInterfaces.theEvents != null)
+            if (pFS.Window == null)
             {
-                theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pFS.strObjectID, pFS.strName, Error.falsch,
-                        "P0_DataModel_Error_0008", true);
+                if ((object)theAdditionalInterfaces.theEvents != null)
+                {
+                    theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pFS.strObjectID, pFS.strName, Error.falsch,
+                            "P0_DataModel_Error_0008", true);
+                }
+                return;
             }
 
             // Any calculation basis other than "EnEV16" is passed as false. The extension flag
@@ -1518,12 +1524,12 @@ namespace SyraTia.P2Calculator2018
                 // The effective light transmission is the product of the window's three reduction
                 // factors. Example: 0.7 × 0.7 × 0.9 × 0.85 ≈ 0.375.
                 pResFS.ftau_eff_D65_SNA = pResFS.ftau_D_65_SNA * pFS.Window.fk_1 * pFS.Window.fk_2 * pFS.Window.fk_3;
+            }
 
-                if (pResFS.bPassThroughForReferenceBuilding == true)
-                {
-                    pResFS.fU_Ref = pResFS.fU;
-                    pResFS.fg_Ref = pResFS.fg;
-                }
+            if (pResFS.bPassThroughForReferenceBuilding == true)
+            {
+                pResFS.fU_Ref = pResFS.fU;
+                pResFS.fg_Ref = pResFS.fg;
             }
         }
 
