@@ -108,7 +108,7 @@ namespace SyraTia.P2Calculator2018
             P2ResultsTransmissionAndSolar pFSR = null;
             float[] pfDeltaT = new float[12];
             // Any element type not listed keeps ΔT at 0 for every month, so it counts as a source
-            // of zero. Type 3 is absent from this switch but is listed in the ground variant.
+            // of zero. Type 3 is listed here as in the ground variant.
             switch (pCE.Fx.enConstructionElementType)
             {
                 case ConstructionElementType.oTypeWallAboveGround: // 0
@@ -123,6 +123,7 @@ namespace SyraTia.P2Calculator2018
                     }
                     break;
                 case ConstructionElementType.oTypeWallTowardsNeighbouringProperty: // 2
+                case ConstructionElementType.oTypeWallAgainstUnheatedOrNotExistingParts: // 3
                 case ConstructionElementType.oTypeRoofSlopedLowSlope: // 5
                 case ConstructionElementType.oTypeRoofSlopedLargeSlopeToEast: // 6
                 case ConstructionElementType.oTypeRoofSlopedLargeSlopeToWestToSouth: // 7
