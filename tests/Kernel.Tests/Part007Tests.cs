@@ -362,6 +362,21 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void Ventilation_BalancedVentilationLeavesTheInfiltrationOfACooledZoneUncorrected()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = CalculatedSample(k, l => l.Replace("use=residential", "use=office"), "cooling EER=3", Ventilation);
+            P0Zone z = b.GetZone("EG");
+            Assert.True(z.ResultsParameterZone.IsCooled);
+            for (int m = 0; m < 12; m++)
+            {
+                // f_V_mech = 1: n_inf = n_inf,0 · (1 + (f_V_mech - 1) · t), as in the heating case
+                Assert.Equal(1f, z.P2Results.Q_c_b_a.Q_b_mth[m].Q_b_nutz.H_V.H_V_inf.ff_V_mech);
+                Assert.Equal(z.P2Results.Q_h_b_a.Q_b_mth[m].Q_b_nutz.H_V.H_V_inf.fn_inf, z.P2Results.Q_c_b_a.Q_b_mth[m].Q_b_nutz.H_V.H_V_inf.fn_inf, 4);
+            }
+        }
+
+        [Fact]
         public void Generation_ACHPBeforeTheBoilerCoversItsShareOfTheWholeHeatOnce()
         {
             KernelNavigator2018 k = new KernelNavigator2018();

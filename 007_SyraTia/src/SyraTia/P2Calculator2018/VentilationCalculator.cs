@@ -207,7 +207,7 @@ namespace SyraTia.P2Calculator2018
 						pH_V_meth.H_V_inf.ff_V_mech = Determine_f_V_mech(pZone, pZone.P2Results.H_V_mech_nutz[iMonth].fn_mech_ZUL + pH_V_meth.H_V_z.fn_z_ZUL, pZone.P2Results.H_V_mech_nutz[iMonth].fn_mech_ABL + pH_V_meth.H_V_z.fn_z_ABL);
 
 						//389 
-						pH_V_meth.H_V_inf.fn_inf = fH_inf_time_dependent * (1 + pH_V_meth.H_V_inf.ff_V_mech * ft_aj);
+						pH_V_meth.H_V_inf.fn_inf = fH_inf_time_dependent * (1 + (pH_V_meth.H_V_inf.ff_V_mech - 1) * ft_aj);
 
 						//391 -394
 						pH_V_meth.H_V_inf.fn_inf_0 = fn_0;
@@ -232,7 +232,7 @@ namespace SyraTia.P2Calculator2018
 							pH_V_meth.H_V_inf.ff_V_mech = Determine_f_V_mech(pZone, pZone.P2Results.H_V_mech_we[iMonth].fn_mech_ZUL + pH_V_meth.H_V_z.fn_z_ZUL, pZone.P2Results.H_V_mech_we[iMonth].fn_mech_ABL + pH_V_meth.H_V_z.fn_z_ABL);
 
 							//402 
-							pH_V_meth.H_V_inf.fn_inf = fH_inf_time_dependent * (1 + pH_V_meth.H_V_inf.ff_V_mech * ft_aj);
+							pH_V_meth.H_V_inf.fn_inf = fH_inf_time_dependent * (1 + (pH_V_meth.H_V_inf.ff_V_mech - 1) * ft_aj);
 						}
 
 						//403
