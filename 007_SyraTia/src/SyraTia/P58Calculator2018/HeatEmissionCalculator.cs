@@ -100,7 +100,7 @@ namespace SyraTia.P58Calculator2018
                         if (lZones.Count > 0)
                         {
                             P0Zone lHeatedZone = pBuilding.GetZone(((P0ZoneRelation)lZones[0]).strZoneID);
-                            if (lHeatedZone.ResultsParameterZone.IsVentilated)
+                            if (lHeatedZone != null && lHeatedZone.ResultsParameterZone.IsVentilated)
                             {
                                 lWaterRadiator.enumVentilatedRadiator = 1;
                             }
