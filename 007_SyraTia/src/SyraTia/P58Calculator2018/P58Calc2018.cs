@@ -260,7 +260,7 @@ namespace SyraTia.P58Calculator2018
                                 theDHWGeneration.OperatingData.Monthly[i].fQ_w_outg = Math.Max(theDHWGeneration.OperatingData.Monthly[i].fQ_w_outg, 0);
                                 if (theGenerator.bIntegratedBackupSystemDHW) // new: if integrated electrical reheating resistor
                                 {
-                                    HeatingSystem.OperatingData.Monthly[i].fQ_w_outg = 0;
+                                    theDHWGeneration.OperatingData.Monthly[i].fQ_w_outg = 0;
                                 }
                             }
                         }
