@@ -326,8 +326,9 @@ namespace SyraTia.P7Calculator2018
 			for (short i = 0; i < 12; i++)
 			{
 				pcGen.fQ_C_outg[i] = pOP.Monthly[i].fQ_x_outg;
-				// There is no guard for a zero product here, unlike the compression path.
-				pcGen.fQ_C_f_elektr[i] = pcGen.fQ_C_outg[i] / (pcGen.fEER * pcGen.fPLV_AV * pcGen.ff_Par * pcGen.ff_Seq);
+				// A zero product yields no electricity, as in the compression path.
+				float lDenominator = pcGen.fEER * pcGen.fPLV_AV * pcGen.ff_Par * pcGen.ff_Seq;
+				pcGen.fQ_C_f_elektr[i] = (lDenominator > 0f) ? pcGen.fQ_C_outg[i] / lDenominator : 0f;
 				pcGen.QC_reg_GW[i] = Math.Max(pcGen.fQ_C_outg[i] - pcGen.fQ_C_f_elektr[i], 0f);
 			}
 			pcGen.fQ_C_outg.AddUp();
@@ -350,7 +351,8 @@ namespace SyraTia.P7Calculator2018
 			for (short i = 0; i < 12; i++)
 			{
 				pcGen.fQ_C_outg[i] = pOP.Monthly[i].fQ_x_outg;
-				pcGen.fQ_C_f_elektr[i] = pcGen.fQ_C_outg[i] / (pcGen.fEER * pcGen.fPLV_AV * pcGen.ff_Par * pcGen.ff_Seq);
+				float lDenominator = pcGen.fEER * pcGen.fPLV_AV * pcGen.ff_Par * pcGen.ff_Seq;
+				pcGen.fQ_C_f_elektr[i] = (lDenominator > 0f) ? pcGen.fQ_C_outg[i] / lDenominator : 0f;
 				pcGen.QC_reg_GS[i] = Math.Max(pcGen.fQ_C_outg[i] - pcGen.fQ_C_f_elektr[i], 0f);
 			}
 			pcGen.fQ_C_f_elektr.AddUp();
@@ -438,6 +440,7 @@ namespace SyraTia.P7Calculator2018
 			float Gewichtung = 0;
 			float Summe = 0;
 			float PLV_AV_Value;
+			bool bPLV_AV_Missing = false;
 
 			foreach (P0ZoneRelation zone in pCircuit.OperatingData.ZoneRelationColdWater)
 			{
@@ -446,15 +449,16 @@ namespace SyraTia.P7Calculator2018
 					break;
 
 				PLV_AV_Value = theAdditionalInterfaces.theP7MethodParameters.Get_PLV_AV_fR_AV_2011((Chiller)pUnit.OperatingData.Configuration.enumChiller, (ChillerCompression)pUnit.OperatingData.Configuration.enumCompressionChiller, (SystemType)pUnit.OperatingData.Configuration.enumSystemType, lZone.BoundaryCondition.strUserProfileID, pCircuit.enCircuitType, pUnit.OperatingData.enumHumidificationRequirement, pUnit.OperatingData.enumTypeHeatRecovery, 1, pUnit.OperatingData.Configuration.enumColdWaterInlet, pUnit.OperatingData.Configuration.enumRecooling, 0);
-				// A table miss returns a value at or below -99. It is still added to the weighted
-				// sum here, so one miss can drag the mean below -99 and raise the error again
-				// after the loops.
+				// A table miss returns a value at or below -99. It is reported and left out of
+				// the weighted sum, and the circuit value stays 0.
 				if (PLV_AV_Value < -99 && !pUnit.OperatingData.Configuration.bIsGasVRFSystem)
 				{
 					if (theAdditionalInterfaces.theEvents != null)
 						theAdditionalInterfaces.theEvents.TriggerError(pUnit.strObjectID, pUnit.strName, (int)CalcAreaType.AreaP7, "P7_Calculator_Error_0001", "PLV_AV für diese Konfiguration nicht verfügbar. Siehe hierzu DIN V 18599-7, Tabellen A.2 bis A.15.");
 
 					pCircuit.OperatingData.fPLV_AV = 0;
+					bPLV_AV_Missing = true;
+					continue;
 				}
 
 				// PLV_AV is weighted by each zone's annual cooling demand times its share, so
@@ -480,6 +484,8 @@ namespace SyraTia.P7Calculator2018
 						theAdditionalInterfaces.theEvents.TriggerError(pUnit.strObjectID, pUnit.strName, (int)CalcAreaType.AreaP7, "P7_Calculator_Error_0001", "PLV_AV für diese Konfiguration nicht verfügbar. Siehe hierzu DIN V 18599-7, Tabellen A.2 bis A.15.");
 
 					pCircuit.OperatingData.fPLV_AV = 0;
+					bPLV_AV_Missing = true;
+					continue;
 				}
 
 				Summe = Summe + PLV_AV_Value * lZone.P3Results.fQ_V_c_b.fValue * zone.fContribution;
@@ -499,7 +505,7 @@ namespace SyraTia.P7Calculator2018
 
 				pCircuit.OperatingData.fPLV_AV = 0;
 			}
-			else
+			else if (!bPLV_AV_Missing)
 				pCircuit.OperatingData.fPLV_AV = Summe;
 
 			// f_R_AV
@@ -958,7 +964,7 @@ namespace SyraTia.P7Calculator2018
 				// operating time. For example, a 30-day month has 720 hours, and 200 of them in
 				// operation leaves 520 standby hours.
 				p3[i] = 0.001f * ((pcGen.fP_el_c * pOP.Monthly[i].ft_rc_limit) + pcGen.fP_el_c_P0 * (Utilities.GetDaysPerMonth(i) * 24f - pOP.Monthly[i].ft_rc_limit));
-				p4[i] = pOP.fQdot_C_therm * pcGen.fP_el_c_therm * pOP.Monthly[i].ft_rc_limit;
+				p4[i] = 0.001f * pOP.fQdot_C_therm * pcGen.fP_el_c_therm * pOP.Monthly[i].ft_rc_limit;
 			}
 			// The four monthly parts of auxiliary electricity are summed first. The
 			// chiller-specific branch below then adds its own share on top of this total.
