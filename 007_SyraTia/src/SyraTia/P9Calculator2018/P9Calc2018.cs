@@ -548,7 +548,7 @@ namespace SyraTia.P9Calculator2018
             if (pCHP.bFuelCellModulates)
             {
                 pCHP.fChi_mod_op = (pCHP.fP_w_outg / pCHP.fP_th_CHP_w);
-                pCHP.fP_el_CHP_Pint_op = (pCHP.fP_el_CHP - (pCHP.fP_el_CHP - pCHP.fP_el_CHP_Pint_lower / (1 - pCHP.fP_w_th_CHP_Pint_lower / pCHP.fP_th_CHP_w)) * (1 - pCHP.fChi_mod_op));
+                pCHP.fP_el_CHP_Pint_op = (pCHP.fP_el_CHP - ((pCHP.fP_el_CHP - pCHP.fP_el_CHP_Pint_lower) / (1 - pCHP.fP_w_th_CHP_Pint_lower / pCHP.fP_th_CHP_w)) * (1 - pCHP.fChi_mod_op));
                 // This is full-load electrical output over fGamma_HU days and modulated output
                 // over the rest of 8700 h.
                 P_thm_CHP = pCHP.fP_el_CHP * (fGamma_HU * 24.0f) + (8700 - fGamma_HU * 24.0f) * pCHP.fP_el_CHP_Pint_op;
@@ -583,10 +583,10 @@ namespace SyraTia.P9Calculator2018
             pCHP.fW_f_CHP_a = 365 * pCHP.fW_f_CHP; //Hilfsenergiebedarf in Jahresenergiemenge umgerechnet
             // Electricity is limited both by heat-led output and by run time at full power.
             // Auxiliary energy is then subtracted.
-            P_thm_CHP = Math.Min(pCHP.feta_el_CHP / pCHP.feta_th_CHP_m * yearlyOPQServ, Math.Min(fGamma_HU * 365, 8700) * pCHP.fP_el_CHP) - pCHP.fW_f_CHP_a;
+            P_thm_CHP = Math.Min(pCHP.feta_el_CHP / pCHP.feta_th_CHP_m * yearlyOPQServ, Math.Min(fGamma_HU * 24.0f, 8700) * pCHP.fP_el_CHP) - pCHP.fW_f_CHP_a;
 
 
-            pCHP.fQ_h_outg_CHP_a = pCHP.fbeta * yearlyOPQServ / pCHP.feta_HN;
+            pCHP.fQ_h_outg_CHP_a = pCHP.fbeta * yearlyOPQServ;
 
             // These fuel values overwrite the capacity-based fQ_h_f_CHP_a set above.
             pCHP.fQ_h_f_CHP_a = (pCHP.fQ_h_outg_CHP_a) / pCHP.feta_th_CHP_m;
@@ -595,7 +595,7 @@ namespace SyraTia.P9Calculator2018
             //---------------- Berechnung Primärenergiebedarf und CO2 aus Berechnung----------------
             P1EnergySource es_stromErzeugung;
             P1EnergySource es_FeedInCHP;
-            es_stromErzeugung = pBuilding.GetEnergySource(pCHP.strEnergySource);
+            es_stromErzeugung = pBuilding.GetEnergySourceOrDefault(pCHP.strEnergySource, pBuilding.ResultsParameterBuilding.EnergySourceIDForHeating);
             if ((pCHP.strEnergySourceProd != null) && (pCHP.strEnergySourceProd != ""))
             {
                 es_FeedInCHP = pBuilding.GetEnergySource(pCHP.strEnergySourceProd);
@@ -623,8 +623,8 @@ namespace SyraTia.P9Calculator2018
             {
                 // The credit is spread per kWh of required heat, and negative factors are clamped
                 // to 0.
-                pCHP.ff_p = (es_stromErzeugung.ff_p * pCHP.fQ_h_f_CHP_a - es_FeedInCHP.ff_p * (P_thm_CHP - pCHP.fW_f_CHP_a)) / yearlyOPQServ;
-                pCHP.fCO2 = (es_stromErzeugung.fCO2 * pCHP.fQ_h_f_CHP_a - es_FeedInCHP.fCO2 * (P_thm_CHP - pCHP.fW_f_CHP_a)) / yearlyOPQServ;
+                pCHP.ff_p = (es_stromErzeugung.ff_p * pCHP.fQ_h_f_CHP_a - es_FeedInCHP.ff_p * P_thm_CHP) / yearlyOPQServ;
+                pCHP.fCO2 = (es_stromErzeugung.fCO2 * pCHP.fQ_h_f_CHP_a - es_FeedInCHP.fCO2 * P_thm_CHP) / yearlyOPQServ;
 
                 if (pCHP.ff_p < 0) { pCHP.ff_p = 0; }
                 if (pCHP.fCO2< 0) { pCHP.fCO2= 0; }
