@@ -896,8 +896,8 @@ namespace FenraRio.Calculation
 
 		/// <summary>
 		/// Same demand total as GetAllQoutFromBuilding, but for any building and as a single
-		/// number, so the two must be kept in step. It adds the cooling and humidification terms
-		/// but not fQ_c_rc.
+		/// number, so the two must be kept in step. It adds the cooling, fQ_c_rc and
+		/// humidification terms.
 		/// </summary>
 		private float GetQoutgFromBuilding(DIN18599Building pBuilding)
 		{
@@ -914,7 +914,7 @@ namespace FenraRio.Calculation
 
 			foreach (P7ColdGenerationUnit lUnit in pBuilding.GetAllColdGenerationUnits())
 			{
-				lAnnualEnergyUse += lUnit.ResultsEnergy.Annual.fQ_c.outg + lUnit.ResultsEnergy.Annual.fQ_c_ac.outg;
+				lAnnualEnergyUse += lUnit.ResultsEnergy.Annual.fQ_c.outg + lUnit.ResultsEnergy.Annual.fQ_c_ac.outg + lUnit.ResultsEnergy.Annual.fQ_c_rc.outg;
 			}
 
 			// ACUnits are NOT in UnitHeat
