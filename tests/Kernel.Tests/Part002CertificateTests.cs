@@ -274,6 +274,15 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void BEGConfirmationIsNullWhenFillingItFails()
+        {
+            DIN18599Building building = CalculatedBuilding(false);
+            building.UnitRenewable = null;
+
+            Assert.Null(new CreateCertificateBEG().CreateCertificateDataObjectFromBuilding(building));
+        }
+
+        [Fact]
         public void BEGConfirmationIsNullWithoutBuildingOrResults()
         {
             var creator = new CreateCertificateBEG();

@@ -26,8 +26,8 @@ namespace TorlaFen {
 
                 BEG_KfW_antragsbestaetigung.antragsbestaetigung DataObject = new BEG_KfW_antragsbestaetigung.antragsbestaetigung();
                 // Passed by ref, so InitDatenObject may replace the object it was given; the
-                // returned reference is the one after the call.
-                TranferBuildingDataBEG.InitDatenObject(ref DataObject, pBuilding);
+                // returned reference is the one after the call. A failed transfer gives null.
+                if (!TranferBuildingDataBEG.InitDatenObject(ref DataObject, pBuilding)) { return null; }
                 return DataObject;
             } catch (System.Exception ex) { 
                 // The failure is recorded as an error event of this instance's event handling.
