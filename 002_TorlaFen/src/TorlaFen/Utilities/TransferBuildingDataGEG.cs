@@ -21,9 +21,8 @@ namespace TorlaFen.Utilities
         #region Convert 18599 Building To Energiausweisdaten
 
         /// <summary>
-        /// Fills the data record for a non-residential building. Any exception is caught and only
-        /// its message written to the console, so the caller gets a partly filled record and no
-        /// signal of failure.
+        /// Fills the data record for a non-residential building. Any exception is written to the
+        /// console and rethrown.
         /// </summary>
         public static void SetGEGDataObjectFromDIN1899Building_NonResidential(GEGDaten pDataObject, DIN18599DataModel.P0GeneralModel.DIN18599Building pBuilding)
         {
@@ -64,13 +63,13 @@ namespace TorlaFen.Utilities
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
         /// <summary>
         /// Fills the data record for a residential building from its first heated residential zone.
-        /// As in the non-residential variant, exceptions are swallowed and only their message is
-        /// written to the console.
+        /// As in the non-residential variant, exceptions are written to the console and rethrown.
         /// </summary>
         public static void SetGEGDataObjectFromDIN1899Building_Residential(GEGDaten pDataObject, DIN18599DataModel.P0GeneralModel.DIN18599Building pBuilding)
         {
@@ -96,13 +95,13 @@ namespace TorlaFen.Utilities
                 DIN18599DataModel.P0GeneralModel.P0Zone pZone = GetFirstResidentialZone(pBuilding);
 
                 // If the building has no heated residential zone, pZone is null and the first
-                // access to it inside AddResidentialData throws. The catch above then leaves a
-                // record with an empty residential part.
+                // access to it inside AddResidentialData throws, and the catch below passes it on.
                 AddResidentialData(oWohngebaeudeDaten, pBuilding, pZone, pGEGResults);
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
