@@ -721,10 +721,10 @@ namespace TorlaFen.Utilities
                     oData.Nennkaelteleistung = (int)Math.Round(oUnit.OperatingData.fQdot_c_x_max);
                     oData.KaelteerzeugerBaujahr = pGen.Generator.sGeneratorAge.ToString();
                     oData.Anzahlbaugleiche = 1;
-                    // The energy source is always set to the fixed enum value, whatever the actual
-                    // source is. Only the primary energy factor below is looked up.
-                    oData.Energietraeger = Energietraegerenum.AbwaermeausProzessenprod;
+                    // The carrier and the primary energy factor both come from the generator's own
+                    // energy source.
                     DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource pES = pBuilding.GetEnergySource(pGen.strEnergySource);
+                    oData.Energietraeger = GetEnergySource(pES);
                     oData.Primaerenergiefaktor = Utilities.dec(pES.ff_p_notRenewable, 2);
                     htDaten.Add(oData);
 
