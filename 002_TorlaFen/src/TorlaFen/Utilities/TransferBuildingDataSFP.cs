@@ -30,8 +30,7 @@ namespace TorlaFen.Utilities
         public static void SetEnEVDataObjectFromDIN1899Building_Residential(Sanierungsfahrplan.TiSFPProjekt pDataObject, DIN18599Building pBuilding)
         {
             // Only EnEV13 and EnEV16 results are read, both from ResultsEnEV13. Any other standard
-            // throws NotSupportedException here, before the try block, so that exception reaches
-            // the caller instead of being caught below.
+            // throws NotSupportedException here, before the try block.
             ResultsEnEV09Building ResultsEnEV = null;
             switch (pBuilding.ResultsParameterBuilding.enumCalculationDoneAccordingTo)
             {
@@ -50,10 +49,9 @@ namespace TorlaFen.Utilities
             }
             catch (Exception ex)
             {
-                // Any failure while filling the record is only written to the console and not
-                // rethrown. The caller gets back a partly filled pDataObject with no signal that
-                // something went wrong.
+                // Any failure while filling the record is written to the console and rethrown.
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
 
