@@ -307,6 +307,7 @@ namespace DIN18599P58Calculator
             // Counts only Heating and HeatFeederStation generators. More than one of them marks a
             // multi-generator plant.
             int Count = 0;
+            bool bBoilerSeen = false;
 
             foreach (P58HeatGeneratorComponent this_Gen in pUnit.Generators)
             {
@@ -325,6 +326,7 @@ namespace DIN18599P58Calculator
                             // generators. A heat feeder station keeps whatever value ff_d_PM
                             // already has.
                             config.ff_d_PM = theAdditionalInterfaces.theP58MethodParameters.Get_f_d_PM(((P58HeatGeneratorBoilerComponent)this_Gen).enumPumpmanagement);
+                            bBoilerSeen = true;
                         }
                         Count++;
 
@@ -429,10 +431,10 @@ namespace DIN18599P58Calculator
                         break;
                 }
 
-                // Any generator that is not Heating or HeatFeederStation resets the pump factor to
-                // 1. Generator order matters: a heat pump listed after a boiler overwrites the
-                // boiler's factor.
-                if (this_Gen.enumGenerationType != (short)DIN18599Enumerations.P58Enums.HeatGenerationType.Heating && this_Gen.enumGenerationType != (short)DIN18599Enumerations.P58Enums.HeatGenerationType.HeatFeederStation)
+                // Any generator that is not Heating or HeatFeederStation sets the pump factor to
+                // 1, but only while no boiler (Heating) has been seen, so a boiler's factor is
+                // kept whatever follows it.
+                if (this_Gen.enumGenerationType != (short)DIN18599Enumerations.P58Enums.HeatGenerationType.Heating && this_Gen.enumGenerationType != (short)DIN18599Enumerations.P58Enums.HeatGenerationType.HeatFeederStation && !bBoilerSeen)
                 {
                     config.ff_d_PM = 1;
                 }
