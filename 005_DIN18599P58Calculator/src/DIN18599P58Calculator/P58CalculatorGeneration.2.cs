@@ -662,7 +662,7 @@ namespace DIN18599P58Calculator
                             (pBoiler.fP_aux_pl_Bio_korr[i] - pBoiler.fP_aux_P0))
                             + pBoiler.fP_aux_P0;
                     }
-                    else if (pBoiler.fbeta_h[i] < 1 && pBoiler.fbeta_h[i] > pBoiler.fbeta_k_pl)
+                    else if (pBoiler.fbeta_h[i] <= 1 && pBoiler.fbeta_h[i] > pBoiler.fbeta_k_pl)
                     {
                         pBoiler.fP_h_g_aux[i] =
                             (pBoiler.fbeta_h[i] - pBoiler.fbeta_k_pl) / (1 - pBoiler.fbeta_k_pl) *
