@@ -160,11 +160,12 @@ namespace SyraTia.P2Calculator2018
                 }
             }
 
-            // Only the two heating protection types are reset here, and only when the winter one
-            // is 2. The cooling types keep type 2.
+            // Type 2 is not allowed in residential zones, so the heating and cooling protection
+            // types are reset when the winter one is 2.
             if (!pZone.ResultsParameterZone.bIsNonResidentialZone && enumTypeSolarProtectionWinterH == 2)
             {
                 enumTypeSolarProtectionWinterH = 0; enumTypeSolarProtectionSummerH = 0;
+                enumTypeSolarProtectionWinterC = 0; enumTypeSolarProtectionSummerC = 0;
                 if (theAdditionalInterfaces.theEvents != null)
                     theAdditionalInterfaces.theEvents.TriggerWarning(pBuild.strObjectID, pZone.strObjectID, pZone.strName, (short)24, "P2_Calculator_Warning_0030");
             }
