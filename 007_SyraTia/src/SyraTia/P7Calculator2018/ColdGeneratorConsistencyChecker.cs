@@ -19,8 +19,6 @@ namespace SyraTia.P7Calculator2018
         }
         protected void CheckGeneratorTypes(DIN18599Building pBuilding)
         {
-            // The base check runs again here, so base checks run twice through CheckConsistency.
-            base.CheckConsistency(pBuilding);
             foreach (var unit in pBuilding.UnitCooling.Values)
             {
 
