@@ -237,14 +237,13 @@ namespace DIN18599P58Calculator
                         pBoiler.fP_aux_pl_Bio_korr[sh_Monat] = pBoiler.fP_aux_Pint;
                     }
 
-                    // Auxiliary power uses the same piecewise interpolation, but the middle
-                    // segment ends below 1, so beta exactly 1 lands in neither range and its
-                    // auxiliary power becomes zero.
+                    // Auxiliary power uses the same piecewise interpolation; the middle segment
+                    // includes beta exactly 1, which yields fP_aux_Pn.
                     if (((P58HeatGeneratorComponent)pBoiler).fbeta_h[sh_Monat] > 0 && ((P58HeatGeneratorComponent)pBoiler).fbeta_h[sh_Monat] <= pBoiler.fbeta_k_pl)
                     {
                         pBoiler.fP_h_g_aux[sh_Monat] = ((P58HeatGeneratorComponent)pBoiler).fbeta_h[sh_Monat] / pBoiler.fbeta_k_pl * (pBoiler.fP_aux_pl_Bio_korr[sh_Monat] - pBoiler.fP_aux_P0) + pBoiler.fP_aux_P0;
                     }
-                    else if (((P58HeatGeneratorComponent)pBoiler).fbeta_h[sh_Monat] < 1.0f && ((P58HeatGeneratorComponent)pBoiler).fbeta_h[sh_Monat] > pBoiler.fbeta_k_pl)
+                    else if (((P58HeatGeneratorComponent)pBoiler).fbeta_h[sh_Monat] <= 1.0f && ((P58HeatGeneratorComponent)pBoiler).fbeta_h[sh_Monat] > pBoiler.fbeta_k_pl)
                     {
                         pBoiler.fP_h_g_aux[sh_Monat] = (((P58HeatGeneratorComponent)pBoiler).fbeta_h[sh_Monat] - pBoiler.fbeta_k_pl) / (1.0f - pBoiler.fbeta_k_pl) * (pBoiler.fP_aux_Pn - pBoiler.fP_aux_pl_Bio_korr[sh_Monat]) + pBoiler.fP_aux_pl_Bio_korr[sh_Monat];
                     }
