@@ -58,6 +58,19 @@ namespace Kernel.Tests
         }
 
         /// <summary>
+        /// An office with 6 m rooms and hot water from the heating: the GEG 2020 reference heats it by
+        /// decentral hall heating and gives its hot water a boiler, which the DHW check reads as a
+        /// boiler, not as a heated storage.
+        /// </summary>
+        [Fact]
+        public void TheGEG2020ReferenceOfAHallOfficeGetsItsHotWaterBoiler()
+        {
+            var lKernel = new GEGKernel("GEG 2020", new KernelGEG20(), (k, b) => k.CalculateForGEG20(b), false);
+            CalculatedSample(lKernel, l => l.StartsWith("dhw ") ? "dhw generator=heating"
+                : l.Replace("use=residential", "use=office hours=11 days=250").Replace("volume=187.5 height=2.5", "volume=450 height=6"));
+        }
+
+        /// <summary>
         /// A pv line (5 kWp, south, 30°) on the sample with a brine heat pump lowers its GEG 2023
         /// primary energy: the GEG's PV allocation finds the yield the renewable step sums.
         /// </summary>

@@ -6,7 +6,8 @@ namespace DIN18599DataModel.DIN18599Enumerations
 {
     public static class DHWGenerationType
     {
-        public const short P8DHWGeneratorHeatedStorage = 0;
-        public const short P8DHWGeneratorStation = 1;
+        // The codes that the DHW generator components set as their enumGenerationType.
+        public const short P8DHWGeneratorHeatedStorage = P58Enums.HeatGenerator.HeatedStorage;
+        public const short P8DHWGeneratorStation = P58Enums.HeatGenerator.DHWStation;
     }
 }
