@@ -156,6 +156,16 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void Supplement2OfAMixedBuildingEndsWithFalse()
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel, l => l.Replace("id=OG name=\"Obergeschoss\" profile=Residential_EFH", "id=OG name=\"Obergeschoss\" profile=Office"),
+                "profile id=Office name=Buero use=office hours=11 days=250 theta_h=20 q_I=45 q_w=0 n=0.5 heating_hours=11 setback=4");
+
+            Assert.False(lKernel.CalculateSupplement2EnEV16(lBuilding));
+        }
+
+        [Fact]
         public void HeatTransferToGroundSetsTheBuildingsAndTheReferenceCoupling()
         {
             var lKernel = new KernelEnEV13();

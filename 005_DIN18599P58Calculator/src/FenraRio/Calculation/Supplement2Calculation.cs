@@ -73,7 +73,7 @@ namespace FenraRio.Calculation
 
 			// A building with near-zero non-residential area is treated as residential and one
 			// with near-zero residential area as non-residential; any other mix only raises an
-			// error, and m_Result then stays as it was.
+			// error and ends the calculation with false.
 			if (m_Building.ResultsEnEV13.Residential != null && m_Building.ResultsEnEV13.NonResidential.fA < 0.0001f)
 			{
 				m_Result = m_EnEVResults.Residential.Supplement2;
@@ -84,12 +84,14 @@ namespace FenraRio.Calculation
 				m_Result = m_EnEVResults.NonResidential.Supplement2;
 				m_bResidential = false;
 			}
-			else if (theAdditionalInterfaces != null && theAdditionalInterfaces.theEvents != null)
+			else
 			{
-				theAdditionalInterfaces.theEvents.TriggerError((short)ValidationProcess.Supplement2Ph,
-					"general_error_0001", //strErrorMsgResID,
-					"Mixed buildings cannot be calculated yet.",
-					true);
+				if (theAdditionalInterfaces != null && theAdditionalInterfaces.theEvents != null)
+					theAdditionalInterfaces.theEvents.TriggerError((short)ValidationProcess.Supplement2Ph,
+						"general_error_0001", //strErrorMsgResID,
+						"Mixed buildings cannot be calculated yet.",
+						true);
+				return false;
 			}
 
 			// The total demand fQ_outg must be summed before any measure is collected, because the
