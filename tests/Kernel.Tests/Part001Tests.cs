@@ -7,6 +7,7 @@ using DIN18599DataModel.EnEV;
 using DIN18599DataModel.EnEV.Supplement2;
 using DIN18599DataModel.EnEV.Supplement2.Measures;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P4Lighting;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P6ResidentialVentilation;
 using Example;
@@ -27,9 +28,9 @@ namespace Kernel.Tests
         /// replaced, built as a host builds it: elements of the whole building distributed to the
         /// zones, the heat transfer to the ground set.
         /// </summary>
-        private static DIN18599Building House(KernelEnEV13 pKernel, Func<string, string> pEdit = null)
+        private static DIN18599Building House(KernelEnEV13 pKernel, Func<string, string> pEdit = null, params string[] pMore)
         {
-            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(l => pEdit == null ? l : pEdit(l));
+            var lLines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(l => pEdit == null ? l : pEdit(l)).Concat(pMore);
             DIN18599Building lBuilding = new BuildingBuilder(BuildingFile.Parse(lLines), pKernel.NewBuilding()).Build();
             pKernel.DistributeConstructionElementsFromBuildingToZones(lBuilding);
             pKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
@@ -152,6 +153,16 @@ namespace Kernel.Tests
             Assert.True(lMeasure.fDG_QP < 0);
             Assert.Equal(0f, lMeasure.fDG);
             Assert.False(lBuilding.ResultsEnEV13.Residential.Supplement2.bSupplement2Fulfilled);
+        }
+
+        [Fact]
+        public void Supplement2OfAMixedBuildingEndsWithFalse()
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel, l => l.Replace("id=OG name=\"Obergeschoss\" profile=Residential_EFH", "id=OG name=\"Obergeschoss\" profile=Office"),
+                "profile id=Office name=Buero use=office hours=11 days=250 theta_h=20 q_I=45 q_w=0 n=0.5 heating_hours=11 setback=4");
+
+            Assert.False(lKernel.CalculateSupplement2EnEV16(lBuilding));
         }
 
         [Fact]
@@ -393,6 +404,55 @@ namespace Kernel.Tests
             Assert.True(lEG > 0.2f && lEG < 0.8f && lOG > 0.2f && lOG < 0.8f);
         }
 
+        [Fact]
+        public void CoolingOfAZoneThatDoesNotConsiderItIsNotCounted()
+        {
+            // an office used 2 h a day: EnEV considers its heating but not its cooling
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel, l => l.Replace("use=residential", "use=office hours=2"), "cooling id=K");
+
+            lKernel.CalculateForEnEV13(lBuilding);
+
+            P0Zone lEG = (P0Zone)lBuilding.Zones["EG"];
+            Assert.False(lEG.ResultsEnEV13.bConsiderCooling);
+            Assert.True(lEG.PrimaryEnergy.GetTotalJustCooling() > 0);
+            Assert.Equal(0f, lEG.ResultsEnEV13.Q_p_zone.fCooling);
+            Assert.Equal(0f, lBuilding.ResultsEnEV13.Q_p_exist.fCooling);
+        }
+
+        #endregion
+
+        #region Lighting
+
+        /// <summary>
+        /// The EnEV lighting's maintained illuminance of a domain without a profile of its own in
+        /// a zone of the given database profile.
+        /// </summary>
+        private static float Illuminance(string pZoneProfile, float pDesign)
+        {
+            var lKernel = new KernelEnEV13();
+            DIN18599Building lBuilding = House(lKernel);
+            P0Zone lZone = (P0Zone)lBuilding.Zones["EG"];
+            lZone.BoundaryCondition.UserProfile = lKernel.GetAdditionalInterfaces().theP10MethodParameters.GetStandardUserProfile(pZoneProfile);
+            lBuilding.AddUserProfile(lZone.BoundaryCondition.UserProfile);
+            var lDomain = new P4LightingDomain { fE_m_design = pDesign };
+            new VelvaFen.P4CalculatorEnEV13.LightingConsistencyCheck(lKernel.GetAdditionalInterfaces()).CheckLightingDomainAndGetParameters(lBuilding, lZone, lDomain);
+            return lDomain.ResultsParameterLightingDomain.fE_m;
+        }
+
+        [Fact]
+        public void DesignIlluminanceOfARetailStoreWithCoolingIsCappedAt1000lx()
+        {
+            Assert.Equal(1000f, Illuminance("u07_retail_store_with_cooling", 1200f));
+        }
+
+        [Fact]
+        public void LightingDomainWithoutProfileTakesTheZonesIlluminance()
+        {
+            // the single office's 500 lx, not the 300 lx of a domain without any profile
+            Assert.Equal(500f, Illuminance("u01_Single_Office", 0f));
+        }
+
         #endregion
 
         #region Supplement 2
@@ -477,7 +537,9 @@ namespace Kernel.Tests
             P5HeatGenerationUnit lUnit = Assert.Single(lReference.UnitHeating.Values.Cast<P5HeatGenerationUnit>());
             var lHall = Assert.IsType<P58HeatGeneratorHallHeatingComponent>(Assert.Single(lUnit.Generators.Cast<P58HeatGeneratorComponent>()));
             Assert.InRange(lHall.Eta_h_gen.fValue, 0.5f, 1f);
-            Assert.InRange(lReference.PrimaryEnergy.Q_p.fValue, lReference.NetEnergy.Q_h_b.fValue, 2f * lReference.NetEnergy.Q_h_b.fValue);
+            // the heating's primary energy: the hot water's (central, with circulation) comes on top
+            float lHeating = lReference.Zones.Values.Sum(z => z.PrimaryEnergy.Heating.fValue + z.PrimaryEnergy.Aux.Heating.fValue);
+            Assert.InRange(lHeating, lReference.NetEnergy.Q_h_b.fValue, 2f * lReference.NetEnergy.Q_h_b.fValue);
         }
     }
 }

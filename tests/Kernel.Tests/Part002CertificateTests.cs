@@ -274,6 +274,15 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void BEGConfirmationIsNullWhenFillingItFails()
+        {
+            DIN18599Building building = CalculatedBuilding(false);
+            building.UnitRenewable = null;
+
+            Assert.Null(new CreateCertificateBEG().CreateCertificateDataObjectFromBuilding(building));
+        }
+
+        [Fact]
         public void BEGConfirmationIsNullWithoutBuildingOrResults()
         {
             var creator = new CreateCertificateBEG();
@@ -488,6 +497,27 @@ namespace Kernel.Tests
             string beg = HeatPumpHouseBEG21.Value.Files["_BEG.xml"];
 
             Assert.InRange(Number(beg, "umweltwaerme"), 0.01f, 1f);
+        }
+
+        [Fact]
+        public void BEGConfirmationSumsTheWindowsOfBothStoreysAndNoSolarHeat()
+        {
+            // the sample's 26 m² of windows, shared by floor area between its two zones
+            AssertValues(HeatPumpHouseBEG21.Value.Files["_BEG.xml"], "fensterflaeche=26", "waermeabgabe=0");
+        }
+
+        [Fact]
+        public void CertificatesNameTheElectricityOfTheOfficesChiller()
+        {
+            (DIN18599Building building, Dictionary<string, string> files) = ExampleCertificates(new Example.EnEVKernel(true, false, false), Office, "cooling EER=3", "lighting power=10");
+
+            Assert.Equal("Stromnetzbezogen", ChillerCarrier(OfficeGEG20.Value.Files["_GEG.xml"]));
+            Assert.Equal("allgemeinerStrommix", ChillerCarrier(files["_EnEV.xml"]));
+        }
+
+        private static string ChillerCarrier(string pFile)
+        {
+            return XDocument.Load(pFile).Descendants().First(e => e.Name.LocalName == "Kaelteanlage").Elements().First(e => e.Name.LocalName == "Energietraeger").Value;
         }
 
         [Fact]

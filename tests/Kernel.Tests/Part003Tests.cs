@@ -6,7 +6,9 @@ using DIN18599DataModel.DIN18599Enumerations;
 using DIN18599DataModel.DIN18599EventHandling;
 using DIN18599DataModel.DIN18599IO;
 using DIN18599DataModel.DIN18599MethodParameters;
+using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P0GeneralModel;
+using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P58HeatingDHWSystems;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.SimplifiedDistribution;
@@ -113,6 +115,22 @@ namespace Kernel.Tests
 
             Assert.Equal(pExpected, output, 3);
             Assert.Equal(7f, generation.Standard_Qdot_N(false, 7f, HeatingDHW.HEATING, 10f, pAge, 0f, pCombined, pPrinciple, true));
+        }
+
+        /// <summary>
+        /// Standard performance data exist for no absorption heat pump: the error is reported and
+        /// no temperature class is returned.
+        /// </summary>
+        [Fact]
+        public void NoStandardClassesForAnAbsorptionHeatPump()
+        {
+            var interfaces = Interfaces2011();
+            var generation = new P58Calc2011Generation(interfaces);
+
+            var classes = generation.Standard_DataPerBinHeating(HpHeatPumpDrive.enAbsorption, HpHeatPumpType.WAT_LIQ_LIQ_WATER, 0, 2010, "hp", "Wärmepumpe");
+
+            Assert.Empty(classes);
+            Assert.Equal(new[] { "P58_Calculator_Error_0014" }, EventCodes(interfaces.theEvents));
         }
 
         [Theory]
@@ -258,6 +276,31 @@ namespace Kernel.Tests
         }
 
         /// <summary>
+        /// Two boilers of one hot-water unit: the zone's hot-water final energy holds each
+        /// boiler's energy and losses once.
+        /// </summary>
+        [Fact]
+        public void EachBoilerOfAHotWaterUnitIsBookedOnce()
+        {
+            var building = new DIN18599Building();
+            var zone = new P0Zone { strObjectID = "z", FinalEnergy = new P1FinalEnergy(building) };
+            P8DHWGenerationUnit unit = building.NewUnitDHW("DHW", "Trinkwarmwasser");
+            unit.OperatingData = new P8OperatingData();
+            foreach (string id in new[] { "b1", "b2" })
+            {
+                P58HeatGeneratorBoilerComponent boiler = unit.NewGeneratorBoiler(id, "Kessel");
+                boiler.ResultsEnergy.fQ_x[0] = 100f;
+                boiler.fQ_outg_g[0] = 1000f;
+            }
+            var ratio = new float[12];
+            ratio[0] = 1f;
+
+            new P1Calc2011(Interfaces2011(), new CalculatorsInterfaces()).FinalEnergyZoneByEnergySourceDHW(zone, ratio, unit, building);
+
+            Assert.Equal(2200f, zone.FinalEnergy.GetFinalEnergyByEnergySource((P1EnergySource)null).DHW[0]);
+        }
+
+        /// <summary>
         /// The example's sample heated (and its hot water made) by an outside-air heat pump with
         /// the standard performance data, through the kernel the example names.
         /// </summary>
@@ -302,6 +345,26 @@ namespace Kernel.Tests
             var lKernel = new EnEVKernel(true, false, false);
             DIN18599Building lBuilding = HeatPumpSample(lKernel);
             AssertHeatPumpFollowsItsCOP(lBuilding, lKernel.Events);
+        }
+
+        /// <summary>
+        /// The outside-air heat pump of the sample: its temperature classes share out the whole
+        /// heat of every heating month (the last class counts the hours at the heating limit in
+        /// full, as the month's total does).
+        /// </summary>
+        [Fact]
+        public void TheTemperatureClassesOfAnAirHeatPumpShareOutAllItsHeat()
+        {
+            DIN18599Building lBuilding = HeatPumpSample(new EnEVKernel(true, false, false));
+            var lHeatPump = (P58HeatGeneratorHeatPumpComponent)((P5HeatGenerationUnit)lBuilding.UnitHeating["Heating"]).Generators[0];
+
+            for (int i = 0; i < 12; i++)
+            {
+                if (lHeatPump.fHDH_t[i] > 0f)
+                {
+                    Assert.Equal(1f, lHeatPump.bin.Take(lHeatPump.sn_bin).Sum(b => b.fw_h_i[i]), 4);
+                }
+            }
         }
 
         /// <summary>

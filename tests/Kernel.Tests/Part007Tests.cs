@@ -180,6 +180,19 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void UpdateReferencesUserProfiles_ConnectsAZoneWithTheOldIDOfTheHallForFineWorkToItsReplacement()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = CalculatedSample(k, l => l.Replace("profile=Residential_EFH area", "profile=u22_2_CommercialAndIndustrialHall_FineWork area"));
+
+            foreach (P0Zone z in b.Zones.Values)
+            {
+                Assert.Equal("u22_3_CommercialAndIndustrialHall_FineWork", z.BoundaryCondition.strUserProfileID);
+                Assert.Equal("u22_3_CommercialAndIndustrialHall_FineWork", z.BoundaryCondition.UserProfile.strObjectID);
+            }
+        }
+
+        [Fact]
         public void NewBuilding_IsBoundToTheKernel()
         {
             KernelNavigator2018 k = new KernelNavigator2018();
@@ -221,6 +234,17 @@ namespace Kernel.Tests
             float lExpected = lOP.Monthly[0].fQ_h_b * lRadiators.fDeltaTheta.fValue / (lOP.Monthly[0].ftheta_i - lOP.Monthly[0].ftheta_e);
             Assert.True(lExpected > 0f);
             Assert.Equal(lExpected, lRadiators.ResultsEnergy.fQ_x[0], 1);
+        }
+
+        [Fact]
+        public void Generation_NoStandardClassesForAnAbsorptionHeatPump()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            var lGeneration = new DIN18599P58Calculator.GenerationCalculator(k.GetAdditionalInterfaces());
+
+            // drive 2 (absorption) has no standard sink temperatures: the error, and no class
+            Assert.Empty(lGeneration.Standard_DataPerBinHeating(2, 0, 0, 2010, "hp", "Wärmepumpe"));
+            Assert.True(HasEvent(k.GetEventHandling(), "P58_Calculator_Error_0014", 31));
         }
 
         [Theory]
@@ -338,6 +362,21 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void Ventilation_BalancedVentilationLeavesTheInfiltrationOfACooledZoneUncorrected()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = CalculatedSample(k, l => l.Replace("use=residential", "use=office"), "cooling EER=3", Ventilation);
+            P0Zone z = b.GetZone("EG");
+            Assert.True(z.ResultsParameterZone.IsCooled);
+            for (int m = 0; m < 12; m++)
+            {
+                // f_V_mech = 1: n_inf = n_inf,0 · (1 + (f_V_mech - 1) · t), as in the heating case
+                Assert.Equal(1f, z.P2Results.Q_c_b_a.Q_b_mth[m].Q_b_nutz.H_V.H_V_inf.ff_V_mech);
+                Assert.Equal(z.P2Results.Q_h_b_a.Q_b_mth[m].Q_b_nutz.H_V.H_V_inf.fn_inf, z.P2Results.Q_c_b_a.Q_b_mth[m].Q_b_nutz.H_V.H_V_inf.fn_inf, 4);
+            }
+        }
+
+        [Fact]
         public void Generation_ACHPBeforeTheBoilerCoversItsShareOfTheWholeHeatOnce()
         {
             KernelNavigator2018 k = new KernelNavigator2018();
@@ -362,6 +401,20 @@ namespace Kernel.Tests
             var lCHPHeat = b.FinalEnergy.FinalEnergyByEnergySource["CoGen_CHP"];
             Assert.Equal(lCHP.fQ_h_outg_CHP_a, lCHPHeat.Q_f.fValue, 0.001f * lHeat);
             Assert.Equal(lCHP.ff_p, lCHPHeat.fConversionFactor, 0.001f);
+        }
+
+        [Fact]
+        public void Generation_AHeatPumpWithItsBivalentPointAtTheSetpointIsCalculated()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = Sample(k, l => l.StartsWith("heating ") ? "heating generator=heat-pump source=air" : l);
+            P58HeatGeneratorHeatPumpComponent lHeatPump = b.UnitHeating.Values.SelectMany(u => u.Generators).OfType<P58HeatGeneratorHeatPumpComponent>().Single();
+            lHeatPump.bBivalentOperationHeating = true;
+            lHeatPump.btheta_bp_standard = false;
+            lHeatPump.ftheta_bp = 20f;
+            k.DistributeConstructionElementsFromBuildingToZones(b);
+
+            Assert.True(k.CalculateForDIN18599Ver2018(b) >= 0);
         }
 
         #endregion

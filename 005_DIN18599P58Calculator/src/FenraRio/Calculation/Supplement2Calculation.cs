@@ -73,7 +73,7 @@ namespace FenraRio.Calculation
 
 			// A building with near-zero non-residential area is treated as residential and one
 			// with near-zero residential area as non-residential; any other mix only raises an
-			// error, and m_Result then stays as it was.
+			// error and ends the calculation with false.
 			if (m_Building.ResultsEnEV13.Residential != null && m_Building.ResultsEnEV13.NonResidential.fA < 0.0001f)
 			{
 				m_Result = m_EnEVResults.Residential.Supplement2;
@@ -84,12 +84,14 @@ namespace FenraRio.Calculation
 				m_Result = m_EnEVResults.NonResidential.Supplement2;
 				m_bResidential = false;
 			}
-			else if (theAdditionalInterfaces != null && theAdditionalInterfaces.theEvents != null)
+			else
 			{
-				theAdditionalInterfaces.theEvents.TriggerError((short)ValidationProcess.Supplement2Ph,
-					"general_error_0001", //strErrorMsgResID,
-					"Mixed buildings cannot be calculated yet.",
-					true);
+				if (theAdditionalInterfaces != null && theAdditionalInterfaces.theEvents != null)
+					theAdditionalInterfaces.theEvents.TriggerError((short)ValidationProcess.Supplement2Ph,
+						"general_error_0001", //strErrorMsgResID,
+						"Mixed buildings cannot be calculated yet.",
+						true);
+				return false;
 			}
 
 			// The total demand fQ_outg must be summed before any measure is collected, because the
@@ -896,8 +898,8 @@ namespace FenraRio.Calculation
 
 		/// <summary>
 		/// Same demand total as GetAllQoutFromBuilding, but for any building and as a single
-		/// number, so the two must be kept in step. It adds the cooling and humidification terms
-		/// but not fQ_c_rc.
+		/// number, so the two must be kept in step. It adds the cooling, fQ_c_rc and
+		/// humidification terms.
 		/// </summary>
 		private float GetQoutgFromBuilding(DIN18599Building pBuilding)
 		{
@@ -914,7 +916,7 @@ namespace FenraRio.Calculation
 
 			foreach (P7ColdGenerationUnit lUnit in pBuilding.GetAllColdGenerationUnits())
 			{
-				lAnnualEnergyUse += lUnit.ResultsEnergy.Annual.fQ_c.outg + lUnit.ResultsEnergy.Annual.fQ_c_ac.outg;
+				lAnnualEnergyUse += lUnit.ResultsEnergy.Annual.fQ_c.outg + lUnit.ResultsEnergy.Annual.fQ_c_ac.outg + lUnit.ResultsEnergy.Annual.fQ_c_rc.outg;
 			}
 
 			// ACUnits are NOT in UnitHeat
