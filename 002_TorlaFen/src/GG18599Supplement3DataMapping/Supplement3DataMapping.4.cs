@@ -28,9 +28,9 @@ namespace GG18599Supplement3DataMapping
             // Sets only DHW-related flags on the shared building characteristics. Flags are only
             // ever set to true here, never reset, so one matching unit, circuit or generator is
             // enough to mark the whole building.
-            BuildingCharacteristics cbCharacteristics = ox.Building.Characteristics;
+            BuildingCharacteristics cbCharacteristics = _supplement3Project.Building.Characteristics;
             // DHW generator units
-            foreach (DIN18599DataModel.P58HeatingDHWSystems.P8DHWGenerationUnit currentDHWGenerationUnit in oy.UnitDHW.Values)
+            foreach (DIN18599DataModel.P58HeatingDHWSystems.P8DHWGenerationUnit currentDHWGenerationUnit in _dinBuilding.UnitDHW.Values)
             {
 
                 // Every generator of every DHW unit is classified on its own, so a building can
@@ -48,7 +48,7 @@ namespace GG18599Supplement3DataMapping
                 }
             }
             // DHW pipe systems
-            foreach (DIN18599DataModel.P58HeatingDHWSystems.P8DHWCircuit currentDHWCircuit in oy.CircuitDHW.Values)
+            foreach (DIN18599DataModel.P58HeatingDHWSystems.P8DHWCircuit currentDHWCircuit in _dinBuilding.CircuitDHW.Values)
             {
                 // A DHW circuit with no distribution chain is counted as a decentral supply.
                 if (currentDHWCircuit.Distributions.Count == 0)
@@ -111,12 +111,12 @@ namespace GG18599Supplement3DataMapping
             }
             // unit/circuit interrelations
             foreach (P0UnitCircuitInterrelationElement interrelation in 
-                oy.UnitCircuitInterrelation.Interrelations.Values)
+                _dinBuilding.UnitCircuitInterrelation.Interrelations.Values)
             {
                 // A contribution below 1 on a DHW unit means the unit covers only part of a
                 // circuit, so the factors come from detailed planning. This can be true together
                 // with the standard flag set above.
-                if(oy.GetUnitSafe(interrelation.strIDUnit) is P8DHWGenerationUnit && interrelation.fContribution < 1)
+                if(_dinBuilding.GetUnitSafe(interrelation.strIDUnit) is P8DHWGenerationUnit && interrelation.fContribution < 1)
                 {
                     cbCharacteristics.AreDHWContributionFactorsForMultiGeneratorSystemsFromDetailedPlanning = true;
                 }
@@ -129,9 +129,9 @@ namespace GG18599Supplement3DataMapping
         private void p()
         {
             // Sets the air-conditioning and ventilation flags from the zones and the AC units.
-            BuildingCharacteristics cbCharacteristics = ox.Building.Characteristics;
+            BuildingCharacteristics cbCharacteristics = _supplement3Project.Building.Characteristics;
             // air circulation systems
-            foreach (DIN18599DataModel.P0GeneralModel.P0Zone currentActiveZone in oy.Zones.Values)
+            foreach (DIN18599DataModel.P0GeneralModel.P0Zone currentActiveZone in _dinBuilding.Zones.Values)
             {
                 // Zones with neither mechanical ventilation nor AC are skipped, so their
                 // ventilation mode and humidification are never looked at.
@@ -173,7 +173,7 @@ namespace GG18599Supplement3DataMapping
             }
             // ventilation units
             foreach (DIN18599DataModel.P7Cooling.P7ACSystemUnit currentSystemUnit in 
-                oy.UnitAC.Values)
+                _dinBuilding.UnitAC.Values)
             {
                 // Any AC unit at all counts as central air distribution.
                 cbCharacteristics.HasACDistributionCentral = true;
@@ -196,16 +196,16 @@ namespace GG18599Supplement3DataMapping
         {
             // Sets the grid primary-energy factors, using only energy sources that have final
             // energy above zero.
-            BuildingCharacteristics cbCharacteristics = ox.Building.Characteristics;
+            BuildingCharacteristics cbCharacteristics = _supplement3Project.Building.Characteristics;
             foreach(DIN18599DataModel.P1Navigator.P1FinalEnergyValues finalEnergyValues in
-                oy.FinalEnergy.FinalEnergyByEnergySource.Values)
+                _dinBuilding.FinalEnergy.FinalEnergyByEnergySource.Values)
             {
                 // Sources whose final energy is zero or negative are ignored, so an unused
                 // standard source cannot set the factors.
                 if (finalEnergyValues.Q_f_in.fValue > 0)
                 {
                     DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource activeBaseEnergySource =
-                        oy.GetEnergySource(finalEnergyValues.strEnergySourceID);
+                        _dinBuilding.GetEnergySource(finalEnergyValues.strEnergySourceID);
                     // Both electric power and fuel-based sources feed the heating-grid factor.
                     // When several such sources are in use, the last one in dictionary order sets
                     // the reported factor.
@@ -246,9 +246,9 @@ namespace GG18599Supplement3DataMapping
         {
             // Sets the wind and PV flags from the renewable generators. Other renewable generator
             // types set no flag here.
-            BuildingCharacteristics cbCharacteristics = ox.Building.Characteristics;
+            BuildingCharacteristics cbCharacteristics = _supplement3Project.Building.Characteristics;
             foreach (DIN18599DataModel.P9Renewable.P9RenewableGenerator currnetBaseGenerator in
-                oy.UnitRenewable.Generators)
+                _dinBuilding.UnitRenewable.Generators)
             {
                 if (currnetBaseGenerator is DIN18599DataModel.P9Renewable.P9RenewableGeneratorWind)
                 {
@@ -268,7 +268,7 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void s(DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorComponent generator)
         {
-            BuildingCharacteristics cbCharacteristics = ox.Building.Characteristics;
+            BuildingCharacteristics cbCharacteristics = _supplement3Project.Building.Characteristics;
 
             // Generation types not listed in the switch set no type flag, but they still reach the
             // power-source check below.
@@ -438,14 +438,14 @@ namespace GG18599Supplement3DataMapping
         {
             // Replaces any existing DHW system object, so this must run before the DHW systems are
             // built, because that step reuses the object.
-            ox.Building.DHWSystem = new HVACSystem();
-            HVACEnergyBalanceAtBuildingLevel eb = ox.Building.DHWSystem.EnergyBalance = new HVACEnergyBalanceAtBuildingLevel();
-            eb.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
+            _supplement3Project.Building.DHWSystem = new HVACSystem();
+            HVACEnergyBalanceAtBuildingLevel eb = _supplement3Project.Building.DHWSystem.EnergyBalance = new HVACEnergyBalanceAtBuildingLevel();
+            eb.TotalConditionedArea = _dinBuilding.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
             eb.EnergyAbsolute = new HVACEnergyForConditionedAreas();
 
             float sumVs = 0;
             int countVs = 0;
-            foreach (P0Zone currentZone in oy.Zones.Values)
+            foreach (P0Zone currentZone in _dinBuilding.Zones.Values)
             {
                 // Only zones with DHW net energy above zero count as serviced. The serviced area
                 // can therefore be smaller than the conditioned area.
@@ -461,7 +461,7 @@ namespace GG18599Supplement3DataMapping
 
 
 
-            foreach (P8DHWGenerationUnit currentGenerationUnit in oy.UnitDHW.Values)
+            foreach (P8DHWGenerationUnit currentGenerationUnit in _dinBuilding.UnitDHW.Values)
             {
 
                 // Annual DHW generation energy from every unit is added into the same absolute
@@ -476,12 +476,12 @@ namespace GG18599Supplement3DataMapping
         private void u()
         {
             // Keeps the system created by the energy balance step, so its EnergyBalance survives.
-            if (ox.Building.DHWSystem == null)
+            if (_supplement3Project.Building.DHWSystem == null)
             {
-                ox.Building.DHWSystem = new HVACSystem();
+                _supplement3Project.Building.DHWSystem = new HVACSystem();
             }
 
-            HVACSystem cDHWSystem = ox.Building.DHWSystem;
+            HVACSystem cDHWSystem = _supplement3Project.Building.DHWSystem;
 
             // The section counter advances once per DHW unit after its storage. Heating generators
             // linked to a unit are therefore given the next section number.
@@ -495,7 +495,7 @@ namespace GG18599Supplement3DataMapping
             cDHWSystem.ListGeneration = new List<Generation>();
 
             // generation units
-            foreach (P8DHWGenerationUnit currentGenerationUnit in oy.UnitDHW.Values)
+            foreach (P8DHWGenerationUnit currentGenerationUnit in _dinBuilding.UnitDHW.Values)
             {
                 // generators
                 foreach (P58HeatGeneratorComponent currentGenerator in currentGenerationUnit.Generators)
@@ -517,7 +517,7 @@ namespace GG18599Supplement3DataMapping
                     cDHWSystem.ListGeneration.Add(currentDesignation);
                     // Registers the report object under the model ID for later lookups. The loop
                     // below skips a heating generator registered here through its link.
-                    ow.Add(baseGen.strObjectID, currentDesignation);
+                    _designationDictionary.Add(baseGen.strObjectID, currentDesignation);
                 }
                 // storage
                 int internalStorageCounter = 1;
@@ -546,8 +546,8 @@ namespace GG18599Supplement3DataMapping
                     // number comes from the unit, not from the storage.
                     jaxbStorage.EnergyResults = new HVACEnergyResults()
                     {
-                        HeatLoss = (currentBaseStorage.ResultsEnergy.fQ_x).fValue * ov,
-                        AuxiliaryEnergy = (currentBaseStorage.ResultsEnergy.fQ_x_aux).fValue * ov,
+                        HeatLoss = (currentBaseStorage.ResultsEnergy.fQ_x).fValue * _floatValue,
+                        AuxiliaryEnergy = (currentBaseStorage.ResultsEnergy.fQ_x_aux).fValue * _floatValue,
                         ExpenditureNumber = currentGenerationUnit.ExpenditureNumbers.e_s.fe
                     };
                     // Reported volume adds the solar share to the regular storage volume.
@@ -565,24 +565,24 @@ namespace GG18599Supplement3DataMapping
                     Storage jaxbStorage1 = jaxbStorage;
                     cDHWSystem.ListStorage.Add(jaxbStorage);
 
-                    ow.Add(currentBaseStorage.strObjectID, jaxbStorage1);
+                    _designationDictionary.Add(currentBaseStorage.strObjectID, jaxbStorage1);
                 }
                 sectionCounter++;
 
                 // heating generators used for dhw
-                foreach (P58GenerationUnit currentHeatingUnit in oy.UnitHeating.Values)
+                foreach (P58GenerationUnit currentHeatingUnit in _dinBuilding.UnitHeating.Values)
                 {
                     foreach (P58HeatGeneratorComponent currentHeatingGenerator in currentHeatingUnit.Generators)
                     {
                         // Heating generators whose linked DHW unit ID matches this unit are added
                         // as extra DHW generators under the next section, unless the unit already
                         // names them through a linked generator.
-                        if (currentHeatingGenerator.strLinkedDHWUnitID == currentGenerationUnit.strObjectID && !ow.ContainsKey(currentHeatingGenerator.strObjectID))
+                        if (currentHeatingGenerator.strLinkedDHWUnitID == currentGenerationUnit.strObjectID && !_designationDictionary.ContainsKey(currentHeatingGenerator.strObjectID))
                         {
                             Generation currentDesignation = this.GetGenerationUnit(generatorCounter++, sectionCounter, currentGenerationUnit, currentHeatingGenerator, null);
 
                             cDHWSystem.ListGeneration.Add(currentDesignation);
-                            ow.Add(currentHeatingGenerator.strObjectID, currentDesignation);
+                            _designationDictionary.Add(currentHeatingGenerator.strObjectID, currentDesignation);
                         }
                     }
                 }
@@ -597,7 +597,7 @@ namespace GG18599Supplement3DataMapping
 
             // Distribution indexes run across all circuits. Emission indexes run across all
             // circuits as well.
-            foreach (P8DHWCircuit currentDHWCircuit in oy.CircuitDHW.Values)
+            foreach (P8DHWCircuit currentDHWCircuit in _dinBuilding.CircuitDHW.Values)
             {
                 List<Distribution> currentDistributionsList = cDHWSystem.ListDistribution;
                 Distribution jaxbDistribution = new Distribution()
@@ -612,8 +612,8 @@ namespace GG18599Supplement3DataMapping
                     },
                     EnergyResults = new HVACEnergyResults()
                     {
-                        HeatLoss = currentDHWCircuit.ResultsEnergy.Annual.fQ_w.d * ov,
-                        AuxiliaryEnergy = currentDHWCircuit.ResultsEnergy.Annual.fQ_w_aux.d_aux * ov,
+                        HeatLoss = currentDHWCircuit.ResultsEnergy.Annual.fQ_w.d * _floatValue,
+                        AuxiliaryEnergy = currentDHWCircuit.ResultsEnergy.Annual.fQ_w_aux.d_aux * _floatValue,
                         ExpenditureNumber = (currentDHWCircuit as P0CircuitHVAC).ExpenditureNumbers.e_d.fe
                     },
                     SuppliedAreaGeometry = this.TransferGeometry(new CharacteristicGeometry(), (currentDHWCircuit as P58Circuit).Geometry)
@@ -668,14 +668,14 @@ namespace GG18599Supplement3DataMapping
                         Integration = new Integration()
                         {
                             EnergyFrom = jaxbLastDistribution.Link(),
-                            EnergyTo = (this.ox.Building.GetZoneByID(currentBaseEmission.strIDLink)) != null ?
-                                    (this.ox.Building.GetZoneByID(currentBaseEmission.strIDLink)).Link() : null,
+                            EnergyTo = (this._supplement3Project.Building.GetZoneByID(currentBaseEmission.strIDLink)) != null ?
+                                    (this._supplement3Project.Building.GetZoneByID(currentBaseEmission.strIDLink)).Link() : null,
                             Contribution = currentBaseEmission.fContribution
                         },
                         EnergyResults = new HVACEnergyResults()
                         {
-                            HeatLoss = (currentBaseEmission.ResultsEnergy.fQ_x).fValue * ov,
-                            AuxiliaryEnergy = (currentBaseEmission.ResultsEnergy.fQ_x_aux).fValue * ov,
+                            HeatLoss = (currentBaseEmission.ResultsEnergy.fQ_x).fValue * _floatValue,
+                            AuxiliaryEnergy = (currentBaseEmission.ResultsEnergy.fQ_x_aux).fValue * _floatValue,
                             ExpenditureNumber = ((currentBaseEmission.ResultsEnergy.fQ_x).fValue + ((P8OperatingDataMonth)currentBaseEmission.OperatingData).fQ_w_b)
                                 / ((P8OperatingDataMonth)currentBaseEmission.OperatingData).fQ_w_b
                         }
@@ -692,13 +692,13 @@ namespace GG18599Supplement3DataMapping
         private void v()
         {
             // Replaces any existing heating system, including its lists.
-            ox.Building.HeatingSystem = new HVACSystem();
-            HVACSystem cHeatingSystem = ox.Building.HeatingSystem;
+            _supplement3Project.Building.HeatingSystem = new HVACSystem();
+            HVACSystem cHeatingSystem = _supplement3Project.Building.HeatingSystem;
 
             HVACEnergyBalanceAtBuildingLevel eb = new HVACEnergyBalanceAtBuildingLevel()
             {
                 EnergyAbsolute = new HVACEnergyForConditionedAreas(),
-                TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF
+                TotalConditionedArea = _dinBuilding.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF
             };
 
             cHeatingSystem.EnergyBalance = eb;
@@ -706,7 +706,7 @@ namespace GG18599Supplement3DataMapping
 
             float sumVs = 0;
             int countVs = 0;
-            foreach (P0Zone currentZone in oy.Zones.Values)
+            foreach (P0Zone currentZone in _dinBuilding.Zones.Values)
             {
                 // Only heated zones count toward the serviced area and the zone count.
                 if (currentZone.ResultsParameterZone.IsHeated)
@@ -722,7 +722,7 @@ namespace GG18599Supplement3DataMapping
 
             // Each heating unit is cast to the heating generation-unit type, and its annual
             // heating energy is added into the absolute breakdown.
-            foreach (P5HeatGenerationUnit currentGenerationUnit in oy.UnitHeating.Values)
+            foreach (P5HeatGenerationUnit currentGenerationUnit in _dinBuilding.UnitHeating.Values)
             {
                 this.TransferEnergyResults(currentGenerationUnit.ResultsEnergy.Annual.fQ_h, eb.EnergyAbsolute);
             }

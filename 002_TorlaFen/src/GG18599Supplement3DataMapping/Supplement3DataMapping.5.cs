@@ -12,7 +12,7 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapHeatingData()
         {
-            GG18599Supplement3DataModel.HVACSystem hvacSys = ox.Building.HeatingSystem;
+            GG18599Supplement3DataModel.HVACSystem hvacSys = _supplement3Project.Building.HeatingSystem;
 
             // Generator indices run across all units, so they are unique within ListGeneration.
             // The zone counter advances once per unit that is kept.
@@ -22,7 +22,7 @@ namespace GG18599Supplement3DataMapping
             hvacSys.ListGeneration = new List<GG18599Supplement3DataModel.Generation>();
             hvacSys.ListStorage = new List<GG18599Supplement3DataModel.Storage>();
             
-            foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit HGU in oy.UnitHeating.Values)
+            foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit HGU in _dinBuilding.UnitHeating.Values)
             {
                 // Units whose annual heat output is below 0.0001 are left out entirely, with no
                 // generation and no storage entries. Because this happens before the zone counter
@@ -55,16 +55,16 @@ namespace GG18599Supplement3DataMapping
                         },
                         BalancingOfGeneratedEnergy = new GG18599Supplement3DataModel.BalancingOfGeneratedEnergy()
                         {
-                            GeneratorLoss = generationMeta.ResultsEnergy.fQ_x.fValue * ov,
-                            EnergyOutput = generationMeta.fQ_outg_w_g.fValue * ov,
-                            TotalFinalEnergy = (generationMeta.fQ_outg_w_g.fValue + generationMeta.ResultsEnergy.fQ_x.fValue) * ov,
-                            ProducedEnergy = generationMeta.ResultsEnergy.fQ_x_prod.fValue * ov,
-                            FinalEnergyIn = (generationMeta.fQ_outg_w_g.fValue + generationMeta.ResultsEnergy.fQ_x.fValue - generationMeta.ResultsEnergy.fQ_x_prod.fValue) * ov,
+                            GeneratorLoss = generationMeta.ResultsEnergy.fQ_x.fValue * _floatValue,
+                            EnergyOutput = generationMeta.fQ_outg_w_g.fValue * _floatValue,
+                            TotalFinalEnergy = (generationMeta.fQ_outg_w_g.fValue + generationMeta.ResultsEnergy.fQ_x.fValue) * _floatValue,
+                            ProducedEnergy = generationMeta.ResultsEnergy.fQ_x_prod.fValue * _floatValue,
+                            FinalEnergyIn = (generationMeta.fQ_outg_w_g.fValue + generationMeta.ResultsEnergy.fQ_x.fValue - generationMeta.ResultsEnergy.fQ_x_prod.fValue) * _floatValue,
                         },
                         EnergyResults = new GG18599Supplement3DataModel.HVACEnergyResults()
                         {
-                            HeatLoss = generationMeta.ResultsEnergy.fQ_x.fValue * ov,
-                            AuxiliaryEnergy = generationMeta.ResultsEnergy.fQ_x_aux.fValue * ov,
+                            HeatLoss = generationMeta.ResultsEnergy.fQ_x.fValue * _floatValue,
+                            AuxiliaryEnergy = generationMeta.ResultsEnergy.fQ_x_aux.fValue * _floatValue,
                             COP = (generationMeta.fQ_outg_w_g.fValue + generationMeta.ResultsEnergy.fQ_x.fValue - generationMeta.ResultsEnergy.fQ_x_prod.fValue > 0.1f) ? generationMeta.fQ_outg_w_g.fValue / (generationMeta.fQ_outg_w_g.fValue + generationMeta.ResultsEnergy.fQ_x.fValue - generationMeta.ResultsEnergy.fQ_x_prod.fValue) : 0.0f,
                             ExpenditureNumber = (generationMeta.fQ_outg_w_g.fValue + generationMeta.ResultsEnergy.fQ_x.fValue - generationMeta.ResultsEnergy.fQ_x_prod.fValue > 0.1f) ? 1 / (generationMeta.fQ_outg_w_g.fValue / (generationMeta.fQ_outg_w_g.fValue + generationMeta.ResultsEnergy.fQ_x.fValue - generationMeta.ResultsEnergy.fQ_x_prod.fValue)) : 0.0f,
                         }
@@ -116,8 +116,8 @@ namespace GG18599Supplement3DataMapping
                         },
                         EnergyResults = new GG18599Supplement3DataModel.HVACEnergyResults()
                         {
-                            HeatLoss = storage.ResultsEnergy.fQ_x.fValue * ov,
-                            AuxiliaryEnergy = storage.ResultsEnergy.fQ_x_aux.fValue * ov,
+                            HeatLoss = storage.ResultsEnergy.fQ_x.fValue * _floatValue,
+                            AuxiliaryEnergy = storage.ResultsEnergy.fQ_x_aux.fValue * _floatValue,
                             ExpenditureNumber = HGU.ExpenditureNumbers.e_s.fe
                         },
                         TechnicalCharacteristic = new GG18599Supplement3DataModel.TechnicalCharacteristic()
@@ -144,7 +144,7 @@ namespace GG18599Supplement3DataMapping
             int iBuildingHVACSysNumDis = 1;
             hvacSys.ListControlAndEmission = new List<GG18599Supplement3DataModel.ControlAndEmission>();
             hvacSys.ListDistribution = new List<GG18599Supplement3DataModel.Distribution>();
-            foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatWaterCircuit circuit in oy.CircuitHeatWater.Values)
+            foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatWaterCircuit circuit in _dinBuilding.CircuitHeatWater.Values)
             {
                 List<GG18599Supplement3DataModel.Distribution> listDistribution = hvacSys.ListDistribution;
                 GG18599Supplement3DataModel.Distribution distribution = new GG18599Supplement3DataModel.Distribution()
@@ -155,8 +155,8 @@ namespace GG18599Supplement3DataMapping
                     SystemInfo = new GG18599Supplement3DataModel.SystemInfo() { Description = circuit.strName },
                     EnergyResults = new GG18599Supplement3DataModel.HVACEnergyResults()
                     {
-                        HeatLoss = circuit.ResultsEnergy.Annual.fQ_h.d * ov,
-                        AuxiliaryEnergy = circuit.ResultsEnergy.Annual.fQ_h_aux.d_aux * ov,
+                        HeatLoss = circuit.ResultsEnergy.Annual.fQ_h.d * _floatValue,
+                        AuxiliaryEnergy = circuit.ResultsEnergy.Annual.fQ_h_aux.d_aux * _floatValue,
                         ExpenditureNumber = circuit.ExpenditureNumbers.e_d.fe
                     },
                     SuppliedAreaGeometry = TransferGeometry(new GG18599Supplement3DataModel.CharacteristicGeometry(), circuit.Geometry),
@@ -195,13 +195,13 @@ namespace GG18599Supplement3DataMapping
                         Integration = new GG18599Supplement3DataModel.Integration()
                         {
                             EnergyFrom = hvacSys.ListDistribution.LastOrDefault().Link(),
-                            EnergyTo = (ox.Building.GetZoneByID(emitterMeta.strIDLink) != null) ? ox.Building.GetZoneByID(emitterMeta.strIDLink).Link() : null,
+                            EnergyTo = (_supplement3Project.Building.GetZoneByID(emitterMeta.strIDLink) != null) ? _supplement3Project.Building.GetZoneByID(emitterMeta.strIDLink).Link() : null,
                             Contribution = emitterMeta.fContribution
                         },
                         EnergyResults = new GG18599Supplement3DataModel.HVACEnergyResults()
                         {
-                            HeatLoss = emitterMeta.ResultsEnergy.fQ_x.fValue * ov,
-                            AuxiliaryEnergy = emitterMeta.ResultsEnergy.fQ_x_aux.fValue * ov,
+                            HeatLoss = emitterMeta.ResultsEnergy.fQ_x.fValue * _floatValue,
+                            AuxiliaryEnergy = emitterMeta.ResultsEnergy.fQ_x_aux.fValue * _floatValue,
                             ExpenditureNumber = (emitterMeta.ResultsEnergy.fQ_x.fValue + emitterMeta.OperatingData.fQ_h_b) / emitterMeta.OperatingData.fQ_h_b
                         }
                     };
@@ -221,16 +221,16 @@ namespace GG18599Supplement3DataMapping
         {
             // The HVACSystem is created only when missing, so the four balances of the MapCoolingData
             // methods and the air circuits end up on one HeatingSystemAC.
-            ox.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
-            GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = ox.Building.HeatingSystemAC.EnergyBalanceAirNonRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
+            _supplement3Project.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
+            GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = _supplement3Project.Building.HeatingSystemAC.EnergyBalanceAirNonRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
             hvacEnergyBalanceAirNonRes.EnergyAbsolute = new GG18599Supplement3DataModel.HVACEnergyForConditionedAreas();
-            hvacEnergyBalanceAirNonRes.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
+            hvacEnergyBalanceAirNonRes.TotalConditionedArea = _dinBuilding.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
 
             float fNSGFdummy = 0.0f;
             int iBuildingZones = 0;
             // Every zone heated by the AC system counts here, whether it is residential or not.
             // Zones are counted only together with their area.
-            foreach (DIN18599DataModel.P0GeneralModel.P0Zone zone in oy.Zones.Values)
+            foreach (DIN18599DataModel.P0GeneralModel.P0Zone zone in _dinBuilding.Zones.Values)
             {
                 if (zone.ResultsParameterZone.IsHeatedByACSystem)
                 {
@@ -240,7 +240,7 @@ namespace GG18599Supplement3DataMapping
             }
             hvacEnergyBalanceAirNonRes.TotalServicedArea = fNSGFdummy;
             hvacEnergyBalanceAirNonRes.NumberOfServicedZones = iBuildingZones;
-            foreach (DIN18599DataModel.P7Cooling.P7AirCircuit Cir in oy.CircuitAir.Values)
+            foreach (DIN18599DataModel.P7Cooling.P7AirCircuit Cir in _dinBuilding.CircuitAir.Values)
             {
                 // The results of all air circuits are accumulated into one building-level balance.
                 TransferEnergyResults(Cir.ResultsEnergy.Annual.fQ_vh, hvacEnergyBalanceAirNonRes.EnergyAbsolute);
@@ -252,15 +252,15 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapCoolingDataDIN_WaterAC()
         {
-            ox.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
-            GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = ox.Building.HeatingSystemAC.EnergyBalanceWaterForACNonRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
+            _supplement3Project.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
+            GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = _supplement3Project.Building.HeatingSystemAC.EnergyBalanceWaterForACNonRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
             hvacEnergyBalanceAirNonRes.EnergyAbsolute = new GG18599Supplement3DataModel.HVACEnergyForConditionedAreas();
-            hvacEnergyBalanceAirNonRes.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
+            hvacEnergyBalanceAirNonRes.TotalConditionedArea = _dinBuilding.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
 
             float fNSGFdummy = 0.0f;
             // Only non-residential zones heated by the AC system add to the serviced area. This
             // balance sets no zone count.
-            foreach (DIN18599DataModel.P0GeneralModel.P0Zone zone in oy.Zones.Values)
+            foreach (DIN18599DataModel.P0GeneralModel.P0Zone zone in _dinBuilding.Zones.Values)
             {
                 if (zone.ResultsParameterZone.bIsNonResidentialZone && zone.ResultsParameterZone.IsHeatedByACSystem)
                 {
@@ -269,7 +269,7 @@ namespace GG18599Supplement3DataMapping
             }
             hvacEnergyBalanceAirNonRes.TotalServicedArea = fNSGFdummy;
 
-            foreach(DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit hgu in oy.UnitHeating.Values)
+            foreach(DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit hgu in _dinBuilding.UnitHeating.Values)
             {
                 // Each heat generation unit contributes its AC share to the same balance.
                 TransferEnergyResults(hgu.ResultsEnergy.Annual.fQ_h_ac, hvacEnergyBalanceAirNonRes.EnergyAbsolute);
@@ -281,14 +281,14 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapCoolingDataDIN_ACRes()
         {
-            ox.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
-            GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirRes = ox.Building.HeatingSystemAC.EnergyBalanceAirRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
+            _supplement3Project.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
+            GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirRes = _supplement3Project.Building.HeatingSystemAC.EnergyBalanceAirRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
             hvacEnergyBalanceAirRes.EnergyAbsolute = new GG18599Supplement3DataModel.HVACEnergyForConditionedAreas();
-            hvacEnergyBalanceAirRes.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
+            hvacEnergyBalanceAirRes.TotalConditionedArea = _dinBuilding.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
 
             float fNSGFdummy = 0.0f;
             int iBuildingZones = 0;
-            foreach (DIN18599DataModel.P0GeneralModel.P0Zone zone in oy.Zones.Values)
+            foreach (DIN18599DataModel.P0GeneralModel.P0Zone zone in _dinBuilding.Zones.Values)
             {
                 // This is the residential counterpart: only zones that are not non-residential and
                 // are heated by the AC system are counted.
@@ -300,7 +300,7 @@ namespace GG18599Supplement3DataMapping
             }
             hvacEnergyBalanceAirRes.TotalServicedArea = fNSGFdummy;
             hvacEnergyBalanceAirRes.NumberOfServicedZones = iBuildingZones;
-            foreach (DIN18599DataModel.P6ResidentialVentilation.P6HeatAirCircuit Cir in oy.CircuitHeatAirRV.Values)
+            foreach (DIN18599DataModel.P6ResidentialVentilation.P6HeatAirCircuit Cir in _dinBuilding.CircuitHeatAirRV.Values)
             {
                 // The residential ventilation circuits feed this balance through SetCoolingDataWa,
                 // the same helper the water balances use.
@@ -313,13 +313,13 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapCoolingDataDIN_WaterRes()
         {
-            ox.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
-            GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = ox.Building.HeatingSystemAC.EnergyBalanceWaterForACRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
+            _supplement3Project.Building.HeatingSystemAC ??= new GG18599Supplement3DataModel.HVACSystem();
+            GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel hvacEnergyBalanceAirNonRes = _supplement3Project.Building.HeatingSystemAC.EnergyBalanceWaterForACRes = new GG18599Supplement3DataModel.HVACEnergyBalanceAtBuildingLevel();
             hvacEnergyBalanceAirNonRes.EnergyAbsolute = new GG18599Supplement3DataModel.HVACEnergyForConditionedAreas();
-            hvacEnergyBalanceAirNonRes.TotalConditionedArea = oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
+            hvacEnergyBalanceAirNonRes.TotalConditionedArea = _dinBuilding.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
 
             float fNSGFdummy = 0.0f;
-            foreach (DIN18599DataModel.P0GeneralModel.P0Zone zone in oy.Zones.Values)
+            foreach (DIN18599DataModel.P0GeneralModel.P0Zone zone in _dinBuilding.Zones.Values)
             {
                 // Same residential filter as for the air balance, but without a zone count.
                 if (!zone.ResultsParameterZone.bIsNonResidentialZone && zone.ResultsParameterZone.IsHeatedByACSystem)
@@ -329,7 +329,7 @@ namespace GG18599Supplement3DataMapping
             }
             hvacEnergyBalanceAirNonRes.TotalServicedArea = fNSGFdummy;
 
-            foreach(DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit hgu in oy.UnitHeating.Values)
+            foreach(DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit hgu in _dinBuilding.UnitHeating.Values)
             {
                 // This uses each unit's fQ_rv share, while the non-residential water balance uses
                 // fQ_h_ac.
@@ -343,7 +343,7 @@ namespace GG18599Supplement3DataMapping
         /// </summary>
         private void MapCoolingAirSystemWithDistAndControlAndEmission()
         {
-            GG18599Supplement3DataModel.HVACSystem hvacSys = ox.Building.HeatingSystemAC;
+            GG18599Supplement3DataModel.HVACSystem hvacSys = _supplement3Project.Building.HeatingSystemAC;
 
             // Despite its name, this counter numbers the emitters. It runs across all air
             // circuits, so emitter indices are unique in ListControlAndEmissionNonRes.
@@ -351,7 +351,7 @@ namespace GG18599Supplement3DataMapping
             int iBuildingHVACSysNumDis = 1;
             hvacSys.ListDistributionNonRes = new List<GG18599Supplement3DataModel.Distribution>();
             hvacSys.ListControlAndEmissionNonRes = new List<GG18599Supplement3DataModel.ControlAndEmission>();
-            foreach(DIN18599DataModel.P7Cooling.P7AirCircuit circAir in oy.CircuitAir.Values)
+            foreach(DIN18599DataModel.P7Cooling.P7AirCircuit circAir in _dinBuilding.CircuitAir.Values)
             {
                 #region Distribution
                 List<GG18599Supplement3DataModel.Distribution> listDistributionNonRes = hvacSys.ListDistributionNonRes;
@@ -363,7 +363,7 @@ namespace GG18599Supplement3DataMapping
                     SystemInfo = new GG18599Supplement3DataModel.SystemInfo() { Description = circAir.strName },
                     EnergyResults = new GG18599Supplement3DataModel.HVACEnergyResults()
                     {
-                        HeatLoss = circAir.ResultsEnergy.Annual.fQ_vh.d * ov,
+                        HeatLoss = circAir.ResultsEnergy.Annual.fQ_vh.d * _floatValue,
                         ExpenditureNumber = circAir.ExpenditureNumbers.e_d.fe
                     },
                     TechnicalCharacteristic = (circAir.Distributions.Count > 0) ? 
@@ -391,13 +391,13 @@ namespace GG18599Supplement3DataMapping
                         Integration = new GG18599Supplement3DataModel.Integration()
                         {
                             EnergyFrom = hvacSys.ListDistributionNonRes.LastOrDefault().Link(),
-                            SupplyTo = (ox.Building.GetZoneByID(emitterMeta.strIDLink) != null) ? ox.Building.GetZoneByID(emitterMeta.strIDLink).Link() : null,
+                            SupplyTo = (_supplement3Project.Building.GetZoneByID(emitterMeta.strIDLink) != null) ? _supplement3Project.Building.GetZoneByID(emitterMeta.strIDLink).Link() : null,
                             Contribution = emitterMeta.fContribution
                         },
                         EnergyResults = new GG18599Supplement3DataModel.HVACEnergyResults()
                         {
-                            HeatLoss = emitterMeta.ResultsEnergyHeat.fQ_x.fValue * ov,
-                            AuxiliaryEnergy = emitterMeta.ResultsEnergyHeat.fQ_x_aux.fValue * ov,
+                            HeatLoss = emitterMeta.ResultsEnergyHeat.fQ_x.fValue * _floatValue,
+                            AuxiliaryEnergy = emitterMeta.ResultsEnergyHeat.fQ_x_aux.fValue * _floatValue,
                             ExpenditureNumber = (emitterMeta.ResultsEnergyHeat.fQ_x.fValue + emitterMeta.OperatingData.fQ_h_ac_b) / emitterMeta.OperatingData.fQ_h_ac_b
                         }
                     };

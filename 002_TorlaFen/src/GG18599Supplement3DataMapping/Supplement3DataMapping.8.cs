@@ -23,10 +23,10 @@ namespace GG18599Supplement3DataMapping
         {
             // The HVAC system is created only if missing, so MapCooling and this method can fill
             // the same object in either order.
-            if (ox.Building.CoolingSystem_AC == null)
-                ox.Building.CoolingSystem_AC = new HVACSystem();
+            if (_supplement3Project.Building.CoolingSystem_AC == null)
+                _supplement3Project.Building.CoolingSystem_AC = new HVACSystem();
 
-            HVACSystem coolingSystem = ox.Building.CoolingSystem_AC;
+            HVACSystem coolingSystem = _supplement3Project.Building.CoolingSystem_AC;
             
             // Module and circuit indices run across all circuits and are not restarted per
             // circuit.
@@ -37,7 +37,7 @@ namespace GG18599Supplement3DataMapping
             coolingSystem.ListControlAndEmissionRes = new List<ControlAndEmission>();
             coolingSystem.ListDistributionRes = new List<Distribution>();
 
-            foreach (P6HeatAirCircuit ventilationCircuit in oy.CircuitHeatAirRV.Values)
+            foreach (P6HeatAirCircuit ventilationCircuit in _dinBuilding.CircuitHeatAirRV.Values)
             {
                 coolingSystem.ListDistributionRes.Add(new Distribution()
                 {
@@ -50,8 +50,8 @@ namespace GG18599Supplement3DataMapping
                     },
                     EnergyResults = new HVACEnergyResults()
                     {
-                        HeatLoss = ventilationCircuit.ResultsEnergy.Annual.fQ_rv.d * ov,
-                        AuxiliaryEnergy = ventilationCircuit.ResultsEnergy.Annual.fQ_rv_aux.d_aux * ov,
+                        HeatLoss = ventilationCircuit.ResultsEnergy.Annual.fQ_rv.d * _floatValue,
+                        AuxiliaryEnergy = ventilationCircuit.ResultsEnergy.Annual.fQ_rv_aux.d_aux * _floatValue,
                         ExpenditureNumber = ventilationCircuit.ExpenditureNumbers.e_d.fe
                     },
                 });
@@ -67,15 +67,15 @@ namespace GG18599Supplement3DataMapping
                       Integration = new Integration()
                       {
                           EnergyFrom = coolingSystem.ListDistributionRes.LastOrDefault().Link(),
-                          SupplyTo = ox.Building.GetZoneByID(ventilationModule.strIDLink) != null ?
-                              ((Designation)ox.Building.GetZoneByID(ventilationModule.strIDLink)).Link() : null,
+                          SupplyTo = _supplement3Project.Building.GetZoneByID(ventilationModule.strIDLink) != null ?
+                              ((Designation)_supplement3Project.Building.GetZoneByID(ventilationModule.strIDLink)).Link() : null,
                               Contribution = ventilationModule.fContribution
                       },
 
                       EnergyResults = new HVACEnergyResults()
                       {
-                          HeatLoss = ventilationModule.ResultsEnergy.fQ_x.fValue * ov,
-                          AuxiliaryEnergy = ventilationModule.ResultsEnergy.fQ_x_aux.fValue * ov,
+                          HeatLoss = ventilationModule.ResultsEnergy.fQ_x.fValue * _floatValue,
+                          AuxiliaryEnergy = ventilationModule.ResultsEnergy.fQ_x_aux.fValue * _floatValue,
                           ExpenditureNumber = (ventilationModule.ResultsEnergy.fQ_x.fValue + ventilationModule.OperatingData.fQ_rv_b)/ventilationModule.OperatingData.fQ_rv_b,
                           DifferenceInTemperature = ventilationModule.fDeltaTheta.fValue
                       },
@@ -86,10 +86,10 @@ namespace GG18599Supplement3DataMapping
 
         void MapCooling()
         {
-            if (ox.Building.CoolingSystem_AC == null)
-                ox.Building.CoolingSystem_AC = new HVACSystem();
+            if (_supplement3Project.Building.CoolingSystem_AC == null)
+                _supplement3Project.Building.CoolingSystem_AC = new HVACSystem();
 
-            HVACSystem coolingSystem = ox.Building.CoolingSystem_AC;
+            HVACSystem coolingSystem = _supplement3Project.Building.CoolingSystem_AC;
             
             
             int iCoolGeneratorComponentCounter = 1;
@@ -102,7 +102,7 @@ namespace GG18599Supplement3DataMapping
                 coolingSystem.ListGeneration = new List<Generation>();
                 coolingSystem.ListStorage = new List<Storage>();
 
-                foreach (P7ColdGenerationUnit unitCold in oy.UnitCooling.Values)
+                foreach (P7ColdGenerationUnit unitCold in _dinBuilding.UnitCooling.Values)
                 {
                     // Zero because the coefficient of performance already accounts for generator
                     // losses, so every lossCold term below drops out and the final energy comes to
@@ -134,15 +134,15 @@ namespace GG18599Supplement3DataMapping
                     coolingGeneratorSys.BalancingOfGeneratedEnergy = new BalancingOfGeneratedEnergy()
                     {
                         GeneratorLoss = lossCold,
-                        EnergyOutput = unitCold.ResultsEnergy.Annual.fQ_c_ac.outg * ov,
-                        TotalFinalEnergy = (unitCold.ResultsEnergy.Annual.fQ_c_ac.outg + lossCold) * ov,
-                        ProducedEnergy = unitCold.ResultsEnergy.Annual.fQ_c_ac.reg * ov,
-                        FinalEnergyIn = (unitCold.ResultsEnergy.Annual.fQ_c_ac.outg + lossCold - unitCold.ResultsEnergy.Annual.fQ_c_ac.reg) * ov
+                        EnergyOutput = unitCold.ResultsEnergy.Annual.fQ_c_ac.outg * _floatValue,
+                        TotalFinalEnergy = (unitCold.ResultsEnergy.Annual.fQ_c_ac.outg + lossCold) * _floatValue,
+                        ProducedEnergy = unitCold.ResultsEnergy.Annual.fQ_c_ac.reg * _floatValue,
+                        FinalEnergyIn = (unitCold.ResultsEnergy.Annual.fQ_c_ac.outg + lossCold - unitCold.ResultsEnergy.Annual.fQ_c_ac.reg) * _floatValue
                     };
                     coolingGeneratorSys.EnergyResults = new HVACEnergyResults()
                     {
-                        HeatLoss = lossCold * ov,
-                        AuxiliaryEnergy = unitCold.ResultsEnergy.Annual.fQ_c_ac_aux.g_aux * ov,
+                        HeatLoss = lossCold * _floatValue,
+                        AuxiliaryEnergy = unitCold.ResultsEnergy.Annual.fQ_c_ac_aux.g_aux * _floatValue,
                         COP = (unitCold.ResultsEnergy.Annual.fQ_c_ac.outg + lossCold - unitCold.ResultsEnergy.Annual.fQ_c_ac.reg) > 0.1f ? 
                             (unitCold.ResultsEnergy.Annual.fQ_c_ac.outg / 
                             (unitCold.ResultsEnergy.Annual.fQ_c_ac.outg + lossCold - unitCold.ResultsEnergy.Annual.fQ_c_ac.reg)) : 0,
@@ -153,7 +153,7 @@ namespace GG18599Supplement3DataMapping
                     coolingGeneratorSys.TechnicalCharacteristic = new TechnicalCharacteristic()
                     {
                         EnergyCarrier = coolingGeneratorComponent.strEnergySource != null ?
-                            oy.GetEnergySource(coolingGeneratorComponent.strEnergySource).strName : null,
+                            _dinBuilding.GetEnergySource(coolingGeneratorComponent.strEnergySource).strName : null,
                         Power = coolingGeneratorComponent.fQ_C_outg.fValue,
                     };
                     coolingSystem.ListGeneration.Add(coolingGeneratorSys);
@@ -182,8 +182,8 @@ namespace GG18599Supplement3DataMapping
                         };
                         coolingStorageTech.EnergyResults = new HVACEnergyResults()
                         {
-                            HeatLoss = unitCold.ResultsEnergy.Annual.fQ_c.s * ov,
-                            AuxiliaryEnergy = unitCold.ResultsEnergy.Annual.fQ_c_aux.s_aux * ov,
+                            HeatLoss = unitCold.ResultsEnergy.Annual.fQ_c.s * _floatValue,
+                            AuxiliaryEnergy = unitCold.ResultsEnergy.Annual.fQ_c_aux.s_aux * _floatValue,
                             ExpenditureNumber = unitCold.ExpenditureNumbers.e_s.fe
                         };
 
@@ -204,7 +204,7 @@ namespace GG18599Supplement3DataMapping
                 int iDistributionSystemCounter = 1;
                 int iControlAndEmissionCounter = 1;
 
-                foreach (P7ColdWaterForACCircuit distACCircuit in oy.CircuitColdWaterAC.Values)
+                foreach (P7ColdWaterForACCircuit distACCircuit in _dinBuilding.CircuitColdWaterAC.Values)
                 {
                     Distribution distribution = new Distribution();
                     coolingSystem.ListDistribution.Add(distribution);
@@ -219,8 +219,8 @@ namespace GG18599Supplement3DataMapping
                     };
                     distribution.EnergyResults = new HVACEnergyResults()
                     {
-                        HeatLoss = distACCircuit.ResultsEnergy.Annual.fQ_c_rc.d * ov,
-                        AuxiliaryEnergy = distACCircuit.ResultsEnergy.Annual.fQ_c_rc_aux.d_aux * ov,
+                        HeatLoss = distACCircuit.ResultsEnergy.Annual.fQ_c_rc.d * _floatValue,
+                        AuxiliaryEnergy = distACCircuit.ResultsEnergy.Annual.fQ_c_rc_aux.d_aux * _floatValue,
                         ExpenditureNumber = distACCircuit.ExpenditureNumbers.e_d.fe
                     };
                     // Geometry
@@ -259,14 +259,14 @@ namespace GG18599Supplement3DataMapping
                         ControlAndEmission.Integration = new Integration()
                         {
                             EnergyFrom = d.Link(),
-                            EnergyTo = ox.Building.GetZoneByID(emissionComponent.strIDLink) != null ?
-                                ((Designation)ox.Building.GetZoneByID(emissionComponent.strIDLink)).Link() : null,
+                            EnergyTo = _supplement3Project.Building.GetZoneByID(emissionComponent.strIDLink) != null ?
+                                ((Designation)_supplement3Project.Building.GetZoneByID(emissionComponent.strIDLink)).Link() : null,
                             Contribution = emissionComponent.fContribution
                         };
                         ControlAndEmission.EnergyResults = new HVACEnergyResults()
                         {
-                            HeatLoss = emissionComponent.ResultsEnergyCold.fQ_x.fValue * ov,
-                            AuxiliaryEnergy = emissionComponent.ResultsEnergyCold.fQ_x_aux.fValue * ov
+                            HeatLoss = emissionComponent.ResultsEnergyCold.fQ_x.fValue * _floatValue,
+                            AuxiliaryEnergy = emissionComponent.ResultsEnergyCold.fQ_x_aux.fValue * _floatValue
                         };
                     }
                 }
@@ -277,15 +277,15 @@ namespace GG18599Supplement3DataMapping
         {
             // A fresh system is created on each call, replacing any previous humidification
             // results.
-            this.ox.Building.MoistenerSystem = new HVACSystem();
-            this.ox.Building.MoistenerSystem.EnergyBalance = new HVACEnergyBalanceAtBuildingLevel();
-            var eb = this.ox.Building.MoistenerSystem.EnergyBalance;
+            this._supplement3Project.Building.MoistenerSystem = new HVACSystem();
+            this._supplement3Project.Building.MoistenerSystem.EnergyBalance = new HVACEnergyBalanceAtBuildingLevel();
+            var eb = this._supplement3Project.Building.MoistenerSystem.EnergyBalance;
 
             eb.EnergyAbsolute = new HVACEnergyForConditionedAreas();
 
-            eb.TotalConditionedArea = this.oy.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
+            eb.TotalConditionedArea = this._dinBuilding.BuildingAreaAndVolume.AreaVolume_OnlyThermallyConditioned.fA_NGF;
             float f = 0;
-            foreach (P0Zone z in this.oy.Zones.Values)
+            foreach (P0Zone z in this._dinBuilding.Zones.Values)
             {
                 // Only zones with a positive Q_st_ac_b count toward the serviced area. Zones with
                 // zero are left out.
@@ -295,7 +295,7 @@ namespace GG18599Supplement3DataMapping
 
             eb.TotalServicedArea = f;
 
-            foreach (P7ACSystemUnit unit in this.oy.UnitAC.Values)
+            foreach (P7ACSystemUnit unit in this._dinBuilding.UnitAC.Values)
             {
                 // Every AC unit writes into the same EnergyAbsolute object.
                 this.TransferEnergyResults(unit.ResultsEnergy.Annual.fQ_m_ac, eb.EnergyAbsolute);
@@ -304,13 +304,13 @@ namespace GG18599Supplement3DataMapping
 
         void MapELectricalSystem()
         {
-            if (this.ox.Building.ElectricalSystem == null)
-                this.ox.Building.ElectricalSystem = new ElectricalSystem();
+            if (this._supplement3Project.Building.ElectricalSystem == null)
+                this._supplement3Project.Building.ElectricalSystem = new ElectricalSystem();
 
             // The list is replaced on each call. The ElectricalSystem object itself is kept if it
             // already exists.
-            this.ox.Building.ElectricalSystem.PhotovoltaicField = new List<PhotovoltaicField>();
-            foreach (P9RenewableGeneratorPV pv in this.oy.UnitRenewable.GetPVGenerators())
+            this._supplement3Project.Building.ElectricalSystem.PhotovoltaicField = new List<PhotovoltaicField>();
+            foreach (P9RenewableGeneratorPV pv in this._dinBuilding.UnitRenewable.GetPVGenerators())
             {
                 PhotovoltaicField pf = new PhotovoltaicField();
                 pf.Description = pv.strName;
@@ -319,19 +319,19 @@ namespace GG18599Supplement3DataMapping
                 pf.Orientation = pv.enumOrientation.ToString();
                 pf.PeakPower = pv.fP_pk;
                 pf.YieldsOfPlant = pv.Q_f_prod_PV.fValue;
-                this.ox.Building.ElectricalSystem.PhotovoltaicField.Add(pf);
+                this._supplement3Project.Building.ElectricalSystem.PhotovoltaicField.Add(pf);
             }
         }
 
         void MapMicroWindPower()
         {
-            if (this.ox.Building.ElectricalSystem == null)
-                this.ox.Building.ElectricalSystem = new ElectricalSystem();
+            if (this._supplement3Project.Building.ElectricalSystem == null)
+                this._supplement3Project.Building.ElectricalSystem = new ElectricalSystem();
 
-            this.ox.Building.ElectricalSystem.MicroWindPower = new List<MicroWindPower>();
-            foreach (P9RenewableGeneratorWind pv in this.oy.UnitRenewable.GetWindGenerators())
+            this._supplement3Project.Building.ElectricalSystem.MicroWindPower = new List<MicroWindPower>();
+            foreach (P9RenewableGeneratorWind pv in this._dinBuilding.UnitRenewable.GetWindGenerators())
             {
-                this.ox.Building.ElectricalSystem.MicroWindPower.Add(new MicroWindPower()
+                this._supplement3Project.Building.ElectricalSystem.MicroWindPower.Add(new MicroWindPower()
                 {
                     Description = pv.strName,
                     HubHeightOfWindTurbine = pv.fHubHeight,
@@ -347,14 +347,14 @@ namespace GG18599Supplement3DataMapping
         }
         void MapCHP()
         {
-            if (this.ox.Building.ElectricalSystem == null)
-                this.ox.Building.ElectricalSystem = new ElectricalSystem();
+            if (this._supplement3Project.Building.ElectricalSystem == null)
+                this._supplement3Project.Building.ElectricalSystem = new ElectricalSystem();
 
             // A new CHP record is always created, even when no CHP generator exists. It then stays
             // with default values.
-            CHPUnitInBuilding chp = this.ox.Building.ElectricalSystem.CHPUnitInBuilding = new CHPUnitInBuilding();
+            CHPUnitInBuilding chp = this._supplement3Project.Building.ElectricalSystem.CHPUnitInBuilding = new CHPUnitInBuilding();
 
-            foreach (P5HeatGenerationUnit unit in this.oy.UnitHeating.Values)
+            foreach (P5HeatGenerationUnit unit in this._dinBuilding.UnitHeating.Values)
             {
                 foreach (P58HeatGeneratorComponent gen in unit.Generators)
                 {
@@ -384,13 +384,13 @@ namespace GG18599Supplement3DataMapping
 
         void MapElectricBalance()
         {
-            if (this.ox.Building.ElectricalSystem == null)
-                this.ox.Building.ElectricalSystem = new ElectricalSystem();
+            if (this._supplement3Project.Building.ElectricalSystem == null)
+                this._supplement3Project.Building.ElectricalSystem = new ElectricalSystem();
 
-            var res = this.oy.UnitRenewable.ResultsEnergy;
+            var res = this._dinBuilding.UnitRenewable.ResultsEnergy;
             // PV amounts appear twice: in the annual supply values and again as the yields, where
             // only the self-consumed share counts as useful.
-            this.ox.Building.ElectricalSystem.Balance = new ElectricityBalance()
+            this._supplement3Project.Building.ElectricalSystem.Balance = new ElectricityBalance()
             {
                 Supply = new ElectricalEnergy()
                 {
@@ -416,28 +416,28 @@ namespace GG18599Supplement3DataMapping
         {
             // Without a battery the storage entry is set to null, so no stale data from an earlier
             // run is kept.
-            if (this.oy.UnitRenewable.bHasBattery)
+            if (this._dinBuilding.UnitRenewable.bHasBattery)
             {
-                if (this.ox.Building.ElectricalSystem == null)
-                    this.ox.Building.ElectricalSystem = new ElectricalSystem();
+                if (this._supplement3Project.Building.ElectricalSystem == null)
+                    this._supplement3Project.Building.ElectricalSystem = new ElectricalSystem();
 
-                this.ox.Building.ElectricalSystem.BatteryStorage = new BatteryStorage();
-                this.ox.Building.ElectricalSystem.BatteryStorage.BatteryEfficiency = this.oy.UnitRenewable.Battery.feta;
+                this._supplement3Project.Building.ElectricalSystem.BatteryStorage = new BatteryStorage();
+                this._supplement3Project.Building.ElectricalSystem.BatteryStorage.BatteryEfficiency = this._dinBuilding.UnitRenewable.Battery.feta;
 
-                this.ox.Building.ElectricalSystem.BatteryStorage.EffectiveStorageCapacity = this.oy.UnitRenewable.Battery.fC_eff;
+                this._supplement3Project.Building.ElectricalSystem.BatteryStorage.EffectiveStorageCapacity = this._dinBuilding.UnitRenewable.Battery.fC_eff;
             }
             else
-                this.ox.Building.ElectricalSystem.BatteryStorage = null;
+                this._supplement3Project.Building.ElectricalSystem.BatteryStorage = null;
         }
 
         void MapSystemIntegration()
         {
             // Heat and cooling network
-            this.ox.Building.SystemIntegration = new SystemIntegration();
+            this._supplement3Project.Building.SystemIntegration = new SystemIntegration();
             // One connection is added per district heating generator, so a source used by several
             // generators appears several times.
-            this.ox.Building.SystemIntegration.HeatingNetworkConnection = new List<NetworkConnectionCharacteristic>();
-            foreach (P5HeatGenerationUnit unit in this.oy.UnitHeating.Values)
+            this._supplement3Project.Building.SystemIntegration.HeatingNetworkConnection = new List<NetworkConnectionCharacteristic>();
+            foreach (P5HeatGenerationUnit unit in this._dinBuilding.UnitHeating.Values)
             {
                 foreach (P58HeatGeneratorComponent gen in unit.Generators)
                 {
@@ -446,10 +446,10 @@ namespace GG18599Supplement3DataMapping
                         P58HeatGeneratorDistrictComponent distr = gen as P58HeatGeneratorDistrictComponent;
                         // Generators whose energy source cannot be resolved are skipped and add no
                         // connection.
-                        P1EnergySource e = this.oy.GetEnergySource(distr.strEnergySource);
+                        P1EnergySource e = this._dinBuilding.GetEnergySource(distr.strEnergySource);
                         if (e != null)
                         {
-                            this.ox.Building.SystemIntegration.HeatingNetworkConnection.Add(
+                            this._supplement3Project.Building.SystemIntegration.HeatingNetworkConnection.Add(
                               new NetworkConnectionCharacteristic()
                               {
                                   NetworkOperator = e.strName,
@@ -465,7 +465,7 @@ namespace GG18599Supplement3DataMapping
                 }
             }
 
-            foreach (P7ColdGenerationUnit unit in this.oy.UnitCooling.Values)
+            foreach (P7ColdGenerationUnit unit in this._dinBuilding.UnitCooling.Values)
             {
                 foreach (P7ColdGeneratorComponent gen in unit.Generators)
                 {
@@ -473,10 +473,10 @@ namespace GG18599Supplement3DataMapping
                     // cooling network connection.
                     if (gen is P7ColdGeneratorComponentCompressionChiller && (gen as P7ColdGeneratorComponentCompressionChiller).bIsDistrictCooling == true)
                     {
-                        P1EnergySource e = this.oy.GetEnergySource(gen.strEnergySource);
+                        P1EnergySource e = this._dinBuilding.GetEnergySource(gen.strEnergySource);
                         if (e != null)
                         {
-                            this.ox.Building.SystemIntegration.CoolingNetworkConnection.Add(
+                            this._supplement3Project.Building.SystemIntegration.CoolingNetworkConnection.Add(
                              new NetworkConnectionCharacteristic()
                              {
                                  NetworkOperator = e.strName,

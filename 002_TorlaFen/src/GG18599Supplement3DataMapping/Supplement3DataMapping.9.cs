@@ -78,7 +78,7 @@ namespace GG18599Supplement3DataMapping
                     CombinedGenerationCooling = GetUnitHasR(unitDHW),
                     CombinedGenerationHeating = GetUnitHasH(unitDHW),
                     //Energy carrier
-                    EnergyCarrier = oy.GetEnergySource(unitHVAC.strEnergySource) != null ? oy.GetEnergySource(unitHVAC.strEnergySource).strName : null,
+                    EnergyCarrier = _dinBuilding.GetEnergySource(unitHVAC.strEnergySource) != null ? _dinBuilding.GetEnergySource(unitHVAC.strEnergySource).strName : null,
                     //Power in kW
                     Power = unitHVAC.fQdot_N,
                     // Collector area in m²
@@ -340,7 +340,7 @@ namespace GG18599Supplement3DataMapping
         {
             // A heating unit whose generator names this hot-water unit takes precedence, and the
             // first match wins.
-            foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit item in oy.UnitHeating.Values)
+            foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit item in _dinBuilding.UnitHeating.Values)
             {
                 foreach (P58HeatGeneratorComponent component in item.Generators)
                 {
@@ -423,7 +423,7 @@ namespace GG18599Supplement3DataMapping
 
         private string GetEnergySourceName(string sEnergySourceID)
         {
-            DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource energySource = oy.GetEnergySource(sEnergySourceID);
+            DIN18599DataModel.DIN18599MethodParameters.P1Navigator.P1EnergySource energySource = _dinBuilding.GetEnergySource(sEnergySourceID);
             // An unknown energy source yields an empty string here, unlike the null used for the
             // generator's energy carrier.
             if (energySource == null) return "";
@@ -483,32 +483,32 @@ namespace GG18599Supplement3DataMapping
         {
             try
             {
-                ox = new Supplement3Project()
+                _supplement3Project = new Supplement3Project()
                 {
                     Building = new Building()
                     {
                         Utilization = new Utilization()
                     }
                 };
-                // oy must be set before the checks below and before every helper, since they all
+                // _dinBuilding must be set before the checks below and before every helper, since they all
                 // read the building through it.
-                oy = pBuilding;
+                _dinBuilding = pBuilding;
 
                 // Missing building results also yield null rather than a partially filled project.
-                if (oy.ResultsParameterBuilding == null) return null;
+                if (_dinBuilding.ResultsParameterBuilding == null) return null;
                 // A building whose calculation has not run at least one iteration has no results
                 // to report, so no project is produced and the caller receives null.
-                if (oy.ResultsParameterBuilding.StatusOfCalculation.sNumberOfIterations < 1) return null;
+                if (_dinBuilding.ResultsParameterBuilding.StatusOfCalculation.sNumberOfIterations < 1) return null;
 
-                // These steps run in this order against the shared fields ox and oy, and
+                // These steps run in this order against the shared fields _supplement3Project and _dinBuilding, and
                 // validation runs only after every section has been filled.
-                TransferProjectData(ox.Building);
+                TransferProjectData(_supplement3Project.Building);
                 TransferCalcuatedAreaData();
-                TransferBuildingData(ox.Building);
+                TransferBuildingData(_supplement3Project.Building);
                 TransferDataFrom_17_4_2_1_HVAC();
                 TransferEnergyData();
-                ox.CalculateValuesAndValidateValues(true);
-                return ox;
+                _supplement3Project.CalculateValuesAndValidateValues(true);
+                return _supplement3Project;
             }
             catch
             {

@@ -10,25 +10,21 @@ namespace GG18599Supplement3DataMapping {
 		private DIN18599DataModel.P0GeneralModel.DIN18599Building _dinBuilding;
 		// The pieces of this class name the project, the building, the factor 1/A_NGF and the
 		// designations in several ways; all names stand for the fields above and in .11.
-		private GG18599Supplement3DataModel.Supplement3Project ox { get => _supplement3Project; set => _supplement3Project = value; }
 		private GG18599Supplement3DataModel.Supplement3Project supplement3Data => _supplement3Project;
 		private GG18599Supplement3DataModel.Supplement3Project m_Supplement3Project => _supplement3Project;
 		private GG18599Supplement3DataModel.Supplement3Project m_modelProject => _supplement3Project;
 		private GG18599Supplement3DataModel.Supplement3Project Sup3Prj => _supplement3Project;
 		private GG18599Supplement3DataModel.Supplement3Project objSupplement3Project => _supplement3Project;
 		private GG18599Supplement3DataModel.Supplement3Project _mySupplement3Project => _supplement3Project;
-		private DIN18599DataModel.P0GeneralModel.DIN18599Building oy { get => _dinBuilding; set => _dinBuilding = value; }
 		private DIN18599DataModel.P0GeneralModel.DIN18599Building ResultsDIN18599 => _dinBuilding;
 		private DIN18599DataModel.P0GeneralModel.DIN18599Building m_DIN18599Building => _dinBuilding;
 		private DIN18599DataModel.P0GeneralModel.DIN18599Building m_modelBuilding => _dinBuilding;
 		private DIN18599DataModel.P0GeneralModel.DIN18599Building DinBuilding => _dinBuilding;
 		private DIN18599DataModel.P0GeneralModel.DIN18599Building objProject => _dinBuilding;
 		private DIN18599DataModel.P0GeneralModel.DIN18599Building _myDIN18599Building => _dinBuilding;
-		private float ov => _floatValue;
 		private float m_Factor => _floatValue;
 		private float fAG => _floatValue;
 		private float fA_NGF_reciproc { get => _floatValue; set => _floatValue = value; }
-		private System.Collections.Generic.Dictionary<string, GG18599Supplement3DataModel.Designation> ow => _designationDictionary;
 		private System.Collections.Generic.Dictionary<string, GG18599Supplement3DataModel.Designation> m_dictDesignation => _designationDictionary;
 		/// <summary>
 		/// Fills the building lighting section from the zones that have lighting results. Zones
