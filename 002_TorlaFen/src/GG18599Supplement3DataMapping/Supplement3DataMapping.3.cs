@@ -580,15 +580,12 @@ namespace GG18599Supplement3DataMapping
 
 		// Each section fills its document objects with the mapping the pieces hold for it. The
 		// balance of a system comes before its parts, because the balance creates the system.
-		private void DoChecksBuildingCharacteristicsDHW() => n();
-		private void DoChecksBuildingCharacteristicsMechanicalVentilation() => p();
-		private void DoChecksBuildingCharacteristicsHeatingDHWLinked(P58HeatGeneratorComponent rGen) => s(rGen);
+		private void DoChecksBuildingCharacteristicsHeatingDHWLinked(P58HeatGeneratorComponent rGen) => SetDHWGeneratorCharacteristics(rGen);
 		private void DoChecksBuildingCharacteristicsGeneral()
 		{
-			q();
-			r();
+			SetBuildingCharacteristicsEnergyNetwork();
+			SetBuildingCharacteristicsTechnicalSystem();
 		}
-		private void DoChecksHeatingGeneration() => v();
 		private void DoChecksHeatingDistribution() => MapHeatingData();
 		private void DoChecksHeatingAirSystem()
 		{
@@ -604,8 +601,6 @@ namespace GG18599Supplement3DataMapping
 		private void DoChecksVentilationAirSystem() => MapCoolingAirSystemWithDistAndControlAndEmission();
 		private void DoChecksVentilationHeatRecovery() => AddVentilationSystems();
 		private void DoChecksHeatingCHP() => MapCHP();
-		private void DoChecksDHWGeneration() => t();
-		private void DoChecksDHWDistribution() => u();
 		private void DoChecksCoolingColdWaterDistribution()
 		{
 			AddCoolingSystems();

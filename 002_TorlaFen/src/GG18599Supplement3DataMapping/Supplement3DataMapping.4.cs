@@ -23,7 +23,7 @@ namespace GG18599Supplement3DataMapping
         /// <summary>
         /// Set the HVAC-related Characteristics in the Building section
         /// </summary>
-        private void n()
+        private void DoChecksBuildingCharacteristicsDHW()
         {
             // Sets only DHW-related flags on the shared building characteristics. Flags are only
             // ever set to true here, never reset, so one matching unit, circuit or generator is
@@ -38,7 +38,7 @@ namespace GG18599Supplement3DataMapping
                 foreach (DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorComponent currentGenerator 
                     in currentDHWGenerationUnit.Generators)
                 {
-                    this.s(currentGenerator);
+                    this.SetDHWGeneratorCharacteristics(currentGenerator);
                 }
                 // Two or more generators in one unit imply a shared DHW load, so the split between
                 // them is flagged as standard contribution factors.
@@ -126,7 +126,7 @@ namespace GG18599Supplement3DataMapping
         /// <summary>
         /// Set the HVAC-related Characteristics in the Building section
         /// </summary>
-        private void p()
+        private void DoChecksBuildingCharacteristicsMechanicalVentilation()
         {
             // Sets the air-conditioning and ventilation flags from the zones and the AC units.
             BuildingCharacteristics cbCharacteristics = _supplement3Project.Building.Characteristics;
@@ -192,7 +192,7 @@ namespace GG18599Supplement3DataMapping
         /// <summary>
         /// Set the EnergyNetwork-related Characteristics in the Building section
         /// </summary>
-        private void q()
+        private void SetBuildingCharacteristicsEnergyNetwork()
         {
             // Sets the grid primary-energy factors, using only energy sources that have final
             // energy above zero.
@@ -242,7 +242,7 @@ namespace GG18599Supplement3DataMapping
         /// <summary>
         /// Set the TechnicalSystem-related Characteristics in the Building section
         /// </summary>
-        private void r()
+        private void SetBuildingCharacteristicsTechnicalSystem()
         {
             // Sets the wind and PV flags from the renewable generators. Other renewable generator
             // types set no flag here.
@@ -266,7 +266,7 @@ namespace GG18599Supplement3DataMapping
         /// generator. The casts assume the concrete component and generator classes that match each
         /// generation type.
         /// </summary>
-        private void s(DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorComponent generator)
+        private void SetDHWGeneratorCharacteristics(DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorComponent generator)
         {
             BuildingCharacteristics cbCharacteristics = _supplement3Project.Building.Characteristics;
 
@@ -404,7 +404,7 @@ namespace GG18599Supplement3DataMapping
                 // linked to main heating
                 case DIN18599Enumerations.P58Enums.HgHeatGenerationType.HG_LINKED_TO_HEATING:
                     // call recursively to determine the actual Heating-DHW combination
-                    s(((P8DHWGeneratorLinkedToHeating)generator).LinkedGenerator);
+                    SetDHWGeneratorCharacteristics(((P8DHWGeneratorLinkedToHeating)generator).LinkedGenerator);
                     // A linked generator is classified by the heating generator it points to, so
                     // the flags describe the real generator. A link that closes back on itself
                     // would recurse without end.
@@ -434,7 +434,7 @@ namespace GG18599Supplement3DataMapping
         /// <summary>
         /// create DHW energy balance
         /// </summary>
-        private void t()
+        private void DoChecksDHWGeneration()
         {
             // Replaces any existing DHW system object, so this must run before the DHW systems are
             // built, because that step reuses the object.
@@ -473,7 +473,7 @@ namespace GG18599Supplement3DataMapping
         /// <summary>
         /// create DHW systems
         /// </summary>
-        private void u()
+        private void DoChecksDHWDistribution()
         {
             // Keeps the system created by the energy balance step, so its EnergyBalance survives.
             if (_supplement3Project.Building.DHWSystem == null)
@@ -689,7 +689,7 @@ namespace GG18599Supplement3DataMapping
         /// <summary>
         /// create Heating energy balance
         /// </summary>
-        private void v()
+        private void DoChecksHeatingGeneration()
         {
             // Replaces any existing heating system, including its lists.
             _supplement3Project.Building.HeatingSystem = new HVACSystem();
