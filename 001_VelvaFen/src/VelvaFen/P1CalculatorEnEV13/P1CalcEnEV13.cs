@@ -33,13 +33,13 @@ namespace VelvaFen.P1CalculatorEnEV13
         }
         protected internal override void GetHt(DIN18599Building pBuilding)
         {
-            float num = 0f;
-            float num2 = 0f;
-            float num3 = 0f;
-            float num4 = 0f;
-            float num5 = 0f;
-            float num6 = 0f;
-            float num7 = 1f;
+            float fAreaBuilding = 0f;
+            float fAreaZone = 0f;
+            float fH_T_18599Building = 0f;
+            float fH_T_IncludingFxBuilding = 0f;
+            float fH_T_18599Zone = 0f;
+            float fH_T_IncludingFxZone = 0f;
+            float fFx = 1f;
             P2ResultsParameterConstructionElement p2ResultsParameterConstructionElement = null;
             P2ResultsTransmissionAndSolar p2ResultsTransmissionAndSolar = null;
             P2ResultsTransmissionAndSolar p2ResultsTransmissionAndSolar2 = null;
@@ -49,13 +49,13 @@ namespace VelvaFen.P1CalculatorEnEV13
                 {
                     // The zone's thermal-bridge term starts both zone sums, so it counts in the
                     // numerators but adds no area.
-                    num5 = value.P2Results.H_T_h.fH_T_WB;
-                    num6 = value.P2Results.H_T_h.fH_T_WB;
-                    num2 = 0f;
+                    fH_T_18599Zone = value.P2Results.H_T_h.fH_T_WB;
+                    fH_T_IncludingFxZone = value.P2Results.H_T_h.fH_T_WB;
+                    fAreaZone = 0f;
                     foreach (P0ConstructionElement value2 in value.ConstructionElements.Values)
                     {
                         p2ResultsParameterConstructionElement = value2.ResultsParameter;
-                        num7 = p2ResultsParameterConstructionElement.fFx;
+                        fFx = p2ResultsParameterConstructionElement.fFx;
                         p2ResultsTransmissionAndSolar = value2.GetResultsForCe(value.strObjectID);
                         // Boundaries to another heated zone (EG) add nothing, and neither do their
                         // fenestration systems.
@@ -63,24 +63,24 @@ namespace VelvaFen.P1CalculatorEnEV13
                         {
                             if (value2.enumEnEV09ConstructionElementType != (int) P2Enums.EnEV09ConstructionElementType.AW || value2.enumEnEV09ConstructionElementType != (int) P2Enums.EnEV09ConstructionElementType.IW || value2.enumEnEV09ConstructionElementType != (int) P2Enums.EnEV09ConstructionElementType.KD)
                             {
-                                num5 += p2ResultsTransmissionAndSolar.Heating.fH_T_D;
-                                num6 += p2ResultsTransmissionAndSolar.Heating.fH_T_D;
-                                num5 += p2ResultsTransmissionAndSolar.Heating.fH_T_iu;
+                                fH_T_18599Zone += p2ResultsTransmissionAndSolar.Heating.fH_T_D;
+                                fH_T_IncludingFxZone += p2ResultsTransmissionAndSolar.Heating.fH_T_D;
+                                fH_T_18599Zone += p2ResultsTransmissionAndSolar.Heating.fH_T_iu;
                                 // Fx weights only the unheated-space and ground terms in the
                                 // Fx-including sum; direct losses count in full in both sums.
-                                num6 += num7 * p2ResultsTransmissionAndSolar.Heating.fH_T_iu;
+                                fH_T_IncludingFxZone += fFx * p2ResultsTransmissionAndSolar.Heating.fH_T_iu;
                                 if (p2ResultsTransmissionAndSolar.bUseValueOfDIN13370)
                                 {
-                                    num5 += p2ResultsTransmissionAndSolar.Heating.fH_T_s;
-                                    num6 += p2ResultsTransmissionAndSolar.Heating.fH_T_s;
+                                    fH_T_18599Zone += p2ResultsTransmissionAndSolar.Heating.fH_T_s;
+                                    fH_T_IncludingFxZone += p2ResultsTransmissionAndSolar.Heating.fH_T_s;
                                 }
                                 else
                                 {
-                                    num5 += num7 * p2ResultsTransmissionAndSolar.Heating.fH_T_s;
-                                    num6 += num7 * p2ResultsTransmissionAndSolar.Heating.fH_T_s;
+                                    fH_T_18599Zone += fFx * p2ResultsTransmissionAndSolar.Heating.fH_T_s;
+                                    fH_T_IncludingFxZone += fFx * p2ResultsTransmissionAndSolar.Heating.fH_T_s;
                                 }
 
-                                num2 += value2.fA;
+                                fAreaZone += value2.fA;
                             }
 
                             foreach (P0FenestrationSystem fenestrationSystem in value2.FenestrationSystems)
@@ -90,11 +90,11 @@ namespace VelvaFen.P1CalculatorEnEV13
                                 // and area.
                                 if (fenestrationSystem.enumEnEV09FenestrationSystemType != (int) P2Enums.EnEV09FenestrationSystemType.FF && fenestrationSystem.enumEnEV09FenestrationSystemType != (int) P2Enums.EnEV09FenestrationSystemType.FL)
                                 {
-                                    num5 += p2ResultsTransmissionAndSolar2.Heating.fH_T_D;
-                                    num6 += p2ResultsTransmissionAndSolar2.Heating.fH_T_D;
-                                    num5 += p2ResultsTransmissionAndSolar2.Heating.fH_T_iu;
-                                    num6 += num7 * p2ResultsTransmissionAndSolar2.Heating.fH_T_iu;
-                                    num2 += fenestrationSystem.fA;
+                                    fH_T_18599Zone += p2ResultsTransmissionAndSolar2.Heating.fH_T_D;
+                                    fH_T_IncludingFxZone += p2ResultsTransmissionAndSolar2.Heating.fH_T_D;
+                                    fH_T_18599Zone += p2ResultsTransmissionAndSolar2.Heating.fH_T_iu;
+                                    fH_T_IncludingFxZone += fFx * p2ResultsTransmissionAndSolar2.Heating.fH_T_iu;
+                                    fAreaZone += fenestrationSystem.fA;
                                 }
                             }
                         }
@@ -102,24 +102,24 @@ namespace VelvaFen.P1CalculatorEnEV13
 
                     // A zone with no counted area keeps its earlier relative value instead of
                     // dividing by zero.
-                    if (num2 > 0.0001f)
+                    if (fAreaZone > 0.0001f)
                     {
-                        value.ResultsParameterZone.fH_T_rel_18599 = num5 / num2;
-                        value.ResultsParameterZone.fH_T_rel_IncludingFX = num6 / num2;
+                        value.ResultsParameterZone.fH_T_rel_18599 = fH_T_18599Zone / fAreaZone;
+                        value.ResultsParameterZone.fH_T_rel_IncludingFX = fH_T_IncludingFxZone / fAreaZone;
                     }
 
-                    num += num2;
-                    num3 += num5;
-                    num4 += num6;
+                    fAreaBuilding += fAreaZone;
+                    fH_T_18599Building += fH_T_18599Zone;
+                    fH_T_IncludingFxBuilding += fH_T_IncludingFxZone;
                 }
             }
 
             // Building values are area-weighted sums of the zone results, for example 120 W/K over
             // 200 m² gives 0.6 W/(m²K).
-            if (num > 0.0001f)
+            if (fAreaBuilding > 0.0001f)
             {
-                pBuilding.ResultsParameterBuilding.fH_T_rel_18599 = num3 / num;
-                pBuilding.ResultsParameterBuilding.fH_T_rel_IncludingFX = num4 / num;
+                pBuilding.ResultsParameterBuilding.fH_T_rel_18599 = fH_T_18599Building / fAreaBuilding;
+                pBuilding.ResultsParameterBuilding.fH_T_rel_IncludingFX = fH_T_IncludingFxBuilding / fAreaBuilding;
             }
         }
     }
