@@ -98,12 +98,12 @@ namespace FenraRio.CalculationEnEV13
                 pMeasure.fEG_QP = pMeasure.fDG_QP / pMeasure.fPA;
                 // Residential buildings use the maximum transmission loss as the limit. Under 2016
                 // they use the lower of the maximum and the reference value.
-                float num = pMeasure.fHT_Max;
+                float fHT_Limit = pMeasure.fHT_Max;
                 if (this.m_b2016)
                 {
-                    num = Math.Min(pMeasure.fHT_Max, pMeasure.fHT_Ref);
+                    fHT_Limit = Math.Min(pMeasure.fHT_Max, pMeasure.fHT_Ref);
                 }
-                pMeasure.fDG_HT = 1f - pMeasure.fHT_Ist / num;
+                pMeasure.fDG_HT = 1f - pMeasure.fHT_Ist / fHT_Limit;
                 pMeasure.fEG_HT = pMeasure.fDG_HT / pMeasure.fPA_HT;
                 if (pMeasure.fDG_QP > 0f && pMeasure.fDG_HT > 0f)
                 {
@@ -118,24 +118,24 @@ namespace FenraRio.CalculationEnEV13
                 pMeasure.fEG_QP = pMeasure.fDG_QP / pMeasure.fPA;
                 // Non-residential buildings start from the primary energy ratio Ist/Ref. Each mean
                 // U-value group may then lower it through GetBetterRatio.
-                float num2 = 1f - pMeasure.fDG_QP;
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueLowTemperature.OpaqueCEsToOutside);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueLowTemperature.Rooflights);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueLowTemperature.TransparentFenestrationSystems);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueLowTemperature.CurtainWalls);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueNormalTemperature.OpaqueCEsToOutside);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueNormalTemperature.Rooflights);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueNormalTemperature.TransparentFenestrationSystems);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueNormalTemperature.CurtainWalls);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating.OpaqueCEsToOutside);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating.Rooflights);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating.TransparentFenestrationSystems);
-                num2 = this.GetBetterRatio(num2, pMeasure.MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating.CurtainWalls);
+                float fRatio = 1f - pMeasure.fDG_QP;
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueLowTemperature.OpaqueCEsToOutside);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueLowTemperature.Rooflights);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueLowTemperature.TransparentFenestrationSystems);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueLowTemperature.CurtainWalls);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueNormalTemperature.OpaqueCEsToOutside);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueNormalTemperature.Rooflights);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueNormalTemperature.TransparentFenestrationSystems);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueNormalTemperature.CurtainWalls);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating.OpaqueCEsToOutside);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating.Rooflights);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating.TransparentFenestrationSystems);
+                fRatio = this.GetBetterRatio(fRatio, pMeasure.MeanUValueNormalTemperatureRoomHeightOver4mAndDecentralHallHeating.CurtainWalls);
                 // A ratio of 1 or more means no improvement, so neither fDG nor the rating is
                 // touched.
-                if (num2 < 1f)
+                if (fRatio < 1f)
                 {
-                    pMeasure.fDG = 1f - num2;
+                    pMeasure.fDG = 1f - fRatio;
                     pResult.fEG_EnEV += pMeasure.fDG / pMeasure.fPA;
                 }
             }
