@@ -9,7 +9,7 @@ namespace GG18599Supplement3DataMapping {
 		private GG18599Supplement3DataModel.Supplement3Project _supplement3Project;
 		private DIN18599DataModel.P0GeneralModel.DIN18599Building _dinBuilding;
 		// The pieces of this class name the project, the building, the factor 1/A_NGF and the
-		// designations in several ways; all names stand for the fields above and in .11.
+		// designations in several ways; all names stand for the fields above and in Supplement3DataMapping.EnvelopeAndStructure.cs.
 		private GG18599Supplement3DataModel.Supplement3Project supplement3Data => _supplement3Project;
 		private GG18599Supplement3DataModel.Supplement3Project m_Supplement3Project => _supplement3Project;
 		private GG18599Supplement3DataModel.Supplement3Project m_modelProject => _supplement3Project;
