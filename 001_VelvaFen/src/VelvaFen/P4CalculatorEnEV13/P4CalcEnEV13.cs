@@ -26,12 +26,12 @@ namespace VelvaFen.P4CalculatorEnEV13
 
         protected internal override void CheckLightingDomainAndGetParameters(DIN18599Building pBuilding, P0Zone pZone, P4LightingDomain pLD)
         {
-            var text = "";
+            var strUserProfileID = "";
             pLD.ResultsParameterLightingDomain.Reset();
-            text = pLD.strIDUserProfile;
+            strUserProfileID = pLD.strIDUserProfile;
             // An empty or missing profile ID on the lighting domain falls back to the zone's
             // profile; if the zone has none too, no results are set after the reset.
-            if (text == null || text == "")
+            if (strUserProfileID == null || strUserProfileID == "")
             {
                 // The warning is raised only for the real building, not for the reference
                 // building.
@@ -45,10 +45,10 @@ namespace VelvaFen.P4CalculatorEnEV13
                     return;
                 }
 
-                text = pZone.BoundaryCondition.UserProfile.strObjectID;
+                strUserProfileID = pZone.BoundaryCondition.UserProfile.strObjectID;
             }
 
-            switch (text)
+            switch (strUserProfileID)
             {
                 case "u14_kitchen_in_nonresidental_buildings":
                 case "u15_kitchen_prearrangement_storage":
@@ -72,15 +72,15 @@ namespace VelvaFen.P4CalculatorEnEV13
                 }
             }
 
-            var p10UserProfile = pBuilding.GetUserProfile(text);
-            float num = 0f;
+            var p10UserProfile = pBuilding.GetUserProfile(strUserProfileID);
+            float fE_m = 0f;
             if (p10UserProfile == null)
             {
-                num = 300f;
+                fE_m = 300f;
             }
             else
             {
-                num = p10UserProfile.fE_m;
+                fE_m = p10UserProfile.fE_m;
             }
 
             // For u06 and u07 profiles a positive design illuminance replaces the profile value,
@@ -89,12 +89,12 @@ namespace VelvaFen.P4CalculatorEnEV13
             {
                 if (pLD.fE_m_design > 0f)
                 { 
-                    num = pLD.fE_m_design;
+                    fE_m = pLD.fE_m_design;
                 }
 
-                if (num > 1500f)
+                if (fE_m > 1500f)
                 {
-                    num = 1500f;
+                    fE_m = 1500f;
                 }
             }
 
@@ -102,16 +102,16 @@ namespace VelvaFen.P4CalculatorEnEV13
             {
                 if (pLD.fE_m_design > 0f)
                 {
-                    num = pLD.fE_m_design;
+                    fE_m = pLD.fE_m_design;
                 }
 
-                if (num > 1000f)
+                if (fE_m > 1000f)
                 {
-                    num = 1000f;
+                    fE_m = 1000f;
                 }
             }
 
-            pLD.ResultsParameterLightingDomain.fE_m = num;
+            pLD.ResultsParameterLightingDomain.fE_m = fE_m;
             if (pLD.bHasConstantLightingControlMode)
             {
                 // Constant-illuminance control factor, for example fC_KLR 1 and fWF 0.8 gives 1 -
@@ -132,11 +132,11 @@ namespace VelvaFen.P4CalculatorEnEV13
             // fallback, and an unknown ID gives 300 lx.
             if (pLD.fE_m_design > 0f)
             {
-                pLD.ResultsParameterLightingDomain.fE_m = (p10UserProfile != null && ((p10UserProfile.bIsStandardProfile && p10UserProfile.strObjectID.StartsWith("u06")) || p10UserProfile.strObjectID.StartsWith("u07"))) ? num : pLD.fE_m_design;
+                pLD.ResultsParameterLightingDomain.fE_m = (p10UserProfile != null && ((p10UserProfile.bIsStandardProfile && p10UserProfile.strObjectID.StartsWith("u06")) || p10UserProfile.strObjectID.StartsWith("u07"))) ? fE_m : pLD.fE_m_design;
             }
             else
             {
-                p10UserProfile = pBuilding.GetUserProfile(text);
+                p10UserProfile = pBuilding.GetUserProfile(strUserProfileID);
                 if (p10UserProfile == null)
                 {
                     pLD.ResultsParameterLightingDomain.fE_m = 300f;
