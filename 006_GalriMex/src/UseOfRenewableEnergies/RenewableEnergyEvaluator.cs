@@ -1511,29 +1511,29 @@ namespace UseOfRenewableEnergies
         /// </summary>
         private float CalculateTotalHeatOutput(DIN18599Building mBuildingClone)
         {
-            float num = 0f;
+            float totalOutput = 0f;
             List<P5HeatGenerationUnit> allHeatGenerationUnits = mBuildingClone.GetAllHeatGenerationUnits();
-            foreach (P5HeatGenerationUnit item in allHeatGenerationUnits)
+            foreach (P5HeatGenerationUnit heatGenerationUnit in allHeatGenerationUnits)
             {
-                num += item.ResultsEnergy.Annual.fQ_h.b + item.ResultsEnergy.Annual.fQ_h.d + item.ResultsEnergy.Annual.fQ_h.ce + item.ResultsEnergy.Annual.fQ_h.s + item.ResultsEnergy.Annual.fQ_h_r.outg + item.ResultsEnergy.Annual.fQ_h_ac.b + item.ResultsEnergy.Annual.fQ_h_ac.d + item.ResultsEnergy.Annual.fQ_h_ac.ce + item.ResultsEnergy.Annual.fQ_h_ac.s + item.ResultsEnergy.Annual.fQ_rv.b + item.ResultsEnergy.Annual.fQ_rv.d + item.ResultsEnergy.Annual.fQ_rv.ce + item.ResultsEnergy.Annual.fQ_rv.s;
-                num += item.ResultsEnergy.Annual.fQ_w.d + item.ResultsEnergy.Annual.fQ_w.ce + item.ResultsEnergy.Annual.fQ_w.s;
+                totalOutput += heatGenerationUnit.ResultsEnergy.Annual.fQ_h.b + heatGenerationUnit.ResultsEnergy.Annual.fQ_h.d + heatGenerationUnit.ResultsEnergy.Annual.fQ_h.ce + heatGenerationUnit.ResultsEnergy.Annual.fQ_h.s + heatGenerationUnit.ResultsEnergy.Annual.fQ_h_r.outg + heatGenerationUnit.ResultsEnergy.Annual.fQ_h_ac.b + heatGenerationUnit.ResultsEnergy.Annual.fQ_h_ac.d + heatGenerationUnit.ResultsEnergy.Annual.fQ_h_ac.ce + heatGenerationUnit.ResultsEnergy.Annual.fQ_h_ac.s + heatGenerationUnit.ResultsEnergy.Annual.fQ_rv.b + heatGenerationUnit.ResultsEnergy.Annual.fQ_rv.d + heatGenerationUnit.ResultsEnergy.Annual.fQ_rv.ce + heatGenerationUnit.ResultsEnergy.Annual.fQ_rv.s;
+                totalOutput += heatGenerationUnit.ResultsEnergy.Annual.fQ_w.d + heatGenerationUnit.ResultsEnergy.Annual.fQ_w.ce + heatGenerationUnit.ResultsEnergy.Annual.fQ_w.s;
             }
             List<P8DHWGenerationUnit> allDHWGenerationUnits = mBuildingClone.GetAllDHWGenerationUnits();
-            foreach (P8DHWGenerationUnit item2 in allDHWGenerationUnits)
+            foreach (P8DHWGenerationUnit dhwGenerationUnit in allDHWGenerationUnits)
             {
-                num += item2.ResultsEnergy.Annual.fQ_w.b + item2.ResultsEnergy.Annual.fQ_w.d + item2.ResultsEnergy.Annual.fQ_w.ce + item2.ResultsEnergy.Annual.fQ_w.s;
+                totalOutput += dhwGenerationUnit.ResultsEnergy.Annual.fQ_w.b + dhwGenerationUnit.ResultsEnergy.Annual.fQ_w.d + dhwGenerationUnit.ResultsEnergy.Annual.fQ_w.ce + dhwGenerationUnit.ResultsEnergy.Annual.fQ_w.s;
             }
             List<P7ColdGenerationUnit> allColdGenerationUnits = mBuildingClone.GetAllColdGenerationUnits();
-            foreach (P7ColdGenerationUnit item3 in allColdGenerationUnits)
+            foreach (P7ColdGenerationUnit coldGenerationUnit in allColdGenerationUnits)
             {
-                num += item3.ResultsEnergy.Annual.fQ_c.outg + item3.ResultsEnergy.Annual.fQ_c_ac.outg + item3.ResultsEnergy.Annual.fQ_c_rc.outg;
+                totalOutput += coldGenerationUnit.ResultsEnergy.Annual.fQ_c.outg + coldGenerationUnit.ResultsEnergy.Annual.fQ_c_ac.outg + coldGenerationUnit.ResultsEnergy.Annual.fQ_c_rc.outg;
             }
             List<P7ACSystemUnit> allACUnits = calculationBuilding.GetAllACUnits();
-            foreach (P7ACSystemUnit item4 in allACUnits)
+            foreach (P7ACSystemUnit acUnit in allACUnits)
             {
-                num += item4.ResultsEnergy.Annual.fQ_m_ac.outg;
+                totalOutput += acUnit.ResultsEnergy.Annual.fQ_m_ac.outg;
             }
-            return num;
+            return totalOutput;
         }
 
         /// <summary>
@@ -1647,10 +1647,10 @@ namespace UseOfRenewableEnergies
             {
                 return false;
             }
-            bool flag = this.HasHeatRecovery();
+            bool hasHeatRecovery = this.HasHeatRecovery();
             if (!this.originalBuilding.ResultsGEG20.bIsForBEG21)
             {
-                if (flag)
+                if (hasHeatRecovery)
                 {
                     // If cloning fails, CloneBuilding returns null, and the calculation stops.
                     this.calculationBuilding = this.CloneBuilding(this.originalBuilding);
