@@ -46,5 +46,17 @@ namespace Kernel.Tests
             Assert.Equal(0.9f, parameters.Get_eta_L1_Radiator(0f), 4);
             Assert.Equal(0.7f, parameters.Get_eta_L1_Radiator(60f), 4);
         }
+
+        [Fact]
+        public void InfiltrationKeepsItsADTFactorAndRateThroughACopyOfACopy()
+        {
+            var io = new DIN18599DataModel.DIN18599IO.IO(null);
+            var infiltration = new DIN18599DataModel.P2HeatingCooling.P2HeatTransferCoefficientVentilationInfiltration { f_ADT = 0.5f, fn_inf_0 = 0.2f };
+
+            var copy = (DIN18599DataModel.P2HeatingCooling.P2HeatTransferCoefficientVentilationInfiltration)io.CloneObject(io.CloneObject(infiltration));
+
+            Assert.Equal(0.5f, copy.f_ADT);
+            Assert.Equal(0.2f, copy.fn_inf_0);
+        }
     }
 }

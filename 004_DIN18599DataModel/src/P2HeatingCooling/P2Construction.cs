@@ -1111,7 +1111,7 @@ namespace DIN18599DataModel.P2HeatingCooling
                 m_fn_inf_0 = in_info.GetSingle("m_fn_inf_0");
             }
 
-            m_SerVersionP2HeatTransferCoefficientVentilationInfiltration = 10702;
+            m_SerVersionP2HeatTransferCoefficientVentilationInfiltration = 30046;
         }
 
         public void GetObjectData(System.Runtime.Serialization.SerializationInfo info,
