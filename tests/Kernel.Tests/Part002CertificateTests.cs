@@ -554,5 +554,25 @@ namespace Kernel.Tests
             ResultsGEG20BuildingResidential results = HeatPumpHouseBEG21.Value.Building.ResultsGEG20.Residential;
             Assert.Equal(results.CO2_tot.fValue / results.fA_N, ReportValue(house, "CO2"), 0.01f);
         }
+
+        [Fact]
+        public void BEGConfirmationCountsTheSolarCollectorAreaOnce()
+        {
+            // 8 m² of solar collectors for hot water; the GEG 2020 use of renewable energies with a
+            // solar keymark records the system by its generator and by the total collector area
+            DIN18599Building building = CalculatedBuilding(false);
+            P58HeatGeneratorSolar solarType = building.NewHeatGeneratorSolar("S1", "Solar");
+            P58HeatGeneratorSolarComponent solar = building.NewUnitDHW("D1", "Trinkwarmwasser").NewGeneratorSolar("SC1", "Solar");
+            solar.strGeneratorID = solarType.strObjectID;
+            solar.Generator = solarType;
+            solar.fA_c = 8f;
+            var measures = building.ResultsGEG20.Residential.UseOfRenewableEnergies.Measures;
+            measures.Add(new DIN18599DataModel.EnEV.Supplement2.Measures.Supplement2MeasureSolar { strGeneratorID = "SC1" });
+            measures.Add(new DIN18599DataModel.EnEV.Supplement2.Measures.Supplement2MeasureSolar { fA_c_total = 8f });
+
+            BEG_KfW_antragsbestaetigung.antragsbestaetigung data = new CreateCertificateBEG().CreateCertificateDataObjectFromBuilding(building);
+
+            Assert.Equal(8m, data.energieeffizienzangaben.solarthermischeanlage.kollektoren.kollektorengroesse);
+        }
     }
 }

@@ -222,7 +222,6 @@ namespace TorlaFen.Utilities
 						// Each share is rounded to two decimals before summing, so the sum of
 						// several measures can differ slightly from the rounded total share.
 						pAntragsbestaetigung.energieeffizienzangaben.eedeckungsanteile.solarthermie += Utilities.dec((float)m.fQ_outg_renewable_BEG * fProductionSum, 2);
-						pAntragsbestaetigung.energieeffizienzangaben.solarthermischeanlage.kollektoren.kollektorengroesse += Utilities.dec((m as Supplement2MeasureSolar).fA_c_total, 1);
 					}
 					else if (m is Supplement2MeasureBiomassBoiler)
 						pAntragsbestaetigung.energieeffizienzangaben.eedeckungsanteile.verfeuerunggasfoermigebiomasse += Utilities.dec((float)m.fQ_outg_renewable_BEG * fProductionSum, 2);
