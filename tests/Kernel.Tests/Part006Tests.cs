@@ -324,6 +324,30 @@ namespace Kernel.Tests
             Assert.True(lBuilding.PrimaryEnergy.Q_p.fValue > 0);
         }
 
+        /// <summary>
+        /// A one-zone school calculated by the simplified method for non-residential buildings
+        /// (as an office): after the extension calculation the zone has its own profile again, so
+        /// a later calculation without the simplified method gives a fresh kernel's result.
+        /// </summary>
+        [Fact]
+        public void TheExtensionCalculationGivesTheZoneItsOwnProfileBack()
+        {
+            Func<string, string> lSchool = l => l.StartsWith("zone id=OG") ? "" : l.Replace("zone=OG", "zone=EG").Replace("profile=Residential_EFH", "profile=u08_classroom_school").Replace("dhw generator=heating storage=200 circulation=yes", "dhw generator=electric");
+            var lKernel = new KernelGEG20();
+            DIN18599Building lBuilding = Sample(lKernel, lSchool);
+            lBuilding.InputEnEV.bApplyIfPossibleSimplifiedCalculationForNRBuildings = true;
+            lBuilding.GetZone("EG").InputForEnEV.bIsExtensionAccordingEnEVArticle9Chapter5 = true;
+            Assert.True(lKernel.CalculateHeatTransferCoefficientForExtensionOfBuilding(lBuilding, false));
+            lBuilding.InputEnEV.bApplyIfPossibleSimplifiedCalculationForNRBuildings = false;
+            Assert.NotNull(lKernel.CalculateForGEG20(lBuilding));
+
+            var lFreshKernel = new KernelGEG20();
+            DIN18599Building lFresh = Sample(lFreshKernel, lSchool);
+            Assert.NotNull(lFreshKernel.CalculateForGEG20(lFresh));
+
+            Assert.Equal(lFresh.PrimaryEnergy.Q_p.fValue, lBuilding.PrimaryEnergy.Q_p.fValue, 0.01f);
+        }
+
         [Fact]
         public void CalculateHeatTransferToGroundDIN13370SetsTheCouplingOfTheFloor()
         {

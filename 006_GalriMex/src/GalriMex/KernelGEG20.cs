@@ -413,9 +413,8 @@ namespace GalriMex
                 return false;
             }
 
-            // Unlike CalculateMain, this success path never calls ApplySimplifiedZoneUse. The
-            // parameters set by SetNewMethodParameters stay in place after this method returns.
             EnEVHelper.CalculateMeanUValuesForExtension(pOriginalBuilding);
+            ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
 
             return true;
         }

@@ -413,6 +413,7 @@ namespace GalriMex
 
 
             EnEVHelper.CalculateMeanUValuesForExtension(pOriginalBuilding);
+            ReferenceBuildingSetup.ApplySimplifiedZoneUse(pOriginalBuilding);
 
             return true;
         }
