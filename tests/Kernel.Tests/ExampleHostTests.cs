@@ -87,5 +87,20 @@ namespace Kernel.Tests
             P9RenewableGeneratorPV lPV = lPVBuilding.UnitRenewable.Generators.OfType<P9RenewableGeneratorPV>().Single();
             Assert.InRange(lPV.fA, 5f / 0.2f, 5f / 0.05f);
         }
+
+        /// <summary>
+        /// The sample with a second heating line, so two heating circuits with a distribution: the
+        /// text report's unregulated distribution losses of the heating sum the pipes of both (all
+        /// lie inside the heated envelope).
+        /// </summary>
+        [Fact]
+        public void TheTextReportSumsTheHeatingDistributionLossesOfTwoCircuits()
+        {
+            DIN18599Building lBuilding = CalculatedSample(new NavigatorKernel(), l => l, "heating id=H2 generator=condensing-boiler carrier=id_NaturalGas");
+            float lPipes = lBuilding.CircuitHeatWater.Values.Sum(c => ((DIN18599DataModel.P58HeatingDHWSystems.P58Distribution)c.Distributions[0]).Pipes.Sum(p => p.ResultsEnergy.fQ_I_x[0]));
+            string lReport = new TorlaFen.CreateOutputGG().CreateOutputForGuetegemeinschaft(lBuilding, "Software", "Hersteller", "Bearbeiter");
+            string lJanuary = lReport.Split('\n').Single(l => l.StartsWith("Ql,h,d,Jan = ")).Substring(13);
+            Assert.Equal(lPipes, float.Parse(lJanuary, System.Globalization.CultureInfo.InvariantCulture), 0.01f);
+        }
     }
 }

@@ -1150,6 +1150,7 @@ namespace TorlaFen
 
             //1. Heizung
             //1.1. Verteilung
+            stStore.Qh_I_d.Reset();
             foreach (P5HeatWaterCircuit circuit in building.CircuitHeatWater.Values)
             {
                 if (circuit.Distributions.Count > 0)
@@ -1157,7 +1158,6 @@ namespace TorlaFen
                     P5HeatDistribution pDistr = circuit.Distributions[0] as P5HeatDistribution;
                     stStore.QI_h_d += pDistr.ResultsEnergy.fQ_I_x.fValue;
                     stStore.Qh_d += pDistr.ResultsEnergy.fQ_x;
-                    stStore.Qh_I_d.Reset();
                     stStore.Qh_d_aux += pDistr.ResultsEnergy.fQ_x_aux;
                     foreach (P58CircuitPipeComponent pPipe in pDistr.Pipes)
                     {
@@ -1190,6 +1190,7 @@ namespace TorlaFen
 
             //2. Warmwasser 
             //2.1 Verteilung
+            stStore.Qw_I_d.Reset();
             foreach (P8DHWCircuit circuit in building.CircuitDHW.Values)
             {
                 if (circuit.Distributions.Count > 0)
@@ -1197,7 +1198,6 @@ namespace TorlaFen
                     P8DHWDistribution distr = circuit.Distributions[0] as P8DHWDistribution;
                     stStore.QI_w_d += distr.ResultsEnergy.fQ_I_x.fValue;
                     stStore.Qw_d += distr.ResultsEnergy.fQ_x;
-                    stStore.Qw_I_d.Reset();
                     stStore.Qw_d_aux += distr.ResultsEnergy.fQ_x_aux;
 
                     foreach (P58CircuitPipeComponent pPipe in distr.Pipes)
