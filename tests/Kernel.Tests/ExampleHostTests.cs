@@ -102,5 +102,22 @@ namespace Kernel.Tests
             string lJanuary = lReport.Split('\n').Single(l => l.StartsWith("Ql,h,d,Jan = ")).Substring(13);
             Assert.Equal(lPipes, float.Parse(lJanuary, System.Globalization.CultureInfo.InvariantCulture), 0.01f);
         }
+
+        /// <summary>
+        /// The sample as an office whose zones are cooled, not heated: the cooling block of the text
+        /// report gives the solar gains of the cooling balance, not of the (empty) heating balance.
+        /// </summary>
+        [Fact]
+        public void TheTextReportGivesTheSolarGainsOfTheCoolingBalance()
+        {
+            DIN18599Building lBuilding = CalculatedSample(new NavigatorKernel(),
+                l => l.StartsWith("zone ") ? l + " heated=no" : l.Replace("use=residential", "use=office days=250 hours=11"), "cooling id=C EER=3");
+            P0Zone lZone = lBuilding.Zones[0];
+            float lJuly = lZone.P2Results.Q_c_b_a.Q_b_mth[6].Q_b_nutz.Q_source.Q_S.fQ_s_tr * lZone.ResultsParameterZone.d_nutz[6];
+            string lReport = new TorlaFen.CreateOutputGG().CreateOutputForGuetegemeinschaft(lBuilding, "Software", "Hersteller", "Bearbeiter");
+            string lCooling = lReport.Split('\n').Last(l => l.StartsWith("QS,RE,Jul = ")).Substring(12);
+            Assert.True(lJuly > 0);
+            Assert.Equal(lJuly, float.Parse(lCooling, System.Globalization.CultureInfo.InvariantCulture), 0.01f);
+        }
     }
 }

@@ -815,17 +815,17 @@ namespace TorlaFen
 
             AddValue("; Strahlungswärmesenken durch Abstrahlung über opake Bauteile - Teil 2 / Gl. (111)-------------------------------");
             AddSectionHeader("Wärmesenken_solare Abstrahlung_opake Bauteile_RE_kWhproMonat");
-            AddValuesAsMonthlyTable("QS,op,sink,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_sink", "Q_S", "fQ_s_op", pZone.ResultsParameterZone.d_nutz));
+            AddValuesAsMonthlyTable("QS,op,sink,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_sink", "Q_S", "fQ_s_op", pZone.ResultsParameterZone.d_nutz, false));
             AddEmptyLine();
 
             AddValue("; Strahlungswärmequellen durch solare Einstrahlung durch transparente Flächen - Teil 2 / Gl. (105)---------------");
             AddSectionHeader("Wärmequellen_solare_Einstrahlung_RE_kWhproMonat");
-            AddValuesAsMonthlyTable("QS,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_source", "Q_S", "fQ_s_tr", pZone.ResultsParameterZone.d_nutz));
+            AddValuesAsMonthlyTable("QS,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_source", "Q_S", "fQ_s_tr", pZone.ResultsParameterZone.d_nutz, false));
             AddEmptyLine();
 
             AddValue("; Strahlungswärmequellen durch solare Wärmeeinträge über opake Bauteile - Teil 2 / Gl. (110)---------------------");
             AddSectionHeader("Wärmequellen_solare Wärmeeinträge_opake Bauteile_RE_kWhproMonat");
-            AddValuesAsMonthlyTable("QS,op,source,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_source", "Q_S", "fQ_s_op", pZone.ResultsParameterZone.d_nutz));
+            AddValuesAsMonthlyTable("QS,op,source,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_source", "Q_S", "fQ_s_op", pZone.ResultsParameterZone.d_nutz, false));
             AddEmptyLine();
 
             AddValue("; Ausnutzungsgrad für Wärmequellen-------------------------------------------------------------------------------");
