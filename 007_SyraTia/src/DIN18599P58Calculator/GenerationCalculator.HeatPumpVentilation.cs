@@ -613,9 +613,9 @@ namespace DIN18599P58Calculator
                         if (pHPModelPerBinAirDHW.fQ_rv_x_outg_i[m] > 0.0f)
                     {
                         // Hot-water electricity also uses opH. In the hot-water-only case opH
-                        // stays null.
+                        // stays null, and the share takes its default of 1.
                         pHeatPump.fQ_rv_w_f_WP[m] += pHPModelPerBinAirDHW.fQ_rv_x_outg_i[m] *
-                                                     (1.0f + opH.f_rv_part * pHeatPump.ff_ce_WP_mth[m]) /
+                                                     (1.0f + (opH != null ? opH.f_rv_part : 1.0f) * pHeatPump.ff_ce_WP_mth[m]) /
                                                      pHPModelPerBinAirDHW.fCOP_x_Pint_i[m];
                     }
 
