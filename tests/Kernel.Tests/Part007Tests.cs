@@ -434,5 +434,23 @@ namespace Kernel.Tests
 
             Assert.True(StorageLoss("no") < 0.95f * StorageLoss("yes"));
         }
+
+        /// <summary>
+        /// Without an event sink, the check of a heating solar generator without its hot-water unit
+        /// and of a hot-water station without its heating circuit reports nothing and goes on.
+        /// </summary>
+        [Fact]
+        public void ConsistencyCheck_WithoutEventSinkAGeneratorWithoutItsLinkIsChecked()
+        {
+            KernelNavigator2018 k = new KernelNavigator2018();
+            DIN18599Building b = Sample(k);
+            k.GetAdditionalInterfaces().theEvents = null;
+            var lCheck = new SyraTia.P58Calculator2018.HeatingSystemConsistencyCheck(k.GetAdditionalInterfaces());
+            var lSolar = new P58HeatGeneratorSolarComponent { strObjectID = "SOL", strName = "Solar" };
+            var lStation = new P8DHWGeneratorStationComponent { strObjectID = "WST", strName = "Station" };
+
+            Assert.Null(Record.Exception(() => lCheck.CheckConsistencyGenerator(lSolar, b, false)));
+            Assert.Null(Record.Exception(() => lCheck.CheckConsistencyGeneratorDHW(lStation, b.UnitDHW["DHW"], b)));
+        }
     }
 }

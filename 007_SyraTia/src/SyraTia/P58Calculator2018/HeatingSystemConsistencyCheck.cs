@@ -150,9 +150,8 @@ namespace SyraTia.P58Calculator2018
             }
 
             //if a DHW-unit is linked, it must be there(not required)
-            if (pSol.LinkedDHWUnit == null)
+            if (pSol.LinkedDHWUnit == null && theAdditionalInterfaces.theEvents != null)
             {
-                // Unlike the other checks, this one does not test theEvents for null.
                 theAdditionalInterfaces.theEvents.TriggerError(pSol.strObjectID, pSol.strName, 31,
                                                                "P58_Calculator_Error_0047", "", true);
             }
@@ -332,14 +331,14 @@ namespace SyraTia.P58Calculator2018
             if (pGen.enumGenerationType == DHWGenerationType.P8DHWGeneratorStation)
             {
                 // A DHW station needs a linked heating circuit and must be the only generator in
-                // its unit. These two calls do not test theEvents for null.
-                if ((pGen as P8DHWGeneratorStationComponent).strLinkedHeatingCircuitID == null)
+                // its unit.
+                if ((pGen as P8DHWGeneratorStationComponent).strLinkedHeatingCircuitID == null && theAdditionalInterfaces.theEvents != null)
                 {
                     theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pGen.strObjectID, pGen.strName, 11,
                                                                    "P58_DataModel_Error_0022",
                                                                    "DHWGenerationType: P8DHWGeneratorStation", true);
                 }
-                if (pUnit.Generators.Count > 1)
+                if (pUnit.Generators.Count > 1 && theAdditionalInterfaces.theEvents != null)
                 {
                     theAdditionalInterfaces.theEvents.TriggerError(pBuilding.strObjectID, pGen.strObjectID, pGen.strName, 11,
                                                                    "P58_DataModel_Error_0023",
