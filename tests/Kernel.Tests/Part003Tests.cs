@@ -10,6 +10,7 @@ using DIN18599DataModel.DIN18599MethodParameters.P1Navigator;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.P6ResidentialVentilation;
 using DIN18599DataModel.P7Cooling;
 using DIN18599DataModel.SimplifiedDistribution;
 using DIN13370ForSOLRETEC18599Kernel;
@@ -384,6 +385,28 @@ namespace Kernel.Tests
             Assert.True(lKernel.Calculate(lBuilding) >= 0);
             Assert.Equal(lElectricity, lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Electrical"].Q_f.fValue, 0.5f);
             Assert.Equal(lEnvironment, lBuilding.FinalEnergy.FinalEnergyByEnergySource["id_Prod_Environmental_Heat"].Q_f.fValue, 0.5f);
+        }
+
+        /// <summary>
+        /// An exhaust-air heat pump that makes hot water only books its generation loss in its
+        /// results, as a combined one does in the heating call.
+        /// </summary>
+        [Fact]
+        public void AnExhaustAirHeatPumpForHotWaterOnlyBooksItsGenerationLoss()
+        {
+            var lType = new P6HeatGeneratorHeatPump { enumHeatPumpRV = (short)P6Enums.HeatPumpRV.Air, DataPerBinHeating = new IBPArrayList<P6HeatGeneratorHeatPumpDataPerBin>() };
+            lType.DataPerBinDHW.Add(new P6HeatGeneratorHeatPumpDataPerBin { fp_el_x_WP_i = 0.4f, fCOP_t_x_i = 3f });
+            var lHeatPump = new P6HeatGeneratorHeatPumpComponent { Generator = lType };
+            lHeatPump.ff_ce_WP_mth.SetConstantValues(0.1f);
+            var lOP = new P8OperatingData { enRVSystem = P6Enums.RVSystem.Continous, ftheta_i_h_soll = 20f, ft_rv_mech_day = 24f };
+            lOP.Monthly[0].ft_rv_mech_mth = 31f;
+            lOP.Monthly[0].fVdot_mech_ABL_mth = 150f;
+            lOP.Monthly[0].fQ_w_outg = 100f;
+
+            new P58Calc2011Generation(Interfaces2011()).Calculate_HeatPump_RV(lHeatPump, null, lOP, HeatingDHW.DHW, new DIN18599Building(), null);
+
+            Assert.Equal(10f, lHeatPump.fQ_rv_w_g_WP[0], 3);
+            Assert.Equal(10f, lHeatPump.ResultsEnergy.fQ_x[0], 3);
         }
     }
 }

@@ -433,20 +433,16 @@ namespace DIN18599P58Calculator
 				if (bDHWWithPump)
 				{
 					pHeatPump.fQ_rv_w_g_WP[iMonth] = pHeatPump.ff_ce_WP_mth[iMonth] * pHeatPump.fQ_rv_w_outg[iMonth];
+					pHeatPump.ResultsEnergy.fQ_x[iMonth] += pHeatPump.fQ_rv_w_g_WP[iMonth];
+					pHeatPump.ResultsEnergy.fQ_I_x[iMonth] += pHeatPump.fQ_rv_w_g_WP[iMonth];
 				}
 
 				if (bHeatingWithPump)
 				{
 					pHeatPump.fQ_rv_h_g_WP[iMonth] = pHeatPump.ff_ce_WP_mth[iMonth] * pHeatPump.fQ_rv_h_outg[iMonth];
 
-					// The DHW generation loss is added inside the heating branch, so for DHW-only
-					// operation fQ_x and fQ_I_x receive no heat pump loss from this method.
 					pHeatPump.ResultsEnergy.fQ_x[iMonth] += pHeatPump.fQ_rv_h_g_WP[iMonth];
 					pHeatPump.ResultsEnergy.fQ_I_x[iMonth] += pHeatPump.fQ_rv_h_g_WP[iMonth];
-
-					//on top:
-					pHeatPump.ResultsEnergy.fQ_x[iMonth] += pHeatPump.fQ_rv_w_g_WP[iMonth];
-					pHeatPump.ResultsEnergy.fQ_I_x[iMonth] += pHeatPump.fQ_rv_w_g_WP[iMonth];
 
 					if (enRVSystem == P6Enums.RVSystem.SerialSystem)
 					{

@@ -642,19 +642,16 @@ namespace DIN18599P58Calculator
                     // Generator heat loss is the expenditure factor applied to the heat the pump
                     // delivers.
                     pHeatPump.fQ_rv_w_g_WP[m] = pHeatPump.ff_ce_WP_mth[m] * pHeatPump.fQ_rv_w_outg[m];
+                    pHeatPump.ResultsEnergy.fQ_x[m] += pHeatPump.fQ_rv_w_g_WP[m];
+                    pHeatPump.ResultsEnergy.fQ_I_x[m] += pHeatPump.fQ_rv_w_g_WP[m];
                 }
 
                 if (bCalcHeating)
                 {
                     pHeatPump.fQ_rv_h_g_WP[m] = pHeatPump.ff_ce_WP_mth[m] * pHeatPump.fQ_rv_h_outg[m];
 
-                    // Hot-water losses are added inside the heating branch, so they reach
-                    // ResultsEnergy only when heating is calculated.
                     pHeatPump.ResultsEnergy.fQ_x[m] += pHeatPump.fQ_rv_h_g_WP[m];
                     pHeatPump.ResultsEnergy.fQ_I_x[m] += pHeatPump.fQ_rv_h_g_WP[m];
-
-                    pHeatPump.ResultsEnergy.fQ_x[m] += pHeatPump.fQ_rv_w_g_WP[m];
-                    pHeatPump.ResultsEnergy.fQ_I_x[m] += pHeatPump.fQ_rv_w_g_WP[m];
 
                     if (enRVSystem == RVSystem.TransmissionHeatRecovery)
                     {

@@ -482,6 +482,8 @@ namespace QuavoNix.P58Calculator2011
                     // Generator energy is the delivered energy times the monthly expenditure
                     // factor.
                     pHeatPump.fQ_rv_w_g_WP[i] = pHeatPump.ff_ce_WP_mth[i] * pHeatPump.fQ_rv_w_outg[i];
+                    pHeatPump.ResultsEnergy.fQ_x[i] += pHeatPump.fQ_rv_w_g_WP[i];
+                    pHeatPump.ResultsEnergy.fQ_I_x[i] += pHeatPump.fQ_rv_w_g_WP[i];
                 }
                 if (bHeating == true)
                 {
@@ -489,10 +491,6 @@ namespace QuavoNix.P58Calculator2011
 
                     pHeatPump.ResultsEnergy.fQ_x[i] += pHeatPump.fQ_rv_h_g_WP[i];
                     pHeatPump.ResultsEnergy.fQ_I_x[i] += pHeatPump.fQ_rv_h_g_WP[i];
-                    // DHW generator energy reaches ResultsEnergy only inside the heating block, so
-                    // a DHW-only call never adds it there.
-                    pHeatPump.ResultsEnergy.fQ_x[i] += pHeatPump.fQ_rv_w_g_WP[i];
-                    pHeatPump.ResultsEnergy.fQ_I_x[i] += pHeatPump.fQ_rv_w_g_WP[i];
                     if (rvSystem == P6Enums.RVSystem.Commercial)
                     {
                         pHeatPump.fQ_rv_h_g_NH[i] = pHeatPump.ff_ce_NH_mth[i] * pHeatPump.fQ_rv_h_outg_NH[i];
