@@ -246,6 +246,23 @@ namespace Kernel.Tests
             Assert.Equal(0f, passiveCeiling.fQ_Z_d_aux[6]);
         }
 
+        /// <summary>
+        /// A circuit with air-conditioning demand alone: the simplified pump energy follows the
+        /// month's share of that demand.
+        /// </summary>
+        [Fact]
+        public void SimplifiedPumpEnergyOfAnAirConditioningCircuit()
+        {
+            var op = new P7OperatingData { fQdot_R_outg = 10f, ff_Nutz = 1450f, fQ_c_ac_b = 1000f };
+            op.Monthly[6].fQ_c_ac_b = 300f;
+            var recooling = new P7CircuitPumpComponent { enCircuitType = P0Enums.CircuitType.HeatRejection, enumCalculationModePump = 1 };
+
+            new CoolingCircuitCalculator(Interfaces2011()).CalculatePump(recooling, op, new DIN18599Building(), false, "EnEV13");
+
+            Assert.Equal(3f, recooling.fQ_Z_d_aux[6], 4);
+            Assert.Equal(0f, recooling.fQ_Z_d_aux[0]);
+        }
+
         [Fact]
         public void AutomationClassOfTheBuildingIsTheLowestOfItsConditionedZones()
         {

@@ -89,12 +89,12 @@ namespace QuavoNix.P7Calculator2011
                 {
                     qi = (pOP.Monthly[imonth].fQ_c_b + pOP.Monthly[imonth].fQ_c_ac_b)
                         / (pOP.fQ_c_b + pOP.fQ_c_ac_b);
-                    // Monthly energy = load × fZ × f_Nutz / 1450 × this month's share of the
-                    // annual fQ_c_b. For example, with a load of 29, fZ × f_Nutz of 1 and a
-                    // monthly share of 0.1, the result is 29 / 1450 × 0.1 = 0.002. The share uses
-                    // fQ_c_b only, and qi is not used.
+                    // Monthly energy = load × fZ × f_Nutz / 1450 × this month's share qi of the
+                    // annual cooling and air-conditioning demand. For example, with a load of 29,
+                    // fZ × f_Nutz of 1 and a monthly share of 0.1, the result is 29 / 1450 × 0.1
+                    // = 0.002.
                     pPump.fQ_Z_d_aux[imonth] = pPump.fQdot_Z * fZ * f_Nutz / 1450f
-                        * (pOP.Monthly[imonth].fQ_c_b / pOP.fQ_c_b);
+                        * qi;
                 }
                 else
                 {
