@@ -379,6 +379,32 @@ namespace Kernel.Tests
             Assert.Equal(225f, lZone.P3Results.fQ_V_E_m.fValue, 0.01f);
         }
 
+        /// <summary>
+        /// A heated zone whose unit conditions the supply air to 18 °C after the extended method:
+        /// the monthly and design supply temperatures are the unit's setpoint through Table 3
+        /// once (July, 12 h: 21 °C), the same as the monthly unit method gives.
+        /// </summary>
+        [Fact]
+        public void SupplyAir_TheExtendedClassPassesTheSetpointThroughTable3Once()
+        {
+            var lUnit = new P7ACSystemUnit();
+            lUnit.P3ResultsForUnit.enAirConditioning = P2Enums.AirConditioning.ClassExtended;
+            lUnit.theta_ZUL_setpoint.SetConstantValues(18f);
+            var lZone = new P0Zone { P3Results = new P3ResultsZone() };
+            lZone.ResultsParameterZone = new P0ZoneResultsParameter { IsHeated = true, IsVentilated = true, ft_v_op_d = 12f };
+            lZone.ZoneVentilation.MechanicalVentilationForNonResZone.enAirConditioning = P2Enums.AirConditioning.ClassExtended;
+            lZone.ZoneVentilation.MechanicalVentilationForNonResZone.ResultsParameterMechanicalVentilation =
+                new P3ResultsParameterMechanicalVentilationNonResidential { LinkedUnit = lUnit };
+            var lTemperature = new P3CalculatorTemperature(new KernelNavigator().GetAdditionalInterfaces());
+
+            lTemperature.Calculate_SupplyAirTemperatureInUnit_Monthly(new DIN18599Building(), lZone);
+            lTemperature.Calculate_SupplyAirTemperature_MaxPowerAndGetParameters(new DIN18599Building(), lZone);
+
+            Assert.Equal(21f, lZone.P3Results.theta_V_mech[6], 3);
+            Assert.Equal(21f, lZone.P2Results.Q_h_b_a[6].Q_b_nutz.H_V.ftheta_V_mech, 3);
+            Assert.Equal(18f, lZone.P2Results.Qdot_h_max.ftheta_V_mech_MaxHeatingPower, 3);
+        }
+
         [Fact]
         public void StandardUserProfilesAreTakenAnewFromTheDatabaseOfTheCalculation()
         {

@@ -136,11 +136,10 @@ namespace DIN18599P3Calculator
                             lfTemperaturesArray = new float[12];
                             for (i = 0; i < 12; i++)
                             {
-                                // Reads the zone's own theta_V_mech values, which
-                                // Calculate_SupplyAirTemperatureInUnit_Monthly fills from the
-                                // linked unit. Run that method first, or these months are looked
-                                // up from whatever the array held before.
-                                lfTemperaturesArray[i] = theAdditionalInterfaces.theP3MethodParameters.GetTheta_V_mechFromTable3(lP3Results.theta_V_mech.fValues[i], lfVolumeFlow, i);
+                                // The linked unit's supply setpoint passed through Table 3, as
+                                // Calculate_SupplyAirTemperatureInUnit_Monthly does for the
+                                // zone's theta_V_mech.
+                                lfTemperaturesArray[i] = theAdditionalInterfaces.theP3MethodParameters.GetTheta_V_mechFromTable3(lLinkedUnit.theta_ZUL_setpoint[i], lfVolumeFlow, i);
                             }
                             // Month indices are zero-based: 11 is December (heating design), 6 is
                             // July and 8 is September (cooling design).
