@@ -199,5 +199,30 @@ namespace Kernel.Tests
 
             Assert.Throws<OutputTemplateException>(() => new Supplement3DataMapping().TransferdataFromDIN18599Building(building));
         }
+
+        /// <summary>
+        /// The sample with each line changed by pEdit and pAdded added, calculated by KernelNavigator.
+        /// </summary>
+        private static DIN18599Building CalculatedSample(Func<string, string> pEdit, params string[] pAdded)
+        {
+            var kernel = new KernelNavigator();
+            var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(pEdit).Concat(pAdded);
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
+            return building;
+        }
+
+        [Fact]
+        public void ABoilerForHeatingOnlyContributesItsHeatingShareToTheHeatingSystem()
+        {
+            // hot water from electric heaters: the boiler covers the heating (share 1) and no hot water
+            DIN18599Building building = CalculatedSample(l => l.StartsWith("dhw ") ? "dhw generator=electric carrier=id_Electrical" : l);
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            Assert.Equal(1f, Assert.Single(project.Building.HeatingSystem.ListGeneration).Integration.Contribution, 0.001f);
+        }
     }
 }

@@ -51,7 +51,7 @@ namespace GG18599Supplement3DataMapping
                                 Prefix = GG18599Supplement3DataModel.enumCodePrefix.HeatingZone,
                                 Name = HGU.strName,
                             },
-                            Contribution = generationMeta.fGeneratorFractionDHW.fValue
+                            Contribution = generationMeta.fGeneratorFractionHeating.fValue
                         },
                         BalancingOfGeneratedEnergy = new GG18599Supplement3DataModel.BalancingOfGeneratedEnergy()
                         {
