@@ -6,6 +6,7 @@ using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.P7Cooling;
 using Example;
 using GG18599Supplement3DataMapping;
 using GG18599Supplement3DataModel;
@@ -223,6 +224,19 @@ namespace Kernel.Tests
             Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
 
             Assert.Equal(1f, Assert.Single(project.Building.HeatingSystem.ListGeneration).Integration.Contribution, 0.001f);
+        }
+
+        [Fact]
+        public void ABoilerForHeatingOnlyContributesItsHeatingShareToTheAirHeating()
+        {
+            // the boiler also heats the air of an air-conditioning circuit; hot water from electric heaters
+            DIN18599Building building = CalculatedSample(l => l.StartsWith("dhw ") ? "dhw generator=electric carrier=id_Electrical" : l);
+            building.UnitHeating.Values.Cast<P5HeatGenerationUnit>().Single().ResultsEnergy.Annual.fQ_rv.b = 500f;
+            building.CircuitAir.Add("AC", new P7AirCircuit { strObjectID = "AC", strName = "Luft" });
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            Assert.Equal(1f, Assert.Single(project.Building.HeatingSystemAC.ListGeneration).Integration.Contribution, 0.001f);
         }
     }
 }

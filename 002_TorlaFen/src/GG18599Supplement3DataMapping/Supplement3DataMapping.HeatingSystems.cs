@@ -47,7 +47,7 @@ namespace GG18599Supplement3DataMapping
                         Integration = new GG18599Supplement3DataModel.Integration()
                         {
                             IsPartOf = new GG18599Supplement3DataModel.Designation() { Index = indexDis, Prefix = GG18599Supplement3DataModel.enumCodePrefix.S3ACD, Name = genDIN18599.strName },
-                            Contribution = heatgenCompsDIN18599.fGeneratorFractionDHW.fValue,
+                            Contribution = heatgenCompsDIN18599.fGeneratorFractionHeating.fValue,
                         },
                         BalancingOfGeneratedEnergy = new GG18599Supplement3DataModel.BalancingOfGeneratedEnergy()
                         {
