@@ -238,5 +238,25 @@ namespace Kernel.Tests
 
             Assert.Equal(1f, Assert.Single(project.Building.HeatingSystemAC.ListGeneration).Integration.Contribution, 0.001f);
         }
+
+        [Fact]
+        public void TheResidentialAirBalanceServesTheResidentialZonesHeatedByTheVentilation()
+        {
+            // the sample with residential ventilation that carries half of the heating of both zones
+            var kernel = new KernelNavigator();
+            var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Append("ventilation heat_recovery=yes");
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
+            foreach (P0Zone zone in building.Zones.Values)
+            {
+                zone.ZoneVentilation.fShareHeatingByRV_design = 0.5f;
+            }
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            Assert.Equal(150f, project.Building.CoolingSystem_AC.EnergyBalanceAirRes.TotalServicedArea, 0.01f);
+        }
     }
 }

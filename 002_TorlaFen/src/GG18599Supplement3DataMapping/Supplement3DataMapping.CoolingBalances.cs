@@ -317,7 +317,7 @@ namespace GG18599Supplement3DataMapping
 			foreach (P0Zone zone in DinBuilding.Zones.Values)
 			{
 
-				if (zone.ResultsParameterZone.bIsNonResidentialZone && zone.ResultsParameterZone.IsHeatedByACSystem)
+				if (!zone.ResultsParameterZone.bIsNonResidentialZone && zone.ResultsParameterZone.IsHeatedByACSystem)
 				{
 					fSuppliedArea += zone.Geometry.fA_NGF;
 				}
