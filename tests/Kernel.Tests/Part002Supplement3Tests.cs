@@ -258,5 +258,33 @@ namespace Kernel.Tests
 
             Assert.Equal(150f, project.Building.CoolingSystem_AC.EnergyBalanceAirRes.TotalServicedArea, 0.01f);
         }
+
+        [Fact]
+        public void AChillerWithoutItsTypeIsMappedWithoutRecoolingAndAge()
+        {
+            // an office cooled by a chiller whose type the building does not hold
+            string[] lines =
+            {
+                "building id=B name=Buero",
+                "profile id=Office name=Buero use=office hours=11 days=250 V_a=4",
+                "zone id=EG name=EG profile=Office area=300 volume=900 height=3 gross_volume=1200",
+                "element id=AW_S zone=EG type=wall orientation=S area=120 U=0.28",
+                "element id=BO zone=EG type=floor adjacent=ground area=300 U=0.3 perimeter=72",
+                "heating generator=condensing-boiler carrier=id_NaturalGas",
+                "cooling EER=3",
+            };
+            var kernel = new KernelNavigator();
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
+            building.UnitCooling.Values.Cast<P7ColdGenerationUnit>().Single().Generators.Cast<P7ColdGeneratorComponent>().Single().strGeneratorID = "none";
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            kernel.StartCalculationAccordingDINV18599(building);
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            Generation chiller = Assert.Single(project.Building.CoolingSystem.ListGeneration);
+            Assert.Null(chiller.TechnicalCharacteristic.TypeOfRecooling);
+            Assert.Null(chiller.Specification);
+        }
     }
 }

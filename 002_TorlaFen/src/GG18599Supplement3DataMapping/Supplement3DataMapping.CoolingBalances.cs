@@ -99,7 +99,7 @@ namespace GG18599Supplement3DataMapping
 							{
 								EnergyCarrier = generator.strEnergySource != null ? DinBuilding.GetEnergySource(generator.strEnergySource).strName : null,
 								Power = generationUnit.OperatingData.fQdot_c_x_max,
-								TypeOfRecooling = GetRefrigerationString(generator.Generator.enumRecooling)
+								TypeOfRecooling = generator.Generator != null ? GetRefrigerationString(generator.Generator.enumRecooling) : null
 							},
 
 							Specification = generator.Generator != null ? new Specification() { ConstructionDate = $"{generator.Generator.sGeneratorAge}" } : null,
