@@ -6,6 +6,7 @@ using DIN18599DataModel.DIN18599MethodParameters.P10BoundaryConditions;
 using DIN18599DataModel.P0GeneralModel;
 using DIN18599DataModel.P1Navigator;
 using DIN18599DataModel.P58HeatingDHWSystems;
+using DIN18599DataModel.P7Cooling;
 using Example;
 using GG18599Supplement3DataMapping;
 using GG18599Supplement3DataModel;
@@ -198,6 +199,92 @@ namespace Kernel.Tests
             building.Zones.Clear();
 
             Assert.Throws<OutputTemplateException>(() => new Supplement3DataMapping().TransferdataFromDIN18599Building(building));
+        }
+
+        /// <summary>
+        /// The sample with each line changed by pEdit and pAdded added, calculated by KernelNavigator.
+        /// </summary>
+        private static DIN18599Building CalculatedSample(Func<string, string> pEdit, params string[] pAdded)
+        {
+            var kernel = new KernelNavigator();
+            var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(pEdit).Concat(pAdded);
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
+            return building;
+        }
+
+        [Fact]
+        public void ABoilerForHeatingOnlyContributesItsHeatingShareToTheHeatingSystem()
+        {
+            // hot water from electric heaters: the boiler covers the heating (share 1) and no hot water
+            DIN18599Building building = CalculatedSample(l => l.StartsWith("dhw ") ? "dhw generator=electric carrier=id_Electrical" : l);
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            Assert.Equal(1f, Assert.Single(project.Building.HeatingSystem.ListGeneration).Integration.Contribution, 0.001f);
+        }
+
+        [Fact]
+        public void ABoilerForHeatingOnlyContributesItsHeatingShareToTheAirHeating()
+        {
+            // the boiler also heats the air of an air-conditioning circuit; hot water from electric heaters
+            DIN18599Building building = CalculatedSample(l => l.StartsWith("dhw ") ? "dhw generator=electric carrier=id_Electrical" : l);
+            building.UnitHeating.Values.Cast<P5HeatGenerationUnit>().Single().ResultsEnergy.Annual.fQ_rv.b = 500f;
+            building.CircuitAir.Add("AC", new P7AirCircuit { strObjectID = "AC", strName = "Luft" });
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            Assert.Equal(1f, Assert.Single(project.Building.HeatingSystemAC.ListGeneration).Integration.Contribution, 0.001f);
+        }
+
+        [Fact]
+        public void TheResidentialAirBalanceServesTheResidentialZonesHeatedByTheVentilation()
+        {
+            // the sample with residential ventilation that carries half of the heating of both zones
+            var kernel = new KernelNavigator();
+            var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Append("ventilation heat_recovery=yes");
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
+            foreach (P0Zone zone in building.Zones.Values)
+            {
+                zone.ZoneVentilation.fShareHeatingByRV_design = 0.5f;
+            }
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            Assert.Equal(150f, project.Building.CoolingSystem_AC.EnergyBalanceAirRes.TotalServicedArea, 0.01f);
+        }
+
+        [Fact]
+        public void AChillerWithoutItsTypeIsMappedWithoutRecoolingAndAge()
+        {
+            // an office cooled by a chiller whose type the building does not hold
+            string[] lines =
+            {
+                "building id=B name=Buero",
+                "profile id=Office name=Buero use=office hours=11 days=250 V_a=4",
+                "zone id=EG name=EG profile=Office area=300 volume=900 height=3 gross_volume=1200",
+                "element id=AW_S zone=EG type=wall orientation=S area=120 U=0.28",
+                "element id=BO zone=EG type=floor adjacent=ground area=300 U=0.3 perimeter=72",
+                "heating generator=condensing-boiler carrier=id_NaturalGas",
+                "cooling EER=3",
+            };
+            var kernel = new KernelNavigator();
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
+            building.UnitCooling.Values.Cast<P7ColdGenerationUnit>().Single().Generators.Cast<P7ColdGeneratorComponent>().Single().strGeneratorID = "none";
+            kernel.DistributeConstructionElementsFromBuildingToZones(building);
+            kernel.CalculateHeatTransferToGroundDIN13370(building);
+            kernel.StartCalculationAccordingDINV18599(building);
+
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(building);
+
+            Generation chiller = Assert.Single(project.Building.CoolingSystem.ListGeneration);
+            Assert.Null(chiller.TechnicalCharacteristic.TypeOfRecooling);
+            Assert.Null(chiller.Specification);
         }
     }
 }

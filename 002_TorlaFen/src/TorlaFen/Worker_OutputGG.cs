@@ -815,17 +815,17 @@ namespace TorlaFen
 
             AddValue("; Strahlungswärmesenken durch Abstrahlung über opake Bauteile - Teil 2 / Gl. (111)-------------------------------");
             AddSectionHeader("Wärmesenken_solare Abstrahlung_opake Bauteile_RE_kWhproMonat");
-            AddValuesAsMonthlyTable("QS,op,sink,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_sink", "Q_S", "fQ_s_op", pZone.ResultsParameterZone.d_nutz));
+            AddValuesAsMonthlyTable("QS,op,sink,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_sink", "Q_S", "fQ_s_op", pZone.ResultsParameterZone.d_nutz, false));
             AddEmptyLine();
 
             AddValue("; Strahlungswärmequellen durch solare Einstrahlung durch transparente Flächen - Teil 2 / Gl. (105)---------------");
             AddSectionHeader("Wärmequellen_solare_Einstrahlung_RE_kWhproMonat");
-            AddValuesAsMonthlyTable("QS,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_source", "Q_S", "fQ_s_tr", pZone.ResultsParameterZone.d_nutz));
+            AddValuesAsMonthlyTable("QS,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_source", "Q_S", "fQ_s_tr", pZone.ResultsParameterZone.d_nutz, false));
             AddEmptyLine();
 
             AddValue("; Strahlungswärmequellen durch solare Wärmeeinträge über opake Bauteile - Teil 2 / Gl. (110)---------------------");
             AddSectionHeader("Wärmequellen_solare Wärmeeinträge_opake Bauteile_RE_kWhproMonat");
-            AddValuesAsMonthlyTable("QS,op,source,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_source", "Q_S", "fQ_s_op", pZone.ResultsParameterZone.d_nutz));
+            AddValuesAsMonthlyTable("QS,op,source,RE", GetResultsPerMonthAsMonthlyValue(pZone, "Q_source", "Q_S", "fQ_s_op", pZone.ResultsParameterZone.d_nutz, false));
             AddEmptyLine();
 
             AddValue("; Ausnutzungsgrad für Wärmequellen-------------------------------------------------------------------------------");
@@ -1150,6 +1150,7 @@ namespace TorlaFen
 
             //1. Heizung
             //1.1. Verteilung
+            stStore.Qh_I_d.Reset();
             foreach (P5HeatWaterCircuit circuit in building.CircuitHeatWater.Values)
             {
                 if (circuit.Distributions.Count > 0)
@@ -1157,7 +1158,6 @@ namespace TorlaFen
                     P5HeatDistribution pDistr = circuit.Distributions[0] as P5HeatDistribution;
                     stStore.QI_h_d += pDistr.ResultsEnergy.fQ_I_x.fValue;
                     stStore.Qh_d += pDistr.ResultsEnergy.fQ_x;
-                    stStore.Qh_I_d.Reset();
                     stStore.Qh_d_aux += pDistr.ResultsEnergy.fQ_x_aux;
                     foreach (P58CircuitPipeComponent pPipe in pDistr.Pipes)
                     {
@@ -1190,6 +1190,7 @@ namespace TorlaFen
 
             //2. Warmwasser 
             //2.1 Verteilung
+            stStore.Qw_I_d.Reset();
             foreach (P8DHWCircuit circuit in building.CircuitDHW.Values)
             {
                 if (circuit.Distributions.Count > 0)
@@ -1197,7 +1198,6 @@ namespace TorlaFen
                     P8DHWDistribution distr = circuit.Distributions[0] as P8DHWDistribution;
                     stStore.QI_w_d += distr.ResultsEnergy.fQ_I_x.fValue;
                     stStore.Qw_d += distr.ResultsEnergy.fQ_x;
-                    stStore.Qw_I_d.Reset();
                     stStore.Qw_d_aux += distr.ResultsEnergy.fQ_x_aux;
 
                     foreach (P58CircuitPipeComponent pPipe in distr.Pipes)

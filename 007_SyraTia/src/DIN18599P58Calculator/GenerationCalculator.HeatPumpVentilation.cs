@@ -613,9 +613,9 @@ namespace DIN18599P58Calculator
                         if (pHPModelPerBinAirDHW.fQ_rv_x_outg_i[m] > 0.0f)
                     {
                         // Hot-water electricity also uses opH. In the hot-water-only case opH
-                        // stays null.
+                        // stays null, and the share takes its default of 1.
                         pHeatPump.fQ_rv_w_f_WP[m] += pHPModelPerBinAirDHW.fQ_rv_x_outg_i[m] *
-                                                     (1.0f + opH.f_rv_part * pHeatPump.ff_ce_WP_mth[m]) /
+                                                     (1.0f + (opH != null ? opH.f_rv_part : 1.0f) * pHeatPump.ff_ce_WP_mth[m]) /
                                                      pHPModelPerBinAirDHW.fCOP_x_Pint_i[m];
                     }
 
@@ -642,19 +642,16 @@ namespace DIN18599P58Calculator
                     // Generator heat loss is the expenditure factor applied to the heat the pump
                     // delivers.
                     pHeatPump.fQ_rv_w_g_WP[m] = pHeatPump.ff_ce_WP_mth[m] * pHeatPump.fQ_rv_w_outg[m];
+                    pHeatPump.ResultsEnergy.fQ_x[m] += pHeatPump.fQ_rv_w_g_WP[m];
+                    pHeatPump.ResultsEnergy.fQ_I_x[m] += pHeatPump.fQ_rv_w_g_WP[m];
                 }
 
                 if (bCalcHeating)
                 {
                     pHeatPump.fQ_rv_h_g_WP[m] = pHeatPump.ff_ce_WP_mth[m] * pHeatPump.fQ_rv_h_outg[m];
 
-                    // Hot-water losses are added inside the heating branch, so they reach
-                    // ResultsEnergy only when heating is calculated.
                     pHeatPump.ResultsEnergy.fQ_x[m] += pHeatPump.fQ_rv_h_g_WP[m];
                     pHeatPump.ResultsEnergy.fQ_I_x[m] += pHeatPump.fQ_rv_h_g_WP[m];
-
-                    pHeatPump.ResultsEnergy.fQ_x[m] += pHeatPump.fQ_rv_w_g_WP[m];
-                    pHeatPump.ResultsEnergy.fQ_I_x[m] += pHeatPump.fQ_rv_w_g_WP[m];
 
                     if (enRVSystem == RVSystem.TransmissionHeatRecovery)
                     {
