@@ -80,12 +80,13 @@ namespace Kernel.Tests
 
         /// <summary>
         /// The example's sample building (gas boiler for heating and, with its storage, for hot
-        /// water) calculated by KernelNavigator.
+        /// water) calculated by KernelNavigator, each line changed by pEdit and pAdded added.
         /// </summary>
-        private static DIN18599Building CalculatedSample()
+        private static DIN18599Building CalculatedSample(Func<string, string> pEdit = null, params string[] pAdded)
         {
             var kernel = new KernelNavigator();
-            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building"))), kernel.NewBuilding()).Build();
+            var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(pEdit ?? (l => l)).Concat(pAdded);
+            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
             kernel.DistributeConstructionElementsFromBuildingToZones(building);
             kernel.CalculateHeatTransferToGroundDIN13370(building);
             Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
@@ -199,20 +200,6 @@ namespace Kernel.Tests
             building.Zones.Clear();
 
             Assert.Throws<OutputTemplateException>(() => new Supplement3DataMapping().TransferdataFromDIN18599Building(building));
-        }
-
-        /// <summary>
-        /// The sample with each line changed by pEdit and pAdded added, calculated by KernelNavigator.
-        /// </summary>
-        private static DIN18599Building CalculatedSample(Func<string, string> pEdit, params string[] pAdded)
-        {
-            var kernel = new KernelNavigator();
-            var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "sample.building")).Select(pEdit).Concat(pAdded);
-            DIN18599Building building = new BuildingBuilder(BuildingFile.Parse(lines), kernel.NewBuilding()).Build();
-            kernel.DistributeConstructionElementsFromBuildingToZones(building);
-            kernel.CalculateHeatTransferToGroundDIN13370(building);
-            Assert.True(kernel.StartCalculationAccordingDINV18599(building) >= 0);
-            return building;
         }
 
         [Fact]
