@@ -574,5 +574,23 @@ namespace Kernel.Tests
 
             Assert.Equal(8m, data.energieeffizienzangaben.solarthermischeanlage.kollektoren.kollektorengroesse);
         }
+
+        [Fact]
+        public void RenovationRoadmapCountsAGlazedElementAsGlazingNotAsFloor()
+        {
+            // a glazed element of its own (Fx type window, 12 m² at U 1.1) facing the outside air
+            DIN18599Building building = CalculatedBuilding(false);
+            var glazing = new P0ConstructionElement { strObjectID = "T1", strName = "Glasfläche", fA = 12f, strAdjacentZoneID1 = "Z1" };
+            glazing.Fx.enumConstructionElementType = (short)P2Enums.ConstructionElementType.oTypeWindow;
+            glazing.ResultsParameter = new P2ResultsParameterConstructionElement { fU = 1.1f };
+            glazing.ResultsCe_Zone1 = new P2ResultsTransmissionAndSolar { strZoneID = "Z1", enAdjacentToCaseHeating = P2Enums.AdjacentTo.Ambient };
+            building.Zones[0].ConstructionElements.Add(glazing.strObjectID, glazing);
+
+            SFP.TBilanzKennwerteBauteile elements = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.bauteile;
+
+            Assert.Equal(0f, elements.A_boden);
+            Assert.Equal(12f, elements.A_DFF);
+            Assert.Equal(1.1f, elements.U_DFF, 0.001f);
+        }
     }
 }

@@ -370,7 +370,7 @@ namespace TorlaFen.Utilities
                     retval.A_wand += ce.fA;
                     retval.U_wand += ce.ResultsParameter.fU * ce.fA;
                 }
-                else if (ce.GetResultsForCe(pZone.strObjectID).enAdjacentToCaseHeating != DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Ground)
+                else if (ce.GetResultsForCe(pZone.strObjectID).enAdjacentToCaseHeating == DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Ground)
                 {
                     retval.A_boden += ce.fA;
                     retval.U_boden += ce.ResultsParameter.fU * ce.fA;
@@ -385,7 +385,7 @@ namespace TorlaFen.Utilities
                             retval.U_fenster += ((P2ResultsParameterConstructionElement)opening.ResultsParameter).fU * ce.fA;
                         }
                     }
-                    else if (ce.Fx.enumConstructionElementType != (short)P0ConstructionElement._enumConstructionElementType.Transparent)
+                    else if (ce.Fx.enumConstructionElementType == (short)P0ConstructionElement._enumConstructionElementType.Transparent)
                     {
                         retval.A_DFF += ce.fA;
                         retval.U_DFF += ce.ResultsParameter.fU * ce.fA;
