@@ -592,5 +592,31 @@ namespace Kernel.Tests
             Assert.Equal(12f, elements.A_DFF);
             Assert.Equal(1.1f, elements.U_DFF, 0.001f);
         }
+
+        [Fact]
+        public void RenovationRoadmapDescribesTheHeatingByItsLargestUnitAndComponent()
+        {
+            // beside the 18 kW boiler of 2012 (12000 kWh/a, 12000 kWh of output) a smaller
+            // component of 1995 in its unit and a smaller unit, a 6 kW boiler of 2020 (3000 kWh/a)
+            DIN18599Building building = CalculatedBuilding(false);
+            P5HeatGenerationUnit unit = building.UnitHeating.Values.Single();
+            var oldBoiler = new P58HeatGeneratorBoiler { strObjectID = "G2", strName = "Altkessel", sGeneratorAge = 1995 };
+            var oldComponent = new P58HeatGeneratorBoilerComponent { strObjectID = "GC2", strName = "Altkessel", strGeneratorID = "G2", Generator = oldBoiler, strEnergySource = "id_NaturalGas", AmbientTemperature = new P0AmbientTemperature() };
+            oldComponent.fQ_outg_g.SetConstantValues(100f);
+            unit.Generators.Add(oldComponent);
+            P5HeatGenerationUnit small = building.NewUnitHeating("H2", "Zusatzheizung");
+            var newBoiler = new P58HeatGeneratorBoiler { strObjectID = "G3", strName = "Neukessel", sGeneratorAge = 2020 };
+            var newComponent = new P58HeatGeneratorBoilerComponent { strObjectID = "GC3", strName = "Neukessel", strGeneratorID = "G3", Generator = newBoiler, strEnergySource = "id_NaturalGas", AmbientTemperature = new P0AmbientTemperature() };
+            newComponent.fQ_outg_g.SetConstantValues(250f);
+            small.Generators.Add(newComponent);
+            small.ResultsEnergy.Annual.fValue = 3000f;
+            small.OperatingData = new P5OperatingData { fQdot_N = 6f };
+
+            SFP.TBilanzKennwerteAnlageHzIst heating = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.heizung;
+
+            Assert.Equal(18f, heating.leistung);
+            Assert.Equal("2012", heating.baujahr);
+            Assert.Equal(", Zusatzheizung", heating.weitere);
+        }
     }
 }

@@ -501,6 +501,7 @@ namespace TorlaFen.Utilities
                     ////Falls es mehrere generator komponenten mit einer heizenergie größer 0 ist, wird das Gebäude falsch bewertet!
 
                     tempValue = 0;
+                    tempEnergyRequirementHW = heatGenerator.ResultsEnergy.Annual.fValue;
                     // The rated output is taken from the generation unit, while the year of
                     // manufacture, carrier and primary-energy factor come from a component of that
                     // unit.
@@ -511,6 +512,7 @@ namespace TorlaFen.Utilities
                         // primary-energy factor.
                         if (!(generatorComponent is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent) && generatorComponent.fQ_outg_g.fValue > tempValue)
                         {
+                            tempValue = generatorComponent.fQ_outg_g.fValue;
                             P1EnergySource sourcenrg = pBuilding.GetEnergySource(generatorComponent.strEnergySource);
                             retval.baujahr = generatorComponent.Generator.sGeneratorAge.ToString();
                             retval.baujahr_ergaenzung = "";
