@@ -618,5 +618,27 @@ namespace Kernel.Tests
             Assert.Equal("2012", heating.baujahr);
             Assert.Equal(", Zusatzheizung", heating.weitere);
         }
+
+        [Fact]
+        public void RenovationRoadmapDescribesTheHotWaterByTheUnitWithTheLargestEnergy()
+        {
+            // two gas flow heaters of 2005 (20 kW, 20000 kWh/a) and 2018 (10 kW, 15000 kWh/a),
+            // each a unit of its own, beside the boiler of 2012 (12000 kWh/a, with hot water)
+            DIN18599Building building = CalculatedBuilding(false);
+            foreach ((string id, short year, float power, float energy) in new[] { ("D1", (short)2005, 20f, 20000f), ("D2", (short)2018, 10f, 15000f) })
+            {
+                P8DHWGenerationUnit unit = building.NewUnitDHW(id, "Durchlauferhitzer " + id);
+                var heater = new P8DHWGeneratorGasFlowHeaterComponent { strObjectID = id + "C", strName = id, Generator = new P8DHWGeneratorGasFlowHeater { strObjectID = id + "G", sGeneratorAge = year }, strEnergySource = "id_NaturalGas" };
+                heater.fQ_outg_g.SetConstantValues(energy / 12f);
+                unit.Generators.Add(heater);
+                unit.ResultsEnergy.Annual.fValue = energy;
+                unit.OperatingData.fQdot_N = power;
+            }
+
+            SFP.TBilanzKennwerteAnlageTWIst hotWater = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.tww;
+
+            Assert.Equal(20f, hotWater.leistung);
+            Assert.Equal("2005", hotWater.baujahr);
+        }
     }
 }

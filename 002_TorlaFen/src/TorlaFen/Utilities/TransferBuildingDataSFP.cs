@@ -575,6 +575,8 @@ namespace TorlaFen.Utilities
                             && !(generatorComponent is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent)
                             && generatorComponent.fQ_outg_g.fValue > tempValue)
                         {
+                            tempValue = generatorComponent.fQ_outg_g.fValue;
+                            tempEnergyRequirementHW = dhwGenerator.ResultsEnergy.Annual.fValue;
                             P1EnergySource sourcenrg = pBuilding.GetEnergySource(generatorComponent.strEnergySource);
                             retval.baujahr = generatorComponent.Generator.sGeneratorAge.ToString();
                             retval.energietraegerName = sourcenrg.strName;
@@ -583,8 +585,9 @@ namespace TorlaFen.Utilities
                     }
                 }
             }
-            // Heating units run after the DHW units and can overwrite their entries. A heating
-            // component qualifies only if its hot-water output Q_outg_w_g is above 0.0001.
+            // Heating units run after the DHW units and overwrite their entries when their annual
+            // energy is larger. A heating component qualifies only if its hot-water output
+            // Q_outg_w_g is above 0.0001.
             foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit heatGenerator in pBuilding.UnitHeating.Values)
             {
                 if (heatGenerator.ResultsEnergy.Annual.fValue > tempEnergyRequirementHW)
@@ -600,6 +603,8 @@ namespace TorlaFen.Utilities
                             && generatorComponent.fQ_outg_w_g.fValue > .0001F
                             && generatorComponent.fQ_outg_g.fValue > tempValue)
                         {
+                            tempValue = generatorComponent.fQ_outg_g.fValue;
+                            tempEnergyRequirementHW = heatGenerator.ResultsEnergy.Annual.fValue;
                             P1EnergySource sourcenrg = pBuilding.GetEnergySource(generatorComponent.strEnergySource);
                             retval.baujahr = generatorComponent.Generator.sGeneratorAge.ToString();
                             retval.energietraegerName = sourcenrg.strName;
