@@ -130,6 +130,15 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void AZoneKeepsItsWindowAreaPerNetFloorArea()
+        {
+            // the sample's 26 m² of windows, spread by floor area over its two zones of 75 m²
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(CalculatedSample());
+
+            Assert.All(project.Building.Zones, z => Assert.Equal(13f / 75f, z.Envelope.WindowAreaShares.AreaPerNetFloorArea, 0.001f));
+        }
+
+        [Fact]
         public void OfficeWithElementsOfTheWholeBuildingIsMappedWithItsEnvelopeAndUse()
         {
             // two office storeys of 500 lx, walls, window and roof entered for the whole building,

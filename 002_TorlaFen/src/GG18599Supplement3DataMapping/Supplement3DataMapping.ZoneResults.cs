@@ -519,8 +519,8 @@ namespace GG18599Supplement3DataMapping
 
 
                     if (zbz.ResultsParameterZone.A.fValue > 0)
-                        zone.Envelope.WindowAreaShares.AreaPerNetFloorArea = area / zbz.ResultsParameterZone.A.fValue;
-                    else zone.Envelope.WindowAreaShares.AreaPerNetFloorArea = 0;
+                        zone.Envelope.WindowAreaShares.AreaPerTotalHullArea = area / zbz.ResultsParameterZone.A.fValue;
+                    else zone.Envelope.WindowAreaShares.AreaPerTotalHullArea = 0;
 
 
                     // This is the window area as a share of the whole hull, opaque plus
