@@ -139,6 +139,17 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void AnUnheatedZoneWithoutLightingHasNoLighting()
+        {
+            // the sample with an unheated cellar; residential zones have no lighting energy
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(
+                CalculatedSample(null, "zone id=KG name=Keller profile=Residential_EFH area=50 volume=125 height=2.5 storeys=1 gross_volume=180 heated=no"));
+
+            Zone cellar = project.Building.Zones.Single(z => z.Charateristics.notConditioned);
+            Assert.False(cellar.Charateristics.hasLighting);
+        }
+
+        [Fact]
         public void OfficeWithElementsOfTheWholeBuildingIsMappedWithItsEnvelopeAndUse()
         {
             // two office storeys of 500 lx, walls, window and roof entered for the whole building,

@@ -113,7 +113,7 @@ namespace GG18599Supplement3DataMapping
                     zone.Charateristics.notConditioned = true;
                     zone.Charateristics.hasVentilation = zbz.ResultsParameterZone.IsVentilated;
                     zone.Charateristics.hasDHW = zbz.ResultsParameterZone.HasDHWDemand;
-                    zone.Charateristics.hasLighting = zbz.P4LightingResults.Q_l_f.fValue < 1;
+                    zone.Charateristics.hasLighting = zbz.P4LightingResults.Q_l_f.fValue > 0.1f;
 
                     if (zbz.ResultsParameterZone.IsVentilated)
                     {
