@@ -139,6 +139,15 @@ namespace Kernel.Tests
         }
 
         [Fact]
+        public void TheLivingAreaIsThatOfAllResidentialZones()
+        {
+            // the sample's two residential zones of 75 m²
+            Supplement3Project project = new Supplement3DataMapping().TransferdataFromDIN18599Building(CalculatedSample());
+
+            Assert.Equal(150f, project.Building.Geometry.LivingArea.NetArea, 0.01f);
+        }
+
+        [Fact]
         public void AnUnheatedZoneWithoutLightingHasNoLighting()
         {
             // the sample with an unheated cellar; residential zones have no lighting energy

@@ -271,12 +271,11 @@ namespace GG18599Supplement3DataMapping
                     else
                     {
                         _building.Utilization.TypeOfBuildingUse.Residential = true;
+                        // The living area keeps the sum over the residential zones that the building
+                        // step wrote; only without it does this zone's area fill it. The calculated
+                        // area and the number of units are overwritten, so the last zone sets them.
                         if (_building.Geometry.LivingArea == null)
-                            _building.Geometry.LivingArea = new GG18599Supplement3DataModel.ConditionedAreaQuantities();
-                        // This is overwritten, not added up. With several residential zones, only
-                        // the last one processed sets the living area, the calculated area and the
-                        // number of units.
-                        _building.Geometry.LivingArea.NetArea = zbz.ResultsParameterZone.fA_NGF;
+                            _building.Geometry.LivingArea = new GG18599Supplement3DataModel.ConditionedAreaQuantities { NetArea = zbz.ResultsParameterZone.fA_NGF };
 
                         // The calculated area comes from the building-wide GEG results, not from
                         // this zone. It is left unset when those results are absent.
