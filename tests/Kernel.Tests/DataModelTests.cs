@@ -58,5 +58,14 @@ namespace Kernel.Tests
             Assert.Equal(0.5f, copy.f_ADT);
             Assert.Equal(0.2f, copy.fn_inf_0);
         }
+
+        [Fact]
+        public void ElementTakesTheExactAlphaOfItsConstruction()
+        {
+            var construction = new DIN18599DataModel.P2HeatingCooling.P2Construction("C1", "Dach", 0.2f, false, 0.6f, 0.7f);
+            var roof = new P0ConstructionElement { strObjectID = "R1", Construction = construction };
+
+            Assert.Equal(0.7f, new DIN18599P2Calculator.P2CheckConsistency(null, null).GetAlpha(roof));
+        }
     }
 }

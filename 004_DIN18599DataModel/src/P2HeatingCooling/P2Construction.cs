@@ -138,12 +138,15 @@ namespace DIN18599DataModel.P2HeatingCooling
             m_fU = th_therm;
             m_falpha = pFalpha;
         }
+        /// <summary>
+        /// Like the five-argument overload, but alpha is set from fexactalpha; falpha is not stored.
+        /// </summary>
         internal P2Construction(string pID, string pName, float th_therm, bool trans, float falpha, float fexactalpha)
         :base(pID, pName)
         {
             m_bHasTransparentThermalInsulation = trans;
             m_fU = th_therm;
-            fexactalpha = m_falpha;
+            m_falpha = fexactalpha;
         }
         ~P2Construction()
         {
