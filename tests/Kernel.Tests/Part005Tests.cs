@@ -564,5 +564,28 @@ namespace Kernel.Tests
             Assert.Equal(1.3f, lMeanU.TransparentFenestrationSystems.MeanUValue, 0.001f);
             Assert.Equal(0f, lMeanU.Rooflights.fSumA);
         }
+
+        /// <summary>
+        /// An unheated zone on a ground floor with high losses takes the floor's monthly ground
+        /// heat flow once into its balance, not once more for the maximum heating power summed
+        /// before it (seen in a second calculation, when the flow of the first is known).
+        /// </summary>
+        [Fact]
+        public void UnheatedZone_TheGroundHeatFlowCountsOnceInASecondCalculation()
+        {
+            var lKernel = new KernelNavigator();
+            DIN18599Building lBuilding = Sample(lKernel, l => l.StartsWith("zone id=EG") ? l + " heated=no" : l);
+            P0Zone lZone = lBuilding.GetZone("EG");
+            P0ConstructionElement lFloor = (P0ConstructionElement)lZone.ConstructionElements["BO"];
+            lFloor.DIN13370Ground.bHasHighLosses = true;
+            lKernel.CalculateHeatTransferToGroundDIN13370(lBuilding);
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+            float lPhi_m = lFloor.HeatTransferToGroundProperty.Phi_m_heating[0];
+
+            lKernel.StartCalculationAccordingDINV18599(lBuilding);
+
+            Assert.NotEqual(0f, lPhi_m);
+            Assert.Equal(lPhi_m, lZone.P2Results.Theta_u_h.theta_u_h[0].Phi_U.fPhi_m, 0.01f);
+        }
     }
 }

@@ -334,6 +334,13 @@ namespace DIN18599P2Calculator
 
                 theta_u_h.fH_T_us = 0;
 
+                // The max-heating calculation has already summed into the same monthly values.
+                for (short i = 0; i < 12; i++)
+                {
+                    theta_u_h.theta_u_h[i].fSum_theta_i_mult_H = 0f;
+                    theta_u_h.theta_u_h[i].Phi_U.fPhi_m = 0f;
+                }
+
                 // Summenbildung Heizen
                 foreach (P0G.P0ConstructionElement cet in pZone.ConstructionElements.Values)
                 {
@@ -362,8 +369,6 @@ namespace DIN18599P2Calculator
 
                             theta_u_h.fH_T_iu += fH_Element;
                             P0G.P0Zone adjacentZone1 = cet.GetAdjacentZone(pZone.strObjectID);
-                            // These sums accumulate with += and are never reset here, so they stay
-                            // correct only if the targets start at zero before each first run.
                             for (short i = 0; i < 12; i++)
                             {
                                 theta_u_h.theta_u_h[i].fSum_theta_i_mult_H += fH_Element * adjacentZone1.P2Results.Q_h_b_a.Q_b_mth[i].Q_b_nutz.ftheta_i;
