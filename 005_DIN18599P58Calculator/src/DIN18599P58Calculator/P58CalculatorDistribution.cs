@@ -255,20 +255,20 @@ namespace DIN18599P58Calculator
                         P6HeatAirDistribution distribution = (P6HeatAirDistribution)pDistribution;
                         P6CircuitPipeComponent pipe = (P6CircuitPipeComponent)pPipe;
                         bool bInside = false;
-                        // A duct counts as inside the envelope when it is next to the exterior or
-                        // the ground layer, and outside when it is next to unconditioned space.
-                        // For any ambient type not listed here it stays outside.
+                        // A duct next to unconditioned space, the exterior or the ground layer
+                        // lies outside the envelope. For any ambient type not listed here it stays
+                        // outside.
                         if (pPipe.AmbientTemperature.enumAmbientType == AmbientTypes.UnconditionedSpace)
                         {
                             bInside = false;
                         }
                         else if (pPipe.AmbientTemperature.enumAmbientType == AmbientTypes.Exterior)
                         {
-                            bInside = true;
+                            bInside = false;
                         }
                         else if (pPipe.AmbientTemperature.enumAmbientType == AmbientTypes.GroundLayer)
                         {
-                            bInside = true;
+                            bInside = false;
                         }
                         else if (pPipe.AmbientTemperature.enumAmbientType == AmbientTypes.Month || pPipe.AmbientTemperature.enumAmbientType == AmbientTypes.Year || pPipe.AmbientTemperature.enumAmbientType == AmbientTypes.Zone)
                         {
