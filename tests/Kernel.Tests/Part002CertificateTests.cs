@@ -640,5 +640,24 @@ namespace Kernel.Tests
             Assert.Equal(20f, hotWater.leistung);
             Assert.Equal("2005", hotWater.baujahr);
         }
+
+        [Fact]
+        public void RenovationRoadmapTakesTheHotWaterOutputFromTheUnitThatSuppliesIt()
+        {
+            // a 4 kW gas flow heater of 2018 (2000 kWh/a) makes the hot water; the larger boiler heats only
+            DIN18599Building building = CalculatedBuilding(false);
+            building.UnitHeating.Values.Single().Generators[0].fQ_outg_w_g.SetConstantValues(0f);
+            P8DHWGenerationUnit unit = building.NewUnitDHW("D1", "Durchlauferhitzer");
+            var heater = new P8DHWGeneratorGasFlowHeaterComponent { strObjectID = "D1C", strName = "D1", Generator = new P8DHWGeneratorGasFlowHeater { strObjectID = "D1G", sGeneratorAge = 2018 }, strEnergySource = "id_NaturalGas" };
+            heater.fQ_outg_g.SetConstantValues(150f);
+            unit.Generators.Add(heater);
+            unit.ResultsEnergy.Annual.fValue = 2000f;
+            unit.OperatingData.fQdot_N = 4f;
+
+            SFP.TBilanzKennwerteAnlageTWIst hotWater = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.tww;
+
+            Assert.Equal(4f, hotWater.leistung);
+            Assert.Equal("2018", hotWater.baujahr);
+        }
     }
 }

@@ -596,13 +596,13 @@ namespace TorlaFen.Utilities
                     ////Falls es mehrere generator komponenten mit einer heizenergie größer 0 ist, wird das Gebäude falsch bewertet!
 
                     tempValue = 0;
-                    retval.leistung = heatGenerator.OperatingData.fQdot_N;
                     foreach (DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorComponent generatorComponent in heatGenerator.Generators)
                     {
                         if (!(generatorComponent is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent)
                             && generatorComponent.fQ_outg_w_g.fValue > .0001F
                             && generatorComponent.fQ_outg_g.fValue > tempValue)
                         {
+                            retval.leistung = heatGenerator.OperatingData.fQdot_N;
                             tempValue = generatorComponent.fQ_outg_g.fValue;
                             tempEnergyRequirementHW = heatGenerator.ResultsEnergy.Annual.fValue;
                             P1EnergySource sourcenrg = pBuilding.GetEnergySource(generatorComponent.strEnergySource);
