@@ -659,5 +659,35 @@ namespace Kernel.Tests
             Assert.Equal(4f, hotWater.leistung);
             Assert.Equal("2018", hotWater.baujahr);
         }
+
+        // GEG transfer (issue 31)
+        #region GEG transfer
+
+        [Fact]
+        public void NonResidentialCertificatesCreditThePVElectricity()
+        {
+            // an office whose electricity, in the non-residential results of GEG and EnEV only, has
+            // 1200 kWh/a from PV
+            DIN18599Building building = CalculatedBuilding(true);
+            building.NewEnergySource("id_Electrical", "Strom", P1Enums.CategoryEnergySource.ElectricPower, P1Enums.TypeOfEnergySource.In, 1.8f, 1.8f, 1f);
+            var lighting = new P1FinalEnergyValues { strEnergySourceID = "id_Electrical" };
+            lighting.Q_f.fValue = lighting.Q_f_in.fValue = 600f;
+            building.FinalEnergy.FinalEnergyByEnergySource.Add("id_Electrical", lighting);
+            var electricity = new ResultsEnEVEnergySummaryFinalEnergy { strObjectID = "id_Electrical", strEnergySourceID = "id_Electrical" };
+            electricity.fQ_prod_x.SetConstantValues(100f);
+            electricity.AddUp();
+            building.ResultsGEG20.NonResidential.htFinalEnergyByEnergySource_Exist.Add("id_Electrical", electricity);
+            building.ResultsEnEV13.NonResidential.htFinalEnergyByEnergySource_Exist.Add("id_Electrical", electricity);
+
+            var geg = new CreateCertificateGEG();
+            var enev = new CreateCertificateEnEV();
+            GEG.GEGDaten gegData = geg.CreateCertificateDataObjectFromBuildingNonResidential(building);
+            EnEV.EnEVDaten enevData = enev.CreateCertificateDataObjectFromBuildingNonResidential(building);
+
+            AssertValues(WrittenAndValid("geg_pv.xml", f => geg.WriteCertificateXML(gegData, f), geg.ValidateCertificateXml), "angerechneterlokalererneuerbarerStrom=1200");
+            AssertValues(WrittenAndValid("enev_pv.xml", f => enev.WriteCertificateXML(enevData, f), enev.ValidateCertificateXml), "angerechneterlokalererneuerbarerStrom=1200");
+        }
+
+        #endregion
     }
 }

@@ -832,10 +832,8 @@ namespace TorlaFen.Utilities
 
         private static int GetNutzStromNGF(ResultsEnEV09Building pBuildingResults, bool pIsResidential)
         {
-            // The presence of the electrical carrier is checked in the residential table, even for
-            // non-residential buildings, whose value is then read from the non-residential table
-            // under the same key.
-            if (pBuildingResults.Residential.htQfByEnergySource.ContainsKey("id_Electrical"))
+            // The electrical carrier is looked up in the residential or the non-residential table.
+            if (pIsResidential ? pBuildingResults.Residential.htQfByEnergySource.ContainsKey("id_Electrical") : pBuildingResults.NonResidential.htFinalEnergyByEnergySource_Exist.ContainsKey("id_Electrical"))
             {
                 if (pIsResidential)
                     return (int)Math.Round( (pBuildingResults.Residential.htQfByEnergySource["id_Electrical"] as ResultsEnEVFinalEnergyMonthly).fQ_prod_x.fValue);

@@ -1329,13 +1329,12 @@ namespace TorlaFen.Utilities
 
 
         /// <summary>
-        /// The PV credit is read only under the "id_Electrical" key. The key is checked in the
-        /// residential table even when the non-residential table is read, and a missing
-        /// non-residential key then throws.
+        /// The PV credit is read only under the "id_Electrical" key, from the residential or the
+        /// non-residential table; without the key it is 0.
         /// </summary>
         private static int GetElectricityFromPV(DIN18599DataModel.EnEV.ResultsGEG20Building pDataObject, bool bResidential)
         {
-            if (pDataObject.Residential.htQfByEnergySource.ContainsKey("id_Electrical"))
+            if (bResidential ? pDataObject.Residential.htQfByEnergySource.ContainsKey("id_Electrical") : pDataObject.NonResidential.htFinalEnergyByEnergySource_Exist.ContainsKey("id_Electrical"))
             {
 
                 if (bResidential)
