@@ -688,6 +688,15 @@ namespace Kernel.Tests
             AssertValues(WrittenAndValid("enev_pv.xml", f => enev.WriteCertificateXML(enevData, f), enev.ValidateCertificateXml), "angerechneterlokalererneuerbarerStrom=1200");
         }
 
+        [Fact]
+        public void GEGCertificateGivesTheWarmerBandForAWaterChillerWithA7DegreeFlow()
+        {
+            // the example's chiller is water-cooled; its flow of 7 °C is above 6/12
+            string geg = ExampleCertificates(new Example.GEGKernel("GEG20", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20(b), false), Office, "cooling EER=3 supply=7 return=12").Files["_GEG.xml"];
+
+            AssertValues(geg, "KaelteverteilungPrimaerkreisTemperatur=ueber612");
+        }
+
         #endregion
     }
 }

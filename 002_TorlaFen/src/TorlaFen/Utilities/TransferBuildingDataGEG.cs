@@ -2585,8 +2585,8 @@ namespace TorlaFen.Utilities
         }
 
         /// <summary>
-        /// Direct expansion is checked first. Flow temperatures above 8 give the warmer band, and
-        /// those above 6 up to 8 return direct expansion.
+        /// Direct expansion is checked first. Flow temperatures above 6 give the warmer band, the
+        /// others 6/12 or colder.
         /// </summary>
         private static KaelteTemperaturniveauenum GetKaeltetemperaturniveau(DIN18599DataModel.P7Cooling.P7ColdGenerationUnit pUnit, DIN18599DataModel.P7Cooling.P7ColdGeneratorComponent pGen)
         {
@@ -2601,7 +2601,7 @@ namespace TorlaFen.Utilities
             }
             if (pUnit.ftheta_VL > 6)
             {
-                return KaelteTemperaturniveauenum.direktverdampfend;
+                return KaelteTemperaturniveauenum.ueber612;
             }
             return KaelteTemperaturniveauenum.Item612oderkaelter;
         }
