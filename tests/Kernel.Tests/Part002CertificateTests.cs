@@ -697,6 +697,13 @@ namespace Kernel.Tests
             AssertValues(geg, "KaelteverteilungPrimaerkreisTemperatur=ueber612");
         }
 
+        [Fact]
+        public void GEGAgeClassesStartIn2003And2010()
+        {
+            Assert.Equal(GEG.Altersklasseenum.Item20032009, TorlaFen.Utilities.TransferBuildingDataGEG.GetAltersklasseFromAge(2005));
+            Assert.Equal(GEG.Altersklasseenum.Item20102016, TorlaFen.Utilities.TransferBuildingDataGEG.GetAltersklasseFromAge(2012));
+        }
+
         #endregion
     }
 }

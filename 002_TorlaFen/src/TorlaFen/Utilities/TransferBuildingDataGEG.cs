@@ -2417,8 +2417,8 @@ namespace TorlaFen.Utilities
         }
 
         /// <summary>
-        /// Converts a year to the age class of the record. 2016 maps to the 2010–2016 class, and
-        /// 2009 to 2015 map to 2003–2009.
+        /// Converts a year to the age class of the record: 2010 to 2016 map to the 2010–2016 class,
+        /// and 2003 to 2009 to 2003–2009.
         /// </summary>
         public static Altersklasseenum GetAltersklasseFromAge(short sAge)
         {
@@ -2426,11 +2426,11 @@ namespace TorlaFen.Utilities
             {
                 return Altersklasseenum.ab2017;
             }
-            else if (sAge >= 2016)
+            else if (sAge >= 2010)
             {
                 return Altersklasseenum.Item20102016;
             }
-            else if (sAge >= 2009)
+            else if (sAge >= 2003)
             {
                 return Altersklasseenum.Item20032009;
             }
