@@ -660,9 +660,6 @@ namespace Kernel.Tests
             Assert.Equal("2018", hotWater.baujahr);
         }
 
-        // GEG transfer (issue 31)
-        #region GEG transfer
-
         [Fact]
         public void NonResidentialCertificatesCreditThePVElectricity()
         {
@@ -703,7 +700,5 @@ namespace Kernel.Tests
             Assert.Equal(GEG.Altersklasseenum.Item20032009, TorlaFen.Utilities.TransferBuildingDataGEG.GetAltersklasseFromAge(2005));
             Assert.Equal(GEG.Altersklasseenum.Item20102016, TorlaFen.Utilities.TransferBuildingDataGEG.GetAltersklasseFromAge(2012));
         }
-
-        #endregion
     }
 }
