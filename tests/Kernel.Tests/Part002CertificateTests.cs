@@ -574,5 +574,131 @@ namespace Kernel.Tests
 
             Assert.Equal(8m, data.energieeffizienzangaben.solarthermischeanlage.kollektoren.kollektorengroesse);
         }
+
+        [Fact]
+        public void RenovationRoadmapCountsAGlazedElementAsGlazingNotAsFloor()
+        {
+            // a glazed element of its own (Fx type window, 12 m² at U 1.1) facing the outside air
+            DIN18599Building building = CalculatedBuilding(false);
+            var glazing = new P0ConstructionElement { strObjectID = "T1", strName = "Glasfläche", fA = 12f, strAdjacentZoneID1 = "Z1" };
+            glazing.Fx.enumConstructionElementType = (short)P2Enums.ConstructionElementType.oTypeWindow;
+            glazing.ResultsParameter = new P2ResultsParameterConstructionElement { fU = 1.1f };
+            glazing.ResultsCe_Zone1 = new P2ResultsTransmissionAndSolar { strZoneID = "Z1", enAdjacentToCaseHeating = P2Enums.AdjacentTo.Ambient };
+            building.Zones[0].ConstructionElements.Add(glazing.strObjectID, glazing);
+
+            SFP.TBilanzKennwerteBauteile elements = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.bauteile;
+
+            Assert.Equal(0f, elements.A_boden);
+            Assert.Equal(12f, elements.A_DFF);
+            Assert.Equal(1.1f, elements.U_DFF, 0.001f);
+        }
+
+        [Fact]
+        public void RenovationRoadmapDescribesTheHeatingByItsLargestUnitAndComponent()
+        {
+            // beside the 18 kW boiler of 2012 (12000 kWh/a, 12000 kWh of output) a smaller
+            // component of 1995 in its unit and a smaller unit, a 6 kW boiler of 2020 (3000 kWh/a)
+            DIN18599Building building = CalculatedBuilding(false);
+            P5HeatGenerationUnit unit = building.UnitHeating.Values.Single();
+            var oldBoiler = new P58HeatGeneratorBoiler { strObjectID = "G2", strName = "Altkessel", sGeneratorAge = 1995 };
+            var oldComponent = new P58HeatGeneratorBoilerComponent { strObjectID = "GC2", strName = "Altkessel", strGeneratorID = "G2", Generator = oldBoiler, strEnergySource = "id_NaturalGas", AmbientTemperature = new P0AmbientTemperature() };
+            oldComponent.fQ_outg_g.SetConstantValues(100f);
+            unit.Generators.Add(oldComponent);
+            P5HeatGenerationUnit small = building.NewUnitHeating("H2", "Zusatzheizung");
+            var newBoiler = new P58HeatGeneratorBoiler { strObjectID = "G3", strName = "Neukessel", sGeneratorAge = 2020 };
+            var newComponent = new P58HeatGeneratorBoilerComponent { strObjectID = "GC3", strName = "Neukessel", strGeneratorID = "G3", Generator = newBoiler, strEnergySource = "id_NaturalGas", AmbientTemperature = new P0AmbientTemperature() };
+            newComponent.fQ_outg_g.SetConstantValues(250f);
+            small.Generators.Add(newComponent);
+            small.ResultsEnergy.Annual.fValue = 3000f;
+            small.OperatingData = new P5OperatingData { fQdot_N = 6f };
+
+            SFP.TBilanzKennwerteAnlageHzIst heating = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.heizung;
+
+            Assert.Equal(18f, heating.leistung);
+            Assert.Equal("2012", heating.baujahr);
+            Assert.Equal(", Zusatzheizung", heating.weitere);
+        }
+
+        [Fact]
+        public void RenovationRoadmapDescribesTheHotWaterByTheUnitWithTheLargestEnergy()
+        {
+            // two gas flow heaters of 2005 (20 kW, 20000 kWh/a) and 2018 (10 kW, 15000 kWh/a),
+            // each a unit of its own, beside the boiler of 2012 (12000 kWh/a, with hot water)
+            DIN18599Building building = CalculatedBuilding(false);
+            foreach ((string id, short year, float power, float energy) in new[] { ("D1", (short)2005, 20f, 20000f), ("D2", (short)2018, 10f, 15000f) })
+            {
+                P8DHWGenerationUnit unit = building.NewUnitDHW(id, "Durchlauferhitzer " + id);
+                var heater = new P8DHWGeneratorGasFlowHeaterComponent { strObjectID = id + "C", strName = id, Generator = new P8DHWGeneratorGasFlowHeater { strObjectID = id + "G", sGeneratorAge = year }, strEnergySource = "id_NaturalGas" };
+                heater.fQ_outg_g.SetConstantValues(energy / 12f);
+                unit.Generators.Add(heater);
+                unit.ResultsEnergy.Annual.fValue = energy;
+                unit.OperatingData.fQdot_N = power;
+            }
+
+            SFP.TBilanzKennwerteAnlageTWIst hotWater = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.tww;
+
+            Assert.Equal(20f, hotWater.leistung);
+            Assert.Equal("2005", hotWater.baujahr);
+        }
+
+        [Fact]
+        public void RenovationRoadmapTakesTheHotWaterOutputFromTheUnitThatSuppliesIt()
+        {
+            // a 4 kW gas flow heater of 2018 (2000 kWh/a) makes the hot water; the larger boiler heats only
+            DIN18599Building building = CalculatedBuilding(false);
+            building.UnitHeating.Values.Single().Generators[0].fQ_outg_w_g.SetConstantValues(0f);
+            P8DHWGenerationUnit unit = building.NewUnitDHW("D1", "Durchlauferhitzer");
+            var heater = new P8DHWGeneratorGasFlowHeaterComponent { strObjectID = "D1C", strName = "D1", Generator = new P8DHWGeneratorGasFlowHeater { strObjectID = "D1G", sGeneratorAge = 2018 }, strEnergySource = "id_NaturalGas" };
+            heater.fQ_outg_g.SetConstantValues(150f);
+            unit.Generators.Add(heater);
+            unit.ResultsEnergy.Annual.fValue = 2000f;
+            unit.OperatingData.fQdot_N = 4f;
+
+            SFP.TBilanzKennwerteAnlageTWIst hotWater = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.tww;
+
+            Assert.Equal(4f, hotWater.leistung);
+            Assert.Equal("2018", hotWater.baujahr);
+        }
+
+        [Fact]
+        public void NonResidentialCertificatesCreditThePVElectricity()
+        {
+            // an office whose electricity, in the non-residential results of GEG and EnEV only, has
+            // 1200 kWh/a from PV
+            DIN18599Building building = CalculatedBuilding(true);
+            building.NewEnergySource("id_Electrical", "Strom", P1Enums.CategoryEnergySource.ElectricPower, P1Enums.TypeOfEnergySource.In, 1.8f, 1.8f, 1f);
+            var lighting = new P1FinalEnergyValues { strEnergySourceID = "id_Electrical" };
+            lighting.Q_f.fValue = lighting.Q_f_in.fValue = 600f;
+            building.FinalEnergy.FinalEnergyByEnergySource.Add("id_Electrical", lighting);
+            var electricity = new ResultsEnEVEnergySummaryFinalEnergy { strObjectID = "id_Electrical", strEnergySourceID = "id_Electrical" };
+            electricity.fQ_prod_x.SetConstantValues(100f);
+            electricity.AddUp();
+            building.ResultsGEG20.NonResidential.htFinalEnergyByEnergySource_Exist.Add("id_Electrical", electricity);
+            building.ResultsEnEV13.NonResidential.htFinalEnergyByEnergySource_Exist.Add("id_Electrical", electricity);
+
+            var geg = new CreateCertificateGEG();
+            var enev = new CreateCertificateEnEV();
+            GEG.GEGDaten gegData = geg.CreateCertificateDataObjectFromBuildingNonResidential(building);
+            EnEV.EnEVDaten enevData = enev.CreateCertificateDataObjectFromBuildingNonResidential(building);
+
+            AssertValues(WrittenAndValid("geg_pv.xml", f => geg.WriteCertificateXML(gegData, f), geg.ValidateCertificateXml), "angerechneterlokalererneuerbarerStrom=1200");
+            AssertValues(WrittenAndValid("enev_pv.xml", f => enev.WriteCertificateXML(enevData, f), enev.ValidateCertificateXml), "angerechneterlokalererneuerbarerStrom=1200");
+        }
+
+        [Fact]
+        public void GEGCertificateGivesTheWarmerBandForAWaterChillerWithA7DegreeFlow()
+        {
+            // the example's chiller is water-cooled; its flow of 7 °C is above 6/12
+            string geg = ExampleCertificates(new Example.GEGKernel("GEG20", new GalriMex.KernelGEG20(), (k, b) => k.CalculateForGEG20(b), false), Office, "cooling EER=3 supply=7 return=12").Files["_GEG.xml"];
+
+            AssertValues(geg, "KaelteverteilungPrimaerkreisTemperatur=ueber612");
+        }
+
+        [Fact]
+        public void GEGAgeClassesStartIn2003And2010()
+        {
+            Assert.Equal(GEG.Altersklasseenum.Item20032009, TorlaFen.Utilities.TransferBuildingDataGEG.GetAltersklasseFromAge(2005));
+            Assert.Equal(GEG.Altersklasseenum.Item20102016, TorlaFen.Utilities.TransferBuildingDataGEG.GetAltersklasseFromAge(2012));
+        }
     }
 }

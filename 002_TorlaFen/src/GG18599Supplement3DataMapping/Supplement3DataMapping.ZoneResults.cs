@@ -113,7 +113,7 @@ namespace GG18599Supplement3DataMapping
                     zone.Charateristics.notConditioned = true;
                     zone.Charateristics.hasVentilation = zbz.ResultsParameterZone.IsVentilated;
                     zone.Charateristics.hasDHW = zbz.ResultsParameterZone.HasDHWDemand;
-                    zone.Charateristics.hasLighting = zbz.P4LightingResults.Q_l_f.fValue < 1;
+                    zone.Charateristics.hasLighting = zbz.P4LightingResults.Q_l_f.fValue > 0.1f;
 
                     if (zbz.ResultsParameterZone.IsVentilated)
                     {
@@ -271,12 +271,11 @@ namespace GG18599Supplement3DataMapping
                     else
                     {
                         _building.Utilization.TypeOfBuildingUse.Residential = true;
+                        // The living area keeps the sum over the residential zones that the building
+                        // step wrote; only without it does this zone's area fill it. The calculated
+                        // area and the number of units are overwritten, so the last zone sets them.
                         if (_building.Geometry.LivingArea == null)
-                            _building.Geometry.LivingArea = new GG18599Supplement3DataModel.ConditionedAreaQuantities();
-                        // This is overwritten, not added up. With several residential zones, only
-                        // the last one processed sets the living area, the calculated area and the
-                        // number of units.
-                        _building.Geometry.LivingArea.NetArea = zbz.ResultsParameterZone.fA_NGF;
+                            _building.Geometry.LivingArea = new GG18599Supplement3DataModel.ConditionedAreaQuantities { NetArea = zbz.ResultsParameterZone.fA_NGF };
 
                         // The calculated area comes from the building-wide GEG results, not from
                         // this zone. It is left unset when those results are absent.
@@ -519,8 +518,8 @@ namespace GG18599Supplement3DataMapping
 
 
                     if (zbz.ResultsParameterZone.A.fValue > 0)
-                        zone.Envelope.WindowAreaShares.AreaPerNetFloorArea = area / zbz.ResultsParameterZone.A.fValue;
-                    else zone.Envelope.WindowAreaShares.AreaPerNetFloorArea = 0;
+                        zone.Envelope.WindowAreaShares.AreaPerTotalHullArea = area / zbz.ResultsParameterZone.A.fValue;
+                    else zone.Envelope.WindowAreaShares.AreaPerTotalHullArea = 0;
 
 
                     // This is the window area as a share of the whole hull, opaque plus

@@ -1329,13 +1329,12 @@ namespace TorlaFen.Utilities
 
 
         /// <summary>
-        /// The PV credit is read only under the "id_Electrical" key. The key is checked in the
-        /// residential table even when the non-residential table is read, and a missing
-        /// non-residential key then throws.
+        /// The PV credit is read only under the "id_Electrical" key, from the residential or the
+        /// non-residential table; without the key it is 0.
         /// </summary>
         private static int GetElectricityFromPV(DIN18599DataModel.EnEV.ResultsGEG20Building pDataObject, bool bResidential)
         {
-            if (pDataObject.Residential.htQfByEnergySource.ContainsKey("id_Electrical"))
+            if (bResidential ? pDataObject.Residential.htQfByEnergySource.ContainsKey("id_Electrical") : pDataObject.NonResidential.htFinalEnergyByEnergySource_Exist.ContainsKey("id_Electrical"))
             {
 
                 if (bResidential)
@@ -2418,8 +2417,8 @@ namespace TorlaFen.Utilities
         }
 
         /// <summary>
-        /// Converts a year to the age class of the record. 2016 maps to the 2010–2016 class, and
-        /// 2009 to 2015 map to 2003–2009.
+        /// Converts a year to the age class of the record: 2010 to 2016 map to the 2010–2016 class,
+        /// and 2003 to 2009 to 2003–2009.
         /// </summary>
         public static Altersklasseenum GetAltersklasseFromAge(short sAge)
         {
@@ -2427,11 +2426,11 @@ namespace TorlaFen.Utilities
             {
                 return Altersklasseenum.ab2017;
             }
-            else if (sAge >= 2016)
+            else if (sAge >= 2010)
             {
                 return Altersklasseenum.Item20102016;
             }
-            else if (sAge >= 2009)
+            else if (sAge >= 2003)
             {
                 return Altersklasseenum.Item20032009;
             }
@@ -2586,8 +2585,8 @@ namespace TorlaFen.Utilities
         }
 
         /// <summary>
-        /// Direct expansion is checked first. Flow temperatures above 8 give the warmer band, and
-        /// those above 6 up to 8 return direct expansion.
+        /// Direct expansion is checked first. Flow temperatures above 6 give the warmer band, the
+        /// others 6/12 or colder.
         /// </summary>
         private static KaelteTemperaturniveauenum GetKaeltetemperaturniveau(DIN18599DataModel.P7Cooling.P7ColdGenerationUnit pUnit, DIN18599DataModel.P7Cooling.P7ColdGeneratorComponent pGen)
         {
@@ -2602,7 +2601,7 @@ namespace TorlaFen.Utilities
             }
             if (pUnit.ftheta_VL > 6)
             {
-                return KaelteTemperaturniveauenum.direktverdampfend;
+                return KaelteTemperaturniveauenum.ueber612;
             }
             return KaelteTemperaturniveauenum.Item612oderkaelter;
         }

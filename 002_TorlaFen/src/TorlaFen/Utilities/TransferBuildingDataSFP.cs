@@ -370,7 +370,7 @@ namespace TorlaFen.Utilities
                     retval.A_wand += ce.fA;
                     retval.U_wand += ce.ResultsParameter.fU * ce.fA;
                 }
-                else if (ce.GetResultsForCe(pZone.strObjectID).enAdjacentToCaseHeating != DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Ground)
+                else if (ce.GetResultsForCe(pZone.strObjectID).enAdjacentToCaseHeating == DIN18599DataModel.DIN18599Enumerations.P2Enums.AdjacentTo.Ground)
                 {
                     retval.A_boden += ce.fA;
                     retval.U_boden += ce.ResultsParameter.fU * ce.fA;
@@ -385,7 +385,7 @@ namespace TorlaFen.Utilities
                             retval.U_fenster += ((P2ResultsParameterConstructionElement)opening.ResultsParameter).fU * ce.fA;
                         }
                     }
-                    else if (ce.Fx.enumConstructionElementType != (short)P0ConstructionElement._enumConstructionElementType.Transparent)
+                    else if (ce.Fx.enumConstructionElementType == (short)P0ConstructionElement._enumConstructionElementType.Transparent)
                     {
                         retval.A_DFF += ce.fA;
                         retval.U_DFF += ce.ResultsParameter.fU * ce.fA;
@@ -501,6 +501,7 @@ namespace TorlaFen.Utilities
                     ////Falls es mehrere generator komponenten mit einer heizenergie größer 0 ist, wird das Gebäude falsch bewertet!
 
                     tempValue = 0;
+                    tempEnergyRequirementHW = heatGenerator.ResultsEnergy.Annual.fValue;
                     // The rated output is taken from the generation unit, while the year of
                     // manufacture, carrier and primary-energy factor come from a component of that
                     // unit.
@@ -511,6 +512,7 @@ namespace TorlaFen.Utilities
                         // primary-energy factor.
                         if (!(generatorComponent is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent) && generatorComponent.fQ_outg_g.fValue > tempValue)
                         {
+                            tempValue = generatorComponent.fQ_outg_g.fValue;
                             P1EnergySource sourcenrg = pBuilding.GetEnergySource(generatorComponent.strEnergySource);
                             retval.baujahr = generatorComponent.Generator.sGeneratorAge.ToString();
                             retval.baujahr_ergaenzung = "";
@@ -573,6 +575,8 @@ namespace TorlaFen.Utilities
                             && !(generatorComponent is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent)
                             && generatorComponent.fQ_outg_g.fValue > tempValue)
                         {
+                            tempValue = generatorComponent.fQ_outg_g.fValue;
+                            tempEnergyRequirementHW = dhwGenerator.ResultsEnergy.Annual.fValue;
                             P1EnergySource sourcenrg = pBuilding.GetEnergySource(generatorComponent.strEnergySource);
                             retval.baujahr = generatorComponent.Generator.sGeneratorAge.ToString();
                             retval.energietraegerName = sourcenrg.strName;
@@ -581,8 +585,9 @@ namespace TorlaFen.Utilities
                     }
                 }
             }
-            // Heating units run after the DHW units and can overwrite their entries. A heating
-            // component qualifies only if its hot-water output Q_outg_w_g is above 0.0001.
+            // Heating units run after the DHW units and overwrite their entries when their annual
+            // energy is larger. A heating component qualifies only if its hot-water output
+            // Q_outg_w_g is above 0.0001.
             foreach (DIN18599DataModel.P58HeatingDHWSystems.P5HeatGenerationUnit heatGenerator in pBuilding.UnitHeating.Values)
             {
                 if (heatGenerator.ResultsEnergy.Annual.fValue > tempEnergyRequirementHW)
@@ -591,13 +596,15 @@ namespace TorlaFen.Utilities
                     ////Falls es mehrere generator komponenten mit einer heizenergie größer 0 ist, wird das Gebäude falsch bewertet!
 
                     tempValue = 0;
-                    retval.leistung = heatGenerator.OperatingData.fQdot_N;
                     foreach (DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorComponent generatorComponent in heatGenerator.Generators)
                     {
                         if (!(generatorComponent is DIN18599DataModel.P58HeatingDHWSystems.P58HeatGeneratorSolarComponent)
                             && generatorComponent.fQ_outg_w_g.fValue > .0001F
                             && generatorComponent.fQ_outg_g.fValue > tempValue)
                         {
+                            retval.leistung = heatGenerator.OperatingData.fQdot_N;
+                            tempValue = generatorComponent.fQ_outg_g.fValue;
+                            tempEnergyRequirementHW = heatGenerator.ResultsEnergy.Annual.fValue;
                             P1EnergySource sourcenrg = pBuilding.GetEnergySource(generatorComponent.strEnergySource);
                             retval.baujahr = generatorComponent.Generator.sGeneratorAge.ToString();
                             retval.energietraegerName = sourcenrg.strName;
