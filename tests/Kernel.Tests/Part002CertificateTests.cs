@@ -625,15 +625,8 @@ namespace Kernel.Tests
             // two gas flow heaters of 2005 (20 kW, 20000 kWh/a) and 2018 (10 kW, 15000 kWh/a),
             // each a unit of its own, beside the boiler of 2012 (12000 kWh/a, with hot water)
             DIN18599Building building = CalculatedBuilding(false);
-            foreach ((string id, short year, float power, float energy) in new[] { ("D1", (short)2005, 20f, 20000f), ("D2", (short)2018, 10f, 15000f) })
-            {
-                P8DHWGenerationUnit unit = building.NewUnitDHW(id, "Durchlauferhitzer " + id);
-                var heater = new P8DHWGeneratorGasFlowHeaterComponent { strObjectID = id + "C", strName = id, Generator = new P8DHWGeneratorGasFlowHeater { strObjectID = id + "G", sGeneratorAge = year }, strEnergySource = "id_NaturalGas" };
-                heater.fQ_outg_g.SetConstantValues(energy / 12f);
-                unit.Generators.Add(heater);
-                unit.ResultsEnergy.Annual.fValue = energy;
-                unit.OperatingData.fQdot_N = power;
-            }
+            AddGasFlowHeater(building, "D1", 2005, 20f, 20000f);
+            AddGasFlowHeater(building, "D2", 2018, 10f, 15000f);
 
             SFP.TBilanzKennwerteAnlageTWIst hotWater = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.tww;
 
@@ -647,17 +640,23 @@ namespace Kernel.Tests
             // a 4 kW gas flow heater of 2018 (2000 kWh/a) makes the hot water; the larger boiler heats only
             DIN18599Building building = CalculatedBuilding(false);
             building.UnitHeating.Values.Single().Generators[0].fQ_outg_w_g.SetConstantValues(0f);
-            P8DHWGenerationUnit unit = building.NewUnitDHW("D1", "Durchlauferhitzer");
-            var heater = new P8DHWGeneratorGasFlowHeaterComponent { strObjectID = "D1C", strName = "D1", Generator = new P8DHWGeneratorGasFlowHeater { strObjectID = "D1G", sGeneratorAge = 2018 }, strEnergySource = "id_NaturalGas" };
-            heater.fQ_outg_g.SetConstantValues(150f);
-            unit.Generators.Add(heater);
-            unit.ResultsEnergy.Annual.fValue = 2000f;
-            unit.OperatingData.fQdot_N = 4f;
+            AddGasFlowHeater(building, "D1", 2018, 4f, 2000f);
 
             SFP.TBilanzKennwerteAnlageTWIst hotWater = new CreateCertificateSFP().CreateCertificateDataObjectFromBuildingResidential(building).bilanz.tww;
 
             Assert.Equal(4f, hotWater.leistung);
             Assert.Equal("2018", hotWater.baujahr);
+        }
+
+        // a hot-water unit of its own: one gas flow heater of the given year, rated power (kW) and annual energy (kWh)
+        private static void AddGasFlowHeater(DIN18599Building pBuilding, string pID, short pYear, float pPower, float pEnergy)
+        {
+            P8DHWGenerationUnit unit = pBuilding.NewUnitDHW(pID, "Durchlauferhitzer " + pID);
+            var heater = new P8DHWGeneratorGasFlowHeaterComponent { strObjectID = pID + "C", strName = pID, Generator = new P8DHWGeneratorGasFlowHeater { strObjectID = pID + "G", sGeneratorAge = pYear }, strEnergySource = "id_NaturalGas" };
+            heater.fQ_outg_g.SetConstantValues(pEnergy / 12f);
+            unit.Generators.Add(heater);
+            unit.ResultsEnergy.Annual.fValue = pEnergy;
+            unit.OperatingData.fQdot_N = pPower;
         }
 
         [Fact]
